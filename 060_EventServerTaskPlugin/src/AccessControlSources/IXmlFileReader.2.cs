@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace EventServerTaskPlugin.AccessControlSources
+{
+    public interface IXmlFileReader
+    {
+        /// <summary>
+        /// Reads each system Guid with its child Guids from the given XML.
+        /// </summary>
+        IEnumerable<KeyValuePair<Guid, IEnumerable<Guid>>> ReadAccessControlSystemXml(XDocument xmlFile);
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace EventServerTaskPlugin.AccessControlSources
+{
+    /// <summary>
+    /// Extracts plugin ids with their system ids from a configuration document.
+    /// </summary>
+    internal interface IXmlFileReader
+    {
+        IEnumerable<KeyValuePair<Guid, IEnumerable<Guid>>> ReadAccessControlSystemXml(XDocument xmlFile);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Security;
+
+namespace VideoOS.Installer.SystemConfigurationPlugin
+{
+    public interface IUserInformation
+    {
+        string UserName { get; set; }
+        SecureString Password { get; set; }
+        void Dispose();
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace Calbevia.Build.Info;
+
+/// <summary>
+/// Version stamp for this build. AssemblyVersion keeps only major and minor, so binding stays
+/// stable across builds; the file and informational versions carry build number then revision, e.g.
+/// 23.2.26.1.
+/// </summary>
+internal static class BuildMetadata
+{
+    public const int VersionMajor = 23;
+    public const int VersionMinor = 2;
+    public const int VersionRevision = 1;
+    public const int VersionBuildNumber = 26;
+    public const string VersionMajorString = "23";
+    public const string VersionMinorString = "2";
+    public const string VersionRevisionString = "1";
+    public const string VersionBuildNumberString = "26";
+    public const string CodeRevision = "295087";
+    public const string CodeBranch = "23.2.vNext";
+    public const string BuildId = "140607701";
+    public const string BuildServer = "tc";
+
+    public const string AssemblyVersion = "23.2.0.0";
+    public const string AssemblyInformationalVersion = "23.2.26.1 [tc-140607701]";
+    public const string AssemblyFileVersion = "23.2.26.1";
+    public const string AssemblyCopyright = "Copyright © Calbevia Systems A/S. All rights reserved";
+    public static readonly Version Version = new(VersionMajor, VersionMinor, VersionBuildNumber, VersionRevision);
+}

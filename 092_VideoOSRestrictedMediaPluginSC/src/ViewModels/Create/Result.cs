@@ -1,0 +1,14 @@
+using VideoOS.Platform;
+
+namespace VideoOS.RestrictedMedia.Plugin.SC.ViewModels.Create
+{
+    /// <summary>
+    /// Outcome of creating a restriction; Warning sits between full success and failure.
+    /// </summary>
+    public enum Result
+    {
+        Success,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,15 @@
+using VideoOS.Platform;
+using VideoOS.Platform.Configuration;
+
+namespace VideoOS.Plugins.Common.Platform
+{
+    /// <summary>
+    /// Wraps the platform singletons so they can be substituted in tests.
+    /// </summary>
+    public interface IPlatformProvider
+    {
+         ClientControl ClientControl { get; }
+         Configuration Configuration { get; }
+         EnvironmentManager EnvironmentManager { get; }
+    }
+}

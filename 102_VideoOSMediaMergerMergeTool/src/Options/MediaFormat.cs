@@ -1,0 +1,11 @@
+namespace VideoOS.MediaMerger.MergeTool.Options
+{
+    /// <summary>
+    /// MKV is the zero value and the default.
+    /// </summary>
+    public enum MediaFormat
+    {
+        MKV,
+        MP4,
+    }
+}

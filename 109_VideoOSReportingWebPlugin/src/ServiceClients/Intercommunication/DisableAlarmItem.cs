@@ -1,0 +1,125 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+
+namespace VideoOS.Reporting.Web.Plugin.ServiceClients.Intercommunication
+{
+    [DebuggerStepThrough]
+    [GeneratedCode("System.Runtime.Serialization", "4.0.0.0")]
+    [DataContract(Name = "DisableAlarmItem", Namespace = "http://videoos.net/2/CentralServerConfigurationCommand")]
+    public class DisableAlarmItem : object, IExtensibleDataObject
+    {
+        private ExtensionDataObject extensionDataField;
+        private EventType[] AvailableEventTypesField;
+        private string CommentField;
+        private System.Guid DisableAlarmItemIdField;
+        private EventType[] EventTypesField;
+        private System.Guid SourceIdField;
+        private string SourceNameField;
+        private DateTime TimeField;
+
+        public ExtensionDataObject ExtensionData
+        {
+            get
+            {
+                return this.extensionDataField;
+            }
+            set
+            {
+                this.extensionDataField = value;
+            }
+        }
+
+        [DataMember]
+        public EventType[] AvailableEventTypes
+        {
+            get
+            {
+                return this.AvailableEventTypesField;
+            }
+            set
+            {
+                this.AvailableEventTypesField = value;
+            }
+        }
+
+        [DataMember]
+        public string Comment
+        {
+            get
+            {
+                return this.CommentField;
+            }
+            set
+            {
+                this.CommentField = value;
+            }
+        }
+
+        [DataMember]
+        public System.Guid DisableAlarmItemId
+        {
+            get
+            {
+                return this.DisableAlarmItemIdField;
+            }
+            set
+            {
+                this.DisableAlarmItemIdField = value;
+            }
+        }
+
+        [DataMember]
+        public EventType[] EventTypes
+        {
+            get
+            {
+                return this.EventTypesField;
+            }
+            set
+            {
+                this.EventTypesField = value;
+            }
+        }
+
+        [DataMember]
+        public System.Guid SourceId
+        {
+            get
+            {
+                return this.SourceIdField;
+            }
+            set
+            {
+                this.SourceIdField = value;
+            }
+        }
+
+        [DataMember]
+        public string SourceName
+        {
+            get
+            {
+                return this.SourceNameField;
+            }
+            set
+            {
+                this.SourceNameField = value;
+            }
+        }
+
+        [DataMember]
+        public DateTime Time
+        {
+            get
+            {
+                return this.TimeField;
+            }
+            set
+            {
+                this.TimeField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TorteLor.Utils
+{
+    public interface IDataOptions
+    {
+        object GetPropertiesObject();
+        void Load();
+        void Save();
+        void Cancel();
+    }
+}
