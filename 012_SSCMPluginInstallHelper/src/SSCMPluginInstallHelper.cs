@@ -193,10 +193,8 @@ namespace SSCMPluginInstallHelper
                 // replaces the entry instead of adding a duplicate.
                 CleanupPluginXmlForHtml(pluginsNode, pluginXmlForHtml);
 
-                // Copies the given entry by inner XML only, so attributes of the source node, such
-                // as an id, are not carried over.
-                XmlNode newNode = xmlDoc.CreateElement(pluginXmlForHtml.Name);
-                newNode.InnerXml = pluginXmlForHtml.InnerXml;
+                // Copies the given entry with its attributes, so its id stays for UnInstallPlugin.
+                XmlNode newNode = xmlDoc.ImportNode(pluginXmlForHtml, true);
 
                 XmlNode pathNode = newNode.SelectSingleNode("path");
                 if (pathNode == null)

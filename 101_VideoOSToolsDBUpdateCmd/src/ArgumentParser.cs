@@ -47,7 +47,7 @@ namespace VideoOS.Tools.DBUpdateCmd
                 Options.ID argumentID;
                 Options.Style argumentStyle;
                 Options.GetIDAndStyle(argumentAlias, out argumentID, out argumentStyle);
-                if (argumentID == Options.ID.Unrecognized)
+                if (argumentID == Options.ID.UnknownOption)
                 {
                     throw new ArgumentListException(string.Format(CultureInfo.InvariantCulture, Properties.Resources.UnrecognizedOption, argumentAlias));
                 }
@@ -76,7 +76,7 @@ namespace VideoOS.Tools.DBUpdateCmd
                 {
                     ParseValues(argumentStyle, argumentAlias, option, rawArgument, colonIndex + 1);
                 }
-                else if (argumentStyle != Options.Style.None)
+                else if (argumentStyle != Options.Style.NoValue)
                 {
                     throw new ArgumentListException(string.Format(CultureInfo.InvariantCulture, Properties.Resources.MissingOptionValue, argumentAlias));
                 }
@@ -87,7 +87,7 @@ namespace VideoOS.Tools.DBUpdateCmd
 
         private static void ParseValues(Options.Style argumentStyle, string argumentAlias, Option option, string argument, int startIndex)
         {
-            if (argumentStyle == Options.Style.None)
+            if (argumentStyle == Options.Style.NoValue)
             {
                 throw new ArgumentListException(string.Format(CultureInfo.InvariantCulture, Properties.Resources.DoesNotAcceptAValue, argumentAlias));
             }

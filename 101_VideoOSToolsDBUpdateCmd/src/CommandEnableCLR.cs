@@ -46,11 +46,11 @@ namespace VideoOS.Tools.DBUpdateCmd
             }
 
             var clrFunctionalCheck = SqlTools.IsClrFunctional(connectionString);
-            if (clrFunctionalCheck == SqlErrorCode.ServiceBrokerRequiresRestartError)
+            if (clrFunctionalCheck == SqlErrorCode.RequiresRestart)
             {
                 throw new ServerRequiresRestartException();
             }
-            else if (clrFunctionalCheck == SqlErrorCode.AssemblyLoadFailed)
+            else if (clrFunctionalCheck == SqlErrorCode.RequiresDotNetFramework)
             {
                 throw new ServerRequiresDotNetFrameworkException();
             }

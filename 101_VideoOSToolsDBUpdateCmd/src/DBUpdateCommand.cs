@@ -98,32 +98,32 @@ namespace VideoOS.Tools.DBUpdateCmd
                 switch(dbTypeOption.Values[0].ToUpperInvariant())
                 {
                     case "XPCO":
-                        return DatabaseType.XProtectCorporate;
+                        return DatabaseType.XPCO;
 
                     case "XPET":
-                        return DatabaseType.XProtectExpert;
+                        return DatabaseType.XPET;
 
                     case "XPLA":
-                        return DatabaseType.XProtectLiteCorporate;
+                        return DatabaseType.XPLA;
 
                     case "XPLL":
-                        return DatabaseType.XprotectLiteCompact;
+                        return DatabaseType.XPLL;
 
                     case "XPESPLUS":
-                        return DatabaseType.XProtectESplus;
+                        return DatabaseType.XPESPlus;
 
                     case "XPEXPLUS":
-                        return DatabaseType.XProtectEXplus;
+                        return DatabaseType.XPEXPlus;
 
                     case "XPPPLUS":
-                        return DatabaseType.XProtectPlus;
+                        return DatabaseType.XPPPlus;
 
                     default:
-                        return DatabaseType.XProtectCorporate;
+                        return DatabaseType.XPCO;
                 }
             }
 
-            return DatabaseType.XProtectCorporate;
+            return DatabaseType.XPCO;
         }
 
         protected IScriptTools GetScriptTool()

@@ -7,5 +7,6 @@ namespace VideoOS.MediaMerger.MergeTool.Options
     {
         MKV,
         MP4,
+        WEBM,
     }
 }
