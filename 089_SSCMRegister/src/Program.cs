@@ -771,7 +771,7 @@ namespace SSCMRegister
 				path.InnerText = argReferencedfile;
 				plugin.AppendChild(path);
 
-				SSCMPluginInstallHelper.SSCMPluginInstallHelper.InstallPlugin(plugins, Id, argReferencedfile, argPluginconfiguration, argproduct, argproduct + @".xml");
+				SSCMPluginInstallHelper.SSCMPluginInstallHelper.InstallPlugin(plugin, Id, argReferencedfile, argPluginconfiguration, argproduct, argproduct + @".xml");
 			}
 		}		
 	}
