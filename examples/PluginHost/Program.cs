@@ -1,0 +1,104 @@
+// Example host: does the host application's part for one plug-in assembly against the VideoOS.Platform stand-in.
+// Usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>]
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using VideoOS.Platform;
+using VideoOS.Platform.Messaging;
+
+namespace PluginHost
+{
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            if (args.Length == 0)
+            {
+                Console.WriteLine("usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>]");
+                return 2;
+            }
+            var path = Path.GetFullPath(args[0]);
+            var env = EnvironmentType.Administration;
+            string send = null;
+            for (int i = 1; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--env") env = (EnvironmentType)Enum.Parse(typeof(EnvironmentType), args[i + 1], true);
+                else if (args[i] == "--send") send = args[i + 1];
+            }
+
+            // The plug-in's own references are looked up beside it.
+            var dir = Path.GetDirectoryName(path);
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                var file = Path.Combine(dir, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
+
+            EnvironmentManager.Instance.EnvironmentType = env;
+            var assembly = Assembly.LoadFrom(path);
+            Type[] types;
+            try { types = assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
+
+            var definitions = types.Where(t => typeof(PluginDefinition).IsAssignableFrom(t) && !t.IsAbstract).ToList();
+            if (definitions.Count == 0)
+            {
+                Console.WriteLine("No PluginDefinition in " + path);
+                return 1;
+            }
+            foreach (var type in definitions)
+                Run((PluginDefinition)Activator.CreateInstance(type), env, send);
+            return 0;
+        }
+
+        private static void Run(PluginDefinition plugin, EnvironmentType env, string send)
+        {
+            Console.WriteLine($"Plug-in {plugin.Name} ({plugin.Id}) by {plugin.Manufacturer}, version {plugin.VersionString}, environment {env}");
+            plugin.Init();
+
+            foreach (var node in plugin.ItemNodes)
+            {
+                Console.WriteLine($"  item node: {node.NodeName} / {node.NodesName} kind {node.Kind} category {node.Category} allows {node.ItemsAllowed}");
+                var items = node.ItemManager?.GetItems() ?? new System.Collections.Generic.List<Item>();
+                foreach (var item in items)
+                    Console.WriteLine($"    item: {item.Name} ({item.FQID.ObjectId})");
+                foreach (var child in node.ChildItemNodes)
+                    Console.WriteLine($"    child node: {child.NodeName} kind {child.Kind}");
+            }
+            foreach (var action in plugin.SecurityActions ?? new System.Collections.Generic.List<VideoOS.Platform.Admin.SecurityAction>())
+                Console.WriteLine($"  security action: {action.Key} {action.Name}");
+
+            var actionManager = plugin.ActionManager;
+            if (actionManager != null)
+                foreach (var definition in actionManager.GetActionDefinitions())
+                    Console.WriteLine($"  action: {definition.Name} ({definition.Id}) - {definition.DescriptionText}");
+
+            foreach (var v in plugin.ViewItemPlugins) Console.WriteLine($"  view item: {v.Name} ({v.Id})");
+            foreach (var t in plugin.ViewItemToolbarPlugins) Console.WriteLine($"  toolbar item: {t.Name} ({t.Id})");
+            foreach (var w in plugin.WorkSpaceToolbarPlugins) Console.WriteLine($"  workspace toolbar item: {w.Name} ({w.Id})");
+            foreach (var o in plugin.ToolsOptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
+            foreach (var o in plugin.OptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
+            foreach (var l in plugin.PluginLicenseRequest) Console.WriteLine($"  licence request: {l.Name} type {l.LicenseType}");
+
+            // Background plug-ins meant for this environment are started and stopped once.
+            foreach (var background in plugin.BackgroundPlugins)
+            {
+                var runs = background.TargetEnvironments.Contains(env);
+                Console.WriteLine($"  background plug-in: {background.Name} ({background.Id}) targets {string.Join(",", background.TargetEnvironments)}{(runs ? ", run once" : ", not run here")}");
+                if (!runs) continue;
+                background.Init();
+                background.Close();
+            }
+
+            if (send != null)
+            {
+                var answers = EnvironmentManager.Instance.SendMessage(new Message(send));
+                Console.WriteLine($"  sent {send}: {answers.Count} answer(s) {string.Join(", ", answers)}");
+            }
+
+            plugin.Close();
+            Console.WriteLine("Closed " + plugin.Name);
+        }
+    }
+}
