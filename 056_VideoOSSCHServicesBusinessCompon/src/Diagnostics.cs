@@ -368,7 +368,7 @@ namespace VideoOS.SCH.Services.Business.Components
         /// </summary>
         /// <param name="busMessage">A Business Message.</param>
         /// <returns>DiagMessage corresponding to busMessage.</returns>
-        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessage ConvertToContractDiagMessage(Message busMessage)
+        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessage ConvertToContractDiagMessage(Definitions.Custom.Message busMessage)
         {
             DiagMessage result = new VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessage();
             result.ID = busMessage.ID;
@@ -400,10 +400,10 @@ namespace VideoOS.SCH.Services.Business.Components
         /// </summary>
         /// <param name="busMessages">A collection of messages with business representation.</param>
         /// <returns>An array of message with contract representations.</returns>
-        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessage[] ConvertToContractDiagMessages(IEnumerable<Message> busMessages)
+        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessage[] ConvertToContractDiagMessages(IEnumerable<Definitions.Custom.Message> busMessages)
         {
             List<DiagMessage> msgList = new List<DiagMessage>();
-            foreach (Message message in busMessages)
+            foreach (Definitions.Custom.Message message in busMessages)
             {
                 msgList.Add(ConvertToContractDiagMessage(message));
             }
@@ -415,7 +415,7 @@ namespace VideoOS.SCH.Services.Business.Components
         /// </summary>
         /// <param name="busSession">A session with business representation.</param>
         /// <returns>A session with contract representations.</returns>
-        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagSession ConvertToContractDiagSession(Session busSession)
+        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagSession ConvertToContractDiagSession(Definitions.Custom.Session busSession)
         {
             // The session ID Guid is sent as a string, and the message IDs are copied into a new
             // array.
@@ -436,10 +436,10 @@ namespace VideoOS.SCH.Services.Business.Components
         /// </summary>
         /// <param name="busSessions">A collection of sessions with business representation.</param>
         /// <returns>An array of session with contract representations.</returns>
-        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagSession[] ConvertToContractDiagSessions(IEnumerable<Session> busSessions)
+        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagSession[] ConvertToContractDiagSessions(IEnumerable<Definitions.Custom.Session> busSessions)
         {
             List<DiagSession> msgList = new List<DiagSession>();
-            foreach (Session session in busSessions)
+            foreach (Definitions.Custom.Session session in busSessions)
             {
                 msgList.Add(ConvertToContractDiagSession(session));
             }
@@ -482,7 +482,7 @@ namespace VideoOS.SCH.Services.Business.Components
         /// </summary>
         /// <param name="busMsgWatchItem">A message watch item with business representation.</param>
         /// <returns>A message watch item with contract representation.</returns>
-        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessageWatch ConvertToContractMsgWatchItem(MessageWatch busMsgWatchItem)
+        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessageWatch ConvertToContractMsgWatchItem(Definitions.Custom.MessageWatch busMsgWatchItem)
         {
             DiagMessageWatch result = new VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessageWatch();
             // The session Guid is converted to its string form for the contract.
@@ -515,10 +515,10 @@ namespace VideoOS.SCH.Services.Business.Components
         /// </summary>
         /// <param name="busMsgWatchItems">A collection of message watch items with business representation.</param>
         /// <returns>An array of message watch items with contract representations.</returns>
-        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessageWatch[] ConvertToContractMsgWatchItems(IEnumerable<MessageWatch> busMsgWatchItems)
+        private VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.DiagMessageWatch[] ConvertToContractMsgWatchItems(IEnumerable<Definitions.Custom.MessageWatch> busMsgWatchItems)
         {
             List<DiagMessageWatch> result = new List<DiagMessageWatch>();
-            foreach (MessageWatch msgWatchItem in busMsgWatchItems)
+            foreach (Definitions.Custom.MessageWatch msgWatchItem in busMsgWatchItems)
             {
                 result.Add(ConvertToContractMsgWatchItem(msgWatchItem));
             }
@@ -595,12 +595,12 @@ namespace VideoOS.SCH.Services.Business.Components
             // The size limit is reduced by 2000 before fetching, leaving headroom in the response
             // for the sessions, watches, operators and batch job entries that are added after the
             // messages.
-            List<Message> msgs = messageDataMgr.GetMessages(ConfigSettings.MaxResponseDataSize - 2000, out msgTruncated);
+            List<Definitions.Custom.Message> msgs = messageDataMgr.GetMessages(ConfigSettings.MaxResponseDataSize - 2000, out msgTruncated);
             // When the store reports that it cut the list short, a marker message with ID 0, a
             // year-1 timestamp and no data is appended, so the client sees the truncation among
             // the messages themselves.
             if (msgTruncated)
-                msgs.Add(new Message(0, "-{Message list truncated}-", DateTime.MinValue, null));
+                msgs.Add(new Definitions.Custom.Message(0, "-{Message list truncated}-", DateTime.MinValue, null));
             serverAppData.Messages = ConvertToContractDiagMessages(msgs);
             serverAppData.Sessions = ConvertToContractDiagSessions(sessionDataMgr.GetAllSessions().Values);
             serverAppData.MessageWatchItems = ConvertToContractMsgWatchItems(messageWatchDataMgr.GetMessageWatchers());

@@ -8,6 +8,7 @@ using VideoOS.SCH.Services.Business.Definitions.Custom;
 using VideoOS.SCH.Services.Business.Definitions.Custom.Contracts;
 using VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.v1;
 using Contracts = VideoOS.SCH.Services.Business.Definitions.Custom.Contracts;
+using MessageWatch = VideoOS.SCH.Services.Business.Definitions.Custom.MessageWatch;
 
 // Contains classes that are inherited by the WCF services. The base classes contains generic functionality that each WCF service should have (or might want to use).
 namespace VideoOS.SCH.Services.Interfaces

@@ -3,7 +3,7 @@ namespace VideoOS.SCH.Services.Business.Definitions.Custom
   /// <summary>
   /// Explicit values keep the numbers stable wherever the type is stored or compared as an int.
   /// </summary>
-  public enum ClientAuthenticationType { None = 0, Windows = 1, IdentityToken = 2, UserNamePassword = 3, Certificate = 4 };
+  public enum ClientAuthenticationType { None = 0, Windows = 1, IdentityToken = 2, UserNamePassword = 3, Certificate = 4, Internal = 5 };
 
   public class ClientSecurityInfo
   {

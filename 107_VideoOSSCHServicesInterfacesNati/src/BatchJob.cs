@@ -16,7 +16,7 @@ namespace VideoOS.SCH.Services.Interfaces.Native
         /// </summary>
         public BatchJob()
         {
-            ((ServiceChannelService)this).InitiateServiceContext();
+            InitiateServiceContext();
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace VideoOS.SCH.Services.Interfaces.Native
         /// </summary>
         public Diagnostics()
         {
-            ((ServiceChannelService)this).InitiateServiceContext();
+            InitiateServiceContext();
         }
         /// <summary>
         /// The identityToken argument is not used by this method body.
@@ -32,7 +32,7 @@ namespace VideoOS.SCH.Services.Interfaces.Native
             string siOsVersion;
             try
             {
-                return new VideoOS.SCH.Services.Business.Components.Diagnostics().GetServerInfo(out siUptime, out siProductEdition, out siOsVersion);
+                return new VideoOS.SCH.Services.Business.Components.Diagnostics().GetServerInfo(out siUptime, out siProductEdition, out _, out siOsVersion, out _);
 
             }
             catch (Exception ex)

@@ -61,6 +61,8 @@ namespace VideoOS.SCH.Services.Business.Definitions.Custom.Contracts
         [EnumMember] Enqueued,
         [EnumMember] InProcess,
         [EnumMember] Completed,
-        [EnumMember] Failed
+        [EnumMember] Failed,
+        [EnumMember] Successful,
+        [EnumMember] Error
     }
 }

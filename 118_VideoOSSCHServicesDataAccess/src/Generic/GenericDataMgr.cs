@@ -21,7 +21,7 @@ namespace VideoOS.SCH.Services.DataAccess.Generic
             // setting current at that moment.
             switch (ConfigSettings.AppDataStorageType)
             {
-                case AppDataStorageType.Memory:
+                case AppDataStorageType.InMemory:
                     // Memory storage hands every caller the same AppData.Current object, so
                     // session, message, watch and job data all live in one shared store.
                     return VideoOS.SCH.Services.DataAccess.Memory.AppData.Current;
@@ -44,7 +44,7 @@ namespace VideoOS.SCH.Services.DataAccess.Generic
         {
             switch (ConfigSettings.AppDataStorageType)
             {
-                case AppDataStorageType.Memory:
+                case AppDataStorageType.InMemory:
                     return VideoOS.SCH.Services.DataAccess.Memory.AppData.Current;
                 case AppDataStorageType.SQLServer:
                     return new SQLServer.MessageData();
@@ -61,7 +61,7 @@ namespace VideoOS.SCH.Services.DataAccess.Generic
         {
             switch (ConfigSettings.AppDataStorageType)
             {
-                case AppDataStorageType.Memory:
+                case AppDataStorageType.InMemory:
                     return VideoOS.SCH.Services.DataAccess.Memory.AppData.Current;
                 case AppDataStorageType.SQLServer:
                     return new MessageWatchData();
@@ -78,7 +78,7 @@ namespace VideoOS.SCH.Services.DataAccess.Generic
         {
             switch (ConfigSettings.AppDataStorageType)
             {
-                case AppDataStorageType.Memory:
+                case AppDataStorageType.InMemory:
                     return VideoOS.SCH.Services.DataAccess.Memory.AppData.Current;
                 case AppDataStorageType.SQLServer:
                     return new BatchJobData();

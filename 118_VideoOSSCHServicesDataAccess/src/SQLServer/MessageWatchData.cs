@@ -89,7 +89,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
                         {
                             messageWatch.Expressions.Add(
                                 new MatchExpression(
-                                    new MessageData(dataReader.GetString(2), dataReader.GetString(3)),
+                                    new Business.Definitions.Custom.MessageData(dataReader.GetString(2), dataReader.GetString(3)),
                                     dataReader.GetString(4)));
                         }
                     }
@@ -594,7 +594,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
                             {
                                 messageWatch.Expressions.Add(
                                     new MatchExpression(
-                                        new MessageData(dataReader.GetString(2), dataReader.GetString(3)),
+                                        new Business.Definitions.Custom.MessageData(dataReader.GetString(2), dataReader.GetString(3)),
                                         dataReader.GetString(4)));
                             }
                         }

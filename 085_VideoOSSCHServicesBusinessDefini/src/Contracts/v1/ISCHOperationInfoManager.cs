@@ -26,6 +26,7 @@ namespace VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.v1
         [EnumMember] Enqueued,
         [EnumMember] InProcess,
         [EnumMember] Completed,
-        [EnumMember] Failed
+        [EnumMember] Failed,
+        [EnumMember] Error
     }
 }

@@ -86,7 +86,7 @@ namespace VideoOS.SCH.Services.Business.Workflows
 
             try
             {
-                Session sessionBC = new Session();
+                BC.Session sessionBC = new BC.Session();
                 sessionBatchOK = sessionBC.DeleteExpiredSessions();
 
                 if (sessionBatchOK)
@@ -101,7 +101,7 @@ namespace VideoOS.SCH.Services.Business.Workflows
                 int noOfSessionErrors = ServiceContext.Current.Errors.Count;
                 infoMsg = infoMsg + " Number of errors: " + noOfSessionErrors.ToString() + ".";
 
-                MessageWatch messageWatchBC = new MessageWatch();
+                BC.MessageWatch messageWatchBC = new BC.MessageWatch();
                 orphanedDataCleanupOK = messageWatchBC.DeleteMessageWatchOrphans();
 
                 if (orphanedDataCleanupOK)
@@ -201,7 +201,7 @@ namespace VideoOS.SCH.Services.Business.Workflows
 
             try
             {
-                Message messageBC = new Message();
+                BC.Message messageBC = new BC.Message();
                 messageBatchOK = messageBC.DeleteNonSessionMessages();
 
                 if (messageBatchOK)
