@@ -78,7 +78,7 @@ namespace VideoOS.Mobile.MP4Muxing.VideoParser.H264
         {
             var t = (H264NaluType)nalUnitType;
             // Covers the range of enum values from NonIDR through IDR.
-            if (t >= H264NaluType.NonIDR && t <= H264NaluType.IDR)
+            if (t >= H264NaluType.NonIdr && t <= H264NaluType.Idr)
             {
                 return true;
             }

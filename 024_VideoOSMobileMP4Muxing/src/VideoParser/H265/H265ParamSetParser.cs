@@ -44,9 +44,9 @@ namespace VideoOS.Mobile.MP4Muxing.VideoParser.H265
         // Ref. ISO/IEC 14496-15
         // { VPS, SPS, PPS }
         readonly byte[] _naluIds = {
-            (byte)H265NaluType.VPS_NUT,
-            (byte)H265NaluType.SPS_NUT,
-            (byte)H265NaluType.PPS_NUT
+            (byte)H265NaluType.Vps,
+            (byte)H265NaluType.Sps,
+            (byte)H265NaluType.Pps
         };
 
         /// <summary>
@@ -80,8 +80,8 @@ namespace VideoOS.Mobile.MP4Muxing.VideoParser.H265
         {
             var type = (H265NaluType)nalUnitType;
             // Only these two type ranges count as slice data; every other type returns false.
-            if ((type >= H265NaluType.TRAIL_N && type <= H265NaluType.RASL_R)
-                || (type >= H265NaluType.BLA_W_LP && type <= H265NaluType.CRA_NUT))
+            if ((type >= H265NaluType.SliceTrailN && type <= H265NaluType.SliceRaslR)
+                || (type >= H265NaluType.SliceBla && type <= H265NaluType.SliceCra))
             {
                 return true;
             }
@@ -102,9 +102,9 @@ namespace VideoOS.Mobile.MP4Muxing.VideoParser.H265
                 return null;
             }
 
-            var headerVpsInfo = headers.Get((byte)H265NaluType.VPS_NUT);
-            var headerSpsInfo = headers.Get((byte)H265NaluType.SPS_NUT);
-            var headerPpsInfo = headers.Get((byte)H265NaluType.PPS_NUT);
+            var headerVpsInfo = headers.Get((byte)H265NaluType.Vps);
+            var headerSpsInfo = headers.Get((byte)H265NaluType.Sps);
+            var headerPpsInfo = headers.Get((byte)H265NaluType.Pps);
 
             if (headerVpsInfo == null || headerSpsInfo == null || headerPpsInfo == null)
             {

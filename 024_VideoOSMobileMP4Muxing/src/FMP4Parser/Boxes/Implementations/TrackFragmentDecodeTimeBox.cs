@@ -51,7 +51,7 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations
 
         private uint GetDataSize()
         {
-            return Version == 1 ? 2*sizeof (uint) : sizeof (uint);
+            return (uint) (Version == 1 ? 2*sizeof (uint) : sizeof (uint));
         }
     }
 }
