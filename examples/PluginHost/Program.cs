@@ -1,5 +1,7 @@
 // Example host: does the host application's part for one plug-in assembly against the VideoOS.Platform stand-in.
 // Usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>]
+//   [--logserver <uri>] [--listen <port> --token <token>] [--answer yes|no]
+//   [--add "control=value;..."]... [--edit "item name;control=value;..."]... [--delete <item name>]... [--trigger <seconds>]
 using System;
 using System.IO;
 using System.Linq;
@@ -15,17 +17,23 @@ namespace PluginHost
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>]");
+                Console.WriteLine("usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>] [--logserver <uri>] [--listen <port> --token <token>] [--answer yes|no] [--add \"control=value;...\"] [--edit \"item;control=value;...\"] [--delete <item>] [--trigger <seconds>]");
                 return 2;
             }
             var path = Path.GetFullPath(args[0]);
             var env = EnvironmentType.Administration;
             string send = null;
+            var options = new System.Collections.Generic.List<Tuple<string, string>>();
             for (int i = 1; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--env") env = (EnvironmentType)Enum.Parse(typeof(EnvironmentType), args[i + 1], true);
                 else if (args[i] == "--send") send = args[i + 1];
+                else options.Add(Tuple.Create(args[i], args[i + 1]));
             }
+            string Option(string name) => options.LastOrDefault(o => o.Item1 == name)?.Item2;
+            if (Option("--logserver") != null) AdminClient.RegisterLogServer(Option("--logserver"));
+            if (Option("--listen") != null) AdminClient.Listen(int.Parse(Option("--listen")), Option("--token"));
+            if (options.Any(o => o.Item1 == "--add" || o.Item1 == "--edit" || o.Item1 == "--delete")) AdminClient.AnswerDialogs(Option("--answer") ?? "yes");
 
             // The plug-in's own references are looked up beside it.
             var dir = Path.GetDirectoryName(path);
@@ -48,11 +56,11 @@ namespace PluginHost
                 return 1;
             }
             foreach (var type in definitions)
-                Run((PluginDefinition)Activator.CreateInstance(type), env, send);
+                Run((PluginDefinition)Activator.CreateInstance(type), env, send, options);
             return 0;
         }
 
-        private static void Run(PluginDefinition plugin, EnvironmentType env, string send)
+        private static void Run(PluginDefinition plugin, EnvironmentType env, string send, System.Collections.Generic.List<Tuple<string, string>> options)
         {
             Console.WriteLine($"Plug-in {plugin.Name} ({plugin.Id}) by {plugin.Manufacturer}, version {plugin.VersionString}, environment {env}");
             plugin.Init();
@@ -80,6 +88,18 @@ namespace PluginHost
             foreach (var o in plugin.ToolsOptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
             foreach (var o in plugin.OptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
             foreach (var l in plugin.PluginLicenseRequest) Console.WriteLine($"  licence request: {l.Name} type {l.LicenseType}");
+
+            // Admin client edits and rule engine runs, in the order given.
+            var firstNode = plugin.ItemNodes.FirstOrDefault();
+            foreach (var option in options)
+            {
+                if (option.Item1 == "--add" || option.Item1 == "--edit") AdminClient.Edit(firstNode, option.Item2, option.Item1 == "--add");
+                else if (option.Item1 == "--delete") AdminClient.Delete(firstNode, option.Item2);
+                else if (option.Item1 == "--trigger") AdminClient.Trigger(plugin, int.Parse(option.Item2));
+                else continue;
+                foreach (var item in firstNode.ItemManager.GetItems())
+                    Console.WriteLine($"    item: {item.Name} {string.Join(" ", item.Properties.Where(p => p.Key != "Name").Select(p => p.Key + "=" + p.Value))}");
+            }
 
             // Background plug-ins meant for this environment are started and stopped once.
             foreach (var background in plugin.BackgroundPlugins)

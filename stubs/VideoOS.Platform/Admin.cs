@@ -98,6 +98,9 @@ namespace VideoOS.Platform.Admin
         }
 
         public Item CurrentItem { get; set; }
+        /// <summary>Raised when the plug-in reports a user edit; the admin client then enables Save.</summary>
+        public event EventHandler ConfigurationChangedByUser;
+        protected void ConfigurationChangedByUserHandler(object sender, EventArgs e) => ConfigurationChangedByUser?.Invoke(sender, e);
         public virtual void Init() { }
         public virtual void Close() { }
         public virtual UserControl GenerateDetailUserControl() => null;

@@ -1,6 +1,7 @@
 // Stands in for the host SDK (VideoOS.Platform.Configuration): the host's configuration, kept in memory.
 // Holds system items (cameras, servers, folders) added by the host, and each plug-in's own item
-// configurations by plug-in id, kind and object id, with their parent/child links.
+// configurations by plug-in id, kind and object id, with their parent/child links. Plug-in item configurations
+// are stored and handed out as copies, so an edit counts only once it is saved.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,7 +86,7 @@ namespace VideoOS.Platform
             {
                 if (!_pluginItems.TryGetValue(pluginId, out var list)) return new List<Item>();
                 return list.Where(i => i.FQID.Kind == kind &&
-                                       (parentItem == null || i.FQID.ParentId == parentItem.FQID.ObjectId)).ToList();
+                                       (parentItem == null || i.FQID.ParentId == parentItem.FQID.ObjectId)).Select(i => i.Copy()).ToList();
             }
         }
 
@@ -93,7 +94,7 @@ namespace VideoOS.Platform
         {
             lock (_lock)
                 return _pluginItems.TryGetValue(pluginId, out var list)
-                    ? list.FirstOrDefault(i => i.FQID.Kind == kind && i.FQID.ObjectId == id)
+                    ? list.FirstOrDefault(i => i.FQID.Kind == kind && i.FQID.ObjectId == id)?.Copy()
                     : null;
         }
 
@@ -105,7 +106,7 @@ namespace VideoOS.Platform
                 if (!_pluginItems.TryGetValue(pluginId, out var list)) _pluginItems[pluginId] = list = new List<Item>();
                 list.RemoveAll(i => i.FQID.Kind == item.FQID.Kind && i.FQID.ObjectId == item.FQID.ObjectId);
                 item.LastUpdated = DateTime.UtcNow;
-                list.Add(item);
+                list.Add(item.Copy());
             }
         }
 

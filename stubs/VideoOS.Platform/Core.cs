@@ -63,12 +63,14 @@ namespace VideoOS.Platform
         public DateTime LastUpdated { get; set; } = DateTime.UtcNow;
         public bool Enabled { get; set; } = true;
         public bool Encrypt { get; set; }
-        public bool HasChildren => GetChildren().Count > 0;
+        public HasChildren HasChildren => GetChildren().Count > 0 ? HasChildren.Yes : HasChildren.No;
         public Item GetParent() => Configuration.Instance.GetItem(FQID.ServerId, FQID.ParentId, Kind.Folder) ?? Configuration.Instance.FindItem(FQID.ParentId);
         public virtual List<Item> GetChildren() => _children ?? Configuration.Instance.GetChildItems(this);
         public void SetChildren(List<Item> children) { _children = children; }
-        public virtual List<FQID> GetRelated() => new List<FQID>();
+        public virtual List<Item> GetRelated() => new List<Item>();
         public override string ToString() => Name;
+        /// <summary>The copy that the configuration store keeps or hands out, as a server would.</summary>
+        internal Item Copy() { var copy = (Item)MemberwiseClone(); copy.Properties = new Dictionary<string, string>(Properties); return copy; }
     }
 
 

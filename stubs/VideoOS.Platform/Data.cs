@@ -17,6 +17,7 @@ namespace VideoOS.Platform.Data
         public Guid ID { get; set; }
         public DateTime Timestamp { get; set; }
         public string Type { get; set; }
+        public string Class { get; set; }
         public string Version { get; set; }
         public int Priority { get; set; }
         public string PriorityName { get; set; }
@@ -38,5 +39,7 @@ namespace VideoOS.Platform.Data
     {
         public string Description { get; set; }
         public string Location { get; set; }
+        public Vendor Vendor { get; set; }
+        public ReferenceList ReferenceList { get; set; }
     }
 }

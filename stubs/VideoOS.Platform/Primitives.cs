@@ -42,7 +42,9 @@ namespace VideoOS.Platform.Login
         public Uri Uri { get; }
         public NetworkCredential NetworkCredential { get; set; }
         public bool IsBasicUser { get; set; }
-        public string Token { get; set; }
+        public string Token { get => _token; set { _token = value; TokenChangedEvent?.Invoke(this, EventArgs.Empty); } }
+        private string _token;
+        public event EventHandler TokenChangedEvent;
     }
 }
 
