@@ -9,9 +9,9 @@ using System.Windows.Forms;
 
 namespace VideoOS.Platform.Admin
 {
-    public enum Category { None, ServerConfig, HardwareGroup, Rules, Security, Client, Advanced, Alarms, Devices, Server }
+    public enum Category { None, ServerConfig, HardwareGroup, Rules, Security, Client, Advanced, Alarms, Devices, Server, AdminTask }
     public enum ItemsAllowed { None, One, Many }
-    public enum PlacementHint { Default, BeforeSecurityAllowedFor, UserDefinedRoot, AfterSecurityAllowedFor }
+    public enum PlacementHint { Default, BeforeSecurityAllowedFor, UserDefinedRoot, AfterSecurityAllowedFor, Bottom }
     public enum OperationalState { Ok, OK = Ok, OkActive, Warning, Error, Disabled }
 
     public class SecurityAction
@@ -71,6 +71,10 @@ namespace VideoOS.Platform.Admin
             NodesImage = nodesImage; Category = category; IncludeInExport = includeInExport; ItemsAllowed = itemsAllowed;
             ItemManager = itemManager; ChildItemNodes = childItemNodes ?? new List<ItemNode>();
         }
+        public ItemNode(Guid kind, Guid parentKind, string nodeName, Image nodeImage, string nodesName, Image nodesImage,
+            Category category, bool includeInExport, ItemsAllowed itemsAllowed, ItemManager itemManager, List<ItemNode> childItemNodes, List<SecurityAction> securityActions)
+            : this(kind, parentKind, nodeName, nodeImage, nodesName, nodesImage, category, includeInExport, itemsAllowed, itemManager, childItemNodes)
+        { SecurityActions = securityActions ?? new List<SecurityAction>(); }
         public Guid Kind { get; }
         public Guid ParentKind { get; }
         public string NodeName { get; set; }

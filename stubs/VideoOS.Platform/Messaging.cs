@@ -82,6 +82,7 @@ namespace VideoOS.Platform.Messaging
         internal MessageCommunication(ServerId serverId) { ServerId = serverId; }
         public ServerId ServerId { get; }
         public bool IsConnected => true;
+        public event EventHandler ConnectionStateChangedEvent;
 
         public object RegisterCommunicationFilter(MessageReceiver messageReceiver, CommunicationIdFilter filter)
         {
@@ -112,7 +113,12 @@ namespace VideoOS.Platform.Messaging
 
         public static void Start(ServerId serverId)
         {
-            lock (_channels) if (!_channels.ContainsKey(serverId)) _channels[serverId] = new MessageCommunication(serverId);
+            lock (_channels) if (!_channels.ContainsKey(serverId))
+            {
+                var channel = _channels[serverId] = new MessageCommunication(serverId);
+                // Messages the processes post to the environment travel on the channel as well (in the host: through the event server).
+                EnvironmentManager.Instance.RegisterReceiver((m, d, s) => { channel.TransmitMessage(m, null, d, s); return null; }, null);
+            }
         }
 
         public static MessageCommunication Get(ServerId serverId)

@@ -12,7 +12,7 @@ using VideoOS.Platform.RuleAction;
 
 namespace VideoOS.Platform
 {
-    public enum AdminPlacementHint { Content, File, VideoOSAll }
+    public enum AdminPlacementHint { Content, File, VideoOSAll, AtEnd }
 
     public abstract class PluginDefinition
     {

@@ -1,7 +1,7 @@
 using VideoOS.Diagnostics.Logging;
 using VideoOS.LogServer.Communication.Writers;
 using VideoOS.Platform;
-using VideoOS.Platform.Configuration;
+using static VideoOS.Platform.Configuration;
 using System;
 using System.Linq;
 

@@ -1,5 +1,5 @@
 using VideoOS.Platform;
-using VideoOS.Platform.Configuration;
+using static VideoOS.Platform.Configuration;
 
 namespace VideoOS.Plugins.Common.Platform
 {
