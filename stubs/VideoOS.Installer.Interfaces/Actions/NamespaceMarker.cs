@@ -1,0 +1,8 @@
+// Stand-in for the installer framework's VideoOS.Installer.Interfaces.Actions: part 060 imports the namespace but
+// calls none of its types, so the stand-in only gives the namespace.
+namespace VideoOS.Installer.Interfaces.Actions
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
