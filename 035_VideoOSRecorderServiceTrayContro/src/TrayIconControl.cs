@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using VideoOS.Common.Integration;
 using VideoOS.Recorder.Service.TrayController.Resources;
 using VideoOS.Utilities.WinFormsExtensions;
+using ServiceController = VideoOS.Common.Integration.ServiceController;
 namespace VideoOS.Recorder.Service.TrayController
 {
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using GalriZa;
-using TorteLor.Utils.StructuredMessage;
 using TopDistNet.Source;
 
 namespace TopDistNet
@@ -115,7 +114,7 @@ namespace TopDistNet
             ApiLua.lua_dostring("TOPDIST.getDelim = getDelim getDelim = nil");
 
             // Runs last, after every TOPDIST function is in place.
-            LuaCmd.AutoLoad();
+            LuaCmd.AutoLoad2010091307388136574074073();
         }
 
         private static void Init()

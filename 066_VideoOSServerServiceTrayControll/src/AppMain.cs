@@ -21,7 +21,6 @@ using System.Diagnostics.CodeAnalysis;
 using VideoOS.Common.Controls;
 using VideoOS.Common.Integration;
 using VideoOS.Common.Integration.ServiceController;
-using VideoOS.Common.Misc;
 using VideoOS.Diagnostics.Logging;
 using VideoOS.Server.Service.TrayController.Resources;
 using System.Configuration;

@@ -9,7 +9,6 @@ using VideoOS.Common.Integration.ServiceController;
 using VideoOS.Server.Service.TrayController.Resources;
 using VideoOS.Utilities.WinFormsExtensions;
 using VideoOS.Common.Controls;
-using VideoOS.Common.Misc;
 
 using Menu = VideoOS.Server.Service.TrayController.Resources.Menu;
 using Global = global::Server.UACParts;

@@ -9,6 +9,7 @@ using VideoOS.Utilities.Cryptography;
 using VideoOS.IdentityServer.Common;
 using System.Linq;
 using VideoOS.ServerConfigurator.CertificateRegistration;
+using RegistrationParameters = VideoOS.CertificateRegistration.Common.RegistrationParameters;
 
 namespace VideoOS.Recorder.CertificateRegistration
 {

@@ -972,6 +972,29 @@ namespace WinPropNet
                 lf.Call(this, row);
         }
 
+        /// <summary>
+        /// Right-click on a data cell outside the editor: the script's rightClick table becomes the
+        /// row menu, with the same 1-based rows as the editor's menu.
+        /// </summary>
+        private void gridView1_PopupMenuShowing(object sender, PopupMenuShowingEventArgs e)
+        {
+            GridView gv = (GridView)sender;
+            if (!e.HitInfo.InRowCell || e.Menu == null)
+            {
+                return;
+            }
+            LuaTable reto = GetRightClickMenu(gv.GetDataSourceRowIndex(e.HitInfo.RowHandle) + 1);
+            if (reto == null)
+            {
+                return;
+            }
+            for (int indx = 1; indx <= reto.Count(); indx++)
+            {
+                LuaFunction action = (reto[indx] as LuaTable)["action"] as LuaFunction;
+                e.Menu.Items.Add(new DXMenuItem((reto[indx] as LuaTable)["prompt"].ToString(), (sen, ev) => RightClickEventHandler(sen, ev, e.HitInfo.RowHandle + 1, action)));
+            }
+        }
+
         private Image getPopupmenuIco(string id)
         {
             var popupControlContainerType = typeof(DevExpress.XtraEditors.TextEdit);

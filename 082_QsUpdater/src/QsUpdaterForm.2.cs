@@ -19,6 +19,7 @@ using Newtonsoft.Json;
 using System.IO.Compression;
 using System.Linq;
 using DevExpress.Utils;
+using UpdateHotfixService;
 
 namespace QsUpdater
 {
@@ -148,6 +149,11 @@ namespace QsUpdater
             try
             {
                 _disableSaveConfigProperties = true;
+                // The download site and web services: a setting may point them at another server.
+                _hotfixrep = ConfigurationManager.AppSettings["HotfixSite"] ?? _hotfixrep;
+                _updaterep = ConfigurationManager.AppSettings["UpdateSite"] ?? _updaterep;
+                _webServicesHotfix = ConfigurationManager.AppSettings["WebServicesHotfix"] ?? _webServicesHotfix;
+                _webServicesUpdate = ConfigurationManager.AppSettings["WebServicesUpdate"] ?? _webServicesUpdate;
                 _proxyAddress = txtProxy.Text = ConfigurationManager.AppSettings["Proxy"];
                 _username = txtUserProxy.Text = ConfigurationManager.AppSettings["UserName"];
                 string encryptedPassword = ConfigurationManager.AppSettings["Password"];

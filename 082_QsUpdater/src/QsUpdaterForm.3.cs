@@ -11,6 +11,7 @@ using QsUpdater.Properties;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using XDMessaging;
+using UpdateHotfixService;
 
 namespace QsUpdater
 {

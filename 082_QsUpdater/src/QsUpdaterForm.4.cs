@@ -13,6 +13,7 @@ using System.Drawing;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors;
+using UpdateHotfixService;
 
 
 namespace QsUpdater

@@ -22,7 +22,6 @@ namespace QsUpdater
 {
     public partial class QsUpdaterForm : XtraForm
     {
-        private delegate DialogResult del(IWin32Window owner, string text, string caption, MessageBoxButtons buttons);
 
         /// <summary>
         /// WebClient that applies an optional timeout and proxy to every request it creates;

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using QsUpdater.Properties;
+using UpdateHotfixService;
 
 namespace QsUpdater
 {

@@ -397,6 +397,14 @@ namespace QsControlPanel.Forms
             popMenu.ShowPopup(barManager, MousePosition);
         }
 
+        /// <summary>
+        /// Choosing a name in the log file combo loads that file into the grid.
+        /// </summary>
+        private void repositoryItemComboBox1_SelectedValueChanged(object sender, EventArgs e)
+        {
+            LoadFile((sender as DevExpress.XtraEditors.BaseEdit)?.EditValue?.ToString());
+        }
+
         private void btnReloadLog_ItemClick(object sender, ItemClickEventArgs e)
         {
             LoadListLogFile();

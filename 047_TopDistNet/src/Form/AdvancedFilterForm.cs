@@ -9,8 +9,6 @@ using System.Windows.Forms;
 using DevExpress.Utils.Svg;
 using DevExpress.XtraEditors;
 using GalriZa;
-using GalriZa.LuaHelper;
-using QsUtils;
 
 namespace TopDistNet.Form
 {

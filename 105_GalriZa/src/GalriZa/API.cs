@@ -489,6 +489,11 @@ namespace GalriZa
             }
         }
 
+        /// <summary>Wraps a table already held in the registry under the reference.</summary>
+        public LuaTable(int reference) : base(reference)
+        {
+        }
+
         private void OnDispose()
         {
         }

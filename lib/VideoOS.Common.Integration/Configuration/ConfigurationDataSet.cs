@@ -82,7 +82,7 @@ namespace VideoOS.Common.Integration.Configuration
 
         public class RegisteredServerDataTable : TypedTable<RegisteredServerRow>
         {
-            public RegisteredServerDataTable() : base("RegisteredServer", new DataColumn("pkid", typeof(Guid)), new DataColumn("type", typeof(Guid)), new DataColumn("name", typeof(string)), new DataColumn("uri", typeof(string))) { }
+            public RegisteredServerDataTable() : base("RegisteredServer", new DataColumn("pkid", typeof(Guid)), new DataColumn("type", typeof(Guid)), new DataColumn("name", typeof(string)), new DataColumn("uri", typeof(string)), new DataColumn("customdata", typeof(string))) { }
             protected override DataTable CreateInstance() => new RegisteredServerDataTable();
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder) => new RegisteredServerRow(builder);
         }
@@ -94,6 +94,7 @@ namespace VideoOS.Common.Integration.Configuration
             public Guid type { get => (Guid)this["type"]; set => this["type"] = value; }
             public string name { get => this["name"] as string; set => this["name"] = value; }
             public string uri { get => this["uri"] as string; set => this["uri"] = value; }
+            public string customdata { get => this["customdata"] as string; set => this["customdata"] = value; }
         }
     }
 }

@@ -40,12 +40,14 @@ namespace VideoOS.Common.Integration.Configuration
             Type = row.type;
             Name = row.name;
             Uri = row.IsNull("uri") ? null : new Uri(row.uri);
+            CustomData = row.customdata;
         }
 
         public Guid Id { get; }
         public Guid Type { get; }
         public string Name { get; }
         public Uri Uri { get; }
+        public string CustomData { get; }
     }
 
     /// <summary>

@@ -154,6 +154,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool Sorted { get; set; }
         public int DropDownRows { get; set; } = 7;
         public bool AutoComplete { get; set; } = true;
+        public event EventHandler SelectedValueChanged { add => SelectedIndexChanged += value; remove => SelectedIndexChanged -= value; }
         public override BaseEdit CreateEditor() => new ComboBoxEdit();
     }
 
@@ -245,7 +246,7 @@ namespace DevExpress.XtraEditors.Repository
         public override BaseEdit CreateEditor() => new PictureEdit();
     }
 
-    public class RepositoryItemImageEdit : RepositoryItemPictureEdit { }
+    public class RepositoryItemImageEdit : RepositoryItemPictureEdit { public EditorButtonCollection Buttons { get; } = new EditorButtonCollection(); }
 
     public class RepositoryItemProgressBar : RepositoryItem
     {

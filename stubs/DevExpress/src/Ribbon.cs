@@ -160,6 +160,7 @@ namespace DevExpress.XtraBars.Ribbon
         public BarButtonItem ExpandCollapseItem { get; } = new BarButtonItem();
         public BarEditItem SearchEditItem { get; } = new BarEditItem();
         public int MaxItemId { get; set; }
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
         public VertAlignment ItemsVertAlign { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; } = true;
         public bool ShowExpandCollapseButton2 { get; set; } = true;
@@ -520,6 +521,8 @@ namespace DevExpress.XtraEditors.ButtonsPanelControl
         public GroupBoxButton() { }
         public GroupBoxButton(string caption, Image image, int imageIndex, DevExpress.XtraBars.Docking2010.ButtonStyle style, string toolTip, bool useCaption, bool visible, bool enabled, object tag, int groupIndex)
         { Caption = caption; Image = image; Style = style; ToolTip = toolTip; Visible = visible; Enabled = enabled; Tag = tag; }
+        public GroupBoxButton(string caption, bool isCheck, DevExpress.XtraEditors.ButtonImageOptions imageOptions, DevExpress.XtraBars.Docking2010.ButtonStyle style, string toolTip, int width, bool enabled, DevExpress.Utils.SuperToolTip superTip, bool useCaption, bool isChecked, bool visible, object tag, int groupIndex)
+            : this(caption, imageOptions?.Image, -1, style, toolTip, useCaption, visible, enabled, tag, groupIndex) { Checked = isChecked; }
         public string Caption { get; set; }
         public Image Image { get; set; }
         public DevExpress.XtraBars.Docking2010.ButtonStyle Style { get; set; }

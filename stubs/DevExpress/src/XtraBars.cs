@@ -233,6 +233,8 @@ namespace DevExpress.XtraBars
         public RepositoryItem Edit { get; set; }
         public int EditWidth { get; set; } = 100;
         public int EditHeight { get; set; }
+        public bool CanOpenEdit { get; set; } = true;
+        public bool UseEditorPadding { get; set; } = true;
         public event EventHandler EditValueChanged;
         public object EditValue
         {

@@ -51,6 +51,7 @@ namespace DevExpress.XtraEditors
         public Image Image { get => _image ?? _svg?.Image; set { _image = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public SvgImage SvgImage { get => _svg; set { _svg = value; Changed?.Invoke(this, EventArgs.Empty); } }
         public Size SvgImageSize { get; set; }
+        public Padding Padding { get; set; }
         public ImageLocation Location { get; set; }
         public int ImageIndex { get; set; } = -1;
         public object ImageList { get; set; }
@@ -168,6 +169,8 @@ namespace DevExpress.XtraEditors
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public string CaptionImage { get; set; }
+        public ImageOptions CaptionImageOptions { get; } = new ImageOptions();
+        public DevExpress.Utils.GroupElementLocation CustomHeaderButtonsLocation { get; set; }
         public bool ShowCaption { get; set; } = true;
         public void BeginInit() { }
         public void EndInit() { }
@@ -341,6 +344,7 @@ namespace DevExpress.XtraEditors
         public ToolTipIconType ToolTipIconType { get; set; }
         public BorderStyles BorderStyle { get; set; }
         public bool IsModified { get; set; }
+        public string ErrorText { get; set; }
         public bool ReadOnly { get => _properties.ReadOnly; set => _properties.ReadOnly = value; }
         public bool EnterMoveNextControl { get; set; }
 
@@ -470,6 +474,7 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemButtonEdit();
         public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
         public ButtonEdit() { Controls.Add(_buttons); }
+        public event ButtonPressedEventHandler ButtonClick { add => Properties.ButtonClick += value; remove => Properties.ButtonClick -= value; }
         protected internal override void ApplyProperties()
         {
             base.ApplyProperties();

@@ -65,6 +65,9 @@ namespace DevExpress.XtraGrid
         public void BeginInit() { }
         public void EndInit() { _mainView?.Bind(); }
         public void ExportToXlsx(string path) => (_mainView as GridView)?.ExportToXlsx(path);
+        public void ExportToCsv(string path) => TextExport.Csv(path, ((GridView)_mainView).ExportRows());
+        public void ExportToHtml(string path) => TextExport.Html(path, ((GridView)_mainView).ExportRows());
+        public void ExportToPdf(string path) => TextExport.Pdf(path, ((GridView)_mainView).ExportRows());
         public void ShowPrintPreview() { }
     }
 

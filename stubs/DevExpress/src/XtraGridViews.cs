@@ -32,7 +32,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public GridControl GridControl { get => _grid; set { _grid = value; Attach(); } }
         public object DataSource => _grid?.DataSource;
         public string ViewCaption { get; set; }
-        public BorderStyles BorderStyle { get; set; }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
         public bool IsEditing => ActiveEditor != null;
         public BaseEdit ActiveEditor { get; protected set; }
         public virtual void Bind() { }
@@ -318,7 +318,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DrawFocusRectStyle FocusRectStyle { get; set; }
         public string GroupFormat { get; set; }
         public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
-        public int GroupCount => 0;
+        public int GroupCount { get; set; }
         public int DetailHeight { get; set; } = 350;
         public int RowHeight { get; set; } = -1;
         public string ActiveFilterString { get; set; } = "";
@@ -753,12 +753,15 @@ namespace DevExpress.XtraGrid.Views.Grid
         // ------------------------------------------------ export
 
         /// <summary>Writes the visible columns and all rows to an .xlsx workbook.</summary>
-        public void ExportToXlsx(string path)
+        public void ExportToXlsx(string path) => XlsxWriter.Write(path, ExportRows());
+
+        /// <summary>The header row and the display texts of every row, visible columns in order.</summary>
+        internal List<string[]> ExportRows()
         {
             var cols = Columns.Cast<GridColumn>().Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
             var rows = new List<string[]> { cols.Select(c => c.Caption).ToArray() };
             for (int r = 0; r < DataRowCount; r++) rows.Add(cols.Select(c => GetRowCellDisplayText(r, c)).ToArray());
-            XlsxWriter.Write(path, rows);
+            return rows;
         }
     }
 }
