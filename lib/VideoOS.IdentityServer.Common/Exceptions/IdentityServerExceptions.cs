@@ -1,0 +1,20 @@
+using System;
+
+namespace VideoOS.IdentityServer.Common.Exceptions
+{
+    /// <summary>The identity server answered, but its token could not be read.</summary>
+    public class IdentityServerTokenException : Exception
+    {
+        public IdentityServerTokenException(string message, Exception innerException = null) : base(message, innerException)
+        {
+        }
+    }
+
+    /// <summary>The identity server refused the client's credentials or secret.</summary>
+    public class UnauthorizedException : Exception
+    {
+        public UnauthorizedException(string message) : base(message)
+        {
+        }
+    }
+}
