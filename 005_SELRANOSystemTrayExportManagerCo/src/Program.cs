@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 namespace SELRANO.SystemTray.ExportManagerConfiguration
 {
+    using ExportManagerConfiguration = SELRANO.ExportManager.Shared.Configuration.ExportManagerConfiguration;
     static class Program
     {
         /// <summary>

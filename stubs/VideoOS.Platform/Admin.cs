@@ -49,6 +49,9 @@ namespace VideoOS.Platform.Admin
     public class DetailedUserControl : UserControl
     {
         public virtual string Title { get; set; }
+        public string TabDisplayName { get; set; }
+        public string TabHelpId { get; set; }
+        public Image Image { get; set; }
         public virtual void Selected() { }
         public virtual void Deselected(bool saveDetails) { }
         public virtual bool ValidateDetails() => true;
@@ -92,7 +95,7 @@ namespace VideoOS.Platform.Admin
     }
 
     /// <summary>Serves the items of one kind: lists, creates, edits and deletes them through its user controls.</summary>
-    public abstract class ItemManager
+    public class ItemManager
     {
         public class ItemSummaryHeader
         {
@@ -102,6 +105,7 @@ namespace VideoOS.Platform.Admin
         }
 
         public Item CurrentItem { get; set; }
+        public AdminTabBehaviour TabBehaviour { get; set; }
         /// <summary>Raised when the plug-in reports a user edit; the admin client then enables Save.</summary>
         public event EventHandler ConfigurationChangedByUser;
         protected void ConfigurationChangedByUserHandler(object sender, EventArgs e) => ConfigurationChangedByUser?.Invoke(sender, e);
@@ -134,6 +138,7 @@ namespace VideoOS.Platform.Admin
         public virtual List<ItemSummaryHeader> GetItemSummaryHeaders() => new List<ItemSummaryHeader>();
         public virtual List<object> GetItemSummary(Item item) => new List<object>();
         public virtual bool ValidateAndSaveItemSummary(Item item, List<object> values) => true;
+        public virtual bool ValidateAndSaveItemSummary(Item item, List<object> allValues, List<int> changedIndices, out int errIndex) { errIndex = -1; return true; }
         public virtual bool DisableUserControlWhenNoItemIsSelected => false;
     }
 }

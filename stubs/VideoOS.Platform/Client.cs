@@ -17,7 +17,9 @@ namespace VideoOS.Platform
 
         public Theme Theme { get; set; } = new Theme();
         public TimeZoneInfo SelectedTimeZoneInfo { get; set; } = TimeZoneInfo.Local;
-        public System.Windows.FlowDirection FlowDirection { get; set; } = System.Windows.FlowDirection.LeftToRight;
+        // Kept as object so that the class also loads where WPF is missing (Mono).
+        private object _flowDirection;
+        public System.Windows.FlowDirection FlowDirection { get => _flowDirection is System.Windows.FlowDirection f ? f : System.Windows.FlowDirection.LeftToRight; set => _flowDirection = value; }
 
         public delegate void NewImageViewerControlHandler(ImageViewerAddOn imageViewerAddOn);
         public event NewImageViewerControlHandler NewImageViewerControlEvent;
@@ -27,6 +29,7 @@ namespace VideoOS.Platform
 
         public void RegisterUIControlForAutoTheming(object control) { }
         public void ShowHelp(System.Windows.Forms.Control control, string topicId) { }
+        public void ShowHelp(System.Windows.Forms.Control control, int topicId) { }
 
         public ViewControl GenerateViewControl(List<ViewControlItem> items, params object[] options) => new ViewControl(items);
     }
@@ -75,7 +78,7 @@ namespace VideoOS.Platform.Client
     }
 
     /// <summary>The handle a plug-in gets for one image viewer (a camera tile) in the client.</summary>
-    public class ImageViewerAddOn
+    public partial class ImageViewerAddOn
     {
         public FQID CameraFQID { get; set; }
         public string CameraName { get; set; }
@@ -140,7 +143,7 @@ namespace VideoOS.Platform.Client
         public abstract ViewItemToolbarPluginInstance GenerateViewItemToolbarPluginInstance();
     }
 
-    public abstract class ViewItemToolbarPluginInstance
+    public abstract partial class ViewItemToolbarPluginInstance
     {
         public Item ViewItemInstance { get; private set; }
         public Item Window { get; private set; }
@@ -148,7 +151,7 @@ namespace VideoOS.Platform.Client
         public virtual string Tooltip { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public virtual bool Visible { get; set; } = true;
-        public virtual System.Windows.Media.ImageSource Icon { get; set; }
+        public virtual Image Icon { get; set; }
         public virtual void Init(Item viewItemInstance, Item window) { ViewItemInstance = viewItemInstance; Window = window; }
         public abstract void Close();
         public virtual void Activate() { }

@@ -11,7 +11,7 @@ using VideoOS.Platform.Messaging;
 
 namespace VideoOS.Platform
 {
-    public class EnvironmentManager
+    public partial class EnvironmentManager
     {
         private static EnvironmentManager _instance;
         private readonly Dictionary<object, Tuple<MessageReceiver, MessageFilter>> _receivers = new Dictionary<object, Tuple<MessageReceiver, MessageFilter>>();
@@ -25,7 +25,8 @@ namespace VideoOS.Platform
         /// <summary>Where log lines go; the host (or a test) may point it elsewhere.</summary>
         public static TextWriter LogWriter { get; set; } = Console.Out;
 
-        public Dictionary<string, string> EnvironmentOptions { get; } = new Dictionary<string, string>();
+        // The host fills its options; CompanyNameFolder names the folder of its maker under the program and data folders.
+        public Dictionary<string, string> EnvironmentOptions { get; } = new Dictionary<string, string> { ["CompanyNameFolder"] = "VideoOS" };
         public virtual EnvironmentType EnvironmentType { get; set; } = EnvironmentType.Administration;
         public string EnvironmentProduct { get; set; } = "Host stand-in";
         public FQID MasterSite { get; set; } = new FQID(new ServerId("XPCO", "localhost", 80, Guid.NewGuid()), Guid.Empty, Guid.NewGuid(), FolderType.No, Kind.Server);

@@ -14,7 +14,7 @@ namespace VideoOS.Platform
 {
     public enum AdminPlacementHint { Content, File, VideoOSAll, AtEnd }
 
-    public abstract class PluginDefinition
+    public abstract partial class PluginDefinition
     {
         public abstract Guid Id { get; }
         public abstract string Name { get; }

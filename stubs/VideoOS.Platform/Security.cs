@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace VideoOS.Platform.Admin
 {
-    public static class SecurityAccess
+    public static partial class SecurityAccess
     {
         private static readonly Dictionary<FQID, Item> _registered = new Dictionary<FQID, Item>();
 

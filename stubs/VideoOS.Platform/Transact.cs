@@ -47,15 +47,18 @@ namespace VideoOS.Platform.Transact.Connector.Property
 
     public class ConnectorStringPropertyDefinition : ConnectorPropertyDefinition<string>
     {
-        public ConnectorStringPropertyDefinition(string key, string displayName, string toolTip, string defaultValue, int maxLength)
-            : base(key, displayName, toolTip, defaultValue) { MaxLength = maxLength; }
+        public ConnectorStringPropertyDefinition(string key, string displayName, string toolTip, string defaultValue, int maxLength, int minLength = 0)
+            : base(key, displayName, toolTip, defaultValue) { MaxLength = maxLength; MinLength = minLength; }
         public int MaxLength { get; }
+        public int MinLength { get; }
     }
 
     public class ConnectorPasswordPropertyDefinition : ConnectorPropertyDefinition<string>
     {
-        public ConnectorPasswordPropertyDefinition(string key, string displayName, string toolTip, string defaultValue)
-            : base(key, displayName, toolTip, defaultValue) { }
+        public ConnectorPasswordPropertyDefinition(string key, string displayName, string toolTip, string defaultValue, int maxLength = 0, int minLength = 0)
+            : base(key, displayName, toolTip, defaultValue) { MaxLength = maxLength; MinLength = minLength; }
+        public int MaxLength { get; }
+        public int MinLength { get; }
     }
 
     public class ConnectorIntegerPropertyDefinition : ConnectorPropertyDefinition<int>

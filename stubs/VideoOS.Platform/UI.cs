@@ -24,7 +24,7 @@ namespace VideoOS.Platform.UI
         public bool Visible { get; set; } = true;
     }
 
-    public delegate void IsItemVisibleHandler(IsItemVisibleEventArgs e);
+    public delegate void IsItemVisibleHandler(ItemPickerForm.IsItemVisibleEventArgs e);
 
     /// <summary>Tree of items to pick from, as a WinForms tree view.</summary>
     public class ItemPickerUserControl : System.Windows.Forms.UserControl
@@ -60,7 +60,7 @@ namespace VideoOS.Platform.UI
 
         private void Add(System.Windows.Forms.TreeNodeCollection nodes, Item item)
         {
-            var args = new IsItemVisibleEventArgs(item);
+            var args = new ItemPickerForm.IsItemVisibleEventArgs(item);
             IsItemVisibleEvent?.Invoke(args);
             if (!args.Visible) return;
             if (KindFilter != Guid.Empty && item.FQID.Kind != KindFilter && item.FQID.FolderType == FolderType.No) return;
@@ -71,7 +71,7 @@ namespace VideoOS.Platform.UI
     }
 
     /// <summary>Dialog around an ItemPickerUserControl.</summary>
-    public class ItemPickerForm : System.Windows.Forms.Form
+    public partial class ItemPickerForm : System.Windows.Forms.Form
     {
         private readonly ItemPickerUserControl _picker = new ItemPickerUserControl { Dock = System.Windows.Forms.DockStyle.Fill };
         public ItemPickerForm()
@@ -141,13 +141,13 @@ namespace VideoOS.Platform.UI.Controls
     public abstract class VideoOSIconSourceBase { }
 
     /// <summary>Message box with the host's buttons; shown as a plain WPF message box.</summary>
-    public static class VideoOSMessageBox
+    public static partial class VideoOSMessageBox
     {
         [Flags] public enum Buttons { OK = 1, Cancel = 2, OKCancel = OK | Cancel, Yes = 4, No = 8, YesNo = Yes | No, YesNoCancel = Yes | No | Cancel }
         public enum ResultButtons { None, OK, Cancel, Yes, No }
         public enum ButtonAppearances { Default, Primary, Red }
 
-        public class Options
+        public partial class Options
         {
             public ButtonAppearances OKButtonAppearance { get; set; }
             public string RememberChoiceText { get; set; }

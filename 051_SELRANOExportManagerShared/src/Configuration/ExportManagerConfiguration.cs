@@ -291,7 +291,7 @@ namespace SELRANO.ExportManager.Shared.Configuration
                     psNode.SetAttribute("id", ps.ServerId.ToString());
                     psNode.SetAttribute("exportpath", ps.ExportPath.ToString());
                     psNode.SetAttribute("maxretdays", ps.MaxRetainDays.ToString());
-                    psNode.SetAttribute("maxretsize", ps.MaxRetainDays.ToString());
+                    psNode.SetAttribute("maxretsize", ps.MaxRetainSize.ToString());
                     if (ps.TriggerConnected != null)
                     { psNode.SetAttribute("triggerconnected", ps.TriggerConnected.FQID.ObjectId.ToString()); }
                     if (ps.TriggerDisconnected != null)

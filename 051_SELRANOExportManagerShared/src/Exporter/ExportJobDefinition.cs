@@ -37,7 +37,7 @@ namespace SELRANO.ExportManager.Shared.Exporter
                     {
                         // Cameras not found in the configuration are skipped silently, so the list
                         // can be shorter than CameraList.
-                        Item cameraItem = Configuration.Instance.GetItem(itemId, Kind.Camera);
+                        Item cameraItem = VideoOS.Platform.Configuration.Instance.GetItem(itemId, Kind.Camera);
                         if (cameraItem != null)
                         {
                             cameraItems.Add(cameraItem);

@@ -12,6 +12,11 @@ namespace SELRANO.ExportManager.Shared.Logging
             ManagementClient,
             ServerService,
             WPFClient,
+            // Names the other parts use for the same environments.
+            Service = ServerService,
+            ExportManagerService = ServerService,
+            ServerPlugin = EventServer,
+            Local = WPFClient,
         }
         public string LogDirectory
         {

@@ -72,7 +72,7 @@ namespace SELRANO.ExportManager.Shared.Status
         private  void stopCpuCounter()
         {
             _timer?.Dispose();
-            StatusMessage.Instance(true).CpuCounter.Dispose();
+            StatusMessage.Instance(true).CpuCounter?.Dispose();
         }
 
         private static float _NextCpuValue = 0f;
@@ -83,7 +83,8 @@ namespace SELRANO.ExportManager.Shared.Status
         /// </summary>
         private static void UpdateCpuUsage(object state)
         {
-            _NextCpuValue = StatusMessage.Instance(true).CpuCounter.NextValue() / Environment.ProcessorCount;
+            // No counter when the process has no "Process" counter instance (GetPerfCounterForProcessId returns null).
+            _NextCpuValue = (StatusMessage.Instance(true).CpuCounter?.NextValue() ?? 0f) / Environment.ProcessorCount;
         }
 
 
@@ -348,7 +349,12 @@ namespace SELRANO.ExportManager.Shared.Status
             Delivered,
             Done,
             Failed,
-            Resent
+            Resent,
+            // Names the service and the event-server plug-in use for the same states.
+            Resend = Resent,
+            JobPending = Delivered,
+            JobDone = Done,
+            JobFailed = Failed
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using VideoOS.Platform.Admin;
 using VideoOS.Platform.Data;
 using VideoOS.Platform.Messaging;
 using VideoOS.Platform.Util;
+using Message = VideoOS.Platform.Messaging.Message;
 
 namespace SELRANO.EventServer.ExportManager.Admin
 {
