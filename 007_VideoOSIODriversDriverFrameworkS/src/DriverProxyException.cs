@@ -7,7 +7,6 @@ namespace VideoOS.IO.Drivers.DriverFrameworkShared
     /// This exception is used to communicate errors from driver process to loader. 
     /// </summary>
     [Serializable]
-    [DataContract]
     public class DriverProxyException : Exception
     {
         /// <summary>

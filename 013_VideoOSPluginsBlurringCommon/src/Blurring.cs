@@ -2,7 +2,7 @@ using VideoOS.Plugins.Blurring.Common.Resources;
 using System;
 using VideoOS.Plugins.Common;
 
-namespace VideoOS.Plugins.Blurring.Common
+namespace VideoOS.Plugins.Blurring.Common.Core
 {
     /// <summary>
     /// Blurring plug-in

@@ -5,7 +5,7 @@ using System.Globalization;
 using VideoOS.Plugins.Common.Settings;
 using VideoOS.Platform;
 
-namespace VideoOS.Plugins.Blurring.Common
+namespace VideoOS.Plugins.Blurring.Common.Domain
 {
     /// <summary>
     /// Configurations class for the Blurring plug-in

@@ -482,18 +482,18 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
                     // points at nothing.
                     if (memoryMappedFileId == Guid.Empty)
                     {
-                        return new LiveStreamResult { Status = StreamLiveStatus.Continue };
+                        return new LiveStreamResult { Status = StreamLiveStatus.NoData };
                     }
                     // DataLength is header plus payload, because both were written back to back
                     // into the mapped file. For example, a 40-byte header and a 1000-byte frame
                     // give 1040.
-                    return new LiveStreamResult { Status = StreamLiveStatus.Valid, DataLength = liveFrame.Header.HeaderData.Length + liveFrame.Data.Length, MemoryMappedFileId = memoryMappedFileId };
+                    return new LiveStreamResult { Status = StreamLiveStatus.DataReceived, DataLength = liveFrame.Header.HeaderData.Length + liveFrame.Data.Length, MemoryMappedFileId = memoryMappedFileId };
                 }
-                return new LiveStreamResult { Status = StreamLiveStatus.Continue };
+                return new LiveStreamResult { Status = StreamLiveStatus.NoData };
             }
             // A driver timeout is reported as Continue so the caller polls again. Every other
             // non-valid status ends the stream as Completed.
-            return new LiveStreamResult { Status = (liveFrame.StreamLiveStatus == VideoOS.Platform.DriverFramework.Data.StreamLiveStatus.Timeout ? StreamLiveStatus.Continue : StreamLiveStatus.Completed) };
+            return new LiveStreamResult { Status = (liveFrame.StreamLiveStatus == VideoOS.Platform.DriverFramework.Data.StreamLiveStatus.Timeout ? StreamLiveStatus.NoData : StreamLiveStatus.NoConnection) };
         }
         catch (Exception ex)
         {

@@ -4,9 +4,6 @@ using VideoOS.Platform.Live;
 using VideoOS.Platform.Proxy;
 using VideoOS.Common.Integration;
 using VideoOS.Platform.Proxy.SystemHealthAPI;
-using VideoOS.Common.Proxy.AnalyticsEvents;
-using VideoOS.Common.Proxy.TransactionAPI;
-using VideoOS.Common.Proxy.AnalyticsEvents.Client;
 using VideoOS.Common.Integration.Drivers;
 
 namespace VideoOS.IO.Drivers

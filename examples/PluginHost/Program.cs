@@ -32,6 +32,7 @@ namespace PluginHost
             }
             string Option(string name) => options.LastOrDefault(o => o.Item1 == name)?.Item2;
             if (Option("--logserver") != null) AdminClient.RegisterLogServer(Option("--logserver"));
+            AdminTree.Prepare(options);
             if (Option("--listen") != null) AdminClient.Listen(int.Parse(Option("--listen")), Option("--token"));
             if (options.Any(o => o.Item1 == "--add" || o.Item1 == "--edit" || o.Item1 == "--delete")) AdminClient.AnswerDialogs(Option("--answer") ?? "yes");
 
@@ -49,14 +50,21 @@ namespace PluginHost
             try { types = assembly.GetTypes(); }
             catch (ReflectionTypeLoadException ex) { types = ex.Types.Where(t => t != null).ToArray(); }
 
-            var definitions = types.Where(t => typeof(PluginDefinition).IsAssignableFrom(t) && !t.IsAbstract).ToList();
+            // A type whose fields need an assembly this runtime lacks (WPF under Mono) is skipped.
+            bool IsDefinition(Type t) { try { return typeof(PluginDefinition).IsAssignableFrom(t) && !t.IsAbstract; } catch (TypeLoadException) { return false; } }
+            var definitions = types.Where(IsDefinition).ToList();
             if (definitions.Count == 0)
             {
                 Console.WriteLine("No PluginDefinition in " + path);
                 return 1;
             }
             foreach (var type in definitions)
-                Run((PluginDefinition)Activator.CreateInstance(type), env, send, options);
+            {
+                PluginDefinition plugin;
+                try { plugin = (PluginDefinition)Activator.CreateInstance(type); }
+                catch (Exception ex) { Console.WriteLine($"{type.FullName} cannot be created here: {(ex.InnerException ?? ex).Message}"); continue; }
+                Run(plugin, env, send, options);
+            }
             return 0;
         }
 
@@ -85,7 +93,7 @@ namespace PluginHost
             foreach (var v in plugin.ViewItemPlugins) Console.WriteLine($"  view item: {v.Name} ({v.Id})");
             foreach (var t in plugin.ViewItemToolbarPlugins) Console.WriteLine($"  toolbar item: {t.Name} ({t.Id})");
             foreach (var w in plugin.WorkSpaceToolbarPlugins) Console.WriteLine($"  workspace toolbar item: {w.Name} ({w.Id})");
-            foreach (var o in plugin.ToolsOptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
+            foreach (var o in plugin.ToolsOptionsDialogPlugins ?? new System.Collections.Generic.List<VideoOS.Platform.Client.ToolsOptionsDialogPlugin>()) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
             foreach (var o in plugin.OptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
             foreach (var l in plugin.PluginLicenseRequest) Console.WriteLine($"  licence request: {l.Name} type {l.LicenseType}");
 
@@ -96,6 +104,7 @@ namespace PluginHost
                 if (option.Item1 == "--add" || option.Item1 == "--edit") AdminClient.Edit(firstNode, option.Item2, option.Item1 == "--add");
                 else if (option.Item1 == "--delete") AdminClient.Delete(firstNode, option.Item2);
                 else if (option.Item1 == "--trigger") AdminClient.Trigger(plugin, int.Parse(option.Item2));
+                else if (AdminTree.Run(plugin, option)) { }
                 else continue;
                 foreach (var item in firstNode.ItemManager.GetItems())
                     Console.WriteLine($"    item: {item.Name} {string.Join(" ", item.Properties.Where(p => p.Key != "Name").Select(p => p.Key + "=" + p.Value))}");

@@ -27,7 +27,7 @@ namespace VideoOS.Platform
         public virtual bool UserControlFillEntirePanel => false;
         public virtual string CustomLicenseType => null;
         public AdminPlacementHint AdminPlacementHint { get; set; }
-        public abstract void Init();
+        public virtual void Init() { }
         public abstract void Close();
         public virtual List<ItemNode> ItemNodes => new List<ItemNode>();
         public virtual List<BackgroundPlugin> BackgroundPlugins => new List<BackgroundPlugin>();

@@ -36,6 +36,7 @@ namespace TheCodeKing.Net.Messaging
     {
         HighPerformance,
         Compatibility,
+        WindowsMessaging,
         IOStream,
     }
 

@@ -23,9 +23,9 @@ public class QsUpdaterTests
     [Fact]
     public void NotifyToControlPanel_BroadcastReachesTheChannel()
     {
-        new XDListener().Receive("QsUpdaterTestChannel");
+        new XDMessaging.XDListener().Receive("QsUpdaterTestChannel");
         XDBroadcast.CreateBroadcast(XDTransportMode.HighPerformance, false).SendToChannel("QsUpdaterTestChannel", "hotfix");
-        Assert.Equal(new[] { "hotfix" }, new XDListener().Receive("QsUpdaterTestChannel"));
+        Assert.Equal(new[] { "hotfix" }, new XDMessaging.XDListener().Receive("QsUpdaterTestChannel"));
     }
 
     [Fact]

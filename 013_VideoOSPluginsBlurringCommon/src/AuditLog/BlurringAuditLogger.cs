@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using VideoOS.Plugins.Blurring.Common.Resources;
 using VideoOS.Plugins.Common.AuditLog;
 
-namespace VideoOS.Plugins.Blurring.Common.AuditLog
+namespace VideoOS.Plugins.Blurring.Common.Infrastructure.Interfaces
 {
     /// <summary>
     /// Defines the Blurring application's audit logging operations.
@@ -17,12 +17,15 @@ namespace VideoOS.Plugins.Blurring.Common.AuditLog
         /// </summary>
         Task TimerSettingModifiedAsync(int minutes);
     }
+}
 
+namespace VideoOS.Plugins.Blurring.Common.Infrastructure
+{
     /// <summary>
     /// Provides an object for writing the Blurring plug-in's audit log messages.
     /// </summary>
     [CLSCompliant(false)]
-    public sealed class BlurringAuditLogger : AuditLogger, IBlurringAuditLogger
+    public sealed class BlurringAuditLogger : AuditLogger, Interfaces.IBlurringAuditLogger
     {
         /// <summary>
         /// The version of the Blurring plug-in's message catalog.

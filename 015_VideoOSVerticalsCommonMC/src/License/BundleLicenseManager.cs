@@ -7,6 +7,7 @@ using VideoOS.Plugins.Common.License;
 using VideoOS.Plugins.Common.MC.License;
 using VideoOS.Platform.License;
 using VideoOS.Plugins.Common.Permission;
+using ILicensePermissionProvider = VideoOS.Plugins.Common.Permission.ILicensePermissionProvider;
 using VideoOS.Plugins.Common.Platform;
 using VideoOS.UI.Common.WPF.Annotations;
 

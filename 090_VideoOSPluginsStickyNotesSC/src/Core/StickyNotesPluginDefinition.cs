@@ -7,6 +7,7 @@ using VideoOS.Plugins.Common.AuditLog;
 using VideoOS.Plugins.Common.License;
 using VideoOS.Plugins.Common.OEM;
 using VideoOS.Plugins.Common.Permission;
+using ILicensePermissionProvider = VideoOS.Plugins.Common.Permission.ILicensePermissionProvider;
 using VideoOS.Plugins.Common.Platform;
 using VideoOS.Plugins.StickyNotes.Common.Core;
 using VideoOS.Plugins.StickyNotes.Common.Infrastructure;

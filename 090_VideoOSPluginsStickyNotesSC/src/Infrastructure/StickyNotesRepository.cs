@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Threading;
 using VideoOS.Platform;
 using VideoOS.Plugins.Common.Platform;
-using VideoOS.Plugins.Common.Providers;
 using VideoOS.Plugins.StickyNotes.Common.Core;
 using VideoOS.Plugins.StickyNotes.Common.Infrastructure.Interfaces;
 using VideoOS.Plugins.StickyNotes.SC.Application.Interfaces;

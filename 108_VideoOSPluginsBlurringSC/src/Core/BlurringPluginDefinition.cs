@@ -9,6 +9,7 @@ using VideoOS.Plugins.Blurring.SC.Infrastructure.Providers;
 using VideoOS.Plugins.Common.License;
 using VideoOS.Plugins.Common.OEM;
 using VideoOS.Plugins.Common.Permission;
+using ILicensePermissionProvider = VideoOS.Plugins.Common.Permission.ILicensePermissionProvider;
 using VideoOS.Plugins.Common.Platform;
 using VideoOS.Platform;
 using VideoOS.Platform.Admin;

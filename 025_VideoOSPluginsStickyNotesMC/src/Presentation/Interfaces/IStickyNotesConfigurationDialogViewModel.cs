@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Input;
-using VideoOS.Plugins.StickyNotes.Common.Domain.ImportanceLevel;
+using static VideoOS.Plugins.StickyNotes.Common.Domain.ImportanceLevel;
 
 namespace VideoOS.Plugins.StickyNotes.MC.Presentation.Interfaces
 {

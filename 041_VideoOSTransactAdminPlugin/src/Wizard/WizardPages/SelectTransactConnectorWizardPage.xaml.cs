@@ -53,12 +53,12 @@ namespace VideoOS.Transact.AdminPlugin.Wizard.WizardPages
             _client = client;
         }
 
-        public override bool ApproveNavigation(VideoOS.Platform.Client.NavigationType navigationType)
+        public override bool ApproveNavigation(NavigationType navigationType)
         {
             // Properties are captured on every navigation, backward included, so the values
             // survive a return to this page.
             ConnectorProperties = _connectorProperties.ExtractConnectorProperties();
-            if (navigationType == VideoOS.Platform.Client.NavigationType.Forward)
+            if (navigationType == NavigationType.ForwardNavigation)
             {
                 using (new WaitCursor())
                 {
@@ -106,7 +106,7 @@ namespace VideoOS.Transact.AdminPlugin.Wizard.WizardPages
             return true;
         }
 
-        public override async void PageShown(VideoOS.Platform.Client.NavigationType navigationType)
+        public override async void PageShown(NavigationType navigationType)
         {
             ClearValidationErrors();
             _nameTextBox.Text = TransactSourceName ?? string.Empty;
@@ -146,7 +146,7 @@ namespace VideoOS.Transact.AdminPlugin.Wizard.WizardPages
             }
         }
 
-        public override void PageHided(VideoOS.Platform.Client.NavigationType navigationType)
+        public override void PageHided(NavigationType navigationType)
         {
         }
 

@@ -1,0 +1,18 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  public class OdBinaryData : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdBinaryData(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdBinaryData obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public sbyte Count { get; set; }
+    public void CopyTo(int a0, byte[] a1, int a2, int a3) { }
+    public OdBinaryData() : this(IntPtr.Zero, true) { }
+    public void resize(uint a0) { }
+    public byte this[int a0] { get { return default; } set { } }
+  }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  public class OdBrBrepVertexTraverser : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdBrBrepVertexTraverser(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdBrBrepVertexTraverser obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public OdBrBrepVertexTraverser() : this(IntPtr.Zero, true) { }
+    public void setBrep(Teigha.Core.OdBrBrep a0) { }
+    public bool done() { return default; }
+    public Teigha.Core.OdBrVertex getVertex() { return default; }
+    public object next() { return default; }
+  }
+}

@@ -1,0 +1,20 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  public class OdGePoint2d : IDisposable {
+    private HandleRef swigCPtr;
+    protected bool swigCMemOwn;
+    public OdGePoint2d(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }
+    public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+    protected virtual void Dispose(bool disposing) { swigCPtr = new HandleRef(null, IntPtr.Zero); }
+    public static HandleRef getCPtr(OdGePoint2d obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public OdGePoint2d(Teigha.Core.OdGePoint2d a0) : this(IntPtr.Zero, true) { }
+    public double x { get; set; }
+    public double y { get; set; }
+    public OdGePoint2d(double a0, double a1) : this(IntPtr.Zero, true) { }
+  }
+}

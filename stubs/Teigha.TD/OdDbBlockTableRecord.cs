@@ -1,0 +1,18 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  public class OdDbBlockTableRecord : Teigha.TD.OdDbSymbolTableRecord {
+    private HandleRef swigCPtr;
+    public OdDbBlockTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdDbBlockTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public string pathName() { return default; }
+    public string getName() { return default; }
+    public void getGeomExtents(Teigha.Core.OdGeExtents3d a0) { }
+    public Teigha.TD.OdDbObjectIterator newIterator() { return default; }
+    public static Teigha.TD.OdDbBlockTableRecord cast(Teigha.TD.OdDbObject a0) { return default; }
+  }
+}

@@ -1,0 +1,23 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  public class OdDbObjectId : IDisposable {
+    private HandleRef swigCPtr;
+    protected bool swigCMemOwn;
+    public OdDbObjectId(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }
+    public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+    protected virtual void Dispose(bool disposing) { swigCPtr = new HandleRef(null, IntPtr.Zero); }
+    public static HandleRef getCPtr(OdDbObjectId obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public Teigha.TD.OdDbObject safeOpenObject() { return default; }
+    public bool isValid() { return default; }
+    public bool isNull() { return default; }
+    public static Teigha.TD.OdDbObjectId kNull { get; set; }
+    public Teigha.TD.OdDbObject openObject(Teigha.TD.OpenMode a0) { return default; }
+    public OdDbObjectId(System.IntPtr a0, bool a1, bool a2) : this(IntPtr.Zero, true) { }
+    public Teigha.TD.OdDbObject safeOpenObject(Teigha.TD.OpenMode a0) { return default; }
+  }
+}

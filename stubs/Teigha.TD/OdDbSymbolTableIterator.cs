@@ -1,0 +1,20 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  public class OdDbSymbolTableIterator : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdDbSymbolTableIterator(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdDbSymbolTableIterator obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public virtual Teigha.Core.OdRxClass isA() { return default; }
+    public virtual Teigha.Core.OdRxObject queryX(Teigha.Core.OdRxClass a0) { return default; }
+    public bool done() { return default; }
+    public Teigha.TD.OdDbSymbolTableRecord getRecord() { return default; }
+    public Teigha.TD.OdDbObjectId getRecordId() { return default; }
+    public void start() { }
+    public void step() { }
+  }
+}

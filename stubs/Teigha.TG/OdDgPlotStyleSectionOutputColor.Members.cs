@@ -1,0 +1,11 @@
+// Stand-in for the part of the Teigha/ODA DGN binding (Teigha.TG) that part 070 does not hold; compiled into 070.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TG {
+  partial class OdDgPlotStyleSectionOutputColor {
+    public void Dispose(bool a0) { }
+  }
+}
