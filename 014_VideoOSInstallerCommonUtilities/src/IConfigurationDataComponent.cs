@@ -17,6 +17,6 @@ namespace VideoOS.Installer.Common.Utilities
         /// Gets the duplicate device information
         /// </summary>
         /// <returns></returns>
-        (bool, bool, bool) QueryDuplicateDevicesInfo();
+        (bool DuplicateExists, bool DuplicateCamerasExist, bool DuplicateHardwareGuidSettings) QueryDuplicateDevicesInfo();
     }
 }

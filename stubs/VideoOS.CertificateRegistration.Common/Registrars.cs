@@ -112,6 +112,8 @@ namespace VideoOS.CertificateRegistration.Common
             RelativeUris = new List<string>();
         }
 
+        public HttpSysSettingsFactory(Guid appId, int port, string serviceName) : this(appId, port, serviceName, null) { }
+
         public HttpSysSettingsFactory(Guid appId, int port, string serviceName, IEnumerable<string> relativeUris)
             : this(appId, port, 1, serviceName)
         {
@@ -192,6 +194,8 @@ namespace VideoOS.CertificateRegistration.Common
             _parametersHandler = parametersHandler;
             _secretProvider = secretProvider;
         }
+
+        protected IRegistrationParametersHandler ParametersHandler => _parametersHandler;
 
         public Status PreRegisterClient() => PreExecute();
         public Status PostRegisterClient() => PostExecute();

@@ -117,7 +117,7 @@ namespace VideoOS.CertificateRegistration.Common
             return status;
         }
 
-        protected Status LoggedStatus(Status status, string message, string caller)
+        protected Status LoggedStatus(Status status, string message, [System.Runtime.CompilerServices.CallerMemberName] string caller = null)
         {
             var result = new Status(status.StatusCode, message);
             if (result.StatusCode.IsSuccess())

@@ -17,7 +17,7 @@ using VideoOS.Installer.Logging;
 
 namespace VideoOS.Installer.UI.Framework
 {
-    public class Wizard : Form
+    public partial class Wizard : Form
     {
         private readonly List<IWizardPage> _pages;
         private readonly List<PageSetupActionsBase> _actions;

@@ -34,7 +34,7 @@ namespace VideoOS.Platform
         private FQID _currentSite;
         public bool SmartClientInOfflineMode { get; set; }
         public SystemLicense SystemLicense { get; set; } = new SystemLicense();
-        public virtual bool ApplicationLoggedOn { get; set; } = true;
+        public virtual bool ApplicationLoggedOn { get; } = true;
         public virtual bool TraceFunctionCalls { get; set; }
         public virtual List<string> MessageIdList => _receivers.Values.Select(r => (r.Item2 as MessageIdFilter)?.MessageId).Where(s => s != null).Distinct().ToList();
 

@@ -43,9 +43,9 @@ namespace VideoOS.Platform.UI.Controls
     }
 
     /// <summary>One of the client's built-in icons.</summary>
-    public class VideoOSIconBuiltInSource : VideoOSIconSourceBase
+    public partial class VideoOSIconBuiltInSource : VideoOSIconSourceBase
     {
-        public enum Icons { ArrowLeftPanel, ArrowRightPanel }
+        public enum Icons { ArrowLeftPanel, ArrowRightPanel, BlankNoSelection, ErrorOrCriticalBreakingEvent, Done, Up, Down }
 
         public Icons Icon { get; set; }
 

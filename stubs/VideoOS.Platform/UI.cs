@@ -98,9 +98,9 @@ namespace VideoOS.Platform.UI
 namespace VideoOS.Platform.UI.Controls
 {
     public class VideoOSDialog : Window { }
-    public class VideoOSDialogActionButtonPrimary : Button { }
+    public partial class VideoOSDialogActionButtonPrimary : Button { }
     public class VideoOSDialogActionButtonSecondary : Button { }
-    public class VideoOSDialogActionButtonText : Button { }
+    public partial class VideoOSDialogActionButtonText : Button { }
     public class VideoOSButtonTransparentSmall : Button { }
     public class VideoOSCheckBoxMedium : CheckBox { }
     public class VideoOSDropDownBorderlessSmall : ComboBox { }
@@ -118,7 +118,7 @@ namespace VideoOS.Platform.UI.Controls
     public class VideoOSTableTimestampColumn : DataGridTextColumn { }
 
     /// <summary>A table whose rows can be marked (checked) apart from being selected.</summary>
-    public class VideoOSTable : DataGrid
+    public partial class VideoOSTable : DataGrid
     {
         private readonly List<object> _marked = new List<object>();
         public event RoutedEventHandler MarkedItemsChanged;

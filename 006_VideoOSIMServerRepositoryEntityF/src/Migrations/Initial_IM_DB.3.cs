@@ -5,7 +5,7 @@ namespace VideoOS.IM.Server.Repository.EntityFramework.Migrations
     using System.Data.Entity.Migrations.Infrastructure;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.2.0-61023")]
-    public sealed partial class Initial_IM_DB : DbMigration, IMigrationMetadata
+    public sealed partial class Initial_IM_DB_ApplicationTables : DbMigration // no Id or Target: outside the migration chain
     {
         public override void Up()
         {

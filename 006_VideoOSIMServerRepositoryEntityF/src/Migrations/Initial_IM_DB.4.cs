@@ -7,8 +7,9 @@ namespace VideoOS.IM.Server.Repository.EntityFramework.Migrations
     using System.Resources;
     
     [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
-    public sealed partial class Initial_IM_DB : DbMigration, IMigrationMetadata
+    public sealed partial class Initial_IM_DB_IntegrationTables : DbMigration, IMigrationMetadata
     {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Initial_IM_DB_IntegrationTables));
         string IMigrationMetadata.Id
         {
             get { return "202106241248376_Initial_IM_DB"; }

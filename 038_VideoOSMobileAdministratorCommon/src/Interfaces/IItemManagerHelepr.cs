@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using VideoOS.Platform.Configuration;
+using static VideoOS.Platform.Configuration;
 
 namespace VideoOS.Mobile.Administrator.Common.Interfaces
 {

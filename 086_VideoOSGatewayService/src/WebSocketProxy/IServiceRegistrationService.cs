@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.ServiceModel;
-using VideoOS.Utilities.ServiceModel.Service;
 
 namespace VideoOS.GatewayService.WebSocketProxy;
 

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;
 using VideoOS.GatewayService.Utilities.Oem;
-using VideoOS.GatewayService.Utilities.Logger;
 using VideoOS.GatewayService.WebSocketProxy;
 using VideoOS.IdentityServer.Common.Handlers;
 

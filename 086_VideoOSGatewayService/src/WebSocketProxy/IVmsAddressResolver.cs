@@ -9,9 +9,6 @@ using Newtonsoft.Json;
 using VideoOS.GatewayService.Utilities;
 using VideoOS.Utilities.Cryptography;
 using System.IdentityModel.Tokens.Jwt;
-using VideoOS.GatewayService.Utilities.Logger;
-using VideoOS.Utilities.Helpers;
-using VideoOS.Common.WCF.Configuration;
 using System.Linq;
 
 namespace VideoOS.GatewayService.WebSocketProxy;

@@ -3,11 +3,9 @@ using System.Collections.Concurrent;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using System.Threading.Tasks;
-using VideoOS.GatewayService.Utilities.Logger;
 using VideoOS.IdentityServer.Common.Handlers;
 using System.IdentityModel.Tokens.Jwt;
 using VideoOS.GatewayService.Utilities.Oem;
-using VideoOS.Utilities.Helpers;
 using VideoOS.GatewayService.WebSocketProxy;
 using VideoOS.IdentityServer.Common;
 

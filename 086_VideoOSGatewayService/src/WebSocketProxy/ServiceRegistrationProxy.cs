@@ -54,22 +54,22 @@ public class ServiceRegistrationProxy : ClientBase<IServiceRegistrationService>,
             _addAuthorizationHeaderInspector = new AddAuthorizationHeaderInspector(identityToken);
         }
 
-        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
+        public void ApplyClientBehavior(System.ServiceModel.Description.ServiceEndpoint endpoint, ClientRuntime clientRuntime)
         {
             clientRuntime.ClientMessageInspectors.Add(_addAuthorizationHeaderInspector);
         }
 
-        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
+        public void AddBindingParameters(System.ServiceModel.Description.ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
         {
             // No implementation necessary
         }
 
-        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+        public void ApplyDispatchBehavior(System.ServiceModel.Description.ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
         {
             // No implementation necessary
         }
 
-        public void Validate(ServiceEndpoint endpoint)
+        public void Validate(System.ServiceModel.Description.ServiceEndpoint endpoint)
         {
             // No implementation necessary
         }

@@ -11,6 +11,7 @@ using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using VideoOS.Common.EnvironmentServices.Web;
 using VideoOS.Common.WebSockets;
+using ILogger = Microsoft.Extensions.Logging.ILogger;
 
 namespace VideoOS.GatewayService.WebSocketProxy;
 

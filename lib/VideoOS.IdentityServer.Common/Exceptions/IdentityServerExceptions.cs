@@ -17,4 +17,20 @@ namespace VideoOS.IdentityServer.Common.Exceptions
         {
         }
     }
+
+    /// <summary>The identity server answered with an HTTP status that is neither success nor a refusal of the client.</summary>
+    public class IdpException : Exception
+    {
+        public IdpException(string message, Exception innerException = null) : base(message, innerException)
+        {
+        }
+    }
+
+    /// <summary>No secret is stored for the client.</summary>
+    public class SecretNotFoundException : Exception
+    {
+        public SecretNotFoundException(string message) : base(message)
+        {
+        }
+    }
 }

@@ -7,6 +7,7 @@ namespace VideoOS.RestrictedMedia.Plugin.SC.ViewModels.Create
     /// </summary>
     public enum Result
     {
+        None,
         Success,
         Warning,
         Error

@@ -39,9 +39,9 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
   /// can be shorter than the input. Nested objects are rebuilt, not shared, except where a member
   /// is assigned as it is.
   /// </summary>
-  public class MyMapper
+  public static class MyMapper
   {
-    public static DtoGlobalSettings Convert(RepoGlobalSettings inObj)
+    public static DtoGlobalSettings Convert(this RepoGlobalSettings inObj)
     {
       DtoGlobalSettings res = null;
       if (inObj != null)
@@ -57,7 +57,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// A null input list gives null, and an empty input list gives an empty list. Null elements are
     /// dropped, so index positions are not kept. The same rules hold for every list overload below.
     /// </summary>
-    public static List<DtoGlobalSettings> Convert(List<RepoGlobalSettings> inObj)
+    public static List<DtoGlobalSettings> Convert(this List<RepoGlobalSettings> inObj)
     {
       List<DtoGlobalSettings> res = null;
       if (inObj != null)
@@ -77,7 +77,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepoGlobalSettings Convert(DtoGlobalSettings inObj)
+    public static RepoGlobalSettings Convert(this DtoGlobalSettings inObj)
     {
       RepoGlobalSettings res = null;
       if (inObj != null)
@@ -88,7 +88,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoGlobalSettings> Convert(List<DtoGlobalSettings> inObj)
+    public static List<RepoGlobalSettings> Convert(this List<DtoGlobalSettings> inObj)
     {
       List<RepoGlobalSettings> res = null;
       if (inObj != null)
@@ -108,7 +108,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoGlobalSettingsResponse Convert(RepositoryResponseBase<RepoGlobalSettings> inObj)
+    public static DtoGlobalSettingsResponse Convert(this RepositoryResponseBase<RepoGlobalSettings> inObj)
     {
       DtoGlobalSettingsResponse res = null;
       if (inObj != null)
@@ -121,7 +121,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoGlobalSettingsListResponse Convert(RepositoryResponseBase<IEnumerable<RepoGlobalSettings>> inObj)
+    public static DtoGlobalSettingsListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoGlobalSettings>> inObj)
     {
       DtoGlobalSettingsListResponse res = null;
       if (inObj != null)
@@ -136,7 +136,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoGlobalSettings> Convert(DtoGlobalSettingsResponse inObj)
+    public static RepositoryResponseBase<RepoGlobalSettings> Convert(this DtoGlobalSettingsResponse inObj)
     {
       RepositoryResponseBase<RepoGlobalSettings> res = null;
       if (inObj != null)
@@ -147,7 +147,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepositoryResponseBase<IEnumerable<RepoGlobalSettings>> Convert(DtoGlobalSettingsListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoGlobalSettings>> Convert(this DtoGlobalSettingsListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoGlobalSettings>> res = null;
       if (inObj != null)
@@ -168,7 +168,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static DtoIncidentActivityLog Convert(RepoIncidentActivityLog inObj)
+    public static DtoIncidentActivityLog Convert(this RepoIncidentActivityLog inObj)
     {
       DtoIncidentActivityLog res = null;
       if (inObj != null)
@@ -180,7 +180,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<DtoIncidentActivityLog> Convert(List<RepoIncidentActivityLog> inObj)
+    public static List<DtoIncidentActivityLog> Convert(this List<RepoIncidentActivityLog> inObj)
     {
       List<DtoIncidentActivityLog> res = null;
       if (inObj != null)
@@ -200,7 +200,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepoIncidentActivityLog Convert(DtoIncidentActivityLog inObj)
+    public static RepoIncidentActivityLog Convert(this DtoIncidentActivityLog inObj)
     {
       RepoIncidentActivityLog res = null;
       if (inObj != null)
@@ -211,7 +211,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoIncidentActivityLog> Convert(List<DtoIncidentActivityLog> inObj)
+    public static List<RepoIncidentActivityLog> Convert(this List<DtoIncidentActivityLog> inObj)
     {
       List<RepoIncidentActivityLog> res = null;
       if (inObj != null)
@@ -231,7 +231,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentActivityLogResponse Convert(RepositoryResponseBase<RepoIncidentActivityLog> inObj)
+    public static DtoIncidentActivityLogResponse Convert(this RepositoryResponseBase<RepoIncidentActivityLog> inObj)
     {
       DtoIncidentActivityLogResponse res = null;
       if (inObj != null)
@@ -242,7 +242,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentActivityLogListResponse Convert(RepositoryResponseBase<IEnumerable<RepoIncidentActivityLog>> inObj)
+    public static DtoIncidentActivityLogListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoIncidentActivityLog>> inObj)
     {
       DtoIncidentActivityLogListResponse res = null;
       if (inObj != null)
@@ -255,7 +255,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoIncidentActivityLog> Convert(DtoIncidentActivityLogResponse inObj)
+    public static RepositoryResponseBase<RepoIncidentActivityLog> Convert(this DtoIncidentActivityLogResponse inObj)
     {
       RepositoryResponseBase<RepoIncidentActivityLog> res = null;
       if (inObj != null)
@@ -266,7 +266,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepositoryResponseBase<IEnumerable<RepoIncidentActivityLog>> Convert(DtoIncidentActivityLogListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoIncidentActivityLog>> Convert(this DtoIncidentActivityLogListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoIncidentActivityLog>> res = null;
       if (inObj != null)
@@ -285,7 +285,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static DtoIncidentComment Convert(RepoIncidentComment inObj)
+    public static DtoIncidentComment Convert(this RepoIncidentComment inObj)
     {
       DtoIncidentComment res = null;
       if (inObj != null)
@@ -298,7 +298,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<DtoIncidentComment> Convert(List<RepoIncidentComment> inObj)
+    public static List<DtoIncidentComment> Convert(this List<RepoIncidentComment> inObj)
     {
       List<DtoIncidentComment> res = null;
       if (inObj != null)
@@ -318,7 +318,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepoIncidentComment Convert(DtoIncidentComment inObj)
+    public static RepoIncidentComment Convert(this DtoIncidentComment inObj)
     {
       RepoIncidentComment res = null;
       if (inObj != null)
@@ -330,7 +330,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoIncidentComment> Convert(List<DtoIncidentComment> inObj)
+    public static List<RepoIncidentComment> Convert(this List<DtoIncidentComment> inObj)
     {
       List<RepoIncidentComment> res = null;
       if (inObj != null)
@@ -350,7 +350,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentCommentResponse Convert(RepositoryResponseBase<RepoIncidentComment> inObj)
+    public static DtoIncidentCommentResponse Convert(this RepositoryResponseBase<RepoIncidentComment> inObj)
     {
       DtoIncidentCommentResponse res = null;
       if (inObj != null)
@@ -365,7 +365,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// The comment list response converts into DtoIncidentEvidenceListResponse; its elements are
     /// comments.
     /// </summary>
-    public static DtoIncidentEvidenceListResponse Convert(RepositoryResponseBase<IEnumerable<RepoIncidentComment>> inObj)
+    public static DtoIncidentEvidenceListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoIncidentComment>> inObj)
     {
       DtoIncidentEvidenceListResponse res = null;
       if (inObj != null)
@@ -378,7 +378,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoIncidentComment> Convert(DtoIncidentCommentResponse inObj)
+    public static RepositoryResponseBase<RepoIncidentComment> Convert(this DtoIncidentCommentResponse inObj)
     {
       RepositoryResponseBase<RepoIncidentComment> res = null;
       if (inObj != null)
@@ -392,7 +392,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// <summary>
     /// Converts the evidence list response back into the storage form, which holds comments.
     /// </summary>
-    public static RepositoryResponseBase<IEnumerable<RepoIncidentComment>> Convert(DtoIncidentEvidenceListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoIncidentComment>> Convert(this DtoIncidentEvidenceListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoIncidentComment>> res = null;
       if (inObj != null)
@@ -411,7 +411,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static DtoIncidentSequence Convert(RepoIncidentSequence inObj)
+    public static DtoIncidentSequence Convert(this RepoIncidentSequence inObj)
     {
       DtoIncidentSequence res = null;
       if (inObj != null)
@@ -424,7 +424,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<DtoIncidentSequence> Convert(List<RepoIncidentSequence> inObj)
+    public static List<DtoIncidentSequence> Convert(this List<RepoIncidentSequence> inObj)
     {
       List<DtoIncidentSequence> res = null;
       if (inObj != null)
@@ -444,7 +444,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepoIncidentSequence Convert(DtoIncidentSequence inObj)
+    public static RepoIncidentSequence Convert(this DtoIncidentSequence inObj)
     {
       RepoIncidentSequence res = null;
       if (inObj != null)
@@ -455,7 +455,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoIncidentSequence> Convert(List<DtoIncidentSequence> inObj)
+    public static List<RepoIncidentSequence> Convert(this List<DtoIncidentSequence> inObj)
     {
       List<RepoIncidentSequence> res = null;
       if (inObj != null)
@@ -475,7 +475,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentSequenceResponse Convert(RepositoryResponseBase<RepoIncidentSequence> inObj)
+    public static DtoIncidentSequenceResponse Convert(this RepositoryResponseBase<RepoIncidentSequence> inObj)
     {
       DtoIncidentSequenceResponse res = null;
       if (inObj != null)
@@ -486,7 +486,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentSequenceListResponse Convert(RepositoryResponseBase<IEnumerable<RepoIncidentSequence>> inObj)
+    public static DtoIncidentSequenceListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoIncidentSequence>> inObj)
     {
       DtoIncidentSequenceListResponse res = null;
       if (inObj != null)
@@ -499,7 +499,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoIncidentSequence> Convert(DtoIncidentSequenceResponse inObj)
+    public static RepositoryResponseBase<RepoIncidentSequence> Convert(this DtoIncidentSequenceResponse inObj)
     {
       RepositoryResponseBase<RepoIncidentSequence> res = null;
       if (inObj != null)
@@ -510,7 +510,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepositoryResponseBase<IEnumerable<RepoIncidentSequence>> Convert(DtoIncidentSequenceListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoIncidentSequence>> Convert(this DtoIncidentSequenceListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoIncidentSequence>> res = null;
       if (inObj != null)
@@ -529,7 +529,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static DtoIncidentCall Convert(RepoIncidentCall inObj)
+    public static DtoIncidentCall Convert(this RepoIncidentCall inObj)
     {
       DtoIncidentCall res = null;
       if (inObj != null)
@@ -541,7 +541,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<DtoIncidentCall> Convert(List<RepoIncidentCall> inObj)
+    public static List<DtoIncidentCall> Convert(this List<RepoIncidentCall> inObj)
     {
       List<DtoIncidentCall> res = null;
       if (inObj != null)
@@ -561,7 +561,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepoIncidentCall Convert(DtoIncidentCall inObj)
+    public static RepoIncidentCall Convert(this DtoIncidentCall inObj)
     {
       RepoIncidentCall res = null;
       if (inObj != null)
@@ -572,7 +572,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoIncidentCall> Convert(List<DtoIncidentCall> inObj)
+    public static List<RepoIncidentCall> Convert(this List<DtoIncidentCall> inObj)
     {
       List<RepoIncidentCall> res = null;
       if (inObj != null)
@@ -592,7 +592,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentCallResponse Convert(RepositoryResponseBase<RepoIncidentCall> inObj)
+    public static DtoIncidentCallResponse Convert(this RepositoryResponseBase<RepoIncidentCall> inObj)
     {
       DtoIncidentCallResponse res = null;
       if (inObj != null)
@@ -603,7 +603,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentCallListResponse Convert(RepositoryResponseBase<IEnumerable<RepoIncidentCall>> inObj)
+    public static DtoIncidentCallListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoIncidentCall>> inObj)
     {
       DtoIncidentCallListResponse res = null;
       if (inObj != null)
@@ -616,7 +616,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoIncidentCall> Convert(DtoIncidentCallResponse inObj)
+    public static RepositoryResponseBase<RepoIncidentCall> Convert(this DtoIncidentCallResponse inObj)
     {
       RepositoryResponseBase<RepoIncidentCall> res = null;
       if (inObj != null)
@@ -627,7 +627,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepositoryResponseBase<IEnumerable<RepoIncidentCall>> Convert(DtoIncidentCallListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoIncidentCall>> Convert(this DtoIncidentCallListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoIncidentCall>> res = null;
       if (inObj != null)
@@ -646,7 +646,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static DtoDynamicalDataTypesAndOptions Convert(RepoDynamicalDataTypesAndOptions inObj)
+    public static DtoDynamicalDataTypesAndOptions Convert(this RepoDynamicalDataTypesAndOptions inObj)
     {
       DtoDynamicalDataTypesAndOptions res = null;
       if (inObj != null)
@@ -659,7 +659,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<DtoDynamicalDataTypesAndOptions> Convert(List<RepoDynamicalDataTypesAndOptions> inObj)
+    public static List<DtoDynamicalDataTypesAndOptions> Convert(this List<RepoDynamicalDataTypesAndOptions> inObj)
     {
       List<DtoDynamicalDataTypesAndOptions> res = null;
       if (inObj != null)
@@ -679,7 +679,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepoDynamicalDataTypesAndOptions Convert(DtoDynamicalDataTypesAndOptions inObj)
+    public static RepoDynamicalDataTypesAndOptions Convert(this DtoDynamicalDataTypesAndOptions inObj)
     {
       RepoDynamicalDataTypesAndOptions res = null;
       if (inObj != null)
@@ -690,7 +690,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoDynamicalDataTypesAndOptions> Convert(List<DtoDynamicalDataTypesAndOptions> inObj)
+    public static List<RepoDynamicalDataTypesAndOptions> Convert(this List<DtoDynamicalDataTypesAndOptions> inObj)
     {
       List<RepoDynamicalDataTypesAndOptions> res = null;
       if (inObj != null)
@@ -710,7 +710,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoDynamicalDataTypesAndOptionsResponse Convert(RepositoryResponseBase<RepoDynamicalDataTypesAndOptions> inObj)
+    public static DtoDynamicalDataTypesAndOptionsResponse Convert(this RepositoryResponseBase<RepoDynamicalDataTypesAndOptions> inObj)
     {
       DtoDynamicalDataTypesAndOptionsResponse res = null;
       if (inObj != null)
@@ -721,7 +721,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoDynamicalDataTypesAndOptionsListResponse Convert(RepositoryResponseBase<IEnumerable<RepoDynamicalDataTypesAndOptions>> inObj)
+    public static DtoDynamicalDataTypesAndOptionsListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoDynamicalDataTypesAndOptions>> inObj)
     {
       DtoDynamicalDataTypesAndOptionsListResponse res = null;
       if (inObj != null)
@@ -734,7 +734,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoDynamicalDataTypesAndOptions> Convert(DtoDynamicalDataTypesAndOptionsResponse inObj)
+    public static RepositoryResponseBase<RepoDynamicalDataTypesAndOptions> Convert(this DtoDynamicalDataTypesAndOptionsResponse inObj)
     {
       RepositoryResponseBase<RepoDynamicalDataTypesAndOptions> res = null;
       if (inObj != null)
@@ -745,7 +745,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepositoryResponseBase<IEnumerable<RepoDynamicalDataTypesAndOptions>> Convert(DtoDynamicalDataTypesAndOptionsListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoDynamicalDataTypesAndOptions>> Convert(this DtoDynamicalDataTypesAndOptionsListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoDynamicalDataTypesAndOptions>> res = null;
       if (inObj != null)
@@ -764,7 +764,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static DtoDraftSequence Convert(RepoDraftSequence inObj)
+    public static DtoDraftSequence Convert(this RepoDraftSequence inObj)
     {
       DtoDraftSequence res = null;
       if (inObj != null)
@@ -777,7 +777,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<DtoDraftSequence> Convert(List<RepoDraftSequence> inObj)
+    public static List<DtoDraftSequence> Convert(this List<RepoDraftSequence> inObj)
     {
       List<DtoDraftSequence> res = null;
       if (inObj != null)
@@ -797,7 +797,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepoDraftSequence Convert(DtoDraftSequence inObj)
+    public static RepoDraftSequence Convert(this DtoDraftSequence inObj)
     {
       RepoDraftSequence res = null;
       if (inObj != null)
@@ -808,7 +808,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoDraftSequence> Convert(List<DtoDraftSequence> inObj)
+    public static List<RepoDraftSequence> Convert(this List<DtoDraftSequence> inObj)
     {
       List<RepoDraftSequence> res = null;
       if (inObj != null)
@@ -828,7 +828,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoDraftSequenceResponse Convert(RepositoryResponseBase<RepoDraftSequence> inObj)
+    public static DtoDraftSequenceResponse Convert(this RepositoryResponseBase<RepoDraftSequence> inObj)
     {
       DtoDraftSequenceResponse res = null;
       if (inObj != null)
@@ -839,7 +839,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoDraftSequenceListResponse Convert(RepositoryResponseBase<IEnumerable<RepoDraftSequence>> inObj)
+    public static DtoDraftSequenceListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoDraftSequence>> inObj)
     {
       DtoDraftSequenceListResponse res = null;
       if (inObj != null)
@@ -852,7 +852,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoDraftSequence> Convert(DtoDraftSequenceResponse inObj)
+    public static RepositoryResponseBase<RepoDraftSequence> Convert(this DtoDraftSequenceResponse inObj)
     {
       RepositoryResponseBase<RepoDraftSequence> res = null;
       if (inObj != null)
@@ -863,7 +863,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static RepositoryResponseBase<IEnumerable<RepoDraftSequence>> Convert(DtoDraftSequenceListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoDraftSequence>> Convert(this DtoDraftSequenceListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoDraftSequence>> res = null;
       if (inObj != null)
@@ -886,7 +886,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// Unlike the other overloads, this one never returns null. A null storage paging object gives
     /// a default client paging object.
     /// </summary>
-    public static VideoOS.IM.Common.Dto.DtoRequestObjectModels.Paging.DtoPaging Convert(VideoOS.IM.Server.RepositoryModel.RepoRequestObjectModels.Paging.RepositoryPaging inObj)
+    public static VideoOS.IM.Common.Dto.DtoRequestObjectModels.Paging.DtoPaging Convert(this VideoOS.IM.Server.RepositoryModel.RepoRequestObjectModels.Paging.RepositoryPaging inObj)
     {
       VideoOS.IM.Common.Dto.DtoRequestObjectModels.Paging.DtoPaging res = new VideoOS.IM.Common.Dto.DtoRequestObjectModels.Paging.DtoPaging();;
       if (inObj != null)
@@ -903,7 +903,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// Returns null for null input, so a round trip that starts from a null storage paging object
     /// comes back as a default object instead of null.
     /// </summary>
-    public static VideoOS.IM.Server.RepositoryModel.RepoRequestObjectModels.Paging.RepositoryPaging Convert(VideoOS.IM.Common.Dto.DtoRequestObjectModels.Paging.DtoPaging inObj)
+    public static VideoOS.IM.Server.RepositoryModel.RepoRequestObjectModels.Paging.RepositoryPaging Convert(this VideoOS.IM.Common.Dto.DtoRequestObjectModels.Paging.DtoPaging inObj)
     {
       VideoOS.IM.Server.RepositoryModel.RepoRequestObjectModels.Paging.RepositoryPaging res = null;
       if (inObj != null)
@@ -925,7 +925,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// stays null here. The video count and the two status texts come from SequencesList, and the
     /// list itself is not carried over. Returns null for null input.
     /// </summary>
-    public static DtoIncident Convert(RepoIncident inObj)
+    public static DtoIncident Convert(this RepoIncident inObj)
     {
       DtoIncident res = null;
       if (inObj != null)
@@ -1050,7 +1050,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<DtoIncident> Convert(List<RepoIncident> inObj)
+    public static List<DtoIncident> Convert(this List<RepoIncident> inObj)
     {
       List<DtoIncident> res = null;
       if (inObj != null)
@@ -1075,7 +1075,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// type and status are copied, not the option objects. SequencesCount and the two status texts
     /// are also left out, so they do not survive the trip from client to storage and back.
     /// </summary>
-    public static RepoIncident Convert(DtoIncident inObj)
+    public static RepoIncident Convert(this DtoIncident inObj)
     {
       RepoIncident res = null;
       if (inObj != null)
@@ -1088,7 +1088,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static List<RepoIncident> Convert(List<DtoIncident> inObj)
+    public static List<RepoIncident> Convert(this List<DtoIncident> inObj)
     {
       List<RepoIncident> res = null;
       if (inObj != null)
@@ -1108,7 +1108,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentResponse Convert(RepositoryResponseBase<RepoIncident> inObj)
+    public static DtoIncidentResponse Convert(this RepositoryResponseBase<RepoIncident> inObj)
     {
       DtoIncidentResponse res = null;
       if (inObj != null)
@@ -1119,7 +1119,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
       return res;
     }
 
-    public static DtoIncidentListResponse Convert(RepositoryResponseBase<IEnumerable<RepoIncident>> inObj)
+    public static DtoIncidentListResponse Convert(this RepositoryResponseBase<IEnumerable<RepoIncident>> inObj)
     {
       DtoIncidentListResponse res = null;
       if (inObj != null)
@@ -1134,7 +1134,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
 
 
 
-    public static RepositoryResponseBase<RepoIncident> Convert(DtoIncidentResponse inObj)
+    public static RepositoryResponseBase<RepoIncident> Convert(this DtoIncidentResponse inObj)
     {
       RepositoryResponseBase<RepoIncident> res = null;
       if (inObj != null)
@@ -1149,7 +1149,7 @@ namespace VideoOS.IM.Server.DataMapper.CustomMapperFramework
     /// The paging object on the client response is not copied back, so this direction loses paging.
     /// A null Value becomes a null list, and an empty Value becomes an empty list.
     /// </summary>
-    public static RepositoryResponseBase<IEnumerable<RepoIncident>> Convert(DtoIncidentListResponse inObj)
+    public static RepositoryResponseBase<IEnumerable<RepoIncident>> Convert(this DtoIncidentListResponse inObj)
     {
       RepositoryResponseBase<IEnumerable<RepoIncident>> res = null;
       if (inObj != null)
