@@ -19,7 +19,9 @@ namespace VideoOS.Installer.Common.Utilities
         {
             NoChange,
             DisableInheritance,
-            EnableInheritance
+            EnableInheritance,
+            // Inheritance on, and every existing subdirectory and file made to inherit from the directory again.
+            AllSubdirectoriesAndFiles
         }
 
         string _directoryOrFilePath;
@@ -120,7 +122,7 @@ namespace VideoOS.Installer.Common.Utilities
                 DirectoryInfo dInfo = new DirectoryInfo(_directoryOrFilePath);
                 DirectorySecurity dSecurity = dInfo.GetAccessControl();
 
-                if (inheritanceOption == InheritanceOption.EnableInheritance)
+                if (inheritanceOption == InheritanceOption.EnableInheritance || inheritanceOption == InheritanceOption.AllSubdirectoriesAndFiles)
                 {
                     // Re-enables inheritance. The second argument is ignored when protection is
                     // turned off.
@@ -180,6 +182,21 @@ namespace VideoOS.Installer.Common.Utilities
                 });
  
                 dInfo.SetAccessControl(dSecurity);
+                if (inheritanceOption == InheritanceOption.AllSubdirectoriesAndFiles)
+                {
+                    foreach (DirectoryInfo subdirectory in dInfo.EnumerateDirectories("*", SearchOption.AllDirectories))
+                    {
+                        DirectorySecurity subSecurity = subdirectory.GetAccessControl();
+                        subSecurity.SetAccessRuleProtection(false, false);
+                        subdirectory.SetAccessControl(subSecurity);
+                    }
+                    foreach (FileInfo file in dInfo.EnumerateFiles("*", SearchOption.AllDirectories))
+                    {
+                        FileSecurity fileSecurity = file.GetAccessControl();
+                        fileSecurity.SetAccessRuleProtection(false, false);
+                        file.SetAccessControl(fileSecurity);
+                    }
+                }
             }
             catch (Exception ex)
             {

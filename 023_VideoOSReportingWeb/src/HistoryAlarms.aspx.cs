@@ -118,23 +118,23 @@ namespace VideoOS.Reporting.Web
         {
             switch(scale)
             {
-                case AlarmTimescale.ALARMSPERHOUR:
+                case AlarmTimescale.Day:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "lavelYAlarmsPerHour", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "lavelYAlarmsPerHour", _culture).ToString();
                     break;
-                case AlarmTimescale.ALARMSPERDAY:
+                case AlarmTimescale.Week:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     break;
-                case AlarmTimescale.TOTALNUMBERINTIMEPERIOD:
+                case AlarmTimescale.Month:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     break;
-                case AlarmTimescale.ALARMSPERMONTH:
+                case AlarmTimescale.SixMonth:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     break;
-                case AlarmTimescale.ALARMSPERYEAR:
+                case AlarmTimescale.Year:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     break;
@@ -147,7 +147,7 @@ namespace VideoOS.Reporting.Web
         /// </summary>
         private void Update(AlarmReportType reportType)
         {
-            if (reportType.Equals(AlarmReportType.NONE))
+            if (reportType.Equals(AlarmReportType.Empty))
             {
                 PanelBody.Visible = false;
                 return;
@@ -179,7 +179,7 @@ namespace VideoOS.Reporting.Web
                     LabelType.Text = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelSelectPriorityType", _culture).ToString();
                     LabelTypeCompare.Text = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelSelectPriorityType", _culture).ToString();
                     break;
-                case AlarmReportType.REASON:
+                case AlarmReportType.ReasonCode:
                     LabelType.Text = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelSelectReasonCodeType", _culture).ToString();
                     LabelTypeCompare.Text = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelSelectReasonCodeType", _culture).ToString();
                     break;
@@ -296,7 +296,7 @@ namespace VideoOS.Reporting.Web
             AlarmReportType reportType = this.AlarmReportType;
             AlarmTimescale alarmTimescale = this.AlarmTimescale;
 
-            if (!reportType.Equals(AlarmReportType.NONE))
+            if (!reportType.Equals(AlarmReportType.Empty))
             {
                 if (reportType != AlarmReportType.RESPONSETIME)
                 {
@@ -414,23 +414,23 @@ namespace VideoOS.Reporting.Web
             AlarmGraphCompare.XAxisTitle = HttpContext.GetGlobalResourceObject("Global", "Time", _culture).ToString();
             switch (alarmTimescale)
             {
-                case AlarmTimescale.ALARMSPERHOUR:
+                case AlarmTimescale.Day:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "lavelYAlarmsPerHour", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "lavelYAlarmsPerHour", _culture).ToString();
                     break;
-                case AlarmTimescale.ALARMSPERDAY:
+                case AlarmTimescale.Week:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     break;
-                case AlarmTimescale.TOTALNUMBERINTIMEPERIOD:
+                case AlarmTimescale.Month:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerDay", _culture).ToString();
                     break;
-                case AlarmTimescale.ALARMSPERMONTH:
+                case AlarmTimescale.SixMonth:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     break;
-                case AlarmTimescale.ALARMSPERYEAR:
+                case AlarmTimescale.Year:
                     AlarmGraph.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     AlarmGraphCompare.YAxisTitle = HttpContext.GetGlobalResourceObject("AlarmStrings", "labelYAlarmsPerMonth", _culture).ToString();
                     break;

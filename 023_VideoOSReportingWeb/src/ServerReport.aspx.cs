@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using VideoOS.Reporting.Web.Plugin.Business;
 using VideoOS.Reporting.Web.Plugin.Live;
 using VideoOS.Reporting.Web.Controls;
+using Unit = VideoOS.Reporting.Web.Plugin.Live.Unit;
 
 namespace VideoOS.Reporting.Web
 {

@@ -12,6 +12,7 @@ using VideoOS.Installer.Logging;
 using VideoOS.Installer.MSI;
 using VideoOS.Installer.RecorderPlugins;
 using VideoOS.Installer.ServerConfigurator;
+using VideoOS.ServerConfigurator.Interfaces;
 
 namespace VideoOS.Installer.RecorderTaskPlugin
 {

@@ -51,7 +51,7 @@ namespace VideoOS.Installer.ServerPagesSetupPlugin
             GlobalData.SetValue("MANAGEMENTAPPNAMESECURE", secureInstanceUri.ToString(), memberName);
         }
 
-        internal static void CreateRegistryEntries(IISSetup.SiteInfo websiteToUse)
+        internal static void CreateRegistryEntries(UI.Framework.IISSetup.SiteInfo websiteToUse)
         {
             // Written to both the 32-bit and 64-bit registry views so readers of either bitness
             // find the same settings.
@@ -65,7 +65,7 @@ namespace VideoOS.Installer.ServerPagesSetupPlugin
             }
         }
 
-        private static void CreateRegistryEntries(IISSetup.SiteInfo websiteToUse, RegistryKey localMachineKey)
+        private static void CreateRegistryEntries(UI.Framework.IISSetup.SiteInfo websiteToUse, RegistryKey localMachineKey)
         {
             // Opens writable and creates the key when absent; a failure throws rather than
             // yielding null.

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using System.Xml.XPath;
 using VideoOS.Common.Integration;
 using VideoOS.Utilities.Formatting;
+using VideoOS.Mobile.Helpers.Certificates;
 
 namespace VideoOS.Installer.RecorderPlugins
 {
@@ -99,7 +100,7 @@ namespace VideoOS.Installer.RecorderPlugins
       return new CertificateEncryptionSettings
       {
         EncryptionEnabled = enabled,
-        CertificateHash = certificate == null ? string.Empty : certificate.CertificateHash.AsString()
+        CertificateHash = certificate == null ? string.Empty : certificate.Certificate.GetCertHash().AsString()
       };
     }
 

@@ -1,4 +1,5 @@
 using Globals = VideoOS.Installer.Common.GlobalData;
+using VideoOS.Installer.Common.Utilities;
 
 namespace VideoOS.Installer.RecorderPlugins
 {
@@ -11,6 +12,11 @@ namespace VideoOS.Installer.RecorderPlugins
     public bool GetValueAsBoolean(string parameterName)
     {
       return Globals.GetValueAsBoolean(parameterName);
+    }
+
+    public bool? GetValueAsNullableBoolean(string parameterName)
+    {
+      return Globals.GetValueAsNullableBoolean(parameterName);
     }
 
     public bool HasParameter(string parameterName)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using VideoOS.Installer.Common;
+using VideoOS.Installer.Common.Utilities;
 using VideoOS.Installer.UI.Framework;
 using VideoOS.Installer.UI.Framework.PageActions;
 using Resources = VideoOS.Installer.RecorderPlugins.Properties.Resources;

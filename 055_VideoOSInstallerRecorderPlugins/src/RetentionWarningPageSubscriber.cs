@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using VideoOS.Common.Integration;
+using VideoOS.Installer.Common.Utilities;
 using VideoOS.Installer.Interfaces.Content;
 using VideoOS.Installer.RecorderPlugins.Properties;
 

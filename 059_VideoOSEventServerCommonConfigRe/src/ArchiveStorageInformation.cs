@@ -1,6 +1,5 @@
 #pragma warning disable 108, 114, 472, 628, 1066, 1572, 1573, 1591
 
-using System = global::System;
 
 namespace VideoOS.EventServer.Common.ConfigRestApi.Client
 {

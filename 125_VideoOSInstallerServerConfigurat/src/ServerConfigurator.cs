@@ -448,7 +448,7 @@ namespace VideoOS.Installer.ServerConfiguratorPlugin
                 var reuseDatabase = !bool.Parse(_serverParameters[ServerParameters.CreateDatabase])
                                  && !bool.Parse(_serverParameters[ServerParameters.DbOverwrite]);
                 LogManager.Write(string.Format(CultureInfo.InvariantCulture, $"Use existing database: {reuseDatabase}"));
-                var keyManagementHelper = new KeyManagementHelper(keyStorage, reuseDatabase, new LogWrapper());
+                var keyManagementHelper = new KeyManagementHelper(keyStorage, reuseDatabase, new LoggerWrapper(LogManager.InnerLog));
                 
                 LogManager.Write("Verifying System Password");
                 // The system password parameter arrives encrypted and is decrypted only at this

@@ -13,7 +13,7 @@ namespace InstallerHost
 {
     internal static class PageHost
     {
-        internal static int Run(Assembly plugin)
+        internal static int Run(Assembly plugin, string pageTypeNames)
         {
             var types = plugin.GetTypes().Where(t => !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null).ToList();
 
@@ -44,6 +44,11 @@ namespace InstallerHost
                 Console.WriteLine("Page provider {0}: {1}", type.Name, string.Join(", ", provided.Select(p => p.PageName)));
                 pages.AddRange(provided);
             }
+            // Pages the installer creates by name (its flow names the page types).
+            foreach (string name in (pageTypeNames ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                pages.Add((IWizardPage)Activator.CreateInstance(types.Single(t => t.Name == name || t.FullName == name)));
+            }
             if (pages.Count == 0)
             {
                 return 0;
@@ -55,9 +60,18 @@ namespace InstallerHost
                 bool started = wizard.Start();
                 for (int steps = 0; started && !wizard.Finished && wizard.Visible && steps < 50; steps++)
                 {
-                    Application.DoEvents();
+                    // INSTALLERHOST_HOLD=seconds keeps each page up that long before Next, so a user (or xdotool) can type on it.
+                    var until = DateTime.Now.AddSeconds(int.TryParse(Environment.GetEnvironmentVariable("INSTALLERHOST_HOLD"), out int hold) ? hold : 0);
+                    do
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    while (DateTime.Now < until && wizard.Visible);
                     var page = wizard.CurrentPage;
                     Console.WriteLine("Showing {0}; Next enabled: {1}", page.PageName, wizard.NextEnabled);
+                    if (!wizard.NextEnabled)
+                        break; // a user can't press a disabled Next
                     wizard.MoveToNextPage();
                     if (wizard.CurrentPage == page && !wizard.Finished)
                     {

@@ -4,7 +4,8 @@
 //   install:   Initialize, CheckPrequisite, Install, Run (package step + the task's own work), Finalize
 //   uninstall: Initialize, Uninstall, and Run for an uninstaller task (MSIUninstallerTask)
 //   pages:     for a page provider: asks its warning-page subscribers, then opens the installer wizard with its pages
-//              and page actions and goes Next through them (WinForms: needs a display, e.g. Xvfb)
+//              and page actions and goes Next through them (WinForms: needs a display, e.g. Xvfb); -t Page1,Page2 adds
+//              pages the installer creates by type name (plug-ins without a page provider)
 // Usage: InstallerHost <plugin.dll> <validate|install|uninstall|pages> [package.msi] [NAME=VALUE ...] [-g NAME=VALUE ...] [-t TypeName]
 //   NAME=VALUE  a package parameter handed to the task; -g NAME=VALUE  a global installer value (GlobalData).
 using System;
@@ -61,7 +62,7 @@ namespace InstallerHost
             Assembly plugin = Assembly.LoadFrom(Path.GetFullPath(args[0]));
             if (step == "pages")
             {
-                return PageHost.Run(plugin);
+                return PageHost.Run(plugin, typeName);
             }
             var adapters = plugin.GetTypes().Where(t => !t.IsAbstract && typeof(IInstallationAdapter).IsAssignableFrom(t)).ToList();
             bool uninstall = step == "uninstall";

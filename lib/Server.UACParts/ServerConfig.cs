@@ -33,15 +33,15 @@ namespace Server.UACParts
 
             VmoServerName = Read(document, "/server/VmoServerName") ?? "localhost";
             VmoServerPort = ReadPort(document, "/server/VmoServerPort", 80);
-            ServerPort = ReadPort(document, "/server/ServerPort", 80);
-            RecorderCommunicationApiPort = ReadPort(document, "/server/WebApiConfig/Port", 9000);
+            ServerPort = (ushort)ReadPort(document, "/server/ServerPort", 80);
+            RecorderCommunicationApiPort = (ushort)ReadPort(document, "/server/WebApiConfig/Port", 9000);
         }
 
         /// <summary>Host name of the management server that clients use.</summary>
         public string VmoServerName { get; }
         public int VmoServerPort { get; }
-        public int ServerPort { get; }
-        public int RecorderCommunicationApiPort { get; }
+        public ushort ServerPort { get; }
+        public ushort RecorderCommunicationApiPort { get; }
 
         private static string Read(XmlDocument document, string xpath)
         {

@@ -68,6 +68,7 @@ namespace VideoOS.Common.Integration
         string StartMenuShortcutInstallationPageDisplayName { get; }
         string SupportedDeviceListUrl { get; }
         string SystemRequirementsUrl { get; }
+        string Version { get; }
         string LookupResourceString(string name);
     }
 
@@ -111,8 +112,8 @@ namespace VideoOS.Common.Integration
         public string CustomerExperienceProgramUrl => SupportUrl("customer-experience");
         public string SupportPortalUrl => LookupResourceString("SupportUrl");
 
-        /// <summary>The version of the running product (the entry assembly, else this one).</summary>
-        public string Version => (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(ApplicationResources).Assembly).GetName().Version.ToString();
+        /// <summary>The version of the running product, "major.minor" (the entry assembly, else this one).</summary>
+        public string Version => (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(ApplicationResources).Assembly).GetName().Version.ToString(2);
 
         /// <summary>%ProgramData%\CompanyName</summary>
         public string CommonApplicationDataFolder =>
@@ -233,7 +234,7 @@ namespace VideoOS.Common.Integration
         public ManagerResources(ApplicationResources app) { _app = app; }
 
         public string ApplicationNameShort => "Management Client";
-        public string CustomerExperienceProgramUrl => _app.CustomerExperienceProgramUrl;
+        public Uri CustomerExperienceProgramUrl => Uri.TryCreate(_app.CustomerExperienceProgramUrl, UriKind.Absolute, out Uri url) ? url : null;
         public string SupportPortalUrl => _app.SupportPortalUrl;
     }
 

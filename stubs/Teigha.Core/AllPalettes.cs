@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public static class AllPalettes {
+  public static partial class AllPalettes {
     public static uint[] getLightPalette() { return default; }
   }
 }

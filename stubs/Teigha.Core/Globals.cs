@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public static class Globals {
+  public static partial class Globals {
     public static void odActivate(string a0, string a1) { }
     public static Teigha.Core.OdRxDynamicLinker odrxDynamicLinker() { return default; }
     public static Teigha.Core.RxSystemServicesImpl odrxSystemServices() { return default; }

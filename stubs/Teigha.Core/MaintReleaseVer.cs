@@ -5,6 +5,6 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class MaintReleaseVer {
+  public partial class MaintReleaseVer {
   }
 }

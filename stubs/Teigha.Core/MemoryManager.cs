@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Teigha.Core {
-  public class MemoryManager {
+  public partial class MemoryManager {
     private static readonly MemoryManager instance = new MemoryManager();
     private readonly Stack<MemoryTransaction> transactions = new Stack<MemoryTransaction>();
 
@@ -26,7 +26,7 @@ namespace Teigha.Core {
     }
   }
 
-  public class MemoryTransaction : IDisposable {
+  public partial class MemoryTransaction : IDisposable {
     private readonly List<IDisposable> objects = new List<IDisposable>();
 
     public void AddObject(IDisposable obj) { objects.Add(obj); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdBrBrepFaceTraverser : Teigha.Core.OdRxObject {
+  public partial class OdBrBrepFaceTraverser : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdBrBrepFaceTraverser(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdBrBrepFaceTraverser obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdCmColor : IDisposable {
+  public partial class OdCmColor : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdCmColor(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

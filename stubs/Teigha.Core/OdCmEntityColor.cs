@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdCmEntityColor : IDisposable {
+  public partial class OdCmEntityColor : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdCmEntityColor(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

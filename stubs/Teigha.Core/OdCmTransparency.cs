@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdCmTransparency : IDisposable {
+  public partial class OdCmTransparency : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdCmTransparency(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdDbBaseHostAppServices : Teigha.Core.OdRxObject {
+  public partial class OdDbBaseHostAppServices : Teigha.Core.OdRxObject {
     protected HandleRef swigCPtr;
     public OdDbBaseHostAppServices(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbBaseHostAppServices obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
@@ -34,6 +34,18 @@ namespace Teigha.Core {
     public virtual string fileDialog(int a0, string a1) { return default; }
     public virtual string fileDialog(int a0) { return default; }
     public enum FindFileHint {
+      kDefault,
+      kFontFile,
+      kCompiledShapeFile,
+      kTrueTypeFontFile,
+      kEmbeddedImageFile,
+      kXRefDrawing,
+      kPatternFile,
+      kTXApplication,
+      kFontMapFile,
+      kUnderlayFile,
+      kTextureMapFile,
+      kPhotometricWebFile,
     }
   }
 }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdDbHandle : IDisposable {
+  public partial class OdDbHandle : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbHandle(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdDbUndoController : Teigha.Core.OdRxObject {
+  public partial class OdDbUndoController : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbUndoController(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbUndoController obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

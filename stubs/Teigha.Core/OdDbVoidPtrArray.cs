@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdDbVoidPtrArray : IDisposable {
+  public partial class OdDbVoidPtrArray : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbVoidPtrArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

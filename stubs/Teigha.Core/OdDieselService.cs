@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdDieselService : Teigha.Core.OdRxObject {
+  public partial class OdDieselService : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDieselService(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDieselService obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdError : System.Exception {
+  public partial class OdError : System.Exception {
     public Teigha.Core.OdResult code() { return default; }
     public string description() { return default; }
     public OdError(System.IntPtr a0, bool a1) { }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGeCircArc3d : IDisposable {
+  public partial class OdGeCircArc3d : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGeCircArc3d(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

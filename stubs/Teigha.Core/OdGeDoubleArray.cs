@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGeDoubleArray : System.Collections.Generic.List<double>, IDisposable {
+  public partial class OdGeDoubleArray : System.Collections.Generic.List<double>, IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGeDoubleArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

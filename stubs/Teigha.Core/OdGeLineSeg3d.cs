@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGeLineSeg3d : IDisposable {
+  public partial class OdGeLineSeg3d : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGeLineSeg3d(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

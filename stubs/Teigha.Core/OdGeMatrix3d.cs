@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGeMatrix3d : IDisposable {
+  public partial class OdGeMatrix3d : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGeMatrix3d(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGePlane : IDisposable {
+  public partial class OdGePlane : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGePlane(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGePoint3dArray : System.Collections.Generic.List<Teigha.Core.OdGePoint3d>, IDisposable {
+  public partial class OdGePoint3dArray : System.Collections.Generic.List<Teigha.Core.OdGePoint3d>, IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGePoint3dArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGeVector2d : IDisposable {
+  public partial class OdGeVector2d : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGeVector2d(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

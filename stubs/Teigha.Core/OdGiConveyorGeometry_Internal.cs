@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGiConveyorGeometry_Internal : Teigha.Core.OdRxObject {
+  public partial class OdGiConveyorGeometry_Internal : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdGiConveyorGeometry_Internal(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiConveyorGeometry_Internal obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

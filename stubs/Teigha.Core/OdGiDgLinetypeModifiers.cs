@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGiDgLinetypeModifiers : Teigha.Core.OdRxObject {
+  public partial class OdGiDgLinetypeModifiers : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdGiDgLinetypeModifiers(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiDgLinetypeModifiers obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGiSectionGeometryManager : Teigha.Core.OdRxObject {
+  public partial class OdGiSectionGeometryManager : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdGiSectionGeometryManager(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiSectionGeometryManager obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGiSubEntityTraits : Teigha.Core.OdRxObject {
+  public partial class OdGiSubEntityTraits : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdGiSubEntityTraits(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiSubEntityTraits obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

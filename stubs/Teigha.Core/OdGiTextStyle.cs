@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGiTextStyle : Teigha.Core.OdRxObject {
+  public partial class OdGiTextStyle : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdGiTextStyle(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiTextStyle obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGsDCRect : IDisposable {
+  public partial class OdGsDCRect : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGsDCRect(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

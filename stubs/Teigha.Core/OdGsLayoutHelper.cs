@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGsLayoutHelper : Teigha.Core.OdRxObject {
+  public partial class OdGsLayoutHelper : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdGsLayoutHelper(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGsLayoutHelper obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGsMarkerArray : IDisposable {
+  public partial class OdGsMarkerArray : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGsMarkerArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdHatchPatternManager : Teigha.Core.OdRxObject {
+  public partial class OdHatchPatternManager : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdHatchPatternManager(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdHatchPatternManager obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdIntArray : System.Collections.Generic.List<int>, IDisposable {
+  public partial class OdIntArray : System.Collections.Generic.List<int>, IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdIntArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdPwdCache : Teigha.Core.OdRxObject {
+  public partial class OdPwdCache : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdPwdCache(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdPwdCache obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdResBufArray : IDisposable {
+  public partial class OdResBufArray : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdResBufArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -8,5 +8,11 @@ namespace Teigha.Core {
   public enum OdResult {
     eOk,
     eInvalidFileVersion,
+    eAmbiguousOutput,
+    eInvalidInput,
+    eNotApplicable,
+    eNotImplemented,
+    eUserExit,
+
   }
 }

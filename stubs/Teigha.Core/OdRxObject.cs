@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdRxObject : IDisposable {
+  public partial class OdRxObject : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdRxObject(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdRxObjectPtrArray : System.Collections.Generic.List<Teigha.Core.OdRxObject>, IDisposable {
+  public partial class OdRxObjectPtrArray : System.Collections.Generic.List<Teigha.Core.OdRxObject>, IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdRxObjectPtrArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdRxSketchManager : Teigha.Core.OdRxObject {
+  public partial class OdRxSketchManager : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdRxSketchManager(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdRxSketchManager obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdRxValueType : Teigha.Core.OdRxObject {
+  public partial class OdRxValueType : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdRxValueType(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdRxValueType obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

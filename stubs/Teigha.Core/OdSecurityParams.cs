@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdSecurityParams : Teigha.Core.OdRxObject {
+  public partial class OdSecurityParams : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdSecurityParams(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdSecurityParams obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

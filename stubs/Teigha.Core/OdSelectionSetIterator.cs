@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdSelectionSetIterator : Teigha.Core.OdRxObject {
+  public partial class OdSelectionSetIterator : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdSelectionSetIterator(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdSelectionSetIterator obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

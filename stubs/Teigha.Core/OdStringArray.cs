@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdStringArray : System.Collections.Generic.List<string>, IDisposable {
+  public partial class OdStringArray : System.Collections.Generic.List<string>, IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdStringArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

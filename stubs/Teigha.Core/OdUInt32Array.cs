@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdUInt32Array : System.Collections.Generic.List<uint>, IDisposable {
+  public partial class OdUInt32Array : System.Collections.Generic.List<uint>, IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdUInt32Array(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

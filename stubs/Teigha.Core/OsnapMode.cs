@@ -19,5 +19,15 @@ namespace Teigha.Core {
     kOsModePar,
     kOsModeStart,
     kOsModeIntersec,
+    OsMode_End = kOsModeEnd,
+    OsMode_Mid = kOsModeMid,
+    OsMode_Cen = kOsModeCen,
+    OsMode_Node = kOsModeNode,
+    OsMode_Quad = kOsModeQuad,
+    OsMode_Perp = kOsModePerp,
+    OsMode_Tan = kOsModeTan,
+    OsMode_Nto = kOsModeNear,
+    OsMode_NCen = 100,
+
   }
 }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class ExHostAppServices : Teigha.TD.OdDbHostAppServices {
+  public partial class ExHostAppServices : Teigha.TD.OdDbHostAppServices {
     private HandleRef swigCPtr;
     public ExHostAppServices(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(ExHostAppServices obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdAsSurface : Teigha.Core.OdRxObject {
+  public partial class OdAsSurface : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdAsSurface(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdAsSurface obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbAbstractViewTableRecord : Teigha.TD.OdDbSymbolTableRecord {
+  public partial class OdDbAbstractViewTableRecord : Teigha.TD.OdDbSymbolTableRecord {
     private HandleRef swigCPtr;
     public OdDbAbstractViewTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbAbstractViewTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbArc : Teigha.TD.OdDbCurve {
+  public partial class OdDbArc : Teigha.TD.OdDbCurve {
     private HandleRef swigCPtr;
     public OdDbArc(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbArc obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

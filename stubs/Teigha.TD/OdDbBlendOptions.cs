@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbBlendOptions : Teigha.Core.OdRxObject {
+  public partial class OdDbBlendOptions : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbBlendOptions(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbBlendOptions obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

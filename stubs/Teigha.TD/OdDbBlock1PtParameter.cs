@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbBlock1PtParameter : Teigha.Core.OdRxObject {
+  public partial class OdDbBlock1PtParameter : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbBlock1PtParameter(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbBlock1PtParameter obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbBlockElement : Teigha.TD.OdDbEvalExpr {
+  public partial class OdDbBlockElement : Teigha.TD.OdDbEvalExpr {
     private HandleRef swigCPtr;
     public OdDbBlockElement(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbBlockElement obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbBlockGrip : Teigha.TD.OdDbBlockElement {
+  public partial class OdDbBlockGrip : Teigha.TD.OdDbBlockElement {
     private HandleRef swigCPtr;
     public OdDbBlockGrip(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbBlockGrip obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbBlockTableRecord : Teigha.TD.OdDbSymbolTableRecord {
+  public partial class OdDbBlockTableRecord : Teigha.TD.OdDbSymbolTableRecord {
     private HandleRef swigCPtr;
     public OdDbBlockTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbBlockTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -6,9 +6,10 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbDatabase {
-    public void Dispose() { }
-    public bool getTILEMODE() { return default; }
     public void setCLAYER(Teigha.TD.OdDbObjectId a0) { }
+    public bool getTILEMODE() { return default; }
     public Teigha.TD.OdDbObjectId getCLAYER() { return default; }
+    public void setTILEMODE(bool a0) { }
+    public void setREGENMODE(bool a0) { }
   }
 }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbDatabaseReactor : Teigha.Core.OdRxObject {
+  public partial class OdDbDatabaseReactor : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbDatabaseReactor(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbDatabaseReactor obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbDgnDefinition : Teigha.TD.OdDbUnderlayDefinition {
+  public partial class OdDbDgnDefinition : Teigha.TD.OdDbUnderlayDefinition {
     private HandleRef swigCPtr;
     public OdDbDgnDefinition(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbDgnDefinition obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbDimStyleTableRecord : Teigha.TD.OdDbSymbolTableRecord {
+  public partial class OdDbDimStyleTableRecord : Teigha.TD.OdDbSymbolTableRecord {
     private HandleRef swigCPtr;
     public OdDbDimStyleTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbDimStyleTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbDwfDefinition : Teigha.TD.OdDbUnderlayDefinition {
+  public partial class OdDbDwfDefinition : Teigha.TD.OdDbUnderlayDefinition {
     private HandleRef swigCPtr;
     public OdDbDwfDefinition(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbDwfDefinition obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

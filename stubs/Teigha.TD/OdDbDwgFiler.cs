@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbDwgFiler : Teigha.Core.OdRxObject {
+  public partial class OdDbDwgFiler : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbDwgFiler(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbDwgFiler obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

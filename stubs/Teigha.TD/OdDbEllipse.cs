@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbEllipse : Teigha.TD.OdDbCurve {
+  public partial class OdDbEllipse : Teigha.TD.OdDbCurve {
     private HandleRef swigCPtr;
     public OdDbEllipse(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbEllipse obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

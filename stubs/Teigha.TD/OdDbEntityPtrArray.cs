@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbEntityPtrArray : IDisposable {
+  public partial class OdDbEntityPtrArray : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbEntityPtrArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

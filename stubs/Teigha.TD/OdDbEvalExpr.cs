@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbEvalExpr : Teigha.Core.OdRxObject {
+  public partial class OdDbEvalExpr : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbEvalExpr(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbEvalExpr obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbFilterArray : IDisposable {
+  public partial class OdDbFilterArray : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbFilterArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

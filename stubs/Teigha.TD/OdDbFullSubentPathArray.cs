@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbFullSubentPathArray : IDisposable {
+  public partial class OdDbFullSubentPathArray : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbFullSubentPathArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

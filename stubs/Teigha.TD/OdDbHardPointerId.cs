@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbHardPointerId : Teigha.Core.OdRxObject {
+  public partial class OdDbHardPointerId : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbHardPointerId(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbHardPointerId obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -35,14 +35,14 @@ namespace Teigha.TD {
     public virtual string fixName(Teigha.TD.OdDbSymbolTableRecord a0) { return default; }
     public virtual Teigha.Core.OdRxObject queryX(Teigha.Core.OdRxClass a0) { return default; }
     public virtual Teigha.Core.OdRxClass isA() { return default; }
-    public string findFile(string a0, Teigha.Core.OdRxObject a1) { return default; }
+    public virtual string findFile(string a0, Teigha.Core.OdRxObject a1) { return default; }
     public virtual Teigha.Core.OdDbHostAppProgressMeter newProgressMeter() { return default; }
     public virtual void releaseProgressMeter(Teigha.Core.OdDbHostAppProgressMeter a0) { }
     public void warning(Teigha.Core.OdResult a0) { }
     public void warning(string a0, Teigha.Core.OdResult a1) { }
     public virtual Teigha.Core.OdStreamBuf newUndoStream() { return default; }
     public virtual bool ttfFileNameByDescriptor(Teigha.Core.OdTtfDescriptor a0, ref string a1) { return default; }
-    public string findFile(string a0, Teigha.Core.OdRxObject a1, Teigha.Core.OdDbBaseHostAppServices.FindFileHint a2) { return default; }
+    public virtual string findFile(string a0, Teigha.Core.OdRxObject a1, Teigha.Core.OdDbBaseHostAppServices.FindFileHint a2) { return default; }
     public virtual int numThreads(Teigha.Core.MultiThreadedMode a0) { return default; }
     public virtual int getEnv(string a0, ref string a1) { return default; }
     public virtual int setEnv(string a0, string a1) { return default; }

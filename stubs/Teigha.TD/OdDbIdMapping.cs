@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbIdMapping : Teigha.Core.OdRxObject {
+  public partial class OdDbIdMapping : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbIdMapping(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbIdMapping obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

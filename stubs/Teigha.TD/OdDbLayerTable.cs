@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbLayerTable : Teigha.TD.OdDbSymbolTable {
+  public partial class OdDbLayerTable : Teigha.TD.OdDbSymbolTable {
     private HandleRef swigCPtr;
     public OdDbLayerTable(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbLayerTable obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

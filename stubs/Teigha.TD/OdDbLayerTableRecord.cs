@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbLayerTableRecord : Teigha.TD.OdDbSymbolTableRecord {
+  public partial class OdDbLayerTableRecord : Teigha.TD.OdDbSymbolTableRecord {
     private HandleRef swigCPtr;
     public OdDbLayerTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbLayerTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbObjectContextManager : Teigha.Core.OdRxObject {
+  public partial class OdDbObjectContextManager : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbObjectContextManager(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbObjectContextManager obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbObjectId : IDisposable {
+  public partial class OdDbObjectId : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbObjectId(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbObjectIdArray : System.Collections.Generic.List<Teigha.TD.OdDbObjectId>, IDisposable {
+  public partial class OdDbObjectIdArray : System.Collections.Generic.List<Teigha.TD.OdDbObjectId>, IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbObjectIdArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbPdfDefinition : Teigha.TD.OdDbUnderlayDefinition {
+  public partial class OdDbPdfDefinition : Teigha.TD.OdDbUnderlayDefinition {
     private HandleRef swigCPtr;
     public OdDbPdfDefinition(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbPdfDefinition obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbRasterImageDef : Teigha.TD.OdDbObject {
+  public partial class OdDbRasterImageDef : Teigha.TD.OdDbObject {
     private HandleRef swigCPtr;
     public OdDbRasterImageDef(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbRasterImageDef obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

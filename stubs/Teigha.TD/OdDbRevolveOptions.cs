@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbRevolveOptions : Teigha.Core.OdRxObject {
+  public partial class OdDbRevolveOptions : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbRevolveOptions(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbRevolveOptions obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

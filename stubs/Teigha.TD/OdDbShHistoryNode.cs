@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbShHistoryNode : Teigha.Core.OdRxObject {
+  public partial class OdDbShHistoryNode : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbShHistoryNode(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbShHistoryNode obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

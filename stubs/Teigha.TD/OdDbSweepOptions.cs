@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbSweepOptions : Teigha.Core.OdRxObject {
+  public partial class OdDbSweepOptions : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbSweepOptions(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbSweepOptions obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbSymbolTableRecord : Teigha.TD.OdDbObject {
+  public partial class OdDbSymbolTableRecord : Teigha.TD.OdDbObject {
     private HandleRef swigCPtr;
     public OdDbSymbolTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbSymbolTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

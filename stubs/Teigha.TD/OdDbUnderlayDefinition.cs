@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbUnderlayDefinition : Teigha.TD.OdDbObject {
+  public partial class OdDbUnderlayDefinition : Teigha.TD.OdDbObject {
     private HandleRef swigCPtr;
     public OdDbUnderlayDefinition(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbUnderlayDefinition obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbUnitsFormatter : Teigha.Core.OdRxObject {
+  public partial class OdDbUnitsFormatter : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbUnitsFormatter(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbUnitsFormatter obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

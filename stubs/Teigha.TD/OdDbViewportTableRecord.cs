@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbViewportTableRecord : Teigha.TD.OdDbAbstractViewTableRecord {
+  public partial class OdDbViewportTableRecord : Teigha.TD.OdDbAbstractViewTableRecord {
     private HandleRef swigCPtr;
     public OdDbViewportTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbViewportTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbVisualSelection : Teigha.Core.OdRxObject {
+  public partial class OdDbVisualSelection : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbVisualSelection(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbVisualSelection obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbXrefGraph : Teigha.Core.OdRxObject {
+  public partial class OdDbXrefGraph : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbXrefGraph(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbXrefGraph obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

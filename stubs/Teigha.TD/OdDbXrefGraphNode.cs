@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class OdDbXrefGraphNode : Teigha.Core.OdRxObject {
+  public partial class OdDbXrefGraphNode : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDbXrefGraphNode(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbXrefGraphNode obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class SWIGTYPE_p_OdArrayT_void_p_t {
+  public partial class SWIGTYPE_p_OdArrayT_void_p_t {
     public static object getCPtr(Teigha.TD.SWIGTYPE_p_OdArrayT_void_p_t a0) { return default; }
   }
 }

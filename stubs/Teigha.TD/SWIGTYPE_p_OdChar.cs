@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class SWIGTYPE_p_OdChar {
+  public partial class SWIGTYPE_p_OdChar {
     public static object getCPtr(Teigha.TD.SWIGTYPE_p_OdChar a0) { return default; }
   }
 }

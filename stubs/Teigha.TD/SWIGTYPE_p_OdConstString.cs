@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class SWIGTYPE_p_OdConstString {
+  public partial class SWIGTYPE_p_OdConstString {
     public SWIGTYPE_p_OdConstString(object a0, bool a1) { }
   }
 }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class SWIGTYPE_p_wchar_t {
+  public partial class SWIGTYPE_p_wchar_t {
     public SWIGTYPE_p_wchar_t(System.IntPtr a0, bool a1) { }
   }
 }

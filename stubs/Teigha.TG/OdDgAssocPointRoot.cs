@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgAssocPointRoot : Teigha.Core.OdRxObject {
+  public partial class OdDgAssocPointRoot : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgAssocPointRoot(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgAssocPointRoot obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

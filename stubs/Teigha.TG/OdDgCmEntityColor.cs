@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgCmEntityColor : Teigha.Core.OdRxObject {
+  public partial class OdDgCmEntityColor : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgCmEntityColor(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgCmEntityColor obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgDatabase : Teigha.Core.OdRxObject {
+  public partial class OdDgDatabase : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgDatabase(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgDatabase obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgECClassInstance : Teigha.Core.OdRxObject {
+  public partial class OdDgECClassInstance : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgECClassInstance(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgECClassInstance obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

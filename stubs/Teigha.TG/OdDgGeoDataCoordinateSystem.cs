@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgGeoDataCoordinateSystem : Teigha.Core.OdRxObject {
+  public partial class OdDgGeoDataCoordinateSystem : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgGeoDataCoordinateSystem(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgGeoDataCoordinateSystem obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgLevelTableRecord : Teigha.Core.OdRxObject {
+  public partial class OdDgLevelTableRecord : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgLevelTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgLevelTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgLinkNode : Teigha.Core.OdRxObject {
+  public partial class OdDgLinkNode : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgLinkNode(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgLinkNode obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgModelerGeometryArray : IDisposable {
+  public partial class OdDgModelerGeometryArray : IDisposable {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDgModelerGeometryArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdDgPsPlotStyle : Teigha.Core.OdRxObject {
+  public partial class OdDgPsPlotStyle : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdDgPsPlotStyle(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDgPsPlotStyle obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdGiAuxDataForDgDatabase : Teigha.Core.OdRxObject {
+  public partial class OdGiAuxDataForDgDatabase : Teigha.Core.OdRxObject {
     private HandleRef swigCPtr;
     public OdGiAuxDataForDgDatabase(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiAuxDataForDgDatabase obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

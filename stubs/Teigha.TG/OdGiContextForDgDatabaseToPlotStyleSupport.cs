@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TG {
-  public class OdGiContextForDgDatabaseToPlotStyleSupport : Teigha.Core.OdGiContext {
+  public partial class OdGiContextForDgDatabaseToPlotStyleSupport : Teigha.Core.OdGiContext {
     private HandleRef swigCPtr;
     public OdGiContextForDgDatabaseToPlotStyleSupport(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiContextForDgDatabaseToPlotStyleSupport obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -20,6 +20,9 @@ namespace VideoOS.CertificateRegistration.Common
         protected ServerEndpointRegistrarBase(string serviceName)
             : base(serviceName, TimeSpan.FromMinutes(3), new ServiceControllerFactory()) { }
 
+        /// <summary>An endpoint with no Windows service of its own (an IIS application).</summary>
+        protected ServerEndpointRegistrarBase() : this(null) { }
+
         public Status RegisterEndpoint(bool encryptionEnabled, string thumbprint)
         {
             try
@@ -183,7 +186,7 @@ namespace VideoOS.CertificateRegistration.Common
     /// Registers the server as a client of the identity provider: a new client secret is made and handed over through
     /// the secret provider's temporary secret, and the registration is written to the server's configuration.
     /// </summary>
-    public abstract class ClientEndpointRegistrarBase : WindowsServiceConfiguratorBase, IClientRegistrationV2, IClientCleanup
+    public abstract partial class ClientEndpointRegistrarBase : WindowsServiceConfiguratorBase, IClientRegistrationV2, IClientCleanup
     {
         private readonly IRegistrationParametersHandler _parametersHandler;
         private readonly ISecretProvider _secretProvider;

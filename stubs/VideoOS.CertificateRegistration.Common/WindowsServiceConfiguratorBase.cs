@@ -81,7 +81,7 @@ namespace VideoOS.CertificateRegistration.Common
                 Logger?.LogInfo($"Service '{ServiceName}' stopped");
                 return Status.SuccessStatus();
             }
-            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException || ex is NotImplementedException)
             {
                 throw new ServiceConfigurationException($"Could not stop service '{ServiceName}'", ex);
             }
@@ -102,7 +102,7 @@ namespace VideoOS.CertificateRegistration.Common
                 Logger?.LogInfo($"Service '{ServiceName}' started");
                 return Status.SuccessStatus();
             }
-            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException || ex is NotImplementedException)
             {
                 throw new ServiceConfigurationException($"Could not start service '{ServiceName}'", ex);
             }
@@ -127,7 +127,7 @@ namespace VideoOS.CertificateRegistration.Common
             return result;
         }
 
-        protected Status LoggedErrorStatus(Exception exception, StatusCode statusCode, string message, string caller)
+        protected Status LoggedErrorStatus(Exception exception, StatusCode statusCode, string message, [System.Runtime.CompilerServices.CallerMemberName] string caller = null)
         {
             return LoggedStatus(Status.ErrorStatus(statusCode), (message == null ? string.Empty : message + ": ") + exception, caller);
         }

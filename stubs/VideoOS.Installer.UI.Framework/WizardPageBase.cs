@@ -15,12 +15,32 @@ namespace VideoOS.Installer.UI.Framework
             Controls.Add(WizardPage);
         }
 
-        public WizardPage WizardPage { get; }
+        private WizardPage _wizardPage;
+
+        /// <summary>The page's content; a page's own InitializeComponent may put a new one in place of the first.</summary>
+        public WizardPage WizardPage
+        {
+            get => _wizardPage;
+            set
+            {
+                if (_wizardPage != null)
+                    Controls.Remove(_wizardPage);
+                _wizardPage = value;
+                if (value != null)
+                {
+                    value.Dock = DockStyle.Fill;
+                    Controls.Add(value);
+                }
+            }
+        }
 
         /// <summary>The wizard that shows the page; set when the page is added to it.</summary>
         public Wizard Wizard { get; set; }
 
         public virtual string PageName { get; set; }
+
+        /// <summary>Whether the installer may hand this page its parameters (SetParameters) when it runs quietly.</summary>
+        public virtual bool ExecSetParametersInQuiet => false;
 
         public virtual bool OnBeforeActivate() => true;
 

@@ -19,7 +19,8 @@ namespace VideoOS.Management.Common
         Alarms,
         Events,
         Servers,
-        Cameras
+        Cameras,
+        SystemMonitor
     }
 
     public class RecorderWatchItemDto
@@ -28,7 +29,7 @@ namespace VideoOS.Management.Common
 
         public int Position { get; set; }
 
-        public int Errors { get; set; }
+        public CommunicationErrors Errors { get; set; }
     }
 
     public class FailoverStatusDto
@@ -41,7 +42,7 @@ namespace VideoOS.Management.Common
 
         public List<RecorderWatchItemDto> RecorderWatchItems { get; set; } = new List<RecorderWatchItemDto>();
 
-        public int LocalRecorderCommunicationErrors { get; set; }
+        public CommunicationErrors LocalRecorderCommunicationErrors { get; set; }
     }
 
     public static class FailoverWebService

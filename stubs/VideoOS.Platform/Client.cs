@@ -71,7 +71,7 @@ namespace VideoOS.Platform.Client
         public int Position { get; }
     }
 
-    public class ViewControl
+    public partial class ViewControl
     {
         public ViewControl(List<ViewControlItem> items) { Items = items ?? new List<ViewControlItem>(); }
         public List<ViewControlItem> Items { get; set; }
@@ -99,7 +99,7 @@ namespace VideoOS.Platform.Client
         public void StopLive() => StopLiveEvent?.Invoke(this, EventArgs.Empty);
     }
 
-    public abstract class ViewItemManager
+    public abstract partial class ViewItemManager
     {
         public virtual void PropertiesLoaded() { }
         public virtual ViewItemWpfUserControl GenerateViewItemWpfUserControl() => null;
@@ -109,7 +109,7 @@ namespace VideoOS.Platform.Client
         private readonly Dictionary<string, string> _properties = new Dictionary<string, string>();
         public string GetProperty(string key) => _properties.TryGetValue(key, out var v) ? v : null;
         public void SetProperty(string key, string value) { _properties[key] = value; }
-        public void SaveProperties() { }
+        public void SaveProperties() => PropertyChangedEvent?.Invoke(this, EventArgs.Empty);
     }
 
     public abstract class ViewItemPlugin
@@ -181,7 +181,7 @@ namespace VideoOS.Platform.Client
     public abstract class OptionsDialogPlugin : ToolsOptionsDialogPlugin { }
 
     /// <summary>WPF base of a view item's content in the client.</summary>
-    public class ViewItemWpfUserControl : System.Windows.Controls.UserControl
+    public partial class ViewItemWpfUserControl : System.Windows.Controls.UserControl
     {
         public virtual void Init() { }
         public virtual void Close() { }

@@ -71,6 +71,8 @@ namespace VideoOS.ServerConfigurator.CertificateRegistration
         public string Password { get; }
 
         public NetworkCredential ToNetworkCredential() => new NetworkCredential(UserName, Password);
+
+        public static explicit operator NetworkCredential(Credential credential) => credential?.ToNetworkCredential();
     }
 
     /// <summary>Registers the server's own service with the management server.</summary>

@@ -1,11 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using VideoOS.Mobile.CommonUtilities;
 using VideoOS.Mobile.Helpers.Certificates;
 using VideoOS.Mobile.Portable.Utilities.Transaction;
 using VideoOS.Mobile.TrayController.Common.Utilities;
 using VideoOS.ServerConfigurator.CertificateRegistration;
+using VideoOS.WebService.Common.ServiceRegistrationService;
 using Xunit;
 
 namespace VideoOS.Mobile.CertificateRegistration.Tests
@@ -77,6 +79,30 @@ namespace VideoOS.Mobile.CertificateRegistration.Tests
             Assert.Equal(StatusCode.OperationError, registrar.RegisterEndpoint(true, "AB12").StatusCode);
             Assert.Equal("True", ServerConfig.Instance.GetValueFromConfigFile(Http, "Enabled"));
             Assert.Equal("False", ServerConfig.Instance.GetValueFromConfigFile(Https, "Enabled"));
+        }
+
+        [Fact]
+        public void RegisterService_TakesTheChannelPort_AndOnlyUnregistersWhenTheHostChanged()
+        {
+            var instance = Guid.Parse(FreshConfig().GetServiceId());
+            var server = new Uri("http://127.0.0.1/");
+            var client = new ServiceRegistrationClient(server);
+            client.RegisterService(Guid.NewGuid(), instance, new[] { "http://localhost:8081/" }, "Mobile Server", "", "");
+            var registrar = new MobileServerServiceRegistrar();
+            registrar.Initialize(new Logger());
+            try
+            {
+                Assert.True(registrar.RegisterThisService(server, true, null).StatusCode.IsSuccess());
+                var uri = new Uri(client.GetServices().Single(s => s.instance == instance).uri.Single());
+                Assert.Equal(("https", 8082), (uri.Scheme, uri.Port));
+
+                Assert.True(registrar.RegisterThisService(new Uri("http://127.0.0.2/"), false, null).StatusCode.IsSuccess());
+                Assert.DoesNotContain(client.GetServices(), s => s.instance == instance);
+            }
+            finally
+            {
+                client.UnregisterService(instance);
+            }
         }
 
         [Fact]

@@ -26,5 +26,17 @@ namespace QualenixLib.Utils
         ApparentIntersection = 2048,
         Extension = 4096,
         Parallel = 8192,
+        GeometricCenter = 16384,
+        // The same modes under the names the viewer (part 049) reads.
+        kNone = None, kEndPoint = Endpoint, kMidPoint = Midpoint, kCenter = Center, kNode = Node,
+        kQuadrant = Quadrant, kIntersection = Intersection, kInsertion = Insertion,
+        kPerpendicular = Perpendicular, kTangent = Tangent, kNearest = Nearest,
+        kOsModeEnd = Endpoint, kOsModeMid = Midpoint, kOsModeCen = Center, kOsModeNode = Node,
+        kOsModeQuad = Quadrant, kOsModeInters = Intersection, kOsModeInsert = Insertion,
+        kOsModePerp = Perpendicular, kOsModeTan = Tangent, kOsModeNear = Nearest,
+        kOsModeApp = ApparentIntersection, kOsModeExt = Extension, kOsModePara = Parallel,
+        kOsModeGeom = GeometricCenter,
+        // Two-/three-point circle construction, not a running object snap.
+        CIR2P3P = 32768,
     }
 }

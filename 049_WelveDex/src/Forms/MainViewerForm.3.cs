@@ -22,7 +22,7 @@ using WelveDex.Properties;
 using WelveDex.Serialize;
 using WelveDex.Services;
 using WelveDex.Snap;
-using WelveDex.Snap.GripPoints;
+
 using WelveDex.Snap.Overrules;
 using WelveDex.UserControls;
 using WelveDex.Various;
@@ -33,9 +33,8 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using PropertyAttributes = WelveDex.CustomProperties.PropertyAttributes;
 using System.Windows.Forms;
-using TD_Db;
-using TD_Gs;
 using Teigha.Core;
 using Teigha.TD;
 using ICSharpCode.SharpZipLib.BZip2;
@@ -47,8 +46,6 @@ using QualenixLib;
 using QualenixLib.Extensions;
 using QualenixLib.Utils;
 using TopNet;
-using TopNet.DwgTb;
-using DwgPageInfo = TopNet.DwgPageInfo;
 using System.Management;
 
 namespace WelveDex.Forms

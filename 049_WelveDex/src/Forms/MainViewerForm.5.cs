@@ -1,7 +1,7 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.ViewInfo;
 using DwgParts;
-using DwgParts.DwgSession;
+using static DwgParts.DwgSession;
 using QualenixLib.Extensions;
 using QualenixLib.Utils;
 using WelveDex.Extensions;
@@ -695,7 +695,7 @@ namespace WelveDex.Forms
             {
                 switch (e.Action)
                 {
-                    case LayerAction.Visible:
+                    case LayerAction.Show:
                         visible.Add(e.TargetLayer.Name);
                         break;
                     case LayerAction.Hide:

@@ -155,7 +155,7 @@ namespace WelveDex.Forms
             // touching ActiveDwgForm.
             if (!IsDrawingOpen)
             {
-                MessageBox.Show(WelveDex.MainViewerForm_IsDrawingOpenMsg_No_opened_document_);
+                MessageBox.Show(Resources.MainViewerForm_IsDrawingOpenMsg_No_opened_document_);
                 return false;
             }
             return true;

@@ -606,7 +606,7 @@ namespace WelveDex.Services
         {
             // The cache is reset before regenerating, so the overrule recolours from the current
             // selection instead of stale values.
-            ControlsHelper.StartWait(WelveDex.CadService_SpotLightUpdate_Updating_spotlights, "Top Viewer");
+            ControlsHelper.StartWait(Resources.CadService_SpotLightUpdate_Updating_spotlights, "Top Viewer");
 
 
             SpotlightService.ResetCache();

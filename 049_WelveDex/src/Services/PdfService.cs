@@ -478,7 +478,7 @@ namespace WelveDex.Services
                 Settings.setPlotPlotStyles(true);
             }
 
-            string pdfCtbValue = WelveDex.Properties.Settings.Default.CtbFileName;
+            string pdfCtbValue = global::WelveDex.Properties.Settings.Default.CtbFileName;
             List<string> ctbNames = new List<string>();
             string dir = _cadService.HostApp.FindPrinterStyleDir();
             if ((dir != null) && Directory.Exists(dir))

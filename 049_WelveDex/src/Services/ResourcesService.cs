@@ -168,7 +168,7 @@ namespace WelveDex.Services
                     else
                     {
                         NotificationsHelper.Alert(
-                            string.Format(WelveDex.ResourcesService_ExtractZipFile_Unrecognized_resource___0_, entryFileName),
+                            string.Format(Resources.ResourcesService_ExtractZipFile_Unrecognized_resource___0_, entryFileName),
                             MessageBoxIcon.None);
                     }
                 }

@@ -6,14 +6,12 @@ using System;
 using System.Collections.Generic;
 using DwgParts;
 using QualenixLib.Extensions;
-using QualenixLib.Services;
 using QualenixLib.Utils;
 using WelveDex.Constants;
 using WelveDex.Properties;
 using TopNet;
 using Teigha.Core;
 using Teigha.TD;
-using DwgViewerPlugin;
 using Teigha.Runtime;
 
 #endregion

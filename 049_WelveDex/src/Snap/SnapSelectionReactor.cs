@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using Teigha.Core;
 using Teigha.TD;
-using Overrule = QualenixLib.Overrule.Overrule;
 using QualenixExtensions = QualenixLib.Extensions.QualenixExtensions;
 
 using WelveDex.Helpers;

@@ -8,7 +8,6 @@ using WelveDex.Snap;
 using System.Windows;
 using Point = System.Drawing.Point;
 using WelveDex.Properties;
-using QualenixLib.Renderers;
 
 namespace WelveDex.Snap
 {

@@ -10,7 +10,6 @@ using WelveDex.Snap;
 using System.Windows;
 using Point = System.Drawing.Point;
 using WelveDex.Properties;
-using QualenixLib.Renderers;
 
 namespace WelveDex.Snap
 {

@@ -1,8 +1,6 @@
 using System.Drawing;
 using Teigha.Core;
 using Teigha.TD;
-using TopCore;
-using TopDwg;
 
 namespace WelveDex.UserControls {
     /// <summary>

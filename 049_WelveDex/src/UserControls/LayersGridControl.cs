@@ -132,7 +132,7 @@ namespace WelveDex.UserControls
 
                 // Create a layer event args
                 var layer = GetLayerInfoFromRow(e.RowHandle);
-                var lgs = new ActionLayerEventArgs(layer, action, LayerEventSource.Panel);
+                var lgs = new ActionLayerEventArgs(layer, action, LayerEventSource.GridControl);
 
                 // Add to collection
                 var lgsLst = new List<ActionLayerEventArgs>() { lgs };
@@ -162,7 +162,7 @@ namespace WelveDex.UserControls
                             continue; 
 
                         // Add to the event list
-                        var nextLgs = new ActionLayerEventArgs(nextLayer, action, LayerEventSource.Panel);
+                        var nextLgs = new ActionLayerEventArgs(nextLayer, action, LayerEventSource.GridControl);
                         lgsLst.Add(nextLgs);
                     }
                 }
@@ -209,7 +209,7 @@ namespace WelveDex.UserControls
                  // SetRowCellValue changes only the grid. The action is reported once, as a batch,
                  // through the list sent to the main form.
                  gridView1.SetRowCellValue(i, "Visible", true);
-                 var lgs = new ActionLayerEventArgs(layer, LayerAction.Show, LayerEventSource.Panel);
+                 var lgs = new ActionLayerEventArgs(layer, LayerAction.Show, LayerEventSource.GridControl);
                  lst.Add(lgs);
             }
 
@@ -230,7 +230,7 @@ namespace WelveDex.UserControls
                     continue;
 
                 gridView1.SetRowCellValue(i, "Thaw", true);
-                var lgs = new ActionLayerEventArgs(layer, LayerAction.Thaw, LayerEventSource.Panel);
+                var lgs = new ActionLayerEventArgs(layer, LayerAction.Thaw, LayerEventSource.GridControl);
                 lst.Add(lgs);
             }
 
@@ -292,7 +292,7 @@ namespace WelveDex.UserControls
                         action = LayerAction.Hide;
                         gridView1.SetRowCellValue(i, "Visible", false);
                     }
-                    var lgs = new ActionLayerEventArgs(layer, action, LayerEventSource.Panel);
+                    var lgs = new ActionLayerEventArgs(layer, action, LayerEventSource.GridControl);
                     lst.Add(lgs);
                    
                 }

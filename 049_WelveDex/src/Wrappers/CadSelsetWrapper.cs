@@ -3,7 +3,6 @@ using System.Linq;
 using GalriZa;
 using Teigha.Core;
 using Teigha.TD;
-using TopCore;
 
 namespace WelveDex.Wrappers {
     /// <summary>

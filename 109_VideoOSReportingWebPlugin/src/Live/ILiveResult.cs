@@ -31,6 +31,11 @@ namespace VideoOS.Reporting.Web.Plugin.Live
         bps,
         Kbps,
         Mbps,
-        Gbps
+        Gbps,
+        // Names the pages use for a result without a value:
+        NA = Unknown,
+        None = Unknown,
+        Unavailable = Unknown,
+        NotAvaliable = Unknown
     } 
 }

@@ -6,5 +6,7 @@ namespace VideoOS.Installer.UI.Properties
         public static string ErrorMessage_ServerIsRunningUnsecure => "The management server runs without encryption, but this server is set up to use encryption. Use the same setting on both.";
 
         public static string ErrorMessage_ServerIsRunningSecure => "The management server runs with encryption, but this server is set up without encryption. Use the same setting on both.";
+
+        public static string btn_Cancel => "Cancel";
     }
 }

@@ -20,6 +20,7 @@ namespace VideoOS.WebService.Common.ServiceRegistrationService
         public string description;
         public string customData;
         public bool enabled = true;
+        public string endpointDefinition;
     }
 
     /// <summary>The calls of the service-registration service.</summary>
@@ -58,7 +59,7 @@ namespace VideoOS.WebService.Common.ServiceRegistrationService
 
         public ServiceInfo[] GetServices() => Load().Where(s => s.enabled).ToArray();
 
-        private List<ServiceInfo> Load()
+        protected List<ServiceInfo> Load()
         {
             if (!File.Exists(_storePath))
                 return new List<ServiceInfo>();
@@ -66,7 +67,7 @@ namespace VideoOS.WebService.Common.ServiceRegistrationService
                 return ((ServiceInfo[])Serializer.Deserialize(stream)).ToList();
         }
 
-        private void Save(List<ServiceInfo> services)
+        protected void Save(List<ServiceInfo> services)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(_storePath));
             using (var stream = File.Create(_storePath))

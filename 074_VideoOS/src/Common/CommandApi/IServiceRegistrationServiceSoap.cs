@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using VideoOS.WebService.Common;
+using ServiceRegistrationService = VideoOS.WebService.Common.ServiceRegistrationService;
 
 namespace VideoOS.Common.CommandApi
 {

@@ -33,5 +33,11 @@ namespace VideoOS.Reporting.Web.Plugin.Business.Model
         /// Alarm can be grouped into given timescale by response time
         ///</summary>
         ResponseTime,
+        // Names the alarm report page uses for the same report types (upper-cased, as the page's query parsing reads them):
+        CATEGORY = Category,
+        STATE = State,
+        PRIORITY = Priority,
+        SITE = Site,
+        RESPONSETIME = ResponseTime,
     }
 }

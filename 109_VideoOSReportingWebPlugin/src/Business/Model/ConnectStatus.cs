@@ -31,5 +31,7 @@ namespace VideoOS.Reporting.Web.Plugin.Business.Model
         /// Recording server is connected to the hardware device.
         /// </summary>
         Connected,
+        // A connection the failover server reports as broken:
+        Broken = 5
     }
 }

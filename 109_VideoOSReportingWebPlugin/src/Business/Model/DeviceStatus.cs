@@ -36,7 +36,7 @@ namespace VideoOS.Reporting.Web.Plugin.Business.Model
         /// </summary>
         public float UsedSpace { get; set; }
         public Unit UsedSpaceUnit { get; set; }
-        public ulong UsedSpaceInBytesRaw { get; set; }
+        public long UsedSpaceInBytesRaw { get; set; }
 
         public string DeviceHostName { get; set; }
         public Guid RecorderId { get; set; }

@@ -33,5 +33,21 @@ namespace VideoOS.Reporting.Web.Plugin.Business.Model
         /// Alarm can be grouped into 1 week chunks
         ///</summary>
         OneWeek,
+        // Names the alarm report page uses for the same response times:
+        THIRTYMINUTES = ThirtyMinutes,
+        ONEHOUR = OneHour,
+        TWOHOURS = TwoHours,
+        EIGHTHOURS = EightHours,
+        ONEDAY = OneDay,
+        TWODAYS = TwoDays,
+        ONEWEEK = OneWeek,
+        // Summary chart periods of the alarm summary graph; no response time of this list maps to them:
+        Second = 7,
+        Hour,
+        Day,
+        Week,
+        Month,
+        Year,
+        Period,
     }
 }

@@ -19,5 +19,9 @@ namespace VideoOS.Reporting.Web.Plugin.Business.Model
         /// The interval is in months
         ///</summary>
         Month,
+        // Names the disk usage graph uses for the same scales:
+        Min = Day,
+        Hour24 = Week,
+        Day7 = Month,
     }
 }

@@ -66,6 +66,15 @@ namespace VideoOS.Reporting.Web.Plugin.Business.Model
         /// The Watchdog service has been setup to monitor the primary recording server or is in the 
         /// process of switching from watching the secondary recording server back to watching the primary recording server.
         /// </summary>
-        HotStandbyStopping = 9
+        HotStandbyStopping = 9,
+        // Further states a failover server reports (the failover status control shows them):
+        Stopping = 10,
+        Normal = 11,
+        Running = 12,
+        Recording = 13,
+        ConfigurationDone = 14,
+        InFailover = 15,
+        FailoverRunning = 16,
+        Cancelling = 17
     }
 }

@@ -1,0 +1,4 @@
+// The namespace of the site's business managers: RecorderStatusService imports it; none of its classes are in this part.
+namespace VideoOS.Reporting.Web.Plugin.Business.Managers
+{
+}

@@ -1,0 +1,154 @@
+// Does the web server's part for the reporting site (023), whose markup IIS would serve: each command makes the
+// back-end calls (109) one page request makes, with the given parameters, and prints the report data or the error.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Syncfusion.HtmlConverter;
+using VideoOS.Reporting.Web.Plugin.Business;
+using VideoOS.Reporting.Web.Plugin.Business.Model;
+using VideoOS.Reporting.Web.Plugin.Live;
+using VideoOS.Utilities.Database;
+
+namespace ReportingHost
+{
+    internal static class Program
+    {
+        private static int Main(string[] args)
+        {
+            if (args.Length == 0)
+            {
+                Console.WriteLine("ReportingHost connect <sql server> [client secret] | recording-server <recorderId> | server <serverId> | failover <serverId> <host>");
+                Console.WriteLine("  | cameras <recorderId> | live <host> | history <day|week|month> <instanceId> | alarms <event server> <token> <report type> <timescale>");
+                Console.WriteLine("  | print <url> <file.pdf> | authenticate <token>");
+                return 1;
+            }
+            try
+            {
+                Run(args);
+                return 0;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Error: " + ex.GetType().Name + ": " + ex.Message);
+                return 2;
+            }
+        }
+
+        private static void Run(string[] args)
+        {
+            switch (args[0])
+            {
+                case "connect":
+                    // The installer's part: the monitoring database's connection string for this machine.
+                    new SqlConnectionStorageConfigurator(SqlConnectionServerType.Secondary)
+                        .WriteConnectionString(SqlConnectionUtilities.GenerateConnectionString(args[1], "Surveillance"));
+                    Console.WriteLine("Monitoring database: " + args[1]);
+                    if (args.Length > 2)
+                    {
+                        // and the site's client secret, which the plug-in protects on first use (idp.tmp -> idp.sec).
+                        var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "VideoOS", "Report Web Server", "Logs");
+                        Directory.CreateDirectory(folder);
+                        File.WriteAllText(Path.Combine(folder, "idp.tmp"), args[2]);
+                        Console.WriteLine("Client secret written to " + folder);
+                    }
+                    break;
+                case "recording-server":
+                    {
+                        // RecordingServerReport.Page_Load, then its status timer (twice: the first tick starts the query).
+                        var id = Guid.Parse(args[1]);
+                        Try("RecorderOverview", () => Print(Database.RecorderOverview(id)));
+                        Try("DiskOverview", () => Database.DiskOverview(id).ToList().ForEach(Print));
+                        Try("StorageOverview", () => Database.StorageOverview(id).ToList().ForEach(Print));
+                        Tick(() => Print(LiveStatusProvider.GetRecorderStatus(id)));
+                        break;
+                    }
+                case "server":
+                    Try("ServerOverview", () => Print(Database.ServerOverview(Guid.Parse(args[1]))));
+                    break;
+                case "failover":
+                    Tick(() => Print(LiveStatusProvider.GetFailoverStatus(Guid.Parse(args[1]), args[2])));
+                    break;
+                case "cameras":
+                    Tick(() =>
+                    {
+                        var result = LiveStatusProvider.GetDeviceStatusByRecorder(Guid.Parse(args[1]));
+                        Print(result);
+                        result.DeviceStatus?.ToList().ForEach(Print);
+                    });
+                    break;
+                case "live":
+                    // The CPU and memory timers of the server pages.
+                    Tick(() =>
+                    {
+                        Print(LiveDataProvider.GetLiveCpu(args[1]));
+                        Print(LiveDataProvider.GetLiveMemory(args[1], 8192));
+                    });
+                    break;
+                case "history":
+                    {
+                        var scale = (Timescale)Enum.Parse(typeof(Timescale), args[1], true);
+                        Try("GetHistoryData", () => Database.GetHistoryData(scale, int.Parse(args[2]), 0).ToList().ForEach(Print));
+                        break;
+                    }
+                case "alarms":
+                    {
+                        // HistoryAlarms.Page_Load: the servers and sub reports of the chosen report.
+                        var type = (AlarmReportType)Enum.Parse(typeof(AlarmReportType), args[3], true);
+                        var scale = (AlarmTimescale)Enum.Parse(typeof(AlarmTimescale), args[4], true);
+                        var session = Guid.NewGuid();
+                        Try("GetServers", () => AlarmProvider.GetServers(session, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
+                        Try("GetSubReports", () => AlarmProvider.GetSubReports(session, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
+                        break;
+                    }
+                case "print":
+                    // AlarmHeader.LinkButtonPrint_Click: the page at its own URL converted to PDF.
+                    using (var document = new HtmlToPdfConverter().Convert(args[1]))
+                    using (var file = File.Create(args[2]))
+                    {
+                        document.Save(file);
+                        Console.WriteLine("PDF written: " + args[2] + " (" + file.Length + " bytes)");
+                    }
+                    break;
+                case "authenticate":
+                    // BasePage.Page_Init: the token of the URL checked against the management server.
+                    Try("AuthenticateToken", () => Print(ReportSecurity.AuthenticateToken(args[1])));
+                    break;
+                default:
+                    throw new ArgumentException("Unknown command " + args[0]);
+            }
+        }
+
+        private static void Tick(Action tick)
+        {
+            Try("first tick", tick);
+            Thread.Sleep(3000);
+            Try("second tick", tick);
+        }
+
+        private static void Try(string call, Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(call + " failed: " + ex.GetType().Name + ": " + ex.Message);
+            }
+        }
+
+        private static void Print(object value)
+        {
+            if (value == null)
+            {
+                Console.WriteLine("(none)");
+                return;
+            }
+            var properties = value.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && !p.PropertyType.IsArray);
+            Console.WriteLine(value.GetType().Name + ": " + string.Join(", ",
+                properties.Select(p => p.Name + "=" + Convert.ToString(p.GetValue(value), CultureInfo.InvariantCulture))));
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  public class DwfPageDataArray : IDisposable {
+    private HandleRef swigCPtr;
+    protected bool swigCMemOwn;
+    public DwfPageDataArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }
+    public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+    protected virtual void Dispose(bool disposing) { swigCPtr = new HandleRef(null, IntPtr.Zero); }
+    public static HandleRef getCPtr(DwfPageDataArray obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public DwfPageDataArray() : this(IntPtr.Zero, true) { }
+    public void Add(Teigha.Core.DwfPageData a0) { }
+  }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  partial class OdBrBrep {
+    public void processBrepToEdgeOnly(Teigha.Core.OdGePoint3dArray a0, Teigha.Core.OdGePoint3dArray a1, bool a2) { }
+    public OdBrBrep() : this(IntPtr.Zero, true) { }
+  }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  partial class OdCmEntityColor {
+    public ushort colorIndex() { return default; }
+    public OdCmEntityColor() : this(IntPtr.Zero, true) { }
+    public void setRGB(byte a0, byte a1, byte a2) { }
+    public void setRGB(int a0, int a1, int a2) { }
+  }
+}

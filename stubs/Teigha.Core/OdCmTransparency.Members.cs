@@ -1,0 +1,16 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  partial class OdCmTransparency {
+    public void setAlpha(byte a0) { }
+    public OdCmTransparency(double a0) { }
+    public OdCmTransparency(int a0) { }
+    public OdCmTransparency() : this(IntPtr.Zero, true) { }
+    public static object transparencyMethod { get; set; }
+    public void setMethod(object a0) { }
+  }
+}

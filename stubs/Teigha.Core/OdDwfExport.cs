@@ -1,0 +1,15 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  public class OdDwfExport : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdDwfExport(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdDwfExport obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public void exportDwf(Teigha.Core.DwExportParams a0) { }
+    public void export3dDwf(Teigha.Core.Dwf3dExportParams a0) { }
+  }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  public enum OdGiFillType {
+    kOdGiFillNever,
+    kOdGiFillAlways,
+  }
+}

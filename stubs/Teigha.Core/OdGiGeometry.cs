@@ -1,0 +1,15 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  public class OdGiGeometry : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdGiGeometry(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdGiGeometry obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public void circle(Teigha.Core.OdGePoint3d a0, double a1, Teigha.Core.OdGeVector3d a2) { }
+    public void polyline(Teigha.Core.OdGePoint3d[] a0) { }
+  }
+}

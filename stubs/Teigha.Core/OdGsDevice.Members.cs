@@ -1,0 +1,15 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  partial class OdGsDevice {
+    public void invalidate() { }
+    public void update(Teigha.Core.OdGsDCRect a0) { }
+    public Teigha.Core.OdGsView viewAt(int a0) { return default; }
+    public void setUserGiContext(Teigha.Core.OdRxObject a0) { }
+    public Teigha.Core.OdGsModel createModel() { return default; }
+  }
+}

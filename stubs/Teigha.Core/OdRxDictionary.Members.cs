@@ -1,0 +1,13 @@
+// Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
+// Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
+// empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.Core {
+  partial class OdRxDictionary {
+    public bool ContainsKey(string a0) { return default; }
+    public void putAt(string a0, Teigha.Core.OdRxObject a1) { }
+    public Teigha.Core.OdRxObject getAt(string a0) { return default; }
+  }
+}

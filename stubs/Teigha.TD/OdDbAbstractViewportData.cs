@@ -1,0 +1,15 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  public class OdDbAbstractViewportData : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdDbAbstractViewportData(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdDbAbstractViewportData obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public static Teigha.TD.OdDbAbstractViewportData cast(Teigha.TD.OdDbObject a0) { return default; }
+    public void setView(Teigha.TD.OdDbObject a0, object a1) { }
+  }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  partial class OdDbAttribute {
+    public bool isMTextAttribute() { return default; }
+    public object getMTextAttribute() { return default; }
+    public void setMTextAttribute(object a0) { }
+  }
+}

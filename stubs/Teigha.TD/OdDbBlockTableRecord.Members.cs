@@ -1,0 +1,14 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  partial class OdDbBlockTableRecord {
+    public string getLayoutId() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return default; }
+    public Teigha.TD.OdDbObjectId ownerId() { return default; }
+    public Teigha.TD.OdDbObjectId appendOdDbEntity(Teigha.TD.OdDbEntity a0) { return default; }
+  }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  public class OdDbCommandContext : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdDbCommandContext(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdDbCommandContext obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public Teigha.Core.OdEdBaseIO userIO() { return default; }
+  }
+}

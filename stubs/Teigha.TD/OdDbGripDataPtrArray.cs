@@ -1,0 +1,16 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  public class OdDbGripDataPtrArray : IDisposable {
+    private HandleRef swigCPtr;
+    protected bool swigCMemOwn;
+    public OdDbGripDataPtrArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }
+    public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+    protected virtual void Dispose(bool disposing) { swigCPtr = new HandleRef(null, IntPtr.Zero); }
+    public static HandleRef getCPtr(OdDbGripDataPtrArray obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+  }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  public class OdDbLeader : Teigha.Core.OdRxObject {
+    private HandleRef swigCPtr;
+    public OdDbLeader(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public static HandleRef getCPtr(OdDbLeader obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
+    public static Teigha.TD.OdDbLeader cast(Teigha.TD.OdDbEntity a0) { return default; }
+    public void setDimclrd(Teigha.Core.OdCmColor a0) { }
+    public void setColor(Teigha.Core.OdCmColor a0) { }
+  }
+}

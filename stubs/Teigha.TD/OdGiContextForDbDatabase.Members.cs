@@ -1,0 +1,15 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  partial class OdGiContextForDbDatabase {
+    public void enableGsModel(bool a0) { }
+    public bool isPlotGeneration() { return default; }
+    public void loadPlotStyleTable(Teigha.Core.OdStreamBuf a0) { }
+    public void setPaletteBackground(object a0) { }
+    public object getDatabase() { return default; }
+  }
+}

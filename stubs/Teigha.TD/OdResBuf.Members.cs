@@ -1,0 +1,15 @@
+// Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
+// Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
+// return empty handles and default values.
+using System;
+using System.Runtime.InteropServices;
+
+namespace Teigha.TD {
+  partial class OdResBuf {
+    public void setInt32(int a0) { }
+    public void setDouble(double a0) { }
+    public void setObjectId(Teigha.TD.OdDbObjectId a0) { }
+    public void setPoint2d(Teigha.Core.OdGePoint2d a0) { }
+    public long getInt64() { return default; }
+  }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using VideoOS.Installer.Common;
+using VideoOS.Installer.ServerPagesSetupPlugin;
+using Xunit;
+
+namespace VideoOS.Installer.ServerPagesSetupPlugin.Tests
+{
+    public class ServerPagesTests
+    {
+        [Fact]
+        public void CertificatePageListsTheManagementServerEndpoints()
+        {
+            var content = new ManagementServerCertificateSubscriber().GetContent();
+            Assert.NotEmpty(content.ServerEndpoints);
+            Assert.Contains(content.ServerEndpoints, e => e.RegistrationServiceType.Contains("ManagementServerEndpointRegistrar"));
+            Assert.NotEmpty(content.ClientEndpoints);
+        }
+
+        [Fact]
+        public void ExternallyManagedDatabaseLeavesTheInstallPageWithoutEnablingClr()
+        {
+            GlobalData.Clear();
+            GlobalData.SetValue("InstallNewServerChecked", "0");
+            GlobalData.SetValue("IS_EXTERNALLY_MANAGED", "true");
+            GlobalData.SetValue("SQL-CREATE-DATABASE", "yes");
+            GlobalData.SetValue("SQL_CONNECTION_STRING_MS", "Server=127.0.0.1;Database=Surveillance;Connect Timeout=1");
+            Assert.True(new DbInstallSetupPageActions().BeforeLeavePage(new Dictionary<string, string>()));
+            Assert.Equal("no", GlobalData.ToDict()["SQL-SERVER-LOCAL"]);
+        }
+
+        [Fact]
+        public void NewDatabaseOnAnUnreachableServerKeepsTheUserOnTheInstallPage()
+        {
+            GlobalData.Clear();
+            GlobalData.SetValue("InstallNewServerChecked", "1");
+            GlobalData.SetValue("InstallNewServerText", "127.0.0.1,1");
+            GlobalData.SetValue("IS_EXTERNALLY_MANAGED", "false");
+            GlobalData.SetValue("SQL-CREATE-DATABASE", "yes");
+            GlobalData.SetValue("SQL_CONNECTION_STRING_MS", "Server=127.0.0.1,1;Database=Surveillance;Connect Timeout=1");
+            Assert.False(new DbInstallSetupPageActions().BeforeLeavePage(new Dictionary<string, string>()));
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using VideoOS.Server.CommandAPI.WebService;
+using WebHandlerHost;
+using Xunit;
+
+namespace VideoOS.Server.CommandAPI.WebService.Tests
+{
+    public class CommandServiceTests
+    {
+        private static string Serve(Type service, string config, params string[] call) =>
+            Program.Serve(new Uri(service.Assembly.CodeBase).LocalPath, service.FullName, "", config, null, 80, call);
+
+        [Fact]
+        public void UnreachableManagementServerBecomesASoapServerFault()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string config = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".config");
+            File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"ServerPort\" value=\"" + port + "\" /></appSettings></configuration>");
+            try
+            {
+                Assert.StartsWith("HTTP 500 SOAP fault Server:", Serve(typeof(ServerCommandService), config, "GetVersion"));
+                Assert.StartsWith("HTTP 500 SOAP fault Server:", Serve(typeof(ServiceRegistrationService), config, "GetServices"));
+            }
+            finally
+            {
+                File.Delete(config);
+            }
+        }
+
+        [Fact]
+        public void MissingServerPortSettingFailsBeforeAnyCall()
+        {
+            Assert.StartsWith("HTTP 500 System.ArgumentNullException", Serve(typeof(ServiceRegistrationService), null, "GetServices"));
+        }
+    }
+}
