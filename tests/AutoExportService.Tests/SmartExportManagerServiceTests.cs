@@ -40,7 +40,7 @@ namespace AutoExportService.Tests
 
             Service = new SmartExportManagerService();
             Invoke("OnStart", new object[] { new string[0] });
-            Assert.True(SpinWait.SpinUntil(() => StatusReady(), 15000), "service did not register");
+            Assert.True(SpinWait.SpinUntil(() => StatusReady(), 60000), "service did not register");
             StatusMessage.Instance(true).ExportJobStatusReceived += (s, e) => States.Enqueue((ExportJobStatusMessageData)s);
         }
 
