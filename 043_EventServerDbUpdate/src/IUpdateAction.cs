@@ -34,6 +34,8 @@ namespace EventServerDbUpdate.UpdateActions
     {
         XPCO,
         XPE,
+        Corporate = XPCO,
+        Professional = XPE,
     }
 
     public interface IUpdateAction

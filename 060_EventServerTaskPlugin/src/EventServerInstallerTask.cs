@@ -23,6 +23,7 @@ using VideoOS.Installer.Logging;
 using VideoOS.Installer.MSI;
 using VideoOS.Installer.ServerConfigurator;
 
+using VideoOS.Server.Admin.Utilities;
 using VideoOS.ServerConfigurator.Interfaces;
 
 using VideoOS.SoftwareManager.Core.Task;

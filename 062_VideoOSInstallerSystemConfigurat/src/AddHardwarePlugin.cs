@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.Threading;
 
 using VideoOS.ConfigurationAPI;
+using ConfigurationFaultException = VideoOS.ConfigurationAPI.ConfigurationFaultException;
 using VideoOS.Installer.Common.Utilities;
 using VideoOS.Installer.Logging;
 using VideoOS.Installer.SystemConfigurationPlugin.Properties;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CommonResources = VideoOS.Installer.Resources;
 using System.Windows;
 using VideoOS.Common.Integration;
 using VideoOS.UI.Common.WPF.Utils.MvvmHelpers;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Resources = VideoOS.Installer.Resources;
 
 namespace VideoOS.Installer.SystemConfigurationPlugin
 {

@@ -5,7 +5,7 @@
 // publish form over a bill of materials (its exporter sets the data; the Snap stand-in reads no .dotx template, so the
 // template's DOCVARIABLE fields are put into the document here).
 // With no Lua interpreter (105's native half is a stand-in) the script side is not run and Lua tables hold no rows.
-//   TopDistNetHost [dialog|filter|winprop|publish] [--attributes]
+//   TopDistNetHost [dialog|filter|winprop|publish] [--attributes]   (--attributes: attribute panel and preview column, as a script asks)
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -50,7 +50,7 @@ namespace TopDistNetHost
             }
             TopDistNetDlg dlg = TopDistNetMain.CreateTopDistNet(false);
             if (Array.IndexOf(args, "--attributes") >= 0)
-                dlg = new TopDistNetDlg(false, false, true);
+                dlg = new TopDistNetDlg(false, false, true, true);
             dlg.InsertColumn(0, "Codice");
             dlg.InsertColumn(1, "Descrizione");
             dlg.InsertColumn(2, "Quantità", 1);

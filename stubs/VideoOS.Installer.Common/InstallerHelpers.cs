@@ -45,9 +45,22 @@ namespace VideoOS.Installer.Common.Utilities
 
         public void Remove()
         {
-            if (File.Exists(ShortcutPath))
-                File.Delete(ShortcutPath);
+            try
+            {
+                if (File.Exists(ShortcutPath))
+                    File.Delete(ShortcutPath);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                throw new ShortcutException(ShortcutPath, ex);
+            }
         }
+    }
+
+    /// <summary>A shortcut that could not be written or removed.</summary>
+    public class ShortcutException : Exception
+    {
+        public ShortcutException(string shortcutPath, Exception inner) : base("Shortcut failed: " + shortcutPath, inner) { }
     }
 
     public static class CommonHelper

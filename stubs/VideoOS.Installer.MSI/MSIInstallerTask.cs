@@ -19,6 +19,9 @@ namespace VideoOS.Installer.MSI
 
         protected TaskResult _result = TaskResult.NotRun;
 
+        /// <summary>Separator the tasks write around their log sections.</summary>
+        protected const string _dashes = "--------------------";
+
         /// <summary>Raised by NotifyObservers when Message or progress changed.</summary>
         public event EventHandler Updated;
 

@@ -140,6 +140,14 @@ namespace VideoOS.Platform.AccessControl.Elements
     {
         public Guid PluginId { get; set; }
         public List<ACElement> ACElements { get; set; } = new List<ACElement>();
+        /// <summary>The system's own settings (address, user name, password ...) as the plug-in's property keys name them.</summary>
+        public List<ACProperty> ACProperties { get; set; } = new List<ACProperty>();
+    }
+
+    public class ACProperty
+    {
+        public string Key { get; set; }
+        public string Value { get; set; }
     }
 }
 

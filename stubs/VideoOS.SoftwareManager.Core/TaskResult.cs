@@ -5,6 +5,7 @@ namespace VideoOS.SoftwareManager.Core.Task
     {
         NotRun,
         Success,
-        Failed
+        Failed,
+        OK = Success
     }
 }

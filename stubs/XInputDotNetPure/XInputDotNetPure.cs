@@ -38,6 +38,7 @@ namespace XInputDotNetPure
         public GamePadButtons Buttons { get; set; }
         public GamePadDPad DPad { get; set; }
         public GamePadThumbSticks ThumbSticks { get; set; }
+        public uint PacketNumber { get; set; }
     }
 
     public static class GamePad

@@ -118,7 +118,7 @@ namespace VideoOS.IM.Server.Registrars.Tests
         }
 
         [Fact]
-        public void SetManagementServer_StoresTheAddressInTheRegistry_AndFailsWhenTheWriteGivesNothing()
+        public void SetManagementServer_StoresTheAddressInTheRegistry_CleanupRemovesIt_AndFailsWhenTheWriteGivesNothing()
         {
             const string key = @"SOFTWARE\VideoOS\IMRegistrarsTest";
             var registry = new WinRegistryService(key, new RegistryService());
@@ -127,6 +127,8 @@ namespace VideoOS.IM.Server.Registrars.Tests
             {
                 Assert.True(registrar.SetManagementServer(new Uri("https://127.0.0.1:8443/")).StatusCode.IsSuccess());
                 Assert.Equal("https://127.0.0.1:8443/", registry.ReadRegistryValue("ManagementServerAddress", ""));
+                Assert.True(registrar.CleanUp().StatusCode.IsSuccess());
+                Assert.Null(Registry.LocalMachine.OpenSubKey(key));
             }
             finally
             {

@@ -69,9 +69,9 @@ namespace VideoOS.IM.Server.Service.WindowsRegistries
 
         public void DeleteRegSubKey()
         {
-            // The path passed here already starts with the hive name, although DeleteSubKey is
-            // called on the LocalMachine key itself; false means a missing key does not throw.
-            _registryService.LocalMachine.DeleteSubKey(RegistryPath, false);
+            // DeleteSubKey on the LocalMachine key takes the path below the hive, so the hive name
+            // is cut off; false means a missing key does not throw.
+            _registryService.LocalMachine.DeleteSubKey(RegistryPath.Substring(_registryService.LocalMachine.Name.Length + 1), false);
         }
     }
 }

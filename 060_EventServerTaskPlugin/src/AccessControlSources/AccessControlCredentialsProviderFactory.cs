@@ -7,6 +7,7 @@ using EventServerTaskPlugin.Controllers.Encryptions.MasterKeyBased;
 using EventServerTaskPlugin.Controllers.Encryptions.TripleDES;
 using EventServerDbUpdate;
 using EventServerDbUpdate.SqlHelpers;
+using VideoOS.EventServer.Cryptography;
 using VideoOS.Installer.Common;
 using VideoOS.Utilities.Database;
 using VideoOS.Utilities.KeyManagement;
