@@ -5,7 +5,8 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class DwExportParams {
+  public class DwExportParams : IDisposable {
+    public void Dispose() { }
     public void setDatabase(Teigha.Core.OdRxObject a0) { }
     public void setDwfFileName(string a0) { }
     public uint[] Palette { get; set; }

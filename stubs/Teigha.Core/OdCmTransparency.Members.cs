@@ -10,7 +10,7 @@ namespace Teigha.Core {
     public OdCmTransparency(double a0) { }
     public OdCmTransparency(int a0) { }
     public OdCmTransparency() : this(IntPtr.Zero, true) { }
-    public static object transparencyMethod { get; set; }
-    public void setMethod(object a0) { }
+    public enum transparencyMethod { kByLayer, kByBlock, kByAlpha, kErrorValue }
+    public void setMethod(transparencyMethod a0) { }
   }
 }

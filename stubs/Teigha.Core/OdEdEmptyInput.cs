@@ -5,9 +5,9 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdEdEmptyInput : Teigha.Core.OdRxObject {
+  public class OdEdEmptyInput : Exception {
     private HandleRef swigCPtr;
-    public OdEdEmptyInput(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
+    public OdEdEmptyInput(IntPtr cPtr, bool cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdEdEmptyInput obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
   }
 }

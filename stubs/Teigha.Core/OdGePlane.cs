@@ -9,6 +9,7 @@ namespace Teigha.Core {
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdGePlane(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }
+    public OdGePlane(Teigha.Core.OdGePoint3d origin, Teigha.Core.OdGeVector3d normal) : this(IntPtr.Zero, true) { }
     public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
     protected virtual void Dispose(bool disposing) { swigCPtr = new HandleRef(null, IntPtr.Zero); }
     public static HandleRef getCPtr(OdGePlane obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -6,7 +6,8 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
   partial class OdGePoint2d {
-    public int asVector() { return default; }
+    public Teigha.Core.OdGeVector2d asVector() { return default; }
+    public static Teigha.Core.OdGePoint2d operator +(Teigha.Core.OdGePoint2d a, Teigha.Core.OdGeVector2d b) { return default; }
     public OdGePoint2d() : this(IntPtr.Zero, true) { }
   }
 }

@@ -7,13 +7,13 @@ using System.Runtime.InteropServices;
 namespace Teigha.Core {
   partial class OdGePoint3d {
     public bool isEqualTo(Teigha.Core.OdGePoint3d a0) { return default; }
-    public static Teigha.Core.OdGePoint3d operator -(Teigha.Core.OdGePoint3d a, Teigha.Core.OdGePoint3d b) { return default; }
+    public static Teigha.Core.OdGeVector3d operator -(Teigha.Core.OdGePoint3d a, Teigha.Core.OdGePoint3d b) { return default; }
     public sbyte distanceTo(Teigha.Core.OdGePoint3d a0) { return default; }
     public Teigha.Core.OdGePoint3d rotateBy(double a0, Teigha.Core.OdGeVector3d a1, Teigha.Core.OdGePoint3d a2) { return default; }
     public static Teigha.Core.OdGePoint3d kOrigin { get; set; }
     public static Teigha.Core.OdGePoint3d operator +(Teigha.Core.OdGePoint3d a, Teigha.Core.OdGeVector3d b) { return default; }
     public static Teigha.Core.OdGePoint3d operator -(Teigha.Core.OdGePoint3d a, Teigha.Core.OdGeVector3d b) { return default; }
-    public System.IntPtr Add(Teigha.Core.OdGeVector3d a0) { return default; }
+    public Teigha.Core.OdGePoint3d Add(Teigha.Core.OdGeVector3d a0) { return default; }
     public void set(double a0, double a1, int a2) { }
     public Teigha.Core.OdGePoint3d Div(double a0) { return default; }
     public Teigha.Core.OdGePoint3d orthoProject(Teigha.Core.OdGePlane a0) { return default; }

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
   partial class OdGeVector2d {
+    public static Teigha.Core.OdGeVector2d operator /(Teigha.Core.OdGeVector2d a, double b) { return default; }
     public System.IntPtr x { get; set; }
     public bool y { get; set; }
     public OdGeVector2d(float a0, float a1) { }

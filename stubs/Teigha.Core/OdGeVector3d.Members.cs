@@ -20,11 +20,12 @@ namespace Teigha.Core {
     public static Teigha.Core.OdGeVector3d operator *(Teigha.Core.OdGeVector3d a, double b) { return default; }
     public Teigha.Core.OdGeVector3d normal() { return default; }
     public double length() { return default; }
+    public bool isCodirectionalTo(Teigha.Core.OdGeVector3d a0) { return default; }
     public OdGeVector3d(System.IntPtr a0, bool a1, int a2) { }
     public OdGeVector3d(Teigha.Core.OdGeVector3d a0) { }
     public bool IsEqual(Teigha.Core.OdGeVector3d a0) { return default; }
-    public object z { get; set; }
+    public double z { get; set; }
     public void transformBy(object a0) { }
-    public object crossProduct(Teigha.Core.OdGeVector3d a0) { return default; }
+    public Teigha.Core.OdGeVector3d crossProduct(Teigha.Core.OdGeVector3d a0) { return default; }
   }
 }

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
   partial class OdGiDrawable {
+    public OdGiDrawable() : this(IntPtr.Zero, false) { }
     public virtual bool isPersistent() { return default; }
     public virtual Teigha.Core.OdDbStub id() { return default; }
     public virtual void setGsNode(Teigha.Core.OdGsCache a0) { }

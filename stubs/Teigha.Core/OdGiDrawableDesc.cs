@@ -11,6 +11,6 @@ namespace Teigha.Core {
     public static HandleRef getCPtr(OdGiDrawableDesc obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public void markToSkip(bool a0) { }
     public System.IntPtr persistId { get; set; }
-    public object pParent { get; set; }
+    public Teigha.Core.OdGiDrawableDesc pParent { get; set; }
   }
 }

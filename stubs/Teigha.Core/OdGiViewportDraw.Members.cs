@@ -8,6 +8,6 @@ namespace Teigha.Core {
   partial class OdGiViewportDraw {
     public Teigha.Core.OdGiSubEntityTraits subEntityTraits() { return default; }
     public Teigha.Core.OdGiViewport viewport() { return default; }
-    public Teigha.Core.OdGiGeometry geometry() { return default; }
+    public new Teigha.Core.OdGiViewportGeometry geometry() { return default; }
   }
 }

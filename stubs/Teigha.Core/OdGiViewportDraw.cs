@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public partial class OdGiViewportDraw : Teigha.Core.OdRxObject {
+  public partial class OdGiViewportDraw : Teigha.Core.OdGiCommonDraw {
     private HandleRef swigCPtr;
     public OdGiViewportDraw(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiViewportDraw obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

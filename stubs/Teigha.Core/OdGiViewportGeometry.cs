@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class OdGiViewportGeometry : Teigha.Core.OdRxObject {
+  public class OdGiViewportGeometry : Teigha.Core.OdGiGeometry {
     private HandleRef swigCPtr;
     public OdGiViewportGeometry(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiViewportGeometry obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public partial class OdGiWorldDraw : Teigha.Core.OdRxObject {
+  public partial class OdGiWorldDraw : Teigha.Core.OdGiCommonDraw {
     private HandleRef swigCPtr;
     public OdGiWorldDraw(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiWorldDraw obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

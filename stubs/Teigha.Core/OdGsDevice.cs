@@ -11,6 +11,7 @@ namespace Teigha.Core {
     public static HandleRef getCPtr(OdGsDevice obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public Teigha.Core.OdRxDictionary properties() { return default; }
     public void setLogicalPalette(uint[] a0, int a1) { }
+    public void setBackgroundColor(uint a0) { }
     public void onSize(Teigha.Core.OdGsDCRect a0) { }
     public void update() { }
   }

@@ -16,6 +16,6 @@ namespace Teigha.Core {
     public Teigha.Core.OdGiContext userGiContext() { return default; }
     public Teigha.Core.OdGsDevice underlyingDevice() { return default; }
     public bool isKindOf(Teigha.Core.OdRxClass a0) { return default; }
-    public object getBackgroundColor() { return default; }
+    public uint getBackgroundColor() { return default; }
   }
 }

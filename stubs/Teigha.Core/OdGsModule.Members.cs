@@ -6,6 +6,6 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
   partial class OdGsModule {
-    public object createBitmapDevice() { return default; }
+    public Teigha.Core.OdGsDevice createBitmapDevice() { return default; }
   }
 }

@@ -10,8 +10,8 @@ namespace Teigha.Core {
     public OdRxDynamicLinker(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdRxDynamicLinker obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public bool unloadModule(string a0) { return default; }
-    public object getModule(string a0) { return default; }
-    public object loadModule(string a0) { return default; }
+    public Teigha.Core.OdRxModule getModule(string a0) { return default; }
+    public Teigha.Core.OdRxModule loadModule(string a0) { return default; }
     public Teigha.Core.OdRxModule loadApp(string a0) { return default; }
   }
 }

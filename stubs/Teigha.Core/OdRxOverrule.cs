@@ -13,7 +13,7 @@ namespace Teigha.Core {
     public static void addOverrule(Teigha.Core.OdRxClass a0, Teigha.Core.OdRxObject a1) { }
     public static void removeOverrule(Teigha.Core.OdRxClass a0, Teigha.Core.OdRxObject a1) { }
     public static bool isOverruling() { return default; }
-    public static void removeOverrule(Teigha.Core.OdRxClass a0, Teigha.Core.OdGiDrawableOverrule a1) { }
-    public static void addOverrule(Teigha.Core.OdRxClass a0, Teigha.Core.OdGiDrawableOverrule a1, bool a2) { }
+    public static bool removeOverrule(Teigha.Core.OdRxClass a0, Teigha.Core.OdGiDrawableOverrule a1) { return default; }
+    public static bool addOverrule(Teigha.Core.OdRxClass a0, Teigha.Core.OdGiDrawableOverrule a1, bool a2) { return default; }
   }
 }

@@ -11,5 +11,6 @@ namespace Teigha.Core {
     public static HandleRef getCPtr(OdRxVariantValue obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public OdRxVariantValue(double a0) : this(IntPtr.Zero, true) { }
     public OdRxVariantValue(string a0) : this(IntPtr.Zero, true) { }
+    public OdRxVariantValue(bool a0) : this(IntPtr.Zero, true) { }
   }
 }

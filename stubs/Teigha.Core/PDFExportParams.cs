@@ -5,7 +5,8 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
-  public class PDFExportParams {
+  public class PDFExportParams : IDisposable {
+    public void Dispose() { }
     public void setLayouts(Teigha.Core.OdStringArray a0) { }
     public Teigha.Core.OdGsPageParamsArray pageParams() { return default; }
     public void setDatabase(Teigha.Core.OdRxObject a0) { }

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
   public enum Visibility {
-    kInvisible,
+    kInvisible = 1,
+    kVisible = 0,
   }
 }

@@ -5,7 +5,8 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class ExDbCommandContext {
+  public class ExDbCommandContext : Teigha.TD.OdDbCommandContext {
+    public ExDbCommandContext(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
     public static Teigha.TD.ExDbCommandContext createObject(Teigha.Core.OdEdBaseIO a0, Teigha.TD.OdDbDatabase a1) { return default; }
     public static Teigha.TD.ExDbCommandContext createObject(Teigha.TD.ExStringIO a0, Teigha.TD.OdDbDatabase a1) { return default; }
   }

@@ -5,8 +5,8 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public class ExStringIO {
-    public static Teigha.Core.OdEdBaseIO create(string a0) { return default; }
-    public void Dispose() { }
+  public class ExStringIO : Teigha.Core.OdEdBaseIO {
+    public ExStringIO(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { }
+    public static Teigha.TD.ExStringIO create(string a0) { return default; }
   }
 }

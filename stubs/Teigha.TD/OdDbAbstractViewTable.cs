@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public partial class OdDbAbstractViewTable : Teigha.Core.OdRxObject {
+  public partial class OdDbAbstractViewTable : Teigha.TD.OdDbSymbolTable {
     private HandleRef swigCPtr;
     public OdDbAbstractViewTable(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbAbstractViewTable obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbAttribute {
     public bool isMTextAttribute() { return default; }
-    public object getMTextAttribute() { return default; }
+    public Teigha.TD.OdDbMText getMTextAttribute() { return default; }
     public void setMTextAttribute(object a0) { }
   }
 }

@@ -10,6 +10,6 @@ namespace Teigha.TD {
     public Teigha.Core.OdResult getGeomExtents(Teigha.Core.OdGeExtents3d a0) { return default; }
     public Teigha.Core.OdResult geomExtentsBestFit(Teigha.Core.OdGeExtents3d a0) { return default; }
     public object scaleFactors() { return default; }
-    public object blockTransform() { return default; }
+    public Teigha.Core.OdGeMatrix3d blockTransform() { return default; }
   }
 }

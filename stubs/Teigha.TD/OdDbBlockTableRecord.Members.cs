@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbBlockTableRecord {
-    public string getLayoutId() { return default; }
+    public Teigha.TD.OdDbObjectId getLayoutId() { return default; }
     public static Teigha.Core.OdRxClass desc() { return default; }
     public Teigha.TD.OdDbObjectId ownerId() { return default; }
     public Teigha.TD.OdDbObjectId appendOdDbEntity(Teigha.TD.OdDbEntity a0) { return default; }

@@ -10,7 +10,7 @@ namespace Teigha.TD {
     public OdDbDictionaryIterator(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbDictionaryIterator obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public bool done() { return default; }
-    public Teigha.TD.OdDbXrecord getObject() { return default; }
+    public Teigha.TD.OdDbObject getObject() { return default; }
     public string name() { return default; }
     public Teigha.TD.OdDbObjectId objectId() { return default; }
     public void next() { }

@@ -54,6 +54,8 @@ namespace Teigha.TD {
     public void setLinetype(object a0) { }
     public bool isKindOf(object a0) { return default; }
     public class Visibility {
+      public Teigha.Core.Visibility Value;
+      public static implicit operator Teigha.Core.Visibility(Visibility v) { return v == null ? Teigha.Core.Visibility.kVisible : v.Value; }
     }
     public class CollisionType {
     }

@@ -5,7 +5,8 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public partial class OdDbEntityPtrArray : IDisposable {
+  public partial class OdDbEntityPtrArray : System.Collections.Generic.List<Teigha.TD.OdDbEntity>, IDisposable {
+    public OdDbEntityPtrArray() : this(IntPtr.Zero, true) { }
     private HandleRef swigCPtr;
     protected bool swigCMemOwn;
     public OdDbEntityPtrArray(IntPtr cPtr, bool cMemoryOwn) { swigCMemOwn = cMemoryOwn; swigCPtr = new HandleRef(this, cPtr); }

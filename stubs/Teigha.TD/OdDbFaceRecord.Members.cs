@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbFaceRecord {
     public static Teigha.Core.OdRxClass desc() { return default; }
-    public object getVertexAt(int a0) { return default; }
+    public short getVertexAt(int a0) { return default; }
   }
 }

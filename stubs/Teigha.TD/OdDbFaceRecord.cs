@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public partial class OdDbFaceRecord : Teigha.Core.OdRxObject {
+  public partial class OdDbFaceRecord : Teigha.TD.OdDbEntity {
     private HandleRef swigCPtr;
     public OdDbFaceRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbFaceRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

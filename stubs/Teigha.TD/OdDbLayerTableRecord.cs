@@ -26,6 +26,6 @@ namespace Teigha.TD {
     public void setIsFrozen(bool a0) { }
     public void downgradeOpen() { }
     public ushort colorIndex() { return default; }
-    public object linetypeObjectId() { return default; }
+    public Teigha.TD.OdDbObjectId linetypeObjectId() { return default; }
   }
 }

@@ -10,7 +10,7 @@ namespace Teigha.TD {
     public OdDbLayout(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbLayout obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public Teigha.TD.OdDbDatabase database() { return default; }
-    public object getLayoutName() { return default; }
+    public string getLayoutName() { return default; }
     public string getPlotCfgName() { return default; }
     public string getCanonicalMediaName() { return default; }
     public string getCurrentStyleSheet() { return default; }
@@ -32,8 +32,8 @@ namespace Teigha.TD {
     public Teigha.Core.OdGePoint2d getPaperImageOrigin() { return default; }
     public Teigha.TD.OdDbPlotSettings.PlotType plotType() { return default; }
     public Teigha.TD.OdDbPlotSettings.PlotRotation plotRotation() { return default; }
-    public object getBlockTableRecordId() { return default; }
-    public object getLIMMIN() { return default; }
-    public object getLIMMAX() { return default; }
+    public Teigha.TD.OdDbObjectId getBlockTableRecordId() { return default; }
+    public Teigha.Core.OdGePoint2d getLIMMIN() { return default; }
+    public Teigha.Core.OdGePoint2d getLIMMAX() { return default; }
   }
 }

@@ -11,7 +11,7 @@ namespace Teigha.TD {
     public static HandleRef getCPtr(OdDbMLeader obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public static Teigha.TD.OdDbMLeader cast(Teigha.TD.OdDbEntity a0) { return default; }
     public void setLeaderLineColor(Teigha.Core.OdCmColor a0) { }
-    public object arrowSymbolId() { return default; }
-    public object blockContentId() { return default; }
+    public Teigha.TD.OdDbObjectId arrowSymbolId() { return default; }
+    public Teigha.TD.OdDbObjectId blockContentId() { return default; }
   }
 }

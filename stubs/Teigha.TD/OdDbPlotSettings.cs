@@ -13,16 +13,16 @@ namespace Teigha.TD {
     public double getTopMargin() { return default; }
     public double getLeftMargin() { return default; }
     public double getRightMargin() { return default; }
-    public object getCanonicalMediaName() { return default; }
-    public object getCurrentStyleSheet() { return default; }
+    public string getCanonicalMediaName() { return default; }
+    public string getCurrentStyleSheet() { return default; }
     public void getCustomPrintScale(out double a0, out double a1) { a0 = default; a1 = default; }
     public Teigha.Core.OdGePoint2d getPaperImageOrigin() { return default; }
-    public object getPlotCfgName() { return default; }
+    public string getPlotCfgName() { return default; }
     public void getPlotOrigin(out double a0, out double a1) { a0 = default; a1 = default; }
     public void getPlotPaperMargins(out double a0, out double a1, out double a2, out double a3) { a0 = default; a1 = default; a2 = default; a3 = default; }
     public void getPlotPaperSize(out double a0, out double a1) { a0 = default; a1 = default; }
-    public object getPlotSettingsName() { return default; }
-    public object getPlotViewName() { return default; }
+    public string getPlotSettingsName() { return default; }
+    public string getPlotViewName() { return default; }
     public void getPlotWindowArea(out double a0, out double a1, out double a2, out double a3) { a0 = default; a1 = default; a2 = default; a3 = default; }
     public bool useStandardScale() { return default; }
     public void getStdScale(out double a0) { a0 = default; }
@@ -45,9 +45,9 @@ namespace Teigha.TD {
     public Teigha.TD.OdDbPlotSettings.StdScaleType stdScaleType() { return default; }
     public enum ShadePlotType { kAsDisplayed, kHidden, kRenderPreset, kRendered, kVisualStyle, kWireframe }
     public void setShadePlot(object a0) { }
-    public int plotType() { return default; }
-    public int shadePlot() { return default; }
-    public int shadePlotResLevel() { return default; }
+    public Teigha.TD.OdDbPlotSettings.PlotType plotType() { return default; }
+    public Teigha.TD.OdDbPlotSettings.ShadePlotType shadePlot() { return default; }
+    public Teigha.TD.OdDbPlotSettings.ShadePlotResLevel shadePlotResLevel() { return default; }
     public enum ShadePlotResLevel { kCustom, kDraft, kMaximum, kNormal, kPresentation, kPreview }
     public enum StdScaleType {
       k1_2,

@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public partial class OdDbPolyFaceMeshVertex : Teigha.Core.OdRxObject {
+  public partial class OdDbPolyFaceMeshVertex : Teigha.TD.OdDbEntity {
     private HandleRef swigCPtr;
     public OdDbPolyFaceMeshVertex(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbPolyFaceMeshVertex obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbSelectionSet {
-    public static object select(Teigha.TD.OdDbObjectId a0, Teigha.Core.OdGePoint3d[] a1, Teigha.TD.OdDbVisualSelection.Mode a2) { return default; }
-    public static object select(object a0, Teigha.Core.OdGePoint3d[] a1) { return default; }
+    public static Teigha.TD.OdDbSelectionSet select(Teigha.TD.OdDbObjectId a0, Teigha.Core.OdGePoint3d[] a1, Teigha.TD.OdDbVisualSelection.Mode a2) { return default; }
+    public static Teigha.TD.OdDbSelectionSet select(object a0, Teigha.Core.OdGePoint3d[] a1) { return default; }
   }
 }

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbTable {
     public Teigha.TD.OdDbObjectId tableStyle() { return default; }
-    public object flowDirection() { return default; }
+    public Teigha.TD.FlowDirection flowDirection() { return default; }
     public void setFlowDirection(Teigha.TD.FlowDirection a0) { }
   }
 }

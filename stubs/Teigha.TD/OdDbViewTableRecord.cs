@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public partial class OdDbViewTableRecord : Teigha.Core.OdRxObject {
+  public partial class OdDbViewTableRecord : Teigha.TD.OdDbObject {
     private HandleRef swigCPtr;
     public OdDbViewTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbViewTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

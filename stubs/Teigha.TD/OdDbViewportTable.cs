@@ -9,6 +9,6 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbViewportTable(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbViewportTable obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public object getActiveViewportId() { return default; }
+    public Teigha.TD.OdDbObjectId getActiveViewportId() { return default; }
   }
 }

@@ -18,6 +18,7 @@ namespace Teigha.TD {
       Integer8,
       Integer16,
       Integer32,
+      Integer64,
       Double,
       Angle,
       Point,

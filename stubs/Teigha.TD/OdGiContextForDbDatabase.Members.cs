@@ -10,6 +10,6 @@ namespace Teigha.TD {
     public bool isPlotGeneration() { return default; }
     public void loadPlotStyleTable(Teigha.Core.OdStreamBuf a0) { }
     public void setPaletteBackground(object a0) { }
-    public object getDatabase() { return default; }
+    public Teigha.TD.OdDbDatabase getDatabase() { return default; }
   }
 }

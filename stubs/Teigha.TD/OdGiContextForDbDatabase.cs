@@ -5,7 +5,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
-  public partial class OdGiContextForDbDatabase : Teigha.Core.OdRxObject {
+  public partial class OdGiContextForDbDatabase : Teigha.Core.OdGiContext {
     private HandleRef swigCPtr;
     public OdGiContextForDbDatabase(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGiContextForDbDatabase obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }

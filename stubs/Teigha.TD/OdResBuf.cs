@@ -16,14 +16,14 @@ namespace Teigha.TD {
     public Teigha.TD.OdResBuf next() { return default; }
     public string getString() { return default; }
     public int restype() { return default; }
-    public object getBool() { return default; }
-    public object getInt8() { return default; }
-    public object getInt16() { return default; }
-    public object getInt32() { return default; }
-    public object getDouble() { return default; }
-    public object getPoint3d() { return default; }
-    public object getBinaryChunk() { return default; }
-    public object getHandle() { return default; }
+    public bool getBool() { return default; }
+    public sbyte getInt8() { return default; }
+    public short getInt16() { return default; }
+    public int getInt32() { return default; }
+    public double getDouble() { return default; }
+    public Teigha.Core.OdGePoint3d getPoint3d() { return default; }
+    public Teigha.Core.OdBinaryData getBinaryChunk() { return default; }
+    public Teigha.Core.OdDbHandle getHandle() { return default; }
     public void setInt8(sbyte a0) { }
     public void setBinaryChunk(Teigha.Core.OdBinaryData a0) { }
     public void setPoint3d(Teigha.Core.OdGePoint3d a0) { }

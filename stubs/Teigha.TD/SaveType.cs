@@ -7,5 +7,6 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   public enum SaveType {
     kDwg,
+    kDxf,
   }
 }

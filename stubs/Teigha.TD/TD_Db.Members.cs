@@ -14,8 +14,8 @@ namespace Teigha.TD {
     public static Teigha.Core.OdDbUndoController newUndoController(bool a0, Teigha.Core.OdStreamBuf a1) { return default; }
     public static Teigha.TD.OdResBuf oddbEntGet(Teigha.TD.OdDbObjectId a0) { return default; }
     public static Teigha.Core.OdResult oddbEntMod(Teigha.TD.OdDbLayout a0, Teigha.TD.OdResBuf a1) { return default; }
-    public static object oddbEntGet(Teigha.TD.OdDbLayout a0) { return default; }
+    public static Teigha.TD.OdResBuf oddbEntGet(Teigha.TD.OdDbLayout a0) { return default; }
     public static Teigha.Core.OdResult oddbEntMod(Teigha.TD.OdDbLayout a0, object a1) { return default; }
-    public static object setupActiveLayoutViews(object a0, Teigha.TD.OdGiContextForDbDatabase a1) { return default; }
+    public static Teigha.Core.OdGsDevice setupActiveLayoutViews(object a0, Teigha.TD.OdGiContextForDbDatabase a1) { return default; }
   }
 }

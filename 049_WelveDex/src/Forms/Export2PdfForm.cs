@@ -94,5 +94,19 @@ namespace WelveDex.Forms
         [Category(Pdf)] public string PdfKeywords { get; set; }
         [Category(Pdf)] public string PdfCreator { get; set; }
         [Category(Pdf)] public string PdfProducer { get; set; }
+        [Category(Pdf)] public bool IgnoreInvisibleViewportBorders { get; set; }
+        [Category(Pdf)] public HatchExportType SolidHatchExportType { get; set; } = HatchExportType.Drawing;
+        [Category(Pdf)] public HatchExportType GradientHatchExportType { get; set; } = HatchExportType.Bitmap;
+        [Category(Pdf)] public HatchExportType OthersHatchExportType { get; set; } = HatchExportType.Drawing;
+        [Category(Pdf)] public ushort DpiImagesBw { get; set; } = 400;
+        [Category(Pdf)] public bool CropInvisible { get; set; }
+        [Category(Pdf)] public bool DctCompression { get; set; } = true;
+        [Category(Pdf)] public int DctQuality { get; set; } = 50;
+    }
+
+    /// <summary>How hatches go into the PDF: as bitmaps, as drawn geometry, as PDF paths or as polygons.</summary>
+    public enum HatchExportType
+    {
+        Bitmap, Drawing, PdfPaths, Polygons
     }
 }

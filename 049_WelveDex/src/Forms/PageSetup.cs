@@ -39,7 +39,7 @@ namespace WelveDex.Forms
             _printer.SelectedItem = cfg;
             _media.Text = layout?.getCanonicalMediaName();
             _styleSheet.Text = layout?.getCurrentStyleSheet();
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft, Height = 36 };
             buttons.Controls.Add(Button("Cancel", DialogStatus.Cancel, DialogResult.Cancel));
             buttons.Controls.Add(Button("Window <", DialogStatus.Window, DialogResult.Retry));
             buttons.Controls.Add(Button("OK", DialogStatus.Ok, DialogResult.OK));

@@ -44,7 +44,7 @@ namespace WelveDex.Helpers
 				MessageBox.Show(msg, @"Top Viewer", MessageBoxButtons.OK, icon);
 		}
 
-		internal static void Alert(Exception ex)
+		internal static void Alert(this Exception ex)
 		{
 			var str = ExceptionsHelper.ExceptionToString(ex);
 			// Sent with no icon, so a muted alert prints no severity prefix.

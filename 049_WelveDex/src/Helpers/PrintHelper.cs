@@ -893,7 +893,7 @@ namespace WelveDex.Helpers
         /// match, nothing is done.
         /// </summary>
         public static void SetPlotCfgName2Validator(OdDbPlotSettingsValidator plotSettingVal, OdDbPlotSettings plotStg,
-            string deviceName, string canonicalMediaName, bool validNames)
+            string deviceName, string canonicalMediaName, bool validNames = false)
         {
             var currDevice = plotStg.getPlotCfgName();
             var currMedia = plotStg.getCanonicalMediaName();

@@ -5,7 +5,7 @@ using DevExpress.XtraEditors;
 namespace WelveDex.Helpers
 {
     /// <summary>The "please wait" window that ControlsHelper.StartWait shows through SplashScreenManager.</summary>
-    public class WaitForm1 : XtraForm
+    public class WaitForm1 : DevExpress.XtraWaitForm.WaitForm
     {
         private readonly Label _caption = new Label { Dock = DockStyle.Top, Height = 24, Text = "Please Wait", Font = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold) };
         private readonly Label _description = new Label { Dock = DockStyle.Fill, Text = "Loading ..." };
@@ -21,8 +21,8 @@ namespace WelveDex.Helpers
             Controls.Add(_caption);
         }
 
-        public void SetCaption(string caption) { _caption.Text = caption; }
+        public override void SetCaption(string caption) { _caption.Text = caption; }
 
-        public void SetDescription(string description) { _description.Text = description; }
+        public override void SetDescription(string description) { _description.Text = description; }
     }
 }

@@ -88,6 +88,7 @@ namespace WelveDex.Properties {
         internal static string PrintService_UpdatePrintDocumentFromLayout_Invalid_Printer => ResourceManager.GetString("PrintService_UpdatePrintDocumentFromLayout_Invalid_Printer", Culture);
         internal static string PrintService_UpdatePrintDocumentFromLayout_Invalid_PrinterSettings => ResourceManager.GetString("PrintService_UpdatePrintDocumentFromLayout_Invalid_PrinterSettings", Culture);
         internal static string PrintService_UpdatePrintDocumentFromLayout_Invalid_printer_ => ResourceManager.GetString("PrintService_UpdatePrintDocumentFromLayout_Invalid_printer_", Culture);
+        internal static string PrinterSettings_Non_Validi_La_Stampa_Verrà_Annullata => ResourceManager.GetString("PrinterSettings_Non_Validi_La_Stampa_Verrà_Annullata", Culture);
         internal static string PrintService_UpdatePrintDocumentFromLayout_Invalid_printer_settings => ResourceManager.GetString("PrintService_UpdatePrintDocumentFromLayout_Invalid_printer_settings", Culture);
         internal static string PrintService_UpdatePrintDocumentFromLayout_It_will_be_used => ResourceManager.GetString("PrintService_UpdatePrintDocumentFromLayout_It_will_be_used", Culture);
         internal static string PrintService_UpdatePrintDocumentFromLayout_PaperSize_retrieved_from_printer => ResourceManager.GetString("PrintService_UpdatePrintDocumentFromLayout_PaperSize_retrieved_from_printer", Culture);

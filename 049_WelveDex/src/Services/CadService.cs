@@ -822,7 +822,7 @@ namespace WelveDex.Services
 
             // Listed layers that are locked are unlocked for the duration of the update. resIds
             // collects them so the same layers are locked again afterwards.
-            var unlockedLayers = QualenixLayer.UnlockLayersList(lstLayersToRegen, ref resIds);
+            QualenixLayer.UnlockLayersList(lstLayersToRegen, ref resIds);
 
             foreach (var lay in lstLayersToRegen)
             {
@@ -871,7 +871,7 @@ namespace WelveDex.Services
                     if (pModelSpaceIterator == null)
                         return false;
                     var resIds = new OdDbObjectIdArray();
-                    var unlockedLayers = QualenixLayer.UnlockLayersList(lstLayersToRegen, ref resIds);
+                    QualenixLayer.UnlockLayersList(lstLayersToRegen, ref resIds);
 
                     pModelSpaceIterator.start();
                     while (!pModelSpaceIterator.done())

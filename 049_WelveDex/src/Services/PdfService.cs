@@ -518,7 +518,7 @@ namespace WelveDex.Services
                 {
                     ApiLua.lua_pushstring("ViewerPublishPdf");
                     ApiLua.lua_pushstring(_cadService.CurrentFileName);
-                    ApiLua.lua_pushnetobj(exportDlg);
+                    ApiLua.lua_pushnetobj(exportDlg, null);
                     ApiLua.lua_call(3, 0);
                 }
                 ApiLua.lua_settop(top);

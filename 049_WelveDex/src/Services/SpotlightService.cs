@@ -621,7 +621,7 @@ namespace WelveDex.Services
             {
                 if (materialsDictionary == null)
                     return null;
-                var id = materialsDictionary.getAt(name, ref res);
+                var id = materialsDictionary.getAt(name, out res);
                 // A material already in the dictionary is reused as is. Its colours are not
                 // updated when the name already exists.
                 if (id != null &&

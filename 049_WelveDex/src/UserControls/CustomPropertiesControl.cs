@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
+using PropertySort = DevExpress.XtraVerticalGrid.PropertySort;
 using DevExpress.XtraVerticalGrid.Events;
 using WelveDex.CustomProperties;
 using WelveDex.CustomProperties.Events;

@@ -40,6 +40,6 @@ namespace WelveDex.UserControls {
     public Teigha.Core.OdGsView GetActiveView() { return default; }
     public object DeleteViews() { return default; }
     public object GetView(int a0) { return default; }
-    public object SelectEntities(string a0, Teigha.Core.OdGePoint3d[] a1, Teigha.TD.OdResBuf a2, out Teigha.TD.OdDbObjectIdArray a3) { a3 = default; return default; }
+    public int SelectEntities(string a0, Teigha.Core.OdGePoint3d[] a1, Teigha.TD.OdResBuf a2, out Teigha.TD.OdDbObjectIdArray a3) { a3 = default; return default; }
   }
 }

@@ -74,7 +74,7 @@ namespace DevExpress.XtraSplashScreen
     }
 
     /// <summary>Shows one splash form at a time and closes it when asked.</summary>
-    public static class SplashScreenManager
+    public static partial class SplashScreenManager
     {
         static Form _form;
         public static bool IsSplashFormVisible => _form != null && _form.Visible;

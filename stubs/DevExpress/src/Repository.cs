@@ -178,7 +178,7 @@ namespace DevExpress.XtraEditors.Repository
         public override BaseEdit CreateEditor() => new ImageComboBoxEdit();
     }
 
-    public class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupBase
+    public partial class RepositoryItemCheckedComboBoxEdit : RepositoryItemPopupBase
     {
         public List<CheckedListBoxItem> Items { get; } = new List<CheckedListBoxItem>();
         public char SeparatorChar { get; set; } = ',';
@@ -212,7 +212,7 @@ namespace DevExpress.XtraEditors.Repository
         public override BaseEdit CreateEditor() => new SpinEdit();
     }
 
-    public class RepositoryItemCheckEdit : RepositoryItem
+    public partial class RepositoryItemCheckEdit : RepositoryItem
     {
         string _caption = "";
         object _checked = true, _unchecked = false;
@@ -221,7 +221,7 @@ namespace DevExpress.XtraEditors.Repository
         public object ValueUnchecked { get => _unchecked; set { _unchecked = value; OnChanged(); } }
         public object ValueGrayed { get; set; }
         public bool AllowGrayed { get; set; }
-        public CheckBoxStyle CheckBoxOptions { get; set; }
+        public CheckBoxOptions CheckBoxOptions { get; } = new CheckBoxOptions();
         public CheckBoxStyle CheckStyle { get; set; }
         public Image ImageChecked { get; set; }
         public Image ImageUnchecked { get; set; }

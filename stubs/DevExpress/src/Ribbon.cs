@@ -131,7 +131,7 @@ namespace DevExpress.XtraBars.Ribbon
     }
 
     /// <summary>The ribbon, docked at the top: a page header strip (PageHeaderItemLinks) over a TabControl of pages.</summary>
-    public class RibbonControl : Control, ISupportInitialize, IBarLinksOwner
+    public partial class RibbonControl : Control, ISupportInitialize, IBarLinksOwner
     {
         readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
         readonly ToolStrip _header = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Visible = false };
@@ -295,7 +295,7 @@ namespace DevExpress.XtraBars.Docking
     }
 
     /// <summary>A docked panel with a caption bar (its Text and a close button) over its ControlContainer.</summary>
-    public class DockPanel : Panel
+    public partial class DockPanel : Panel
     {
         readonly Panel _caption = new Panel { Dock = DockStyle.Top, Height = 20, BackColor = SystemColors.ActiveCaption };
         readonly Label _title = new Label { Dock = DockStyle.Fill, ForeColor = SystemColors.ActiveCaptionText, TextAlign = ContentAlignment.MiddleLeft };

@@ -206,7 +206,7 @@ namespace DevExpress.Utils.Drawing
 
 namespace DevExpress.Utils.Paint
 {
-    public class XPaint
+    public partial class XPaint
     {
         public static XPaint Graphics { get; } = new XPaint();
         /// <summary>Draws text whose parts take their own colours, one range after the other.</summary>

@@ -525,8 +525,10 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A context menu of bar links, shown as a ContextMenuStrip.</summary>
-    public class PopupMenu : Component, IBarLinksOwner
+    public class PopupMenu : Component, IBarLinksOwner, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         ContextMenuStrip _strip;
         public PopupMenu() { ItemLinks = new BarItemLinkCollection(this); LinksPersistInfo = new LinksInfo(this); }
         public PopupMenu(IContainer container) : this() { container?.Add(this); }

@@ -29,7 +29,7 @@ namespace DevExpress.XtraEditors
         public bool AllowFormSkin { get; set; } = true;
     }
 
-    public class FormIconOptions
+    public partial class FormIconOptions
     {
         public Image Image { get; set; }
         public SvgImage SvgImage { get; set; }
@@ -250,7 +250,7 @@ namespace DevExpress.XtraEditors
     }
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
-    public class MarqueeProgressBarControl : ProgressBar, ISupportInitialize
+    public partial class MarqueeProgressBarControl : ProgressBar, ISupportInitialize
     {
         public MarqueeProgressBarControl() { Style = ProgressBarStyle.Marquee; }
         public RepositoryItemMarqueeProgressBar Properties { get; } = new RepositoryItemMarqueeProgressBar();
@@ -459,7 +459,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class MemoEdit : TextEdit
+    public partial class MemoEdit : TextEdit
     {
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemMemoEdit();
         protected override Control CreateInner() => new TextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, AcceptsReturn = true };
@@ -596,7 +596,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A check box; EditValue is ValueChecked/ValueUnchecked of its properties.</summary>
-    public class CheckEdit : BaseEdit
+    public partial class CheckEdit : BaseEdit
     {
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemCheckEdit();
         protected override Control CreateInner()

@@ -619,7 +619,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (now != _focusedRow) { var prev = _focusedRow; _focusedRow = now; FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, now)); }
             };
             grid.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
-            grid.ColumnWidthChanged += (s, e) => { if (e.Column.Tag is GridColumn c) ColumnWidthChanged?.Invoke(this, new ColumnEventArgs(c)); };
+            grid.ColumnWidthChanged += (s, e) => { if (!_binding && e.Column.Tag is GridColumn c) ColumnWidthChanged?.Invoke(this, new ColumnEventArgs(c)); };
             grid.Click += (s, e) => RaiseClick(e);
             grid.DoubleClick += (s, e) => RaiseDoubleClick(e);
             grid.KeyDown += (s, e) => { RaiseKeyDown(e); if (!e.Handled && e.KeyCode == Keys.F2) ShowEditor(); };

@@ -47,7 +47,7 @@ namespace DevExpress.XtraTreeList
         public bool AllowRecursiveNodeChecking { get; set; }
         public bool ReadOnly { get; set; }
     }
-    public class TreeListOptionsFind
+    public partial class TreeListOptionsFind
     {
         public bool AllowFindPanel { get; set; }
         public bool AlwaysVisible { get; set; }
@@ -346,7 +346,7 @@ namespace DevExpress.XtraTreeList.Columns
         public bool ReadOnly { get; set; }
     }
 
-    public class TreeListColumn
+    public partial class TreeListColumn
     {
         public TreeList TreeList { get; internal set; }
         public string Name { get; set; } = "";
@@ -426,7 +426,7 @@ namespace DevExpress.XtraTreeList.Nodes
         internal void SetCheckedSilently(bool value) => _checked = value;
         public CheckState CheckState { get => _checked ? CheckState.Checked : CheckState.Unchecked; set => Checked = value == CheckState.Checked; }
         public bool Expanded { get => View.IsExpanded; set { if (value) View.Expand(); else View.Collapse(); } }
-        public bool Selected => TreeList?.Selection.Contains(this) ?? false;
+        public bool Selected { get => TreeList?.Selection.Contains(this) ?? false; set { if (value) TreeList?.Selection.Add(this); else TreeList?.Selection.Remove(this); } }
         public bool Visible { get => _visible; set { _visible = value; UpdateView(); } }
         public int StateImageIndex { get => View.ImageIndex; set { View.ImageIndex = value; View.SelectedImageIndex = value; } }
         public int ImageIndex { get => View.ImageIndex; set => View.ImageIndex = value; }
