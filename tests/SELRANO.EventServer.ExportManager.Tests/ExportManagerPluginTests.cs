@@ -96,6 +96,7 @@ namespace SELRANO.EventServer.ExportManager.Tests
 
                 typeof(ExportManagerBackgroundPlugin).GetMethod("CheckForOverdueJobsInternal", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(background, null);
 
+                Assert.True(SpinWait.SpinUntil(() => _jobs.Any(j => j.ExportJobId == unconfirmed.ExportJobId), 10000));
                 Assert.Equal(1, _jobs.Single(j => j.ExportJobId == unconfirmed.ExportJobId).ResendCount);
                 Assert.DoesNotContain(_jobs, j => j.ExportJobId == finished.ExportJobId);
             }
