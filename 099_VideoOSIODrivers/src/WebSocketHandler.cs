@@ -172,8 +172,8 @@ namespace VideoOS.IO.Drivers
                 _cancelWebSocketConnection = new CancellationTokenSource();
                 IsConnected = true;
 
-                _sendTask = Send(webSocket);
                 _receiveTask = Receive(webSocket);
+                _sendTask = Send(webSocket);
                 ISet<Task> tasks = new HashSet<Task> { _sendTask, _receiveTask };
 
                 while (tasks.Count != 0)

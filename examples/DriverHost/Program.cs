@@ -170,10 +170,17 @@ namespace DriverHost
             return 0;
         }
 
-        /// <summary>The VPS driver (part 099) as the recorder runs it: detect, set up, load, settings, start, live streams, stop.</summary>
+        /// <summary>The VPS driver (part 099) as the recorder runs it: detect, set up, load, start, the devices' live feeds, stop.</summary>
         private static int RunVps(int port)
         {
+            // The recorder's installation: its configuration names the authorization server and the recorder's client
+            // id, and idp.tmp holds the client secret (written here where no recorder is installed, removed after).
+            var folder = VideoOS.Common.Integration.OemResources.Instance.Recorder.CommonApplicationDataFolder;
+            var configFile = Path.Combine(folder, VideoOS.Common.Integration.OemResources.Instance.Recorder.ConfigFileName);
+            var secretFile = Path.Combine(folder, "idp.tmp");
+            var written = !File.Exists(configFile) && !File.Exists(secretFile) && !File.Exists(Path.Combine(folder, "idp.sec"));
             using (var vps = new VpsStandIn(port))
+            using (var tokenServer = new TokenServerStandIn("vps-recorder", "Secret1"))
             {
                 var uri = new Uri("http://127.0.0.1:" + port + "/");
                 var detected = new VpsAutoDetect().Detect(uri, "CORP\\operator", "secret", null, null);
@@ -188,55 +195,64 @@ namespace DriverHost
                     $"<setting name='DriverParameters' value='VPSNODES,{vps.Url}'/></settings><settings hwid='device:8.0'><setting name='VPSPropertyName' value='Objects'/></settings></settings>";
                 var devices = new[] { new DeviceSetupInfo { DeviceId = Guid.NewGuid(), Hwid = "camera:0.0" }, new DeviceSetupInfo { DeviceId = Guid.NewGuid(), Hwid = "device:8.0" } };
                 driver.Load(Guid.NewGuid(), uri, "CORP\\operator", "secret", "VpsProxy", null, driver.ProductId, driver.GetHardwareDefinitionXml(), settings, null, devices);
+                if (written)
+                {
+                    Directory.CreateDirectory(folder);
+                    File.WriteAllText(configFile, "<recorderconfig><server><authorizationserveraddress>" + tokenServer.Authority +
+                        "</authorizationserveraddress></server><recorder><ClientRegistrationId>vps-recorder</ClientRegistrationId></recorder></recorderconfig>");
+                    Console.WriteLine($"recorder configuration: {configFile} (authorization server {tokenServer.Authority})");
+                }
                 try
                 {
-                    driver.Start();
-                }
-                catch (Exception e)
-                {
-                    Console.WriteLine($"start: {e.GetType().Name}: {e.Message}");
-                }
-
-                // The recording server's part without its installation (configuration and client secret): the
-                // devices and streams of the definition, run as the driver's Start would create them.
-                var stream = new VpsStream();
-                stream.DriverParametersChanged("VPSNODES," + vps.Url);
-                stream.ServiceParametersChanged("{\"pipeline\":\"detect\"}");
-                using (var video = new DataPipe(""))
-                using (var metadata = new DataPipe("Objects"))
-                {
-                    stream.StartVpsLiveStream(-1, video);
-                    stream.StartVpsLiveStream(0, metadata);
-                    using (var frame = Take(video))
-                        Console.WriteLine($"processed video from the VPS: {frame?.Length ?? 0} bytes");
-                    using (var packet = Take(metadata))
+                    foreach (var secret in new[] { "wrong secret", "Secret1" })
                     {
-                        var bytes = packet?.ToArray() ?? new byte[16];
-                        Console.WriteLine($"metadata packet: {bytes.Length} bytes, seq {BitConverter.ToUInt16(bytes, 2)}, time {new DateTime(BitConverter.ToInt64(bytes, 4), DateTimeKind.Utc):o}: {System.Text.Encoding.UTF8.GetString(bytes, 16, bytes.Length - 16)}");
+                        if (written) File.WriteAllText(secretFile, secret);
+                        try
+                        {
+                            driver.Start();
+                            Console.WriteLine($"start with client secret '{secret}': started, tokens issued {tokenServer.TokensIssued}, devices: " +
+                                string.Join(", ", driver.Devices.Select(d => $"{d.Hwid} {d.DeviceType} ({d.Streams.Count} stream)")));
+                        }
+                        catch (Exception e)
+                        {
+                            Console.WriteLine($"start with client secret '{secret}': {e.GetType().Name}: {e.Message}");
+                        }
                     }
-                    Console.WriteLine("the VPS got the configuration: " + vps.LastConfiguration);
-                    stream.StopVpsLiveStream(0);
-                    stream.StopVpsLiveStream(-1);
+
+                    // The recorder's frame threads: each stream's feed is started and its next frames taken.
+                    var streams = driver.Devices.SelectMany(d => d.Streams).ToList();
+                    streams.ForEach(s => s.StartFeed());
+                    foreach (var stream in streams)
+                        using (var frame = NextFrame(stream))
+                        {
+                            var bytes = frame?.ToArray() ?? new byte[0];
+                            Console.WriteLine(stream.Device.Hwid == "camera:0.0" ? $"{stream.Device.Hwid} frame: processed video from the VPS, {bytes.Length} bytes, state {stream.State}"
+                                : bytes.Length < 16 ? $"{stream.Device.Hwid} frame: none, state {stream.State}"
+                                : $"{stream.Device.Hwid} frame: metadata packet {bytes.Length} bytes, time {new DateTime(BitConverter.ToInt64(bytes, 4), DateTimeKind.Utc):o}: {System.Text.Encoding.UTF8.GetString(bytes, 16, bytes.Length - 16)}");
+                        }
+                    Console.WriteLine("the VPS got the configuration " + vps.LastConfiguration + " with authorization " + vps.LastAuthorization?.Substring(0, Math.Min(20, vps.LastAuthorization.Length)) + "...");
+                    driver.Stop();
+                    Console.WriteLine("stopped: feeds " + string.Join(", ", streams.Select(s => s.State)));
                 }
-                stream.Dispose();
+                finally
+                {
+                    if (written)
+                    {
+                        File.Delete(configFile);
+                        File.Delete(secretFile);
+                    }
+                }
                 return 0;
             }
         }
 
-        /// <summary>Takes from a pipe as the recorder's frame thread does: again after a timeout or a "no data" error, for up to 15 s.</summary>
-        private static VideoOS.Platform.Primitives.ReadOnlySharedBuffer Take(DataPipe pipe)
+        /// <summary>Takes a stream's next frame as the recorder's frame thread does: again after a wait without data, for up to 30 s.</summary>
+        private static VideoOS.Platform.Primitives.ReadOnlySharedBuffer NextFrame(VideoOS.Common.Integration.MediaStreamBase stream)
         {
-            for (var attempt = 0; attempt < 15; attempt++)
+            for (var attempt = 0; attempt < 6; attempt++)
             {
-                try
-                {
-                    var data = pipe.TakeData(TimeSpan.FromSeconds(1));
-                    if (data != null) return data;
-                }
-                catch (VideoOS.Platform.NoDataException)
-                {
-                    Console.WriteLine("  no data yet (the VPS connection is being made again)");
-                }
+                var frame = stream.GetNextFrame();
+                if (frame != null) return frame;
             }
             return null;
         }

@@ -1,6 +1,8 @@
 // Stands in for a video processing service (VPS) on 127.0.0.1: a minimal WebSocket endpoint (handshake and
 // binary frames over a TcpListener, since Mono's HttpListener has no WebSockets) that takes the driver's
-// configuration message and answers each with one processed frame and one block of ONVIF JSON metadata.
+// configuration message and answers each with one processed frame and one block of ONVIF JSON metadata. It serves
+// one connection after another (the driver connects again after each settings change) and keeps the bearer token
+// each connection brought.
 using System;
 using System.IO;
 using System.Net;
@@ -20,7 +22,7 @@ namespace DriverHost
         {
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
-            Url = "ws://127.0.0.1:" + port + "/gstreamer/pipelines";
+            Url = "ws://127.0.0.1:" + ((IPEndPoint)_listener.LocalEndpoint).Port + "/gstreamer/pipelines";
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
@@ -28,13 +30,18 @@ namespace DriverHost
 
         public string LastConfiguration { get; private set; }
 
+        public string LastAuthorization { get; private set; }
+
         private void Serve()
         {
-            try
+            while (true)
             {
-                while (true)
+                TcpClient client;
+                try { client = _listener.AcceptTcpClient(); }
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException) { return; }
+                try
                 {
-                    using (var client = _listener.AcceptTcpClient())
+                    using (client)
                     {
                         var stream = client.GetStream();
                         Handshake(stream);
@@ -47,18 +54,20 @@ namespace DriverHost
                             var time = (ulong)(new DateTime(2024, 1, 1, 12, 0, 0, DateTimeKind.Utc) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
                             WriteMessage(stream, new MessageMetadata(Encoding.UTF8.GetBytes("{\"objects\":[{\"type\":\"Human\"}]}"), time).ToBytes());
                         }
+                        WriteFrame(stream, 0x88, new byte[0]);
                     }
                 }
+                catch (Exception e) when (e is SocketException || e is IOException || e is ObjectDisposedException || e is InvalidOperationException || e is ArgumentException) { }
             }
-            catch (Exception e) when (e is SocketException || e is IOException || e is ObjectDisposedException || e is InvalidOperationException) { }
         }
 
-        private static void Handshake(NetworkStream stream)
+        private void Handshake(NetworkStream stream)
         {
             var reader = new StreamReader(stream, Encoding.ASCII, false, 1, true);
             string line, key = null;
             while (!string.IsNullOrEmpty(line = reader.ReadLine()))
                 if (line.StartsWith("Sec-WebSocket-Key:", StringComparison.OrdinalIgnoreCase)) key = line.Substring(18).Trim();
+                else if (line.StartsWith("Authorization:", StringComparison.OrdinalIgnoreCase)) LastAuthorization = line.Substring(14).Trim();
             string accept;
             using (var sha1 = SHA1.Create())
                 accept = Convert.ToBase64String(sha1.ComputeHash(Encoding.ASCII.GetBytes(key + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11")));
@@ -98,11 +107,16 @@ namespace DriverHost
             return buffer;
         }
 
-        private static void WriteMessage(Stream stream, byte[] data)
+        private static void WriteMessage(Stream stream, byte[] data) => WriteFrame(stream, 0x82, data);
+
+        /// <summary>One final frame, head and payload in one write.</summary>
+        private static void WriteFrame(Stream stream, byte first, byte[] data)
         {
-            var head = data.Length < 126 ? new byte[] { 0x82, (byte)data.Length } : new byte[] { 0x82, 126, (byte)(data.Length >> 8), (byte)data.Length };
-            stream.Write(head, 0, head.Length);
-            stream.Write(data, 0, data.Length);
+            var head = data.Length < 126 ? new byte[] { first, (byte)data.Length } : new byte[] { first, 126, (byte)(data.Length >> 8), (byte)data.Length };
+            var frame = new byte[head.Length + data.Length];
+            head.CopyTo(frame, 0);
+            data.CopyTo(frame, head.Length);
+            stream.Write(frame, 0, frame.Length);
         }
 
         public void Dispose() => _listener.Stop();

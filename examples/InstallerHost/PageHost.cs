@@ -15,7 +15,18 @@ namespace InstallerHost
     {
         internal static int Run(Assembly plugin, string pageTypeNames)
         {
-            var types = plugin.GetTypes().Where(t => !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null).ToList();
+            Type[] loadable;
+            try
+            {
+                loadable = plugin.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                // Under Mono a plug-in with WPF types loads only in part (no PresentationFramework): the other types are used.
+                Console.WriteLine("Some types of {0} could not be loaded: {1}", plugin.GetName().Name, ex.LoaderExceptions.FirstOrDefault()?.Message);
+                loadable = ex.Types.Where(t => t != null).ToArray();
+            }
+            var types = loadable.Where(t => !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null && Loads(t)).ToList();
 
             // The common warning page: each subscriber decides whether it has something to show.
             foreach (var type in types.Where(t => typeof(IWizardCommonPageSubscription<WarningPageContent>).IsAssignableFrom(t)))
@@ -34,13 +45,44 @@ namespace InstallerHost
                 }
             }
 
+            // The common certificate page: each subscriber's groups and endpoints (the server configurator later runs the named registrars).
+            foreach (var type in types.Where(t => typeof(IWizardCommonPageSubscription<CertificatePageContent>).IsAssignableFrom(t)))
+            {
+                var subscriber = (IWizardCommonPageSubscription<CertificatePageContent>)Activator.CreateInstance(type);
+                bool show = subscriber.BeforeActivate(GlobalData.ToDict());
+                Console.WriteLine("Certificate subscriber {0}: {1}", type.Name, show ? "shows" : "nothing to show");
+                if (show)
+                {
+                    var content = subscriber.GetContent();
+                    Console.WriteLine(content);
+                    foreach (var endpoint in content.ClientEndpoints)
+                        Console.WriteLine("  client endpoint {0}: {1} / {2}", endpoint.DisplayName, endpoint.RegistrationServiceType, endpoint.SetServerAddressType);
+                    foreach (var endpoint in content.ServerEndpoints)
+                        Console.WriteLine("  server endpoint {0} (group {1}): {2} / {3}", endpoint.DisplayName, endpoint.GroupId, endpoint.RegistrationServiceType, endpoint.ServiceRegistrarTypeName);
+                    foreach (var pair in subscriber.CollectParameters(content) ?? new Dictionary<string, string>())
+                    {
+                        GlobalData.SetValue(pair.Key, pair.Value, type.Name + ".CollectParameters()");
+                    }
+                }
+            }
+
+            // INSTALLERHOST_NO_ACTIONS=PageName: leaves that page's actions out, to look at a page whose actions need a server not here.
+            string noActions = Environment.GetEnvironmentVariable("INSTALLERHOST_NO_ACTIONS");
             var actions = types.Where(t => typeof(PageSetupActionsBase).IsAssignableFrom(t))
-                .Select(t => (PageSetupActionsBase)Activator.CreateInstance(t)).ToList();
+                .Select(t => (PageSetupActionsBase)Activator.CreateInstance(t)).Where(a => a.PageName != noActions).ToList();
             var pages = new List<IWizardPage>();
             foreach (var type in types.Where(t => typeof(IWizardPageProvider).IsAssignableFrom(t)))
             {
-                var provider = (IWizardPageProvider)Activator.CreateInstance(type);
-                var provided = provider.GetWizardPages() ?? new List<IWizardPage>();
+                List<IWizardPage> provided;
+                try
+                {
+                    provided = ((IWizardPageProvider)Activator.CreateInstance(type)).GetWizardPages() ?? new List<IWizardPage>();
+                }
+                catch (TargetInvocationException ex)
+                {
+                    Console.WriteLine("Page provider {0} could not be created: {1}", type.Name, ex.InnerException?.Message);
+                    continue;
+                }
                 Console.WriteLine("Page provider {0}: {1}", type.Name, string.Join(", ", provided.Select(p => p.PageName)));
                 pages.AddRange(provided);
             }
@@ -82,6 +124,21 @@ namespace InstallerHost
                 Console.WriteLine("Wizard finished: {0}", wizard.Finished);
             }
             return 0;
+        }
+
+        /// <summary>False for a type whose fields need an assembly Mono lacks (a WPF control on a WinForms page).</summary>
+        private static bool Loads(Type type)
+        {
+            try
+            {
+                typeof(IWizardPage).IsAssignableFrom(type);
+                return true;
+            }
+            catch (TypeLoadException ex)
+            {
+                Console.WriteLine("Type {0} left out: {1}", type.Name, ex.Message);
+                return false;
+            }
         }
     }
 }

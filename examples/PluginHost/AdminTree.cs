@@ -31,14 +31,17 @@ namespace PluginHost
             }
         }
 
-        /// <summary>--create "node;name", --summary "node", --grid "node;item;column=value", --menu "node;item or empty;entry". False for other options.</summary>
+        /// <summary>--create "node;name", --summary "node", --grid "node;item;column=value", --menu "node;item or empty;entry",
+        /// --overview "node;control=value;...;button" (the node's overview page: fields typed, buttons clicked), --detail "node" (its detail page
+        /// opened, filled and saved unchanged). False for other options.</summary>
         public static bool Run(PluginDefinition plugin, Tuple<string, string> option)
         {
-            if (!new[] { "--create", "--summary", "--grid", "--menu" }.Contains(option.Item1)) return false;
+            if (!new[] { "--create", "--summary", "--grid", "--menu", "--overview", "--detail" }.Contains(option.Item1)) return false;
             // The admin client starts each node's item manager when it first shows the tree.
             if (_started.Add(plugin)) plugin.ItemNodes.ForEach(n => n.ItemManager?.Init());
             var p = option.Item2.Split(';');
-            var node = plugin.ItemNodes.First(n => n.NodesName == p[0] || n.NodeName == p[0]);
+            var node = plugin.ItemNodes.FirstOrDefault(n => n.NodesName == p[0] || n.NodeName == p[0]);
+            if (node == null) { Console.WriteLine($"  {option.Item1} {p[0]}: the plug-in offers no such node ({plugin.ItemNodes.Count} nodes)"); return true; }
             var manager = node.ItemManager;
             Item Find(string name) => string.IsNullOrEmpty(name) ? null : manager.GetItems().FirstOrDefault(i => i.Name == name) ?? throw new ArgumentException("No item named " + name);
             try
@@ -64,6 +67,28 @@ namespace PluginHost
                         values[column] = values[column] is bool ? (object)bool.Parse(cell[1]) : cell[1];
                         var saved = manager.ValidateAndSaveItemSummary(row, values, new List<int> { column }, out var errIndex);
                         Console.WriteLine($"  grid {p[1]} column {column}: {(saved ? "saved" : "refused at column " + errIndex)}");
+                        break;
+                    case "--overview":
+                        var page = manager.GenerateOverviewUserControl();
+                        page.Init(null);
+                        foreach (var field in p.Skip(1).Select(f => f.Split(new[] { '=' }, 2)))
+                        {
+                            var control = page.Controls.Find(field[0], true).Single();
+                            if (field.Length == 1) ((System.Windows.Forms.Button)control).PerformClick();
+                            else if (control is System.Windows.Forms.ComboBox combo) combo.SelectedItem = combo.Items.Cast<object>().First(i => i.ToString() == field[1]);
+                            else if (control is System.Windows.Forms.NumericUpDown number) number.Value = decimal.Parse(field[1]);
+                            else if (control is System.Windows.Forms.CheckBox check) check.Checked = bool.Parse(field[1]);
+                            else control.Text = field[1];
+                        }
+                        foreach (var list in page.Controls.OfType<System.Windows.Forms.ListBox>())
+                            Console.WriteLine($"  {node.NodesName} overview {list.Name}: {string.Join(", ", list.Items.Cast<object>().Select(i => list.GetItemText(i)))}");
+                        page.Close();
+                        break;
+                    case "--detail":
+                        var detail = manager.GenerateDetailUserControl();
+                        manager.FillUserControl(null);
+                        Console.WriteLine($"  {node.NodeName} detail page {detail?.GetType().Name}: {(manager.ValidateAndSaveUserControl() ? "saved" : "refused")}");
+                        manager.ReleaseUserControl();
                         break;
                     case "--menu":
                         var target = Find(p[1]);

@@ -2,6 +2,7 @@
 // Usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>]
 //   [--logserver <uri>] [--listen <port> --token <token>] [--answer yes|no]
 //   [--add "control=value;..."]... [--edit "item name;control=value;..."]... [--delete <item name>]... [--trigger <seconds>]
+//   [--system "Kind;name"]... [--winservice <service.exe>] [--overview "node;control=value;...;button"] [--action2 "action;names;names"] [--wait <seconds>]
 using System;
 using System.IO;
 using System.Linq;
@@ -45,6 +46,7 @@ namespace PluginHost
             };
 
             EnvironmentManager.Instance.EnvironmentType = env;
+            EventServerHost.Prepare(options);
             var assembly = Assembly.LoadFrom(path);
             Type[] types;
             try { types = assembly.GetTypes(); }
@@ -65,6 +67,7 @@ namespace PluginHost
                 catch (Exception ex) { Console.WriteLine($"{type.FullName} cannot be created here: {(ex.InnerException ?? ex).Message}"); continue; }
                 Run(plugin, env, send, options);
             }
+            EventServerHost.Stop();
             return 0;
         }
 
@@ -104,9 +107,9 @@ namespace PluginHost
                 if (option.Item1 == "--add" || option.Item1 == "--edit") AdminClient.Edit(firstNode, option.Item2, option.Item1 == "--add");
                 else if (option.Item1 == "--delete") AdminClient.Delete(firstNode, option.Item2);
                 else if (option.Item1 == "--trigger") AdminClient.Trigger(plugin, int.Parse(option.Item2));
-                else if (AdminTree.Run(plugin, option)) { }
+                else if (AdminTree.Run(plugin, option) || EventServerHost.Run(plugin, option)) { }
                 else continue;
-                foreach (var item in firstNode.ItemManager.GetItems())
+                foreach (var item in firstNode?.ItemManager?.GetItems() ?? new System.Collections.Generic.List<Item>())
                     Console.WriteLine($"    item: {item.Name} {string.Join(" ", item.Properties.Where(p => p.Key != "Name").Select(p => p.Key + "=" + p.Value))}");
             }
 

@@ -21,7 +21,8 @@ namespace ReportingHost
             {
                 Console.WriteLine("ReportingHost connect <sql server> [client secret] | recording-server <recorderId> | server <serverId> | failover <serverId> <host>");
                 Console.WriteLine("  | cameras <recorderId> | live <host> | history <day|week|month> <instanceId> | alarms <event server> <token> <report type> <timescale>");
-                Console.WriteLine("  | print <url> <file.pdf> | authenticate <token>");
+                Console.WriteLine("  | print <url> <file.pdf> | authenticate <token> | camera <cameraId> | history-camera|history-disks|history-network|history-storage <id> [<day|week|month>]");
+                Console.WriteLine("  | history-server <failoverServerId> <day|week|month>");
                 return 1;
             }
             try
@@ -62,6 +63,9 @@ namespace ReportingHost
                         Try("DiskOverview", () => Database.DiskOverview(id).ToList().ForEach(Print));
                         Try("StorageOverview", () => Database.StorageOverview(id).ToList().ForEach(Print));
                         Tick(() => Print(LiveStatusProvider.GetRecorderStatus(id)));
+                        Try("GetMaxPhysicalMemory", () => Console.WriteLine("physical memory: " + Database.GetMaxPhysicalMemory(1)));
+                        Tick(() => LiveDataProvider.GetAdaptersLiveData(id, "127.0.0.1").ToList().ForEach(Print));
+                        Tick(() => Print(LiveDataProvider.GetDiskReadSpeed("127.0.0.1", "C:")));
                         break;
                     }
                 case "server":
@@ -69,6 +73,27 @@ namespace ReportingHost
                     break;
                 case "failover":
                     Tick(() => Print(LiveStatusProvider.GetFailoverStatus(Guid.Parse(args[1]), args[2])));
+                    Try("QueryRecorderNames", () => Database.QueryRecorderNames(new[] { Guid.Parse(args[1]) }).ToList().ForEach(Print));
+                    break;
+                case "camera":
+                    // CameraReport.Page_Load and its refresh timer.
+                    Tick(() => Print(LiveStatusProvider.GetDeviceStatusByCamera(Guid.Parse(args[1]))));
+                    break;
+                case "history-camera":
+                    Try("GetDeviceOverview", () => Database.GetDeviceOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
+                    Try("GetDeviceInstancesOverview", () => Print(Database.GetDeviceInstancesOverview(Guid.Parse(args[1]))));
+                    break;
+                case "history-disks":
+                    Try("DiskOverview", () => Database.DiskOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
+                    break;
+                case "history-network":
+                    Try("AdapterOverview", () => Database.AdapterOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
+                    break;
+                case "history-storage":
+                    Try("StorageOverview", () => Database.StorageOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
+                    break;
+                case "history-server":
+                    Try("GetFailoverIncidents", () => Database.GetFailoverIncidents(Guid.Parse(args[1]), (Timescale)Enum.Parse(typeof(Timescale), args[2], true)).ToList().ForEach(Print));
                     break;
                 case "cameras":
                     Tick(() =>
@@ -100,6 +125,11 @@ namespace ReportingHost
                         var session = Guid.NewGuid();
                         Try("GetServers", () => AlarmProvider.GetServers(session, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
                         Try("GetSubReports", () => AlarmProvider.GetSubReports(session, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
+                        Try("GetHistoryData", () => AlarmProvider.GetHistoryData(session, Guid.Empty, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
+                        Try("GetSummaryData", () => AlarmProvider.GetSummaryData(session, Guid.Empty, type, scale, default(ResponseTime), args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
+                        // AlarmHeader.LinkButtonRefresh_Click
+                        AlarmProvider.ClearAlarmCache(session);
+                        Console.WriteLine("alarm cache cleared");
                         break;
                     }
                 case "print":

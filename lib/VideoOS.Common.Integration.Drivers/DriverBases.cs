@@ -181,6 +181,7 @@ namespace VideoOS.Common.Integration
                 var type = assembly.GetType(device.Base.@class, true);
                 var created = (MediaDeviceBase)Activator.CreateInstance(type, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null,
                     new object[] { setupInfo?.DeviceId ?? Guid.NewGuid(), this, device, setupInfo?.SettingsXml, device.Hwid }, CultureInfo.InvariantCulture);
+                created.CreateStreams();
                 created.ApplySettings(Settings.All().Where(s => s.Section == device.Hwid).ToArray());
                 _devices.Add(created);
             }
@@ -225,11 +226,16 @@ namespace VideoOS.Common.Integration
             Definition = deviceDefinition;
             Tag = tag;
             if (!string.IsNullOrEmpty(settingsXml)) parent.Settings.Update(settingsXml);
-            foreach (var stream in deviceDefinition.Streams)
+        }
+
+        /// <summary>Creates the streams of the definition, once the device is fully constructed (the streams read their device's fields).</summary>
+        internal void CreateStreams()
+        {
+            foreach (var stream in Definition.Streams)
             {
                 var type = GetType().Assembly.GetType(stream.ClassName, true);
                 _streams.Add((MediaStreamBase)Activator.CreateInstance(type, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null,
-                    new object[] { this, stream, deviceDefinition.Base.name, stream.Name }, CultureInfo.InvariantCulture));
+                    new object[] { this, stream, Definition.Base.name, stream.Name }, CultureInfo.InvariantCulture));
             }
         }
 

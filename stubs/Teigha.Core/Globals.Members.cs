@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
   static partial class Globals {
-    public static Teigha.Core.OdEdCommandStack odedRegCmds() { return default; }
+    /// <summary>The engine's global command stack: empty, since no command module of the engine is loaded here.</summary>
+    public static Teigha.Core.OdEdCommandStack odedRegCmds() { return new Teigha.Core.OdEdCommandStack(IntPtr.Zero, false); }
   }
 }

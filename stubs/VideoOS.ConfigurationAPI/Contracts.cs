@@ -1,6 +1,8 @@
 // Stand-in for the management server's configuration API contract (VideoOS.ConfigurationAPI): the WCF service
 // contract the installer's ConfigurationApiServiceClient talks to and the data it exchanges (items with properties,
 // invoke forms, validation results, method infos, filters, faults). Only the members the parts call.
+// DataContractFormat (the default serializer) is written on each operation: Mono's WCF gives an operation its
+// DataContractSerializerOperationBehavior only when the attribute is there, and the installer's client looks that behaviour up.
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
@@ -16,53 +18,53 @@ namespace VideoOS.ConfigurationAPI
     [ServiceContract(Namespace = ConfigurationApiNamespace.Value)]
     public interface IConfigurationService
     {
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         ConfigurationItem GetItem(string path);
 
-        [OperationContract]
+        [OperationContract, DataContractFormat]
         ConfigurationItem[] GetItems(string itemType);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         ValidateResult SetItem(ConfigurationItem item);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         bool HasChildItems(string path);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         ConfigurationItem[] GetChildItems(string path);
 
-        [OperationContract]
+        [OperationContract, DataContractFormat]
         ConfigurationItem ConstructItem(string itemType, Property[] properties);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         ConfigurationItem ConstructChildItem(string itemType, string parentPath);
 
-        [OperationContract]
+        [OperationContract, DataContractFormat]
         ValidateResult ValidateItem(ConfigurationItem item);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         void DeleteItem(string path);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         ConfigurationItem[] GetDependantItems(string path);
 
-        [OperationContract]
+        [OperationContract, DataContractFormat]
         MethodInfo[] GetMethodInfos();
 
-        [OperationContract]
+        [OperationContract, DataContractFormat]
         MethodInfo GetMethodInfo(string methodId);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault)),
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault)),
          FaultContract(typeof(ConfigurationFaultException.ArgumentExceptionFault))]
         ConfigurationItem InvokeMethod(ConfigurationItem item, string method);
 
-        [OperationContract]
+        [OperationContract, DataContractFormat]
         Dictionary<string, string> GetTranslations(string languageId);
 
-        [OperationContract, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
+        [OperationContract, DataContractFormat, FaultContract(typeof(ConfigurationFaultException.PathNotFoundExceptionFault))]
         ConfigurationItem[] GetChildItemsHierarchy(string path, string[] itemTypes, ItemFilter[] itemFilters);
 
-        [OperationContract]
+        [OperationContract, DataContractFormat]
         ConfigurationItem[] QueryItems(ItemFilter itemFilter, int maxResult);
     }
 

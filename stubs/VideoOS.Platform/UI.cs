@@ -33,7 +33,8 @@ namespace VideoOS.Platform.UI
         public ItemPickerUserControl()
         {
             Controls.Add(_tree);
-            _tree.AfterSelect += (s, e) => { SelectedItemsChanged?.Invoke(this, EventArgs.Empty); };
+            // The pick is kept here: Mono's tree view forgets its selected node when the dialog closes.
+            _tree.AfterSelect += (s, e) => { _selected = e.Node?.Tag as Item; SelectedItemsChanged?.Invoke(this, EventArgs.Empty); };
         }
         public Guid KindFilter { get; set; }
         public Admin.Category CategoryFilter { get; set; }
@@ -41,12 +42,13 @@ namespace VideoOS.Platform.UI
         public bool SingleSelect { get; set; } = true;
         public List<Item> ItemsToSelectFrom { get => _items; set { _items = value ?? new List<Item>(); Fill(); } }
         private List<Item> _items = new List<Item>();
+        private Item _selected;
         public event IsItemVisibleHandler IsItemVisibleEvent;
         public event EventHandler SelectedItemsChanged;
 
         public List<Item> SelectedItems
         {
-            get => _tree.SelectedNode?.Tag is Item i ? new List<Item> { i } : new List<Item>();
+            get => _selected != null ? new List<Item> { _selected } : new List<Item>();
             set { }
         }
 
@@ -55,6 +57,7 @@ namespace VideoOS.Platform.UI
         private void Fill()
         {
             _tree.Nodes.Clear();
+            _selected = null;
             foreach (var item in _items) Add(_tree.Nodes, item);
         }
 

@@ -5,11 +5,14 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using EventServerTaskPlugin;
 using EventServerTaskPlugin.AccessControlCategories;
 using EventServerTaskPlugin.AccessControlSources;
 using EventServerTaskPlugin.Controllers.Encryptions.MasterKeyBased;
 using EventServerTaskPlugin.Controllers.Encryptions.TripleDES;
+using EventServerDbUpdate.UpdateActions;
+using EventServerInstallerCommon.XmlDocument;
 using Microsoft.Win32;
 using VideoOS.EventServer.Cryptography;
 using VideoOS.Installer.Common;
@@ -160,6 +163,64 @@ namespace EventServerTaskPlugin.Tests
             Assert.Equal(pair.Value.ToLowerInvariant(), document.Root.Element("Category").Attribute("id").Value);
         }
 
+        private sealed class Elements : IAccessControlElementsGuidHashingProvider
+        {
+            public static readonly Guid Md5Source = Guid.NewGuid(), Sha1Source = Guid.NewGuid(), Md5Group = Guid.NewGuid(), Sha1Group = Guid.NewGuid();
+            public IEnumerable<HashedElement> GetAll() => new[] { new HashedElement { Md5Guid = Md5Source.ToString(), Sha1Guid = Sha1Source.ToString() } };
+            public IEnumerable<KeyValuePair<Guid, Guid>> GetEvents() => Enumerable.Empty<KeyValuePair<Guid, Guid>>();
+            public IEnumerable<KeyValuePair<Guid, Guid>> GetGroups() => new[] { new KeyValuePair<Guid, Guid>(Md5Group, Sha1Group) };
+            public IEnumerable<KeyValuePair<Guid, Guid>> GetSubKinds() => Enumerable.Empty<KeyValuePair<Guid, Guid>>();
+        }
+
+        private sealed class Rules : IDocumentRepository
+        {
+            public List<XDocument> Documents = new List<XDocument>();
+            public List<XDocument> Saved;
+            public string UpdateMessage => "rules";
+            public IEnumerable<XDocument> Get() => Documents;
+            public void Save(params IEnumerable<XDocument>[] documents) => Saved = documents[0].ToList();
+        }
+
+        [Fact]
+        public void RulesTable_EventTypesSourcesAndGroupsMoveFromMd5ToSha1()
+        {
+            var categories = new AccessControlCategoriesGuidHashingProvider(new AccessControlCategoriesProvider(new Plugins()), new Md5GuidHashingCreator(), new Sha1GuidHashingCreator());
+            var category = categories.GetCategories().First();
+            string Rule(object eventType) => "<Rule><RuleType type=\"Event\"><EventType>" + eventType + "</EventType><Sources><SourceList><SourceId>" + Elements.Md5Source
+                + "</SourceId></SourceList><GroupList><GroupId>" + Elements.Md5Group + "</GroupId></GroupList></Sources></RuleType></Rule>";
+            var unrelated = "<Rule><RuleType type=\"Event\"><EventType>" + Guid.NewGuid() + "</EventType></RuleType></Rule>";
+            var rules = new Rules { Documents = { RuleXDocument.Parse(Guid.NewGuid(), Rule(category.Key)), RuleXDocument.Parse(Guid.NewGuid(), unrelated) } };
+            var updater = new RulesDocumentUpdater(categories, new Elements());
+
+            new UpdateContentInXmlTableAction(new XmlDocumentUpdateManager(rules, updater)).Update();
+
+            var updated = (RuleXDocument)rules.Saved[0];
+            Assert.True(updated.Modified);
+            Assert.Equal(category.Value, updated.Descendants("EventType").Single().Value);
+            Assert.Equal(Elements.Sha1Source.ToString(), updated.Descendants("SourceId").Single().Value);
+            Assert.Equal(Elements.Sha1Group.ToString(), updated.Descendants("GroupId").Single().Value);
+            Assert.False(((RuleXDocument)rules.Saved[1]).Modified);
+            // A document that is not a rule read from the rules table is refused.
+            var plain = new Rules { Documents = { XDocument.Parse(Rule(category.Key)) } };
+            Assert.Throws<ArgumentNullException>(() => new XmlDocumentUpdateManager(plain, updater).Update());
+        }
+
+        [Fact]
+        public void CertificateSubscriber_NamesTheEventServerGroupAndRegistrarsThatExist()
+        {
+            var content = new EventServerCertificateSubscriber().GetContent();
+
+            var group = content.ServerCertificateGroups.Single();
+            Assert.Equal("EVENTSERVERENABLEENCRYPTION", group.EnableEncryptionParameter);
+            Assert.Contains(content.ServerEndpoints, e => e.GroupId == group.Id);
+            var registrars = typeof(VideoOS.EventServer.Registrars.ServerEndpointRegistrar).Assembly;
+            var typeNames = content.ServerEndpoints.SelectMany(e => new[] { e.RegistrationServiceType, e.ServiceRegistrarTypeName })
+                .Concat(content.ClientEndpoints.SelectMany(e => new[] { e.RegistrationServiceType, e.SetServerAddressType }))
+                .Where(n => n != null).ToList();
+            Assert.Equal(6, typeNames.Distinct().Count());
+            Assert.All(typeNames, n => Assert.NotNull(registrars.GetType(n.Split(',')[0], false)));
+        }
+
         [Fact]
         public void TrayShortcuts_AreCreatedAndRemoved()
         {
@@ -180,16 +241,20 @@ namespace EventServerTaskPlugin.Tests
         public void Uninstall_UnregistersTheRegisteredInstanceAtTheStatusServer()
         {
             var instance = Guid.NewGuid();
+            var free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
             const string key = @"SOFTWARE\Calbevia\XProtect Event Server";
             using (var root = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
             using (var k = root.CreateSubKey(key))
             {
                 k.SetValue("ServiceInstance", instance.ToString());
                 k.SetValue("StatusServerAddress", "127.0.0.1");
-                k.SetValue("StatusServerPort", "18461");
+                k.SetValue("StatusServerPort", port.ToString());
             }
             var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:18461/");
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             try
             {

@@ -9,6 +9,7 @@ using VideoOS.EventServer.Registrars;
 using VideoOS.EventServer.Utils;
 using VideoOS.ServerConfigurator.CertificateRegistration;
 using VideoOS.Utilities.Cryptography;
+using VideoOS.WebService.Common.ServiceRegistrationService;
 using Xunit;
 
 namespace VideoOS.EventServer.Registrars.Tests
@@ -42,6 +43,31 @@ namespace VideoOS.EventServer.Registrars.Tests
             public string ReadAllText(string path) => _files.ReadAllText(Map(path));
             public void WriteAllText(string path, string contents) { Directory.CreateDirectory(Root); _files.WriteAllText(Map(path), contents); }
             public XElement Config => XDocument.Load(Map("ServiceEndpoints.xml")).Root;
+        }
+
+        [Fact]
+        public void RegisterService_ReregistersTheEventServerWithTheChosenScheme_OrWarnsWhenNotRegistered()
+        {
+            var managementServer = new Uri("http://127.0.0.1:" + new Random().Next(20000, 60000) + "/");
+            var registrations = new ServiceRegistrationClient(managementServer);
+            registrations.RegisterService(ServiceTypes.ServiceType_EventServerService, Guid.NewGuid(), new[] { "http://127.0.0.1:22331/" }, "Event Server", "", "");
+            try
+            {
+                var registrar = new EventServerRegisterService();
+                registrar.Initialize(new Logger());
+
+                Assert.True(registrar.RegisterThisService(managementServer, true, null).StatusCode.IsSuccess());
+                var uri = new Uri(registrations.GetServices()[0].uri[0]);
+                Assert.Equal(Uri.UriSchemeHttps, uri.Scheme);
+                Assert.Equal(22331, uri.Port);
+
+                var elsewhere = new Uri("http://127.0.0.1:" + (managementServer.Port + 1) + "/");
+                Assert.Equal(StatusCode.Warning, registrar.RegisterThisService(elsewhere, true, null).StatusCode);
+            }
+            finally
+            {
+                File.Delete(registrations.StorePath);
+            }
         }
 
         [Fact]

@@ -44,6 +44,40 @@ public class VpsDriverTests
     }
 
     [Fact]
+    public void StartTakesATokenWithTheRecordersClientSecretAndCreatesTheDevices()
+    {
+        using (var recorder = new RecorderInstallation("wrong"))
+        {
+            var driver = recorder.LoadDriver();
+            Assert.Throws<VideoOS.IdentityServer.Common.Exceptions.UnauthorizedException>(() => driver.Start());
+
+            recorder.WriteSecret(RecorderInstallation.Secret);
+            driver.Start();
+            Assert.Equal(new[] { "camera:0.0 Camera", "device:8.0 Metadata" }, driver.Devices.Select(d => d.Hwid + " " + d.DeviceType));
+            driver.Stop();
+        }
+    }
+
+    [Fact]
+    public void LiveFeedsCarryTheVpsVideoAndMetadata()
+    {
+        using (var recorder = new RecorderInstallation(RecorderInstallation.Secret))
+        {
+            var driver = recorder.LoadDriver();
+            driver.Start();
+            var streams = driver.Devices.SelectMany(d => d.Streams).ToList();
+            streams.ForEach(s => s.StartFeed());
+            var frames = streams.Select(s => Enumerable.Range(0, 6).Select(_ => s.GetNextFrame()).FirstOrDefault(f => f != null)?.ToArray()).ToList();
+            driver.Stop();
+
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, frames[0]);
+            Assert.Equal("{\"objects\":[{\"type\":\"Human\"}]}", System.Text.Encoding.UTF8.GetString(frames[1], 16, frames[1].Length - 16));
+            Assert.Equal("{\"pipeline\":\"detect\"}", recorder.Vps.LastConfiguration);
+            Assert.StartsWith("Bearer ey", recorder.Vps.LastAuthorization);
+        }
+    }
+
+    [Fact]
     public void PipeHandsOnDataAndQueuedErrors()
     {
         using (var pipe = new DataPipe("Objects"))
@@ -75,6 +109,44 @@ public class VpsDriverTests
         var changes = settings.Update("<settings><settings hwid='hardware'><setting name='A' value='1'/><setting name='B' value='3'/></settings></settings>");
 
         Assert.Equal(("hardware", "B", "2", "3"), changes.Select(c => (c.Section, c.Name, c.ValueBefore, c.ValueAfter)).Single());
+    }
+}
+
+/// <summary>The recorder's configuration and client secret (removed again), its authorization server and a VPS on 127.0.0.1.</summary>
+internal sealed class RecorderInstallation : IDisposable
+{
+    public const string Secret = "Secret1";
+    private static readonly string Folder = OemResources.Instance.Recorder.CommonApplicationDataFolder;
+    private readonly DriverHost.TokenServerStandIn _tokenServer = new DriverHost.TokenServerStandIn("vps-recorder", Secret);
+
+    public RecorderInstallation(string secret)
+    {
+        System.IO.Directory.CreateDirectory(Folder);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(Folder, OemResources.Instance.Recorder.ConfigFileName), "<recorderconfig><server><authorizationserveraddress>" +
+            _tokenServer.Authority + "</authorizationserveraddress></server><recorder><ClientRegistrationId>vps-recorder</ClientRegistrationId></recorder></recorderconfig>");
+        WriteSecret(secret);
+    }
+
+    public DriverHost.VpsStandIn Vps { get; } = new DriverHost.VpsStandIn(0);
+
+    public void WriteSecret(string secret) => System.IO.File.WriteAllText(System.IO.Path.Combine(Folder, "idp.tmp"), secret);
+
+    public VpsHardwareDriver LoadDriver()
+    {
+        var driver = new VpsHardwareDriver();
+        driver.SetupNewDriver("<driver/>", new Uri("http://127.0.0.1:9/"), "u", "p", null, null, null);
+        driver.Load(Guid.NewGuid(), new Uri("http://127.0.0.1:9/"), "u", "p", null, null, driver.ProductId, driver.GetHardwareDefinitionXml(),
+            "<settings><settings hwid='hardware'><setting name='ServiceParameters' value='{\"pipeline\":\"detect\"}'/><setting name='DriverParameters' value='VPSNODES," + Vps.Url + "'/></settings></settings>",
+            null, new IDeviceSetupInfo[0]);
+        return driver;
+    }
+
+    public void Dispose()
+    {
+        System.IO.File.Delete(System.IO.Path.Combine(Folder, OemResources.Instance.Recorder.ConfigFileName));
+        System.IO.File.Delete(System.IO.Path.Combine(Folder, "idp.tmp"));
+        _tokenServer.Dispose();
+        Vps.Dispose();
     }
 }
 

@@ -124,8 +124,7 @@ namespace VideoOS.Installer.Common.Utilities.Tests
             using (var manager = new ConfigurationApiServiceManager(1))
             {
                 var error = Record.Exception(() => manager.CallWithRetry(client => client.GetItem("/")));
-                // Mono's WCF gives operations no DataContractSerializerOperationBehavior, so the client's setup stops there.
-                Assert.True(error is CommunicationException || (Type.GetType("Mono.Runtime") != null && error is System.Collections.Generic.KeyNotFoundException), error?.ToString());
+                Assert.True(error is CommunicationException, error?.ToString());
             }
         }
 

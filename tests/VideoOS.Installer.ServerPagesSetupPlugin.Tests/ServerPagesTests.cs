@@ -40,5 +40,20 @@ namespace VideoOS.Installer.ServerPagesSetupPlugin.Tests
             GlobalData.SetValue("SQL_CONNECTION_STRING_MS", "Server=127.0.0.1,1;Database=Surveillance;Connect Timeout=1");
             Assert.False(new DbInstallSetupPageActions().BeforeLeavePage(new Dictionary<string, string>()));
         }
+
+        [Fact]
+        public void EnterpriseSlaveWarningIsCheckedInTheKeptDatabaseOnly()
+        {
+            GlobalData.Clear();
+            GlobalData.SetValue("IS_UPGRADE", "true");
+            GlobalData.SetValue("SQL-KEEP-DATA", "yes");
+            GlobalData.SetValue("SQL-CREATE-DATABASE", "yes");
+            GlobalData.SetValue("SQL_CONNECTION_STRING_MS", "Server=127.0.0.1,1;Database=Surveillance;Connect Timeout=1");
+            var actions = new EnterpriseSlaveWarningPageActions();
+            Assert.False(actions.BeforeActivatePage(new Dictionary<string, string>()));
+
+            GlobalData.SetValue("SQL-CREATE-DATABASE", "no");
+            Assert.Throws<VideoOS.Installer.Interfaces.InstallationAdapterException>(() => actions.BeforeActivatePage(new Dictionary<string, string>()));
+        }
     }
 }

@@ -1,5 +1,9 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security;
+using System.Threading;
+using VideoOS.ConfigurationAPI;
 using VideoOS.Installer.Common;
 using VideoOS.Installer.SystemConfigurationPlugin;
 using Xunit;
@@ -15,10 +19,32 @@ namespace VideoOS.Installer.SystemConfigurationPlugin.Tests
             return secure;
         }
 
-        [Fact]
-        public void HardwareScan_ErrorCodesGiveTheirOwnMessages()
+        /// <summary>Serves the Configuration API stand-in on a free port of this machine, as the installer's client looks for it.</summary>
+        private static System.ServiceModel.ServiceHost Serve(ConfigurationService service, out int port)
         {
-            // The scan itself asks the Configuration API, whose client (part 014) does not start under Mono.
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return ConfigurationService.Open(service, port);
+        }
+
+        [Fact]
+        public void HardwareScan_WithoutALocalRecorder_EndsInAGenericError()
+        {
+            var host = Serve(new ConfigurationService(), out int port);
+            try
+            {
+                using (var serviceManager = new VideoOS.Installer.Common.Utilities.ConfigurationApiServiceManager(port))
+                {
+                    var results = new HardwareScanPlugin(port).DoHardwareScan(true, null, null, null, null, null, null, false, serviceManager, CancellationToken.None);
+                    Assert.Equal(ScanErrorCode.Generic, results.ErrorCode);
+                }
+            }
+            finally
+            {
+                host.Close();
+            }
             string timeout = ScanResults.GetErrorMessageFromCode(ScanErrorCode.Timeout);
             string noHardware = ScanResults.GetErrorMessageFromCode(ScanErrorCode.NoHardwareFound);
 
@@ -39,6 +65,29 @@ namespace VideoOS.Installer.SystemConfigurationPlugin.Tests
             var selected = HardwareConfigurations.GetFromXml(new SelectHardwarePlugin(80).DoSelectHardware(HardwareConfigurations.GetAsXml(scanned)));
 
             Assert.Equal(new[] { "Cam A" }, selected.Select(h => h.Name));
+        }
+
+        [Fact]
+        public void ConfigureHardware_CreatesTheOperatorsRoleWithItsPermissions()
+        {
+            var service = new ConfigurationService();
+            var host = Serve(service, out int port);
+            try
+            {
+                GlobalData.SetValue("ServerPort", port.ToString());
+                var viewModel = new ConfigureHardwareViewModel();
+                viewModel.SetConfiguredHardware(new HardwareConfigurations());
+                viewModel.InitStartConfiguringHardware(null, null);
+
+                Assert.True(GlobalData.TryGetValue("Roles", out string roles));
+                Assert.Contains("Operators", roles);
+                var cameras = service.RolePermissions.Values.Single()["Cameras"];
+                Assert.Equal("Allow", cameras["VIEW_LIVE"]);
+            }
+            finally
+            {
+                host.Close();
+            }
         }
 
         [Fact]

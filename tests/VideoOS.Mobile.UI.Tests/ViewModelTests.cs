@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using VideoOS.Mobile.Helpers.Certificates;
+using VideoOS.Mobile.UI.Controls.TreeView;
 using VideoOS.Mobile.UI.ViewModel.Certificates;
 using VideoOS.Mobile.UI.ViewModel.MVVM;
 using Xunit;
@@ -19,6 +21,37 @@ namespace VideoOS.Mobile.UI.Tests
         private class NoCertificates : ICertificateSelectionControlModel
         {
             public IEnumerable<CertificateData> GetCertificates(StoreName storeName, StoreLocation storeLocation) => Enumerable.Empty<CertificateData>();
+        }
+
+        private class Camera : ITreeViewModelItem
+        {
+            public string DisplayName { get; set; }
+            public Guid Id { get; } = Guid.NewGuid();
+        }
+
+        [Fact]
+        public void TreeTicks_CascadeDownAndMixUpward_AndOnlyTickedLeavesAreSelected()
+        {
+            var root = new TreeViewModelBase<Camera>(null, new Camera { DisplayName = "Site" });
+            var group = new TreeViewModelBase<Camera>(root, new Camera { DisplayName = "Floor 1" });
+            root.Children.Add(group);
+            var door = new TreeViewModelBase<Camera>(group, new Camera { DisplayName = "Door" });
+            var hall = new TreeViewModelBase<Camera>(group, new Camera { DisplayName = "Hall" });
+            group.Children.AddRange(new[] { door, hall });
+            var tree = new[] { root };
+
+            root.IsChecked = true;
+            Assert.True(hall.IsChecked);
+            hall.IsChecked = false;
+            Assert.Null(group.IsChecked);
+            Assert.Null(root.IsChecked);
+            Assert.Equal(new[] { door }, TreeViewModelBaseHelper<Camera>.GetSelectedLeaves(tree));
+            Assert.Empty(TreeViewModelBaseHelper<Camera>.GetSelectedLeaves(tree, c => c.DisplayName == "Hall"));
+            Assert.Same(hall, TreeViewModelBaseHelper<Camera>.GetItemById(tree, hall.Id));
+
+            TreeViewModelBaseHelper<Camera>.Reset(tree);
+            Assert.False(root.IsChecked);
+            Assert.Empty(TreeViewModelBaseHelper<Camera>.GetSelectedLeaves(tree));
         }
 
         [Fact]

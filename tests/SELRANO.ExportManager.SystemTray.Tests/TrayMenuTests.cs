@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Xunit;
+
+namespace SELRANO.ExportManager.SystemTray.Tests
+{
+    /// <summary>
+    /// The tray menu's actions that need no service status (Mono's ServiceController has none): start, stop and restart run the
+    /// elevated helper with the verb and the service name, and "Exported Data Manager" starts the data manager, both from the tray's folder.
+    /// </summary>
+    public class TrayMenuTests
+    {
+        private static readonly Type Icon = Assembly.Load("SELRANO.ExportManager.SystemTray").GetType("SELRANO.ExportManager.SystemTray.ExportManagerServerManagerIcon");
+
+        private static void Call(string method) => Icon.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+
+        [Fact]
+        public void ServiceActionsRunTheHelperWithTheirVerbAndTheDataManagerIsStartedByName()
+        {
+            string folder = (string)Icon.GetProperty("AssemblyDirectory").GetValue(null);
+            string log = Path.Combine(Path.GetTempPath(), "tray-037-" + Guid.NewGuid().ToString("N") + ".log");
+            string helper = Path.Combine(folder, "Smart Export Service Manager.exe"), dataManager = Path.Combine(folder, "Smart Export Data Manager.exe");
+            Call("StartService"); // no helper installed: the code gives up silently
+            try
+            {
+                foreach (string program in new[] { helper, dataManager })
+                {
+                    File.WriteAllText(program, "#!/bin/sh\necho \"$(basename \"$0\") $*\" >> '" + log + "'\n");
+                    Process.Start("chmod", "+x '" + program + "'").WaitForExit();
+                }
+
+                Call("StartService");
+                Call("StopService");
+                Call("RestartService");
+                Call("StartExportDataManager");
+
+                Assert.True(SpinWait.SpinUntil(() => File.Exists(log) && File.ReadAllLines(log).Length == 4, 30000));
+                Assert.Equal(new[] { "Smart Export Service Manager.exe start SmartExportManagerService", "Smart Export Service Manager.exe stop SmartExportManagerService",
+                    "Smart Export Service Manager.exe restart SmartExportManagerService", "Smart Export Data Manager.exe" }, File.ReadAllLines(log).Select(l => l.Trim()));
+            }
+            finally
+            {
+                File.Delete(helper);
+                File.Delete(dataManager);
+                File.Delete(log);
+            }
+        }
+    }
+}

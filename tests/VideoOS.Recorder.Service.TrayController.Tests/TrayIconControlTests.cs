@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using Xunit;
+
+namespace VideoOS.Recorder.Service.TrayController.Tests
+{
+    /// <summary>Needs an X display (DISPLAY): the tray icon is a NotifyIcon.</summary>
+    public class TrayIconControlTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        private static object Field(object owner, string name) => owner.GetType().GetField(name, Private).GetValue(owner);
+
+        /// <summary>Runs the action and closes each message box it shows, returning their texts (Mono keeps the text in msgbox_text).</summary>
+        private static List<string> MessageBoxesShownBy(Action action)
+        {
+            var shown = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        shown.Add((string)box.GetType().GetField("msgbox_text", Private)?.GetValue(box) ?? box.Text);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void Change_settings_is_refused_while_the_recording_service_cannot_be_reached()
+        {
+            // Main creates the quit event before it starts the tray; AppMain's exit watcher waits on it.
+            typeof(AppMain).GetMethod("GetOrCreateEventWaitHandler", Private).Invoke(null, new object[] { "tray-test-" + Guid.NewGuid(), true });
+            // No appSettings here: the observer polls tcp://127.0.0.1:0, where no service answers.
+            var app = new AppMain();
+            try
+            {
+                object tray = Field(app, "_trayIconControl");
+                var settings = (MenuItem)Field(tray, "_settingsMenuItem");
+
+                List<string> shown = MessageBoxesShownBy(settings.PerformClick);
+
+                string refusal = new ResourceManager("VideoOS.Recorder.Service.TrayController.Text", typeof(AppMain).Assembly)
+                    .GetString("MsgBoxSettingsChangeNotPossibleUntilStopped");
+                Assert.Equal(new[] { refusal }, shown);
+                Assert.Null(Field(tray, "_uacProcess"));
+            }
+            finally
+            {
+                app.Dispose();
+            }
+        }
+    }
+}

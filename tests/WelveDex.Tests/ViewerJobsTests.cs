@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using WelveDex.Forms;
+using WelveDex.Properties;
+using WelveDex.Services;
+using WelveDex.Services.Configs;
+using WelveDex.Various;
+using Xunit;
+
+namespace WelveDex.Tests
+{
+    public class ViewerJobsTests
+    {
+        // Ribbon profiles: an empty name falls back to Default; only a loaded profile can become current.
+        [Fact]
+        public void ProfileServiceLoadsDefaultAndSwitchesOnlyToLoadedProfiles()
+        {
+            var form = (MainViewerForm)FormatterServices.GetUninitializedObject(typeof(MainViewerForm));
+            var profiles = new ProfileService(string.Empty, form);
+
+            Assert.Equal(ProfileService.DefaultProfile, profiles.CurrentProfileName);
+            Assert.True(profiles.CurrentProfile.IsDefaultProfile);
+            Assert.True(profiles.CurrentProfile.ShowConsolePanel);
+            Assert.False(profiles.SetCurrentProfile(ProfileService.DedProfile));
+
+            profiles.LoadProfile(ProfileService.DedProfile);
+            Assert.True(profiles.SetCurrentProfile(ProfileService.DedProfile));
+            Assert.True(profiles.CurrentProfile.IsDedProfile);
+        }
+
+        // Console "Command>" prompt: a name the engine's command stack does not hold is reported, not run.
+        [Fact]
+        public void ConsoleCommandUnknownToTheEngineIsReported()
+        {
+            var output = new StringWriter();
+            var previous = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                new LuaService().ExecuteNativeCommand("FROBNICATE");
+            }
+            finally
+            {
+                Console.SetOut(previous);
+            }
+            Assert.Contains("Undefined command FROBNICATE", output.ToString());
+        }
+
+        // Batch line: the pdf_/dwg keys become the export options; booleans accept 1/true, other words are false.
+        [Fact]
+        public void BatchArgumentsBecomeExportOptions()
+        {
+            var cmdLine = new Arguments(new[] { "welvedex.exe", "part.dwg", "-pdf_file=part.pdf", "-paper_format=A3",
+                "-pdf_dpi_geom=300", "-pdf_use_hlr=T", "-pdf_enable_layers=yes", "-purge=true", "-close" }, true);
+            var pdf = new PdfConfig();
+            pdf.ParsePdfParameters(cmdLine);
+            var dwg = new DwgConfig();
+            dwg.ParseDwgParameters(cmdLine);
+
+            Assert.Equal(new[] { "welvedex.exe", "part.dwg" }, cmdLine.SequentialParameters);
+            Assert.Equal("A3", pdf.PaperFormat);
+            Assert.Equal(300, pdf.DpiGeom);
+            Assert.True(pdf.UseHiddenLinesRemoval);
+            Assert.False(pdf.EnableLayers);
+            Assert.True(dwg.Purge);
+            Assert.Equal("true", cmdLine.Parameters["close"]);
+        }
+    }
+}
