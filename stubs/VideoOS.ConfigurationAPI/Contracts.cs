@@ -12,7 +12,7 @@ namespace VideoOS.ConfigurationAPI
 {
     public static class ConfigurationApiNamespace
     {
-        public const string Value = "http://videoos.net/2/XProtectCSServerConfiguration";
+        public const string Value = "http://videoos.net/2/ServerConfiguration";
     }
 
     [ServiceContract(Namespace = ConfigurationApiNamespace.Value)]

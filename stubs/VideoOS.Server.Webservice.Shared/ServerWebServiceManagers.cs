@@ -11,7 +11,7 @@ using VideoOS.Server.Webservice.Shared.WebViewerClientService;
 
 namespace VideoOS.Server.Webservice.Shared
 {
-    [ServiceContract(Namespace = "http://videoos.net/2/XProtectCSServerService")]
+    [ServiceContract(Namespace = "http://videoos.net/2/ServerService")]
     public interface IServerWebService
     {
         /// <summary>The user name of the login the token was issued for, and its password.</summary>

@@ -10,11 +10,11 @@ using VideoOS.WebService.Common.ServerCommandService;
 
 namespace VideoOS.WebService.Common.SecurityService
 {
-    [ServiceContract(Namespace = "http://videoos.net/2/XProtectCSSecurity")]
+    [ServiceContract(Namespace = "http://videoos.net/2/Security")]
     [XmlSerializerFormat]
     public interface ISecurityService
     {
-        [OperationContract(Action = "http://videoos.net/2/XProtectCSSecurity/HasPermissionByActionList")]
+        [OperationContract(Action = "http://videoos.net/2/Security/HasPermissionByActionList")]
         bool[] HasPermissionByActionList(string namespaceIdentifier, string sid, string[] securityActions, string securityObject);
     }
 
