@@ -100,7 +100,7 @@ namespace VideoOS.Installer.RecorderPlugins
       return new CertificateEncryptionSettings
       {
         EncryptionEnabled = enabled,
-        CertificateHash = certificate == null ? string.Empty : certificate.Certificate.GetCertHash().AsString()
+        CertificateHash = certificate == null ? string.Empty : certificate.CertificateHash.AsString()
       };
     }
 

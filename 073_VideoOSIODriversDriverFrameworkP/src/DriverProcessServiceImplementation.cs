@@ -471,7 +471,7 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
             var session = GetSession(sessionId);
             var liveFrame = ((StreamManager)session.Container.StreamManager).GetLiveFrame(streamSessionId, timeout);
             // A valid status can still arrive without a header or data. That case falls through to
-            // Continue below instead of writing a partial frame.
+            // NoData below instead of writing a partial frame.
             if (liveFrame.StreamLiveStatus == VideoOS.Platform.DriverFramework.Data.StreamLiveStatus.Valid)
             {
                 if (liveFrame.Header != null && liveFrame.Data != null)
@@ -491,8 +491,8 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
                 }
                 return new LiveStreamResult { Status = StreamLiveStatus.NoData };
             }
-            // A driver timeout is reported as Continue so the caller polls again. Every other
-            // non-valid status ends the stream as Completed.
+            // A driver timeout is reported as NoData so the caller polls again. Every other
+            // non-valid status ends the stream as NoConnection.
             return new LiveStreamResult { Status = (liveFrame.StreamLiveStatus == VideoOS.Platform.DriverFramework.Data.StreamLiveStatus.Timeout ? StreamLiveStatus.NoData : StreamLiveStatus.NoConnection) };
         }
         catch (Exception ex)

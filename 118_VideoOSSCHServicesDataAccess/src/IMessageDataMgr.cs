@@ -15,6 +15,7 @@ namespace VideoOS.SCH.Services.DataAccess
         /// reports whether messages beyond returnMaxSize remain.
         /// </summary>
         Dictionary<int, Message> GetAndDeleteSessionMessages(Guid sessionID, int returnMaxSize, out bool moreMsgsToRet);
+        Dictionary<int, CreatedSessionMessageItem> GetSessionMessagesLaterThan(DateTime createTime);
         bool DeleteNonSessionMessages();
 
         int GetLastMessageID();

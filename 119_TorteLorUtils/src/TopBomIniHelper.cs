@@ -204,8 +204,8 @@ namespace TorteLor.Utils
             }
 
 			/// <summary>
-			/// Guesses the encoding from the byte order mark alone; without one it returns null (the
-			/// system default may itself be the UTF8 instance, as under Mono, and would be refused).
+			/// Guesses the encoding from the byte order mark alone; without one it returns the
+			/// system ANSI default.
 			/// </summary>
 			private static System.Text.Encoding GetEncoding(string filename)
 			{
@@ -222,7 +222,7 @@ namespace TorteLor.Utils
 				if (bom[0] == 0xff && bom[1] == 0xfe) return System.Text.Encoding.Unicode; //UTF-16LE
 				if (bom[0] == 0xfe && bom[1] == 0xff) return System.Text.Encoding.BigEndianUnicode; //UTF-16BE
 				if (bom[0] == 0 && bom[1] == 0 && bom[2] == 0xfe && bom[3] == 0xff) return System.Text.Encoding.UTF32; 
-				return null;
+				return System.Text.Encoding.Default;
 			}
 
 

@@ -18,6 +18,7 @@ namespace VideoOS.Mobile.Helpers.Certificates
         public DateTime NotBefore { get; }
         public DateTime NotAfter { get; }
         public bool HasPrivateKey { get; }
+        public byte[] CertificateHash => Certificate.GetCertHash();
     }
 
     /// <summary> A stored choice of certificate: where and how to find it, and whether encryption is on. </summary>

@@ -26,7 +26,6 @@ namespace QualenixLib.Utils
         ApparentIntersection = 2048,
         Extension = 4096,
         Parallel = 8192,
-        GeometricCenter = 16384,
         // The same modes under the names the viewer (part 049) reads.
         kNone = None, kEndPoint = Endpoint, kMidPoint = Midpoint, kCenter = Center, kNode = Node,
         kQuadrant = Quadrant, kIntersection = Intersection, kInsertion = Insertion,
@@ -35,7 +34,7 @@ namespace QualenixLib.Utils
         kOsModeQuad = Quadrant, kOsModeInters = Intersection, kOsModeInsert = Insertion,
         kOsModePerp = Perpendicular, kOsModeTan = Tangent, kOsModeNear = Nearest,
         kOsModeApp = ApparentIntersection, kOsModeExt = Extension, kOsModePara = Parallel,
-        kOsModeGeom = GeometricCenter,
+        kOsModeGeom = Quick,
         // Two-/three-point circle construction, not a running object snap.
         CIR2P3P = 32768,
     }

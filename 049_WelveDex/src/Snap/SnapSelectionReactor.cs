@@ -83,7 +83,7 @@ namespace WelveDex.Snap
         public void SetSnapMode(int osmode)
         {
             _snapModes.Clear();
-            var values = Enum.GetValues(typeof(QualenixLib.Utils.SnapMode));
+            var values = Enum.GetValues(typeof(QualenixLib.Utils.SnapMode)).Cast<QualenixLib.Utils.SnapMode>().Distinct();
             foreach (var value in values)
             {
                 var snapMode = (QualenixLib.Utils.SnapMode)value;

@@ -774,6 +774,42 @@ namespace VideoOS.SCH.Services.DataAccess.Memory
         }
 
         /// <summary>
+        /// Per session, the queued messages created after createTime (sessions without any are left out)
+        /// </summary>
+        public Dictionary<int, VbdCustom.CreatedSessionMessageItem> GetSessionMessagesLaterThan(DateTime createTime)
+        {
+            var result = new Dictionary<int, VbdCustom.CreatedSessionMessageItem>();
+            _dbLock.WaitOne();
+            try
+            {
+                foreach (Session session in _sessions.Values)
+                {
+                    VbdCustom.CreatedSessionMessageItem item = null;
+                    foreach (int msgID in session.MessageIDs.Where(id => _messages[id].Created > createTime))
+                    {
+                        DateTime created = _messages[msgID].Created;
+                        if (item == null)
+                        {
+                            item = new VbdCustom.CreatedSessionMessageItem(session.ID, msgID, created);
+                            result.Add(result.Count, item);
+                            continue;
+                        }
+                        item.MessageIDs.Add(msgID, msgID);
+                        if (created > item.LatestMessageCreateTime)
+                        {
+                            item.LatestMessageCreateTime = created;
+                        }
+                    }
+                }
+                return result;
+            }
+            finally
+            {
+                _dbLock.ReleaseMutex();
+            }
+        }
+
+        /// <summary>
         /// Gets the total session message count and the creation time of the latest message
         /// </summary>
         /// <param name="totalMsgCount"></param>

@@ -234,6 +234,37 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
 			return retVal;
 		}
 
+		/// <summary>See IMessageDataMgr.GetSessionMessagesLaterThan: per session, the queued messages created after createTime.</summary>
+		public Dictionary<int, CreatedSessionMessageItem> GetSessionMessagesLaterThan( DateTime createTime )
+		{
+			Dictionary<int, CreatedSessionMessageItem> retVal = new Dictionary<int, CreatedSessionMessageItem>();
+			CreatedSessionMessageItem item = null;
+			string sSql = "SELECT sm.SessionID, m.MsgID, m.Created FROM SessionMsgs AS sm INNER JOIN Messages AS m ON sm.MsgID = m.MsgID WHERE (m.Created > @CreateTime) ORDER BY sm.SessionID";
+			using( DatabaseConnection dbConn = new DatabaseConnection( ConfigSettings.SQLServerConnectionString ) )
+			using( DatabaseCommand cmd = dbConn.CreateCommand( sSql ) )
+			{
+				cmd.AddParameter( new DatabaseParameter( "@CreateTime", createTime ) );
+				using( DatabaseDataReader rdr = cmd.ExecuteReader() )
+				{
+					while( rdr.Read() )
+					{
+						Guid sessionID = rdr.GetGuid( 0 );
+						DateTime created = rdr.GetDateTime( 2 );
+						if( item == null || item.SessionID != sessionID )
+						{
+							item = new CreatedSessionMessageItem( sessionID, rdr.GetInt32( 1 ), created );
+							retVal.Add( retVal.Count, item );
+							continue;
+						}
+						item.MessageIDs.Add( rdr.GetInt32( 1 ), rdr.GetInt32( 1 ) );
+						if( created > item.LatestMessageCreateTime )
+							item.LatestMessageCreateTime = created;
+					}
+				}
+			}
+			return retVal;
+		}
+
 		/// <summary>See IMessageMgr.DeleteNonSessionMessages</summary>
 		public bool DeleteNonSessionMessages()
 		{

@@ -16,7 +16,7 @@ namespace VideoOS.SCH.Services.Business.Definitions.Custom.Contracts.v1
     }
 
     /// <summary>
-    /// This has the same name and members as the diagnostics enum but a different namespace, so the
+    /// This has the same name as the diagnostics enum (which also has Successful) but a different namespace, so the
     /// two are separate types on the wire.
     /// </summary>
     [DataContract(Namespace = "urn:videoos:contracts:servicechannel:main:common:1")]
