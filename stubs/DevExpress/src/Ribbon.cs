@@ -440,8 +440,9 @@ namespace DevExpress.XtraBars.Docking
                 p.VisibilityChanged += (s, e) => VisibilityChanged?.Invoke(this, e);
                 p.SizeChanged += (s, e) => Sizing?.Invoke(this, new SizingEventArgs(p, p.Size));
             }
+            // An MDI client stays at the back, as WinForms keeps it, so a filled control covers it.
             foreach (Control c in _form.Controls.Cast<Control>().ToList())
-                if (c.Dock == DockStyle.Fill) c.BringToFront();
+                if (c.Dock == DockStyle.Fill && !(c is MdiClient)) c.BringToFront();
         }
         public void BeginUpdate() { }
         public void EndUpdate() { }
