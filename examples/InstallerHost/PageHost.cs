@@ -29,42 +29,16 @@ namespace InstallerHost
             var types = loadable.Where(t => !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null && Loads(t)).ToList();
 
             // The common warning page: each subscriber decides whether it has something to show.
-            foreach (var type in types.Where(t => typeof(IWizardCommonPageSubscription<WarningPageContent>).IsAssignableFrom(t)))
-            {
-                var subscriber = (IWizardCommonPageSubscription<WarningPageContent>)Activator.CreateInstance(type);
-                bool show = subscriber.BeforeActivate(GlobalData.ToDict());
-                Console.WriteLine("Warning subscriber {0}: {1}", type.Name, show ? "shows" : "nothing to show");
-                if (show)
-                {
-                    var content = subscriber.GetContent();
-                    Console.WriteLine(content);
-                    foreach (var pair in subscriber.CollectParameters(content) ?? new Dictionary<string, string>())
-                    {
-                        GlobalData.SetValue(pair.Key, pair.Value, type.Name + ".CollectParameters()");
-                    }
-                }
-            }
+            RunSubscribers<WarningPageContent>(types, "Warning", null);
 
             // The common certificate page: each subscriber's groups and endpoints (the server configurator later runs the named registrars).
-            foreach (var type in types.Where(t => typeof(IWizardCommonPageSubscription<CertificatePageContent>).IsAssignableFrom(t)))
+            RunSubscribers<CertificatePageContent>(types, "Certificate", content =>
             {
-                var subscriber = (IWizardCommonPageSubscription<CertificatePageContent>)Activator.CreateInstance(type);
-                bool show = subscriber.BeforeActivate(GlobalData.ToDict());
-                Console.WriteLine("Certificate subscriber {0}: {1}", type.Name, show ? "shows" : "nothing to show");
-                if (show)
-                {
-                    var content = subscriber.GetContent();
-                    Console.WriteLine(content);
-                    foreach (var endpoint in content.ClientEndpoints)
-                        Console.WriteLine("  client endpoint {0}: {1} / {2}", endpoint.DisplayName, endpoint.RegistrationServiceType, endpoint.SetServerAddressType);
-                    foreach (var endpoint in content.ServerEndpoints)
-                        Console.WriteLine("  server endpoint {0} (group {1}): {2} / {3}", endpoint.DisplayName, endpoint.GroupId, endpoint.RegistrationServiceType, endpoint.ServiceRegistrarTypeName);
-                    foreach (var pair in subscriber.CollectParameters(content) ?? new Dictionary<string, string>())
-                    {
-                        GlobalData.SetValue(pair.Key, pair.Value, type.Name + ".CollectParameters()");
-                    }
-                }
-            }
+                foreach (var endpoint in content.ClientEndpoints)
+                    Console.WriteLine("  client endpoint {0}: {1} / {2}", endpoint.DisplayName, endpoint.RegistrationServiceType, endpoint.SetServerAddressType);
+                foreach (var endpoint in content.ServerEndpoints)
+                    Console.WriteLine("  server endpoint {0} (group {1}): {2} / {3}", endpoint.DisplayName, endpoint.GroupId, endpoint.RegistrationServiceType, endpoint.ServiceRegistrarTypeName);
+            });
 
             // INSTALLERHOST_NO_ACTIONS=PageName: leaves that page's actions out, to look at a page whose actions need a server not here.
             string noActions = Environment.GetEnvironmentVariable("INSTALLERHOST_NO_ACTIONS");
@@ -124,6 +98,27 @@ namespace InstallerHost
                 Console.WriteLine("Wizard finished: {0}", wizard.Finished);
             }
             return 0;
+        }
+
+        /// <summary>Asks each subscriber of a common page whether it shows, prints its content and keeps the parameters it collects.</summary>
+        private static void RunSubscribers<TContent>(List<Type> types, string page, Action<TContent> describe)
+        {
+            foreach (var type in types.Where(t => typeof(IWizardCommonPageSubscription<TContent>).IsAssignableFrom(t)))
+            {
+                var subscriber = (IWizardCommonPageSubscription<TContent>)Activator.CreateInstance(type);
+                bool show = subscriber.BeforeActivate(GlobalData.ToDict());
+                Console.WriteLine("{0} subscriber {1}: {2}", page, type.Name, show ? "shows" : "nothing to show");
+                if (show)
+                {
+                    var content = subscriber.GetContent();
+                    Console.WriteLine(content);
+                    describe?.Invoke(content);
+                    foreach (var pair in subscriber.CollectParameters(content) ?? new Dictionary<string, string>())
+                    {
+                        GlobalData.SetValue(pair.Key, pair.Value, type.Name + ".CollectParameters()");
+                    }
+                }
+            }
         }
 
         /// <summary>False for a type whose fields need an assembly Mono lacks (a WPF control on a WinForms page).</summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
+using TestHelpers;
 using Xunit;
 
 namespace Failover.UACParts.Tests
@@ -16,26 +17,6 @@ namespace Failover.UACParts.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-        /// <summary>Runs the action and closes each message box it shows, returning their texts (Mono keeps the text in msgbox_text).</summary>
-        private static List<string> MessageBoxesShownBy(Action action)
-        {
-            var shown = new List<string>();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        shown.Add((string)box.GetType().GetField("msgbox_text", Private)?.GetValue(box) ?? box.Text);
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return shown;
-        }
-
         [Theory]
         [InlineData("StartService", "TrayIconServiceStatusNotStarted")]
         [InlineData("StopService", "TrayIconServiceStatusNotStopped")]
@@ -44,7 +25,7 @@ namespace Failover.UACParts.Tests
             Type appMain = typeof(FailoverConfigSettings).Assembly.GetType("VideoOS.Recorder.Failover.Service.TrayController.UACParts.AppMain");
             string template = new ResourceManager("Failover.UACParts.TextResources", appMain.Assembly).GetString(messageName);
 
-            List<string> shown = MessageBoxesShownBy(() => appMain.GetMethod(verb, Private).Invoke(null, null));
+            List<string> shown = MonoMessageBoxes.ShownBy(() => appMain.GetMethod(verb, Private).Invoke(null, null));
 
             string text = Assert.Single(shown);
             string before = template.Substring(0, template.IndexOf("{0}", StringComparison.Ordinal));

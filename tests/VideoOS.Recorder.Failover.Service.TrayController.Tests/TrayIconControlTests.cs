@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
+using TestHelpers;
 using Xunit;
 
 namespace VideoOS.Recorder.Failover.Service.TrayController.Tests
@@ -14,26 +15,6 @@ namespace VideoOS.Recorder.Failover.Service.TrayController.Tests
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
         private static object Field(object owner, string name) => owner.GetType().GetField(name, Private).GetValue(owner);
-
-        /// <summary>Runs the action and closes each message box it shows, returning their texts (Mono keeps the text in msgbox_text).</summary>
-        private static List<string> MessageBoxesShownBy(Action action)
-        {
-            var shown = new List<string>();
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        shown.Add((string)box.GetType().GetField("msgbox_text", Private)?.GetValue(box) ?? box.Text);
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return shown;
-        }
 
         [Fact]
         public void Change_settings_is_refused_while_the_failover_service_cannot_be_reached()
@@ -47,7 +28,7 @@ namespace VideoOS.Recorder.Failover.Service.TrayController.Tests
                 object tray = Field(app, "_trayIconControl");
                 var settings = (MenuItem)Field(tray, "_settingsMenuItem");
 
-                List<string> shown = MessageBoxesShownBy(settings.PerformClick);
+                List<string> shown = MonoMessageBoxes.ShownBy(settings.PerformClick);
 
                 string refusal = new ResourceManager("VideoOS.Recorder.Failover.Service.TrayController.Text", typeof(AppMain).Assembly)
                     .GetString("MsgBoxSettingsChangeNotPossibleUntilStopped");

@@ -785,9 +785,13 @@ namespace VideoOS.SCH.Services.DataAccess.Memory
                 foreach (Session session in _sessions.Values)
                 {
                     VbdCustom.CreatedSessionMessageItem item = null;
-                    foreach (int msgID in session.MessageIDs.Where(id => _messages[id].Created > createTime))
+                    foreach (int msgID in session.MessageIDs)
                     {
                         DateTime created = _messages[msgID].Created;
+                        if (created <= createTime)
+                        {
+                            continue;
+                        }
                         if (item == null)
                         {
                             item = new VbdCustom.CreatedSessionMessageItem(session.ID, msgID, created);
