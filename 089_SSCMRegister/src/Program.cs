@@ -286,7 +286,7 @@ namespace SSCMRegister
 				// Our own path is excluded so that the installed copy never relaunches itself. The
 				// comparison ignores case by upper-casing both paths.
 				if (SSCMLocation != null && File.Exists(SSCMV2Location) &&
-					SSCMV2Location.ToUpper() != System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName.ToUpper())
+					SSCMV2Location.ToUpper() != System.Reflection.Assembly.GetEntryAssembly().Location.ToUpper())
 					return SSCMV2Location;
 			}
 			catch

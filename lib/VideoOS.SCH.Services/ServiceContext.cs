@@ -116,11 +116,25 @@ namespace VideoOS.SCH.Services
         }
 
         /// <summary>
-        /// A ServiceChannelException is recorded as ServiceChannelError, any other exception as SystemError.
+        /// A ServiceChannelException is recorded with the numbered errors it carries (as ServiceChannelError when it
+        /// carries none), any other exception as SystemError.
         /// </summary>
         public void AddError(Exception ex, string additionalInfo)
         {
-            ErrorItem error = CreateError(ex is ServiceChannelException ? (int)GeneralError.ServiceChannelError : (int)GeneralError.SystemError, ex.Message);
+            ServiceChannelException channelException = ex as ServiceChannelException;
+            if (channelException != null && channelException.Errors.Count > 0)
+            {
+                foreach (ServiceChannelException.ErrorItem item in channelException.Errors)
+                {
+                    AddError(CreateError(item.ErrorNumber, item.ErrorDescription), additionalInfo);
+                }
+                return;
+            }
+            AddError(CreateError(channelException != null ? (int)GeneralError.ServiceChannelError : (int)GeneralError.SystemError, ex.Message), additionalInfo);
+        }
+
+        private void AddError(ErrorItem error, string additionalInfo)
+        {
             if (!string.IsNullOrEmpty(additionalInfo))
             {
                 error.ErrorDescription += Environment.NewLine + "Additional info: " + additionalInfo;

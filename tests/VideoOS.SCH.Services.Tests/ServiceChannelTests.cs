@@ -176,7 +176,7 @@ namespace VideoOS.SCH.Services.Tests
 
             CreateMessagesMsgOut duplicate = _creator.CreateMessages(new[] { Msg("ValAlarm", ("Camera", "c1"), ("Camera", "c2")) }, null);
             Assert.Equal(OperationStatusEnum.Failed, duplicate.CurrentStatus.Status);
-            Assert.Equal(new[] { -200001 }, ErrorNumbers(duplicate.CurrentStatus));
+            Assert.Equal(new[] { -204000 }, ErrorNumbers(duplicate.CurrentStatus));
         }
 
         [Fact]

@@ -78,7 +78,7 @@ namespace VideoOS.Tools.DBUpdateCmd.Tests
 
         [Theory]
         [InlineData("Missing value within arguments : s", "version", "-s")]
-        [InlineData("Unrecognized command : d", "enableclr", "-s:127.0.0.1", "-d:Surveillance")]
+        [InlineData("Unrecognized option : d", "enableclr", "-s:127.0.0.1", "-d:Surveillance")]
         [InlineData("Duplicate command : s", "version", "-s:127.0.0.1", "-s:127.0.0.2")]
         [InlineData("Extra comma : l", "changedbowner", "-s:127.0.0.1", "-l:sa,")]
         [InlineData("Command n does not accept a value.", "version", "-s:127.0.0.1", "-n:yes")]
