@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -54,7 +57,46 @@ namespace VideoOS.Server.AviGen.Tests
         {
             Assert.Equal(0, Run(Job("<Avi/>", "", "", getCodec: true), "token"));
             using (var stream = File.OpenRead(Path.Combine(_dir, "out") + "\\Codecs.bin"))   // the path as the code writes it
-                Assert.Empty((AviCodec64[])new BinaryFormatter().Deserialize(stream));
+                Assert.Equal(0x47504A4D, ((AviCodec64[])new BinaryFormatter().Deserialize(stream)).Single().FourCC);   // MJPG
+        }
+
+        [Fact]
+        public void JobWritesTheRecordedJpegsAndAnMjpegClip()
+        {
+            var device = Guid.NewGuid();
+            var recorded = DateTime.UtcNow.AddMinutes(-1);
+            recorded = recorded.AddTicks(-(recorded.Ticks % TimeSpan.TicksPerSecond));
+            Directory.CreateDirectory(Path.Combine(_dir, "rec", device.ToString()));
+            for (int i = 0; i < 10; i++)   // one frame a second
+            {
+                var file = Path.Combine(_dir, "rec", device.ToString(), i + ".jpg");
+                using (var bitmap = new Bitmap(64, 48))
+                    bitmap.Save(file, ImageFormat.Jpeg);
+                File.SetLastWriteTimeUtc(file, recorded.AddSeconds(i));
+            }
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Environment.SetEnvironmentVariable("AVIEXPORT_RECORDINGS", Path.Combine(_dir, "rec"));
+            try
+            {
+                var source = $"<VideoSource Address=\"http://127.0.0.1:{((IPEndPoint)listener.LocalEndpoint).Port}/\" DeviceId=\"{device}\"/>";
+                Assert.Equal(0, Run(Job($"<Avi OutputFile=\"clip.avi\" StartTimeUtc=\"{Utc(recorded.AddSeconds(2))}\" EndTimeUtc=\"{Utc(recorded.AddSeconds(4))}\" Framerate=\"5\"><Compressor Handler=\"1196444237\" Quality=\"50\"/></Avi>",
+                    $"<Jpg NoOfImages=\"2\" StartTimeUtc=\"{Utc(recorded.AddSeconds(0.5))}\" TimeBtwMs=\"2000\"/>", source), "token"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("AVIEXPORT_RECORDINGS", null);
+                listener.Stop();
+            }
+
+            // each image is the first recorded frame at or after its time, named after that frame's time
+            Assert.Equal(new[] { recorded.AddSeconds(1), recorded.AddSeconds(3) }.Select(t => $"{t:dd.MM.yyyy - HH.mm.ss.fff}.jpg"),
+                Directory.GetFiles(Path.Combine(_dir, "out"), "*.jpg").Select(Path.GetFileName).OrderBy(n => n));
+            var avi = File.ReadAllBytes(Path.Combine(_dir, "out", "clip.avi"));
+            Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(avi, 0, 4));
+            Assert.Equal("AVI ", System.Text.Encoding.ASCII.GetString(avi, 8, 4));
+            Assert.Equal(10, BitConverter.ToInt32(avi, 48));   // avih total frames: 2 s at 5 frames a second
+            Assert.Contains("vidsMJPG", System.Text.Encoding.ASCII.GetString(avi));   // the video stream's type and codec
         }
 
         [Fact]
