@@ -23,22 +23,24 @@ namespace DriverHost
         {
             switch (args.FirstOrDefault())
             {
-                case "process": return RunDriverProcess(args.Length > 1 ? args[1] : "net.tcp://127.0.0.1:52310/DriverProcess");
+                case "process": return RunDriverProcess();
                 case "motion": return RunMotionPlugin();
                 case "icp": return RunIcp();
                 case "vps": return RunVps(args.Length > 1 ? int.Parse(args[1]) : 52311);
                 default:
-                    Console.WriteLine("DriverHost process [<driver process address>] | motion | icp | vps [<port of the VPS stand-in>]");
+                    Console.WriteLine("DriverHost process | motion | icp | vps [<port of the VPS stand-in>]");
                     return 2;
             }
         }
 
         /// <summary>Starts the driver process on this example's sample driver and calls it as the recorder does.</summary>
-        private static int RunDriverProcess(string address)
+        private static int RunDriverProcess()
         {
             var bin = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             var exe = Path.Combine(bin, "VideoOS.IO.Drivers.DriverProcess.exe");
-            var arguments = Guid.NewGuid() + " SingleDriverMode \"" + Path.Combine(bin, "DriverHost.exe") + "\"";
+            var instanceId = Guid.NewGuid();
+            var address = VideoOS.IO.Drivers.DriverProcess.Program.ServiceAddress(instanceId).ToString();
+            var arguments = instanceId + " SingleDriverMode \"" + Path.Combine(bin, "DriverHost.exe") + "\"";
             var onMono = Type.GetType("Mono.Runtime") != null;
             using (var device = new DeviceStandIn("admin", "secret"))
             using (var process = Process.Start(new ProcessStartInfo(onMono ? "mono" : exe, onMono ? "\"" + exe + "\" " + arguments : arguments) { UseShellExecute = false }))

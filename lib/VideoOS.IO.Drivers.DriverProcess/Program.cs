@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using VideoOS.Diagnostics.Logging;
 using VideoOS.IO.Drivers.DriverFrameworkProcess;
 using VideoOS.IO.Drivers.DriverFrameworkProcess.Utility;
@@ -12,9 +13,12 @@ namespace VideoOS.IO.Drivers.DriverProcess
     /// Starts one driver process: builds the driver context from the start-up arguments and serves
     /// the driver process service until it has been idle for its timeout.
     /// Arguments: &lt;instance id&gt; &lt;DriverListMode|SingleDriverMode&gt; [&lt;plug-in driver file (.def or .dll)&gt;].
+    /// Exit codes: 0 served until idle, 2 bad arguments, 3 no driver in the file, 4 the service can't open.
     /// </summary>
     public static class Program
     {
+        /// <summary>The TCP ports the instances' endpoints are spread over.</summary>
+        public const int FirstPort = 52400, PortCount = 1000;
         public static int Main(string[] args)
         {
             var log = LogManager.GetLogger("DriverProcess");
@@ -37,10 +41,48 @@ namespace VideoOS.IO.Drivers.DriverProcess
                 return 3;
             }
 
-            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "Driver process {0} ({1}) serving {2}", arguments.InstanceId, arguments.DriverProcessMode,
-                context.DriverDefinition?.DriverInfo.Name ?? "the driver list"));
-            new DriverFrameworkProcess.DriverProcess(context).Execute();
-            return 0;
+            var address = ServiceAddress(arguments.InstanceId);
+            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "Driver process {0} ({1}) serving {2} at {3}", arguments.InstanceId, arguments.DriverProcessMode,
+                context.DriverDefinition?.DriverInfo.Name ?? "the driver list", address));
+            return Serve(context, address) ? 0 : 4;
+        }
+
+        /// <summary>
+        /// The instance's endpoint where named pipes are not served (Mono): its id as the path, as in the pipe address,
+        /// on a port taken from the id, so processes with other ids listen side by side. The caller builds it the same way.
+        /// </summary>
+        public static Uri ServiceAddress(Guid instanceId)
+        {
+            var port = FirstPort + (int)(BitConverter.ToUInt32(instanceId.ToByteArray(), 12) % PortCount);
+            return new Uri(string.Format(CultureInfo.InvariantCulture, "net.tcp://127.0.0.1:{0}/{1}", port, instanceId));
+        }
+
+        /// <summary>
+        /// Serves as DriverProcess.Execute does, with the instance's TCP address as a second base address (the App.config
+        /// endpoint is relative to it), until the service has been idle for its timeout. False when the service can't open.
+        /// </summary>
+        public static bool Serve(DriverContext context, Uri address)
+        {
+            var host = new ServiceHostProxy(typeof(DriverProcessServiceImplementation),
+                new Uri(string.Format(CultureInfo.InvariantCulture, "net.pipe://localhost/{0}", context.Id)), address);
+            var service = new DriverProcessService(context, host);
+            try
+            {
+                service.Start();
+            }
+            catch (Exception e)
+            {
+                context.Log.LogError("The driver process service can't open at {0}: {1}", address, e);
+                Console.Error.WriteLine(string.Format(CultureInfo.InvariantCulture, "The driver process service can't open at {0}: {1}", address, e.Message));
+                return false;
+            }
+            using (host)
+            using (service)
+            {
+                while (service.IsAlive())
+                    Thread.Sleep(1000);
+            }
+            return true;
         }
 
         public static DriverProcessArguments ParseArguments(string[] args)
