@@ -1,5 +1,6 @@
 // Example for part 059 (no part calls it): starts the REST stand-in on 127.0.0.1 with one plug-in item and one monitor,
-// then runs the client's jobs through ConfigRestApiClientFactory: read the item, read the monitor, rename it, delete the item.
+// then runs the client's jobs through ConfigRestApiClientFactory: read the item, read the monitor, rename it, delete the item
+// and read it again (404 expected: exit 0; any other API error: exit 1).
 // usage: ConfigRestApiExample <port> <server token> <client token> <monitor name>
 using System;
 using VideoOS.EventServer.Common.ConfigRestApi.Client;
@@ -27,7 +28,14 @@ internal static class Program
                 Console.WriteLine("monitor: " + client.GetmonitorsByIdAsync(monitor, "a,b").Result.Data.Name);
                 Console.WriteLine("renamed: " + client.PutmonitorsByIdAsync(monitor, new Monitors { Name = args[3] }).Result.Data.Name);
                 Console.WriteLine("delete: " + client.DeletemipKindsByIdmipItemsAsync(kind, item).Result.State);
-                Console.WriteLine("item again: " + client.GetOnemipItemsInAmipKindsAsync(kind, item).Result.Data);
+                try
+                {
+                    Console.WriteLine("item again: " + client.GetOnemipItemsInAmipKindsAsync(kind, item).Result.Data);
+                }
+                catch (AggregateException ex) when (ex.InnerException is ApiException api && api.StatusCode == 404)
+                {
+                    Console.WriteLine("item again: 404, deleted"); // the answer expected after the delete
+                }
             }
             catch (AggregateException ex) when (ex.InnerException is ApiException api)
             {
