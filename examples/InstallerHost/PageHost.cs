@@ -8,6 +8,8 @@ using VideoOS.Installer.Common;
 using VideoOS.Installer.Interfaces;
 using VideoOS.Installer.Interfaces.Content;
 using VideoOS.Installer.UI.Framework;
+using VideoOS.Installer.UI.Framework.IISSetup;
+using VideoOS.Server.Admin.Utilities;
 
 namespace InstallerHost
 {
@@ -44,6 +46,14 @@ namespace InstallerHost
             string noActions = Environment.GetEnvironmentVariable("INSTALLERHOST_NO_ACTIONS");
             var actions = types.Where(t => typeof(PageSetupActionsBase).IsAssignableFrom(t))
                 .Select(t => (PageSetupActionsBase)Activator.CreateInstance(t)).Where(a => a.PageName != noActions).ToList();
+            if (actions.Any(a => a is IISSetupPageActions))
+            {
+                // Before the IIS page the installer reads the machine's IIS web sites (here: the IIS stand-in's).
+                IISSetupPageActions.InstalledWebsites.Clear();
+                IISSetupPageActions.InstalledWebsites.AddRange(IisHelper.GetIisWebsites(null).Select(site => new SiteInfo(site.Id, site.Name, "*", site.HttpPort, site.HttpsPort,
+                    (int)(site.Status == IisWebsiteStatus.Running ? SiteObjectState.Started : site.Status == IisWebsiteStatus.Stopped ? SiteObjectState.Stopped : SiteObjectState.Unknown))));
+                Console.WriteLine("IIS web sites: {0}", string.Join("; ", IISSetupPageActions.InstalledWebsites));
+            }
             var pages = new List<IWizardPage>();
             foreach (var type in types.Where(t => typeof(IWizardPageProvider).IsAssignableFrom(t)))
             {

@@ -6,7 +6,9 @@
 //   pages:     for a page provider: asks its warning-page subscribers, then opens the installer wizard with its pages
 //              and page actions and goes Next through them (WinForms: needs a display, e.g. Xvfb); -t Page1,Page2 adds
 //              pages the installer creates by type name (plug-ins without a page provider)
-// Usage: InstallerHost <plugin.dll> <validate|install|uninstall|pages> [package.msi] [NAME=VALUE ...] [-g NAME=VALUE ...] [-t TypeName]
+//   license:   the licence step: creates the plug-in's licence provider (LicenseProviderBase), makes it the installer's
+//              one and checks the licence file given through InstallerManager.RunCheckLicense; prints the status
+// Usage: InstallerHost <plugin.dll> <validate|install|uninstall|pages|license> [package.msi|licence file] [NAME=VALUE ...] [-g NAME=VALUE ...] [-t TypeName]
 //   NAME=VALUE  a package parameter handed to the task; -g NAME=VALUE  a global installer value (GlobalData).
 using System;
 using System.Collections.Generic;
@@ -17,6 +19,7 @@ using VideoOS.Installer.Common;
 using VideoOS.Installer.Interfaces;
 using VideoOS.Installer.Logging;
 using VideoOS.Installer.MSI;
+using VideoOS.Installer.Manager;
 
 namespace InstallerHost
 {
@@ -26,7 +29,7 @@ namespace InstallerHost
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("Usage: InstallerHost <plugin.dll> <validate|install|uninstall|pages> [package.msi] [NAME=VALUE ...] [-g NAME=VALUE ...] [-t TypeName]");
+                Console.Error.WriteLine("Usage: InstallerHost <plugin.dll> <validate|install|uninstall|pages|license> [package.msi|licence file] [NAME=VALUE ...] [-g NAME=VALUE ...] [-t TypeName]");
                 return 2;
             }
             string step = args[1].ToLowerInvariant();
@@ -59,10 +62,21 @@ namespace InstallerHost
                 }
             }
 
+            // The plug-in's own references (e.g. the reader of its typed resources) are looked up beside it, as the installer loads them.
+            string pluginFolder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = Path.Combine(pluginFolder, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             Assembly plugin = Assembly.LoadFrom(Path.GetFullPath(args[0]));
             if (step == "pages")
             {
                 return PageHost.Run(plugin, typeName);
+            }
+            if (step == "license")
+            {
+                return CheckLicense(plugin, package);
             }
             var adapters = plugin.GetTypes().Where(t => !t.IsAbstract && typeof(IInstallationAdapter).IsAssignableFrom(t)).ToList();
             bool uninstall = step == "uninstall";
@@ -96,7 +110,8 @@ namespace InstallerHost
                 bool finalizeMode = GlobalData.GetValueAsBoolean("FINALIZE-MODE");
                 bool hardwareMode = GlobalData.GetValueAsBoolean("HARDWARE-MANUFACTURER-MODE");
                 Console.WriteLine("RunInFinalizeMode={0} RunInHardwareManufacturerMode={1}", task.RunInFinalizeMode, task.RunInHardwareManufacturerMode);
-                if ((finalizeMode && !task.RunInFinalizeMode) || (hardwareMode && !task.RunInHardwareManufacturerMode))
+                // The modes tell which install tasks run; an uninstaller task runs in any mode (116's adds KEEPDATA in hardware mode).
+                if (!uninstall && ((finalizeMode && !task.RunInFinalizeMode) || (hardwareMode && !task.RunInHardwareManufacturerMode)))
                 {
                     Console.WriteLine("Run: skipped in this mode");
                 }
@@ -112,6 +127,27 @@ namespace InstallerHost
             }
             Console.WriteLine("Done.");
             return 0;
+        }
+
+        /// <summary>The installer's licence step with the plug-in's licence provider (none in the plug-in: none configured).</summary>
+        private static int CheckLicense(Assembly plugin, string license)
+        {
+            Type type = plugin.GetTypes().FirstOrDefault(t => !t.IsAbstract && typeof(LicenseProviderBase).IsAssignableFrom(t));
+            InstallerManager.Instance.LicenseProvider = type == null ? null : (LicenseProviderBase)Activator.CreateInstance(type);
+            string licenseType = InstallerManager.Instance.InstallerConfig.LicenseProvider.Type.ToString();
+            Console.WriteLine("Licence provider {0}; {1}: {2}", type?.FullName ?? "(none)", licenseType, license);
+            try
+            {
+                InstallerManager.Instance.RunCheckLicense(license, licenseType, null);
+                GlobalData.TryGetValue("LICENSE-DISPLAYNAME", out string displayName);
+                Console.WriteLine("Licence status: Success ({0})", displayName);
+                return 0;
+            }
+            catch (LicenseCheckException ex)
+            {
+                Console.WriteLine("Licence status: {0}", ex.LicenseMessage);
+                return 1;
+            }
         }
     }
 }
