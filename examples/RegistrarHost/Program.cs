@@ -61,8 +61,11 @@ namespace RegistrarHost
                     status = Run(setServer.Initialize(logger), setServer.PreExecute, () => setServer.SetManagementServer(new Uri(args[3])), setServer.PostExecute);
                     break;
                 case "cleanup":
+                    var initialize = registrar.GetType().GetMethod("Initialize", new[] { typeof(ILogger) });
                     var cleanup = registrar.GetType().GetMethod("CleanUp", Type.EmptyTypes);
-                    status = (Status)cleanup.Invoke(registrar, null);
+                    status = (Status)initialize.Invoke(registrar, new object[] { logger });
+                    if (status.StatusCode.IsSuccess())
+                        status = (Status)cleanup.Invoke(registrar, null);
                     break;
                 default:
                     Console.Error.WriteLine(Usage);

@@ -185,6 +185,7 @@ namespace VideoOS.CertificateRegistration.Common
     /// <summary>
     /// Registers the server as a client of the identity provider: a new client secret is made and handed over through
     /// the secret provider's temporary secret, and the registration is written to the server's configuration.
+    /// The stand-in contacts no identity server (its callers' IIS registrations do, through IdpRegistrationClient).
     /// </summary>
     public abstract partial class ClientEndpointRegistrarBase : WindowsServiceConfiguratorBase, IClientRegistrationV2, IClientCleanup
     {
@@ -224,7 +225,7 @@ namespace VideoOS.CertificateRegistration.Common
             _secretProvider?.WriteTempSecret(secret, null);
             if (!_parametersHandler.WriteRegistrationParameters(parameters))
                 return Status.ErrorStatus(StatusCode.FilesAccessError, "The registration could not be written");
-            Logger?.LogInfo($"Client {parameters.ClientId} ({GetAccountUser()}) registered at {authorizationService}");
+            Logger?.LogInfo($"Client {parameters.ClientId} ({GetAccountUser()}): registration for {authorizationService} written to the configuration, new secret stored locally (no identity server contacted)");
             return Status.SuccessStatus();
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the server configurator's registrar framework (base classes the registrar plug-ins derive from).
 // It does the host-side part only: keeps the logger, stops the server's Windows service before a step and starts
-// it again after, and turns exceptions into logged statuses. The plug-ins' own overrides do the work.
+// it again after (where the platform has no service control, e.g. Mono on Linux, it logs that and goes on),
+// and turns exceptions into logged statuses. The plug-ins' own overrides do the work.
 using System;
 using System.ServiceProcess;
 using VideoOS.Common.EnvironmentServices;
@@ -81,7 +82,13 @@ namespace VideoOS.CertificateRegistration.Common
                 Logger?.LogInfo($"Service '{ServiceName}' stopped");
                 return Status.SuccessStatus();
             }
-            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException || ex is NotImplementedException)
+            catch (Exception ex) when (ex is NotImplementedException || ex is PlatformNotSupportedException)
+            {
+                // Service control is Windows' part; where the platform has none, the step goes on without it.
+                Logger?.LogWarning($"Service '{ServiceName}' not stopped: no service control here ({ex.Message})");
+                return Status.SuccessStatus();
+            }
+            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException)
             {
                 throw new ServiceConfigurationException($"Could not stop service '{ServiceName}'", ex);
             }
@@ -102,7 +109,13 @@ namespace VideoOS.CertificateRegistration.Common
                 Logger?.LogInfo($"Service '{ServiceName}' started");
                 return Status.SuccessStatus();
             }
-            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException || ex is NotImplementedException)
+            catch (Exception ex) when (ex is NotImplementedException || ex is PlatformNotSupportedException)
+            {
+                // Service control is Windows' part; where the platform has none, the step goes on without it.
+                Logger?.LogWarning($"Service '{ServiceName}' not started: no service control here ({ex.Message})");
+                return Status.SuccessStatus();
+            }
+            catch (Exception ex) when (ex is InvalidOperationException || ex is System.ServiceProcess.TimeoutException)
             {
                 throw new ServiceConfigurationException($"Could not start service '{ServiceName}'", ex);
             }
