@@ -19,6 +19,35 @@ namespace VideoOS.Mobile.TwoStepsVerification.EMailProvider
             // culture.
             Localization.Culture = Thread.CurrentThread.CurrentUICulture;
             InitializeComponent();
+            DataContextChanged += (s, e) =>
+            {
+                if (e.OldValue is SettingsUserControlViewModel old) old.PropertyChanged -= ViewModel_PropertyChanged;
+                FillPassword();
+            };
+        }
+
+        private SettingsUserControlViewModel ViewModel => DataContext as SettingsUserControlViewModel;
+
+        /// <summary>
+        /// A PasswordBox cannot be bound, so the box is filled from the view model here, when the
+        /// DataContext is set and when the view model's Password changes (FillData, ClearData).
+        /// </summary>
+        private void FillPassword()
+        {
+            if (ViewModel == null) return;
+            ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+            ViewModel.PropertyChanged += ViewModel_PropertyChanged;
+            if (pbPassword.Password != (ViewModel.Password ?? string.Empty)) pbPassword.Password = ViewModel.Password ?? string.Empty;
+        }
+
+        private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(SettingsUserControlViewModel.Password)) FillPassword();
+        }
+
+        private void pbPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (ViewModel != null && ViewModel.Password != pbPassword.Password) ViewModel.Password = pbPassword.Password;
         }
 
         /// <summary>
