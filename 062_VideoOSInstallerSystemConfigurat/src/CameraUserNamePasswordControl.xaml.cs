@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace VideoOS.Installer.SystemConfigurationPlugin
@@ -11,6 +12,29 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
         public CameraUserNamePasswordControl()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A PasswordBox cannot be bound: each row's box is filled from the row's Password when it
+        /// appears, and every change is handed back to the row as a new SecureString.
+        /// </summary>
+        private void RowPassword_Loaded(object sender, RoutedEventArgs e)
+        {
+            var box = (PasswordBox)sender;
+            if (box.DataContext is IUserInformation user && user.Password != null)
+            {
+                box.Password = user.Password.ConvertToUnsecureString();
+            }
+        }
+
+        private void RowPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var box = (PasswordBox)sender;
+            if (box.DataContext is IUserInformation user)
+            {
+                user.Password?.Dispose();
+                user.Password = box.SecurePassword;
+            }
         }
     }
 }
