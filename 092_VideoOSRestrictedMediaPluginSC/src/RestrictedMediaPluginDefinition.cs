@@ -1,13 +1,14 @@
 using System;
+using System.Collections.Generic;
 using Calbevia.Build.Info_VideoOS.RestrictedMedia.Plugin.SC;
 using VideoOS.Platform;
+using VideoOS.Platform.Client;
 
 namespace VideoOS.RestrictedMedia.Plugin.SC
 {
     /// <summary>
-    /// The restricted media plug-in as the desktop client loads it. Its dialogs
-    /// (Views.RestrictedMediaListView, RestrictedMediaCreateOrEditView, RestrictedMediaProgressView,
-    /// RestrictedMediaRemoveLiveMessageBoxView) are opened with their view models.
+    /// The restricted media plug-in as the desktop client loads it. Its toolbar button opens
+    /// Views.RestrictedMediaListView, which opens the create/edit, progress and remove-live dialogs.
     /// </summary>
     public class RestrictedMediaPluginDefinition : PluginDefinition
     {
@@ -18,6 +19,10 @@ namespace VideoOS.RestrictedMedia.Plugin.SC
         public override string Name => "Restricted media";
 
         public override string VersionString => BuildMetadata.Version.ToString();
+
+        /// <summary>The toolbar button through which the client opens the restriction list.</summary>
+        public override List<ViewItemToolbarPlugin> ViewItemToolbarPlugins { get; } =
+            new List<ViewItemToolbarPlugin> { new RestrictedMediaToolbarPlugin() };
 
         public override void Close()
         {

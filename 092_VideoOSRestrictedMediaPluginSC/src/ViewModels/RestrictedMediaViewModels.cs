@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -66,6 +67,8 @@ namespace VideoOS.RestrictedMedia.Plugin.SC.ViewModels
         private DeviceModel _selectedCamera;
         private DateTime _startTime;
         private DateTime _endTime;
+        private string _headline;
+        private RestrictedMediaValidationState _validationState;
 
         public RestrictedMediaCreateEditViewModelBase(RestrictedMediaMode mode, ICommand restrictedMediaCommand, ICommand restrictedMediaDoActionCommand)
         {
@@ -80,18 +83,164 @@ namespace VideoOS.RestrictedMedia.Plugin.SC.ViewModels
         public DeviceModel SelectedCamera { get => _selectedCamera; set => Set(ref _selectedCamera, value); }
         public DateTime StartTime { get => _startTime; set => Set(ref _startTime, value); }
         public DateTime EndTime { get => _endTime; set => Set(ref _endTime, value); }
+        public string Headline { get => _headline; set => Set(ref _headline, value); }
+        public ObservableCollection<DeviceModel> Cameras { get; } = new ObservableCollection<DeviceModel>();
+        public RestrictedMediaValidationState ValidationState { get => _validationState; set => Set(ref _validationState, value); }
     }
 
-    /// <summary>The list dialog's restrictions and its command ("help").</summary>
+    /// <summary>
+    /// What the list needs from the client's windows: the create/edit and progress dialogs, and the
+    /// remove-live question (null when cancelled, else whether a playback restriction is to be kept).
+    /// </summary>
+    public interface IRestrictedMediaDialogs
+    {
+        void ShowCreateOrEdit(RestrictedMediaCreateEditViewModelBase viewModel);
+        void ShowProgress(RestrictedMediaProgressViewModel viewModel);
+        bool? ShowRemoveLive(DateTime startTime);
+    }
+
+    /// <summary>
+    /// The list dialog: the restrictions in the store, its "help" command, and create, edit and
+    /// remove, each applied to the store through the progress dialog.
+    /// </summary>
     public class RestrictedMediaListViewModel : RestrictedMediaViewModelBase
     {
-        public RestrictedMediaListViewModel(RestrictedMediaCommand restrictedMediaListCommand)
+        private readonly RestrictedMediaStore _store;
+        private readonly IRestrictedMediaDialogs _dialogs;
+
+        public RestrictedMediaListViewModel(RestrictedMediaCommand restrictedMediaListCommand, RestrictedMediaStore store, IRestrictedMediaDialogs dialogs)
         {
             RestrictedMediaListCommand = restrictedMediaListCommand;
+            _store = store;
+            _dialogs = dialogs;
+            CreatePlaybackCommand = new RestrictedMediaCommand(_ => OpenCreateOrEdit(RestrictedMediaMode.CreatePlayback, null));
+            CreateLiveCommand = new RestrictedMediaCommand(_ => OpenCreateOrEdit(RestrictedMediaMode.CreateLive, null));
+            EditCommand = new RestrictedMediaCommand(p => OpenCreateOrEdit(((RestrictedMediaModel)p).IsLive ? RestrictedMediaMode.EditLive : RestrictedMediaMode.EditPlayback, (RestrictedMediaModel)p));
+            RemoveCommand = new RestrictedMediaCommand(p => Remove((RestrictedMediaModel)p));
+            Refresh();
         }
 
         public RestrictedMediaCommand RestrictedMediaListCommand { get; }
+        public RestrictedMediaCommand CreatePlaybackCommand { get; }
+        public RestrictedMediaCommand CreateLiveCommand { get; }
+        public RestrictedMediaCommand EditCommand { get; }
+        public RestrictedMediaCommand RemoveCommand { get; }
         public ObservableCollection<IRestrictedMediaModel> RestrictedMediaItems { get; } = new ObservableCollection<IRestrictedMediaModel>();
+
+        private void Refresh()
+        {
+            RestrictedMediaItems.Clear();
+            foreach (var model in _store.GetRestrictions())
+            {
+                RestrictedMediaItems.Add(model);
+            }
+        }
+
+        /// <summary>A new restriction starts at the current time (playback: the last hour); an edited one shows its own values.</summary>
+        private void OpenCreateOrEdit(RestrictedMediaMode mode, RestrictedMediaModel existing)
+        {
+            RestrictedMediaCreateEditViewModelBase viewModel = null;
+            viewModel = new RestrictedMediaCreateEditViewModelBase(mode, RestrictedMediaListCommand, new RestrictedMediaCommand(_ => DoAction(viewModel, existing)));
+            foreach (var camera in _store.GetCameras())
+            {
+                viewModel.Cameras.Add(camera);
+            }
+
+            var now = DateTime.UtcNow;
+            viewModel.StartTime = existing?.StartTime ?? (mode == RestrictedMediaMode.CreateLive ? now : now.AddHours(-1));
+            viewModel.EndTime = existing?.EndTime ?? now;
+            viewModel.Headline = existing?.Headline;
+            viewModel.SelectedCamera = existing == null ? null : viewModel.Cameras.FirstOrDefault(c => existing.Cameras.Any(x => x.Id == c.Id));
+            _dialogs.ShowCreateOrEdit(viewModel);
+        }
+
+        private static RestrictedMediaValidationState Validate(RestrictedMediaCreateEditViewModelBase viewModel, bool isLive)
+        {
+            if (viewModel.SelectedCamera == null || (!isLive && viewModel.EndTime <= viewModel.StartTime))
+            {
+                return RestrictedMediaValidationState.Error;
+            }
+            return RestrictedMediaValidationState.Ok;
+        }
+
+        private void DoAction(RestrictedMediaCreateEditViewModelBase viewModel, RestrictedMediaModel existing)
+        {
+            var isLive = existing?.IsLive ?? viewModel.RestrictedMediaViewModelMode == RestrictedMediaMode.CreateLive;
+            viewModel.ValidationState = Validate(viewModel, isLive);
+            if (viewModel.ValidationState != RestrictedMediaValidationState.Ok)
+            {
+                return;
+            }
+
+            var model = new RestrictedMediaModel
+            {
+                Id = existing?.Id ?? Guid.NewGuid(),
+                CreatedAt = existing?.CreatedAt ?? DateTime.UtcNow,
+                IsLive = isLive,
+                Headline = viewModel.Headline,
+                StartTime = viewModel.StartTime,
+                EndTime = isLive ? DateTime.MaxValue : viewModel.EndTime,
+                Cameras = { viewModel.SelectedCamera }
+            };
+            RunWithProgress(viewModel.RestrictedMediaViewModelMode, model, _store.Save);
+            viewModel.FlowCompleted = true;
+            viewModel.Close?.Invoke();
+        }
+
+        /// <summary>A live restriction asks first, and may leave a playback restriction from its start until now.</summary>
+        private void Remove(RestrictedMediaModel model)
+        {
+            if (!model.IsLive)
+            {
+                RunWithProgress(RestrictedMediaMode.RemovePlayback, model, _store.Remove);
+                return;
+            }
+
+            var createPlayback = _dialogs.ShowRemoveLive(model.StartTime);
+            if (createPlayback == null)
+            {
+                return;
+            }
+
+            RunWithProgress(RestrictedMediaMode.RemoveLive, model, m =>
+            {
+                _store.Remove(m);
+                if (createPlayback.Value)
+                {
+                    _store.Save(new RestrictedMediaModel
+                    {
+                        Id = Guid.NewGuid(), CreatedAt = DateTime.UtcNow, Headline = m.Headline,
+                        StartTime = m.StartTime, EndTime = DateTime.UtcNow, Cameras = m.Cameras
+                    });
+                }
+            });
+        }
+
+        /// <summary>The progress dialog runs the action once it shows; the list is read again afterwards.</summary>
+        private void RunWithProgress(RestrictedMediaMode mode, RestrictedMediaModel model, Action<RestrictedMediaModel> action)
+        {
+            RestrictedMediaProgressViewModel progress = null;
+            progress = new RestrictedMediaProgressViewModel(mode, new RestrictedMediaAsyncCommand(_ =>
+            {
+                var line = new RestrictedMediaProgressItem { Name = string.IsNullOrEmpty(model.Headline) ? model.CameraNames : model.Headline };
+                try
+                {
+                    action(model);
+                    line.Status = Result.Success;
+                }
+                catch (Exception ex)
+                {
+                    line.Status = Result.Error;
+                    line.Message = ex.Message;
+                    progress.AutoExpandProgressDetails = true;
+                }
+                progress.ProgressItems.Add(line);
+                progress.Progress = 100;
+                return Task.CompletedTask;
+            }));
+            _dialogs.ShowProgress(progress);
+            Refresh();
+        }
     }
 
     /// <summary>One camera's line in the progress details.</summary>
