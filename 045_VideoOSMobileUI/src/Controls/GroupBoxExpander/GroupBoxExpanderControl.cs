@@ -2,6 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
+// The control's template lives in Themes/Generic.xaml of this assembly.
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
+
 namespace VideoOS.Mobile.UI.Controls.GroupBoxExpander
 {
     public class GroupBoxExpanderControl : ContentControl
@@ -14,6 +17,11 @@ namespace VideoOS.Mobile.UI.Controls.GroupBoxExpander
 
         private ContentPresenter _presenter;
         private GroupBox _mainGroupBox;
+
+        static GroupBoxExpanderControl()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(GroupBoxExpanderControl), new FrameworkPropertyMetadata(typeof(GroupBoxExpanderControl)));
+        }
 
         /// <summary>
         /// Either template part may be absent. The fields are then null, and brush and visibility
