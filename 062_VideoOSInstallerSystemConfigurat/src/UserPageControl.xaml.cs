@@ -23,5 +23,21 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
         public System.Windows.Controls.PasswordBox PasswordBox => UserPasswordBox;
 
         public System.Windows.Controls.PasswordBox PasswordRepeatBox => UserPasswordRepeatBox;
+
+        /// <summary>
+        /// Hands the typed user to the view model; a Windows user has no picked identity here (the
+        /// account picker behind the "..." button is not joined).
+        /// </summary>
+        private void AddButton_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (DataContext is UserPageViewModel viewModel &&
+                viewModel.AddUser((UserPageViewModel.UserType)((ComboBoxItem)UserTypeComboBox.SelectedItem).Tag, UserNameBox._userNameTextBox.Text,
+                                  UserPasswordBox.SecurePassword, UserPasswordRepeatBox.SecurePassword, roleComboBox.SelectedItem as string, null))
+            {
+                UserNameBox._userNameTextBox.Clear();
+                UserPasswordBox.Clear();
+                UserPasswordRepeatBox.Clear();
+            }
+        }
     }
 }
