@@ -88,6 +88,9 @@ namespace VideoOS.Common.Integration
                 ["AppBit64"] = "(64-bit)",
                 ["FailoverManagementServerInstallDirectory"] = "Management Server Failover",
                 ["SupportUrl"] = "https://localhost/support/",
+                ["HealthcareApplicationFullName"] = "VideoOS Healthcare",
+                ["HealthcareApplicationShortName"] = "Healthcare",
+                ["HospitalAssistBundleName"] = "Hospital Assist",
             };
 
         public string LookupResourceString(string name)

@@ -69,6 +69,7 @@ namespace VideoOS.Verticals.Healthcare.MC.Tests
             var nodes = definition.ItemNodes;
             Assert.Equal(3, nodes.Count); // the bundle, blurring and sticky notes; fall detection is hidden
             Assert.Equal(new Guid("bdb424a4-ff74-4516-8690-626974d79449"), nodes[0].Kind);
+            Assert.Equal(("VideoOS Healthcare", "Healthcare", "Hospital Assist"), (definition.Name, definition.SharedNodeName, nodes[0].NodeName));
             Assert.All(nodes.Skip(1), n => Assert.Equal(new[] { "GENERIC_WRITE", "GENERIC_READ" }, n.SecurityActions.Select(a => a.Key)));
 
             var report = nodes[0].ItemManager.GetConfigurationReportProperties(null);
