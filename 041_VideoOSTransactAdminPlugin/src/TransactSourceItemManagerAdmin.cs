@@ -382,11 +382,16 @@ namespace VideoOS.Transact.AdminPlugin
         }
 
         /// <summary>
-        /// On a service error an empty map is cached, so every source then shows the
+        /// On a service error, or with no client, an empty map is cached, so every source then shows the
         /// unknown-connector text instead of retrying for each row.
         /// </summary>
         private async Task GetConnectorsAsync()
         {
+            if (_adminClient == null)
+            {
+                _connectorNames = new Dictionary<Guid, string>();
+                return;
+            }
             try
             {
                 var connectors = await _adminClient.GetAvailableConnectorsAsync(new GetAvailableConnectorsParameters()).ConfigureAwait(false);

@@ -102,6 +102,25 @@ namespace VideoOS.Transact.AdminPlugin.Tests
         }
 
         [Fact]
+        public void WithoutARegisteredServerTheGridShowsStoredSourcesAndNoMenus()
+        {
+            var registered = Configuration.Instance;
+            Configuration.Instance = new Configuration();
+            try
+            {
+                var source = Source("Till " + Guid.NewGuid());
+                var plugin = Start();
+                var manager = plugin.ItemNodes[0].ItemManager;
+                var item = manager.GetItems().Single(i => i.FQID.ObjectId == source.FQID.ObjectId);
+                Assert.Equal(new object[] { true, source.Name, "Unknown connector" }, manager.GetItemSummary(item));
+                Assert.Empty(manager.GetContextMenu(null));
+                Assert.Empty(manager.GetContextMenu(item));
+                plugin.Close();
+            }
+            finally { Configuration.Instance = registered; }
+        }
+
+        [Fact]
         public void DefinitionIsCreatedNamedAndListsTheSourcesUsingIt()
         {
             var plugin = Start();
