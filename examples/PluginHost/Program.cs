@@ -3,6 +3,7 @@
 //   [--logserver <uri>] [--listen <port> --token <token>] [--answer yes|no]
 //   [--add "control=value;..."]... [--edit "item name;control=value;..."]... [--delete <item name>]... [--trigger <seconds>]
 //   [--system "Kind;name"]... [--winservice <service.exe>] [--overview "node;control=value;...;button"] [--action2 "action;names;names"] [--wait <seconds>]
+//   [--background start] [--event <name>]
 using System;
 using System.IO;
 using System.Linq;
@@ -100,10 +101,28 @@ namespace PluginHost
             foreach (var o in plugin.OptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
             foreach (var l in plugin.PluginLicenseRequest) Console.WriteLine($"  licence request: {l.Name} type {l.LicenseType}");
 
+            // Background plug-ins meant for this environment: --background start starts them at its place among the options and
+            // keeps them running until the plug-in closes; without it they are started and stopped once, after the options.
+            var running = new System.Collections.Generic.List<VideoOS.Platform.Background.BackgroundPlugin>();
+            var keep = options.Any(o => o.Item1 == "--background");
+            void StartBackground()
+            {
+                foreach (var background in plugin.BackgroundPlugins)
+                {
+                    var runs = background.TargetEnvironments.Contains(env);
+                    Console.WriteLine($"  background plug-in: {background.Name} ({background.Id}) targets {string.Join(",", background.TargetEnvironments)}{(runs ? (keep ? ", running" : ", run once") : ", not run here")}");
+                    if (!runs) continue;
+                    background.Init();
+                    running.Add(background);
+                }
+            }
+            void CloseBackground() => running.ForEach(b => b.Close());
+
             // Admin client edits and rule engine runs, in the order given.
             var firstNode = plugin.ItemNodes.FirstOrDefault();
             foreach (var option in options)
             {
+                if (option.Item1 == "--background") { StartBackground(); continue; }
                 if (option.Item1 == "--add" || option.Item1 == "--edit") AdminClient.Edit(firstNode, option.Item2, option.Item1 == "--add");
                 else if (option.Item1 == "--delete") AdminClient.Delete(firstNode, option.Item2);
                 else if (option.Item1 == "--trigger") AdminClient.Trigger(plugin, int.Parse(option.Item2));
@@ -113,14 +132,10 @@ namespace PluginHost
                     Console.WriteLine($"    item: {item.Name} {string.Join(" ", item.Properties.Where(p => p.Key != "Name").Select(p => p.Key + "=" + p.Value))}");
             }
 
-            // Background plug-ins meant for this environment are started and stopped once.
-            foreach (var background in plugin.BackgroundPlugins)
+            if (!keep)
             {
-                var runs = background.TargetEnvironments.Contains(env);
-                Console.WriteLine($"  background plug-in: {background.Name} ({background.Id}) targets {string.Join(",", background.TargetEnvironments)}{(runs ? ", run once" : ", not run here")}");
-                if (!runs) continue;
-                background.Init();
-                background.Close();
+                StartBackground();
+                CloseBackground();
             }
 
             if (send != null)
@@ -129,6 +144,7 @@ namespace PluginHost
                 Console.WriteLine($"  sent {send}: {answers.Count} answer(s) {string.Join(", ", answers)}");
             }
 
+            if (keep) CloseBackground();
             plugin.Close();
             Console.WriteLine("Closed " + plugin.Name);
         }
