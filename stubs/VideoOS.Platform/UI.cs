@@ -36,10 +36,15 @@ namespace VideoOS.Platform.UI
             // The pick is kept here: Mono's tree view forgets its selected node when the dialog closes.
             _tree.AfterSelect += (s, e) => { _selected = e.Node?.Tag as Item; SelectedItemsChanged?.Invoke(this, EventArgs.Empty); };
         }
-        public Guid KindFilter { get; set; }
+        /// <summary>The kinds that can be picked; empty: every kind.</summary>
+        public List<Guid> KindFilter { get; set; } = new List<Guid>();
+        public Guid KindSelected { get; set; }
+        public bool KindUserSelectable { get; set; }
+        public bool CategoryUserSelectable { get; set; }
         public Admin.Category CategoryFilter { get; set; }
         public bool ShowDisabledItems { get; set; }
         public bool SingleSelect { get; set; } = true;
+        public void Init() => Fill();
         public List<Item> ItemsToSelectFrom { get => _items; set { _items = value ?? new List<Item>(); Fill(); } }
         private List<Item> _items = new List<Item>();
         private Item _selected;
@@ -66,7 +71,7 @@ namespace VideoOS.Platform.UI
             var args = new ItemPickerForm.IsItemVisibleEventArgs(item);
             IsItemVisibleEvent?.Invoke(args);
             if (!args.Visible) return;
-            if (KindFilter != Guid.Empty && item.FQID.Kind != KindFilter && item.FQID.FolderType == FolderType.No) return;
+            if (KindFilter.Count > 0 && !KindFilter.Contains(item.FQID.Kind) && item.FQID.FolderType == FolderType.No) return;
             var node = nodes.Add(item.Name);
             node.Tag = item;
             foreach (var child in item.GetChildren()) Add(node.Nodes, child);
@@ -86,7 +91,7 @@ namespace VideoOS.Platform.UI
             _picker.IsItemVisibleEvent += e => IsItemVisibleEvent?.Invoke(e);
             _picker.SelectedItemsChanged += (s, e) => { if (AutoAccept && SelectedItem != null) DialogResult = System.Windows.Forms.DialogResult.OK; };
         }
-        public Guid KindFilter { get => _picker.KindFilter; set => _picker.KindFilter = value; }
+        public Guid KindFilter { get => _picker.KindFilter.FirstOrDefault(); set => _picker.KindFilter = value == Guid.Empty ? new List<Guid>() : new List<Guid> { value }; }
         public Admin.Category CategoryFilter { get => _picker.CategoryFilter; set => _picker.CategoryFilter = value; }
         public bool AutoAccept { get; set; }
         public bool ShowDisabledItems { get => _picker.ShowDisabledItems; set => _picker.ShowDisabledItems = value; }
