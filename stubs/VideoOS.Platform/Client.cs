@@ -27,7 +27,14 @@ namespace VideoOS.Platform
         /// <summary>Called by the host when it opens an image viewer.</summary>
         public void OnNewImageViewerControl(ImageViewerAddOn addOn) => NewImageViewerControlEvent?.Invoke(addOn);
 
-        public void RegisterUIControlForAutoTheming(object control) { }
+        /// <summary>Gives a WinForms control and its children the current theme's colours.</summary>
+        public void RegisterUIControlForAutoTheming(object control)
+        {
+            if (!(control is System.Windows.Forms.Control winForms)) return;
+            winForms.BackColor = Theme.BackgroundColor;
+            winForms.ForeColor = Theme.TextColor;
+            foreach (System.Windows.Forms.Control child in winForms.Controls) RegisterUIControlForAutoTheming(child);
+        }
         public void ShowHelp(System.Windows.Forms.Control control, string topicId) { }
         public void ShowHelp(System.Windows.Forms.Control control, int topicId) { }
 
