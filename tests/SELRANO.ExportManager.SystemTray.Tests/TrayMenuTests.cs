@@ -14,7 +14,7 @@ namespace SELRANO.ExportManager.SystemTray.Tests
     /// </summary>
     public class TrayMenuTests
     {
-        private static readonly Type Icon = Assembly.Load("SELRANO.ExportManager.SystemTray").GetType("SELRANO.ExportManager.SystemTray.ExportManagerServerManagerIcon");
+        private static readonly Type Icon = Assembly.Load("ER.SmartExportManager.SystemTray").GetType("SELRANO.ExportManager.SystemTray.ExportManagerServerManagerIcon");
 
         private static void Call(string method) => Icon.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
@@ -24,10 +24,12 @@ namespace SELRANO.ExportManager.SystemTray.Tests
             string folder = (string)Icon.GetProperty("AssemblyDirectory").GetValue(null);
             string log = Path.Combine(Path.GetTempPath(), "tray-037-" + Guid.NewGuid().ToString("N") + ".log");
             string helper = Path.Combine(folder, "Smart Export Service Manager.exe"), dataManager = Path.Combine(folder, "Smart Export Data Manager.exe");
-            Call("StartService"); // no helper installed: the code gives up silently
+            Call("StartService"); // the built helper: it cannot control the service here and ends with its error
+            string[] programs = { helper, dataManager };
+            byte[][] built = programs.Select(p => File.Exists(p) ? File.ReadAllBytes(p) : null).ToArray();
             try
             {
-                foreach (string program in new[] { helper, dataManager })
+                foreach (string program in programs)
                 {
                     File.WriteAllText(program, "#!/bin/sh\necho \"$(basename \"$0\") $*\" >> '" + log + "'\n");
                     Process.Start("chmod", "+x '" + program + "'").WaitForExit();
@@ -44,8 +46,13 @@ namespace SELRANO.ExportManager.SystemTray.Tests
             }
             finally
             {
-                File.Delete(helper);
-                File.Delete(dataManager);
+                for (int i = 0; i < programs.Length; i++)
+                {
+                    if (built[i] != null)
+                        File.WriteAllBytes(programs[i], built[i]);
+                    else
+                        File.Delete(programs[i]);
+                }
                 File.Delete(log);
             }
         }
