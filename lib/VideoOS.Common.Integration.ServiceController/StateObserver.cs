@@ -8,7 +8,8 @@ namespace VideoOS.Common.Integration.ServiceController
     /// types and keeps <see cref="CachedState"/> up to date. A changed state raises
     /// <see cref="StateUpdated"/>; losing the service (any remoting or socket failure) empties the
     /// cache once and raises <see cref="StateInvalidated"/>. Every poll raises <see cref="TimerTick"/> first.
-    /// Events are raised on a thread-pool thread.
+    /// Events are raised on the synchronization context of the thread that called <see cref="Start"/>
+    /// (a tray's UI thread, which may set its icon), in order; without one, on the polling thread.
     /// </summary>
     public class StateObserver : IDisposable
     {
@@ -16,6 +17,7 @@ namespace VideoOS.Common.Integration.ServiceController
         private readonly object _pollLock = new object();
         private Timer _timer;
         private bool _invalid;
+        private SynchronizationContext _context;
 
         public StateObserver(IRemotingService remotingService, CachedServiceState cachedState, Type[] observedTypes)
         {
@@ -43,6 +45,7 @@ namespace VideoOS.Common.Integration.ServiceController
         {
             if (_timer != null)
                 return;
+            _context = SynchronizationContext.Current;
             long period = (long)PollPeriod.TotalMilliseconds;
             _timer = new Timer(_ => Poll(), null, Math.Max(period, 0), period > 0 ? period : Timeout.Infinite);
         }
@@ -55,7 +58,7 @@ namespace VideoOS.Common.Integration.ServiceController
                 return;
             try
             {
-                TimerTick?.Invoke(this, EventArgs.Empty);
+                Raise(TimerTick, EventArgs.Empty);
                 foreach (Type type in _observedTypes)
                 {
                     object state;
@@ -73,7 +76,7 @@ namespace VideoOS.Common.Integration.ServiceController
 
                     _invalid = false;
                     if (CachedState.Update(type, state))
-                        StateUpdated?.Invoke(this, new StateUpdatedEventArgs(type, state));
+                        Raise(StateUpdated, new StateUpdatedEventArgs(type, state));
                 }
             }
             finally
@@ -88,8 +91,21 @@ namespace VideoOS.Common.Integration.ServiceController
             if (_invalid)
                 return;
             _invalid = true;
-            StateInvalidated?.Invoke(this, new StateInvalidatedEventArgs(reason));
+            Raise(StateInvalidated, new StateInvalidatedEventArgs(reason));
         }
+
+        private void Raise<TEventArgs>(EventHandler<TEventArgs> handler, TEventArgs e)
+        {
+            if (handler == null)
+                return;
+            SynchronizationContext context = _context;
+            if (context == null)
+                handler(this, e);
+            else
+                context.Post(_ => handler(this, e), null);
+        }
+
+        private void Raise(EventHandler handler, EventArgs e) => Raise<EventArgs>(handler == null ? null : new EventHandler<EventArgs>(handler), e);
 
         public void Dispose()
         {

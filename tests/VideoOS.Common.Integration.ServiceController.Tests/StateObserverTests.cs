@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
+using System.Threading;
 using VideoOS.Common.Integration.ServiceController;
 using Xunit;
 
@@ -93,6 +95,39 @@ namespace VideoOS.Common.Integration.ServiceController.Tests
 
             Assert.Single(reasons);
             Assert.Equal(ServiceStatus.Unknown, cache.BasicRecorderServiceState.ServiceStatus);
+        }
+
+        /// <summary>Keeps what is posted to it, as a UI thread's message queue does until the thread runs it.</summary>
+        private sealed class QueuedContext : SynchronizationContext
+        {
+            public readonly BlockingCollection<Action> Posted = new BlockingCollection<Action>();
+            public override void Post(SendOrPostCallback d, object state) => Posted.Add(() => d(state));
+        }
+
+        [Fact]
+        public void State_updates_are_raised_on_the_synchronization_context_of_the_thread_that_started_the_observer()
+        {
+            var context = new QueuedContext();
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                var raisedOn = new List<int>();
+                using (var observer = new StateObserver(new RecorderRemotingService(), new CachedServiceState(), new[] { typeof(RecorderServiceState) }) { PollPeriod = TimeSpan.Zero })
+                {
+                    observer.StateUpdated += (s, e) => raisedOn.Add(Thread.CurrentThread.ManagedThreadId);
+                    observer.Start();
+
+                    Assert.True(context.Posted.TryTake(out Action update, 10000));
+                    Assert.Empty(raisedOn);
+                    update();
+                    Assert.Equal(new[] { Thread.CurrentThread.ManagedThreadId }, raisedOn);
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
         }
     }
 }
