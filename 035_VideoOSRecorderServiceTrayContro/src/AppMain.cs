@@ -222,6 +222,10 @@ namespace VideoOS.Recorder.Service.TrayController
 
             _services = new IRemotingService[recorderInstances];
             _stateObservers = new StateObserver[recorderInstances];
+            // The observers raise their events on the context of the thread that starts them; Windows
+            // Forms installs this thread's only with its first control, the tray icon created below.
+            if (SynchronizationContext.Current == null)
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             _cachedStates = new CachedServiceState[recorderInstances];
 
             for (int i = 0; i < recorderInstances; ++i)

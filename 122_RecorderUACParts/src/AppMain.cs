@@ -129,7 +129,7 @@ namespace Recorder.UACParts
                 Port.Text = port.ToString(CultureInfo.InvariantCulture);
                 var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Left = 164, Top = 72 };
                 var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Left = 245, Top = 72 };
-                Controls.AddRange(new Control[] { new Label { Text = "Host name:", Left = 12, Top = 15 }, HostName, new Label { Text = "Port:", Left = 12, Top = 43 }, Port, ok, cancel });
+                Controls.AddRange(new Control[] { new Label { Text = "Host name:", Left = 12, Top = 15, AutoSize = true }, HostName, new Label { Text = "Port:", Left = 12, Top = 43, AutoSize = true }, Port, ok, cancel });
                 AcceptButton = ok;
                 CancelButton = cancel;
             }
