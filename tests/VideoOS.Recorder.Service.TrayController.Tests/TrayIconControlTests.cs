@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
+using System.Threading;
 using System.Windows.Forms;
 using TestHelpers;
 using Xunit;
@@ -21,6 +22,10 @@ namespace VideoOS.Recorder.Service.TrayController.Tests
         {
             // Main creates the quit event before it starts the tray; AppMain's exit watcher waits on it.
             typeof(AppMain).GetMethod("GetOrCreateEventWaitHandler", Private).Invoke(null, new object[] { "tray-test-" + Guid.NewGuid(), true });
+            // As on the tray's main thread, which has no context before its first control (the test runner's would
+            // run the observer's events at once, on its own threads).
+            SynchronizationContext runnerContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
             // No appSettings here: the observer polls tcp://127.0.0.1:0, where no service answers.
             var app = new AppMain();
             try
@@ -38,6 +43,7 @@ namespace VideoOS.Recorder.Service.TrayController.Tests
             finally
             {
                 app.Dispose();
+                SynchronizationContext.SetSynchronizationContext(runnerContext);
             }
         }
     }
