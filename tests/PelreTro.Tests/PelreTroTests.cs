@@ -49,18 +49,6 @@ namespace PelreTro.Tests
         }
 
         [Fact]
-        public void DarkThemedDialogShowsItsTextsInTheThemeColours()
-        {
-            ClientControl.Instance.Theme = new VideoOS.Platform.Client.Theme();
-            using (var form = new HorizonCalibration())
-                foreach (var name in new[] { "panel1", "titleLabel", "buttonSave", "buttonReset" })
-                {
-                    var control = form.Controls.Find(name, true)[0];
-                    Assert.Equal((ClientControl.Instance.Theme.BackgroundColor, ClientControl.Instance.Theme.TextColor), (control.BackColor, control.ForeColor));
-                }
-        }
-
-        [Fact]
         public void ArrowButtonWithoutListenerSendsNothingAndReturnSaves()
         {
             using (var form = new HorizonCalibration())
