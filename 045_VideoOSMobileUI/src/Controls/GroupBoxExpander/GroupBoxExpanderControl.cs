@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-// The control's template lives in Themes/Generic.xaml of this assembly.
-[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
-
 namespace VideoOS.Mobile.UI.Controls.GroupBoxExpander
 {
     public class GroupBoxExpanderControl : ContentControl
