@@ -4,6 +4,9 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Syncfusion.HtmlConverter;
 using VideoOS.Reporting.Web.Plugin.Business;
@@ -23,6 +26,7 @@ namespace ReportingHost
                 Console.WriteLine("  | cameras <recorderId> | live <host> | history <day|week|month> <instanceId> | alarms <event server> <token> <report type> <timescale>");
                 Console.WriteLine("  | print <url> <file.pdf> | authenticate <token> | camera <cameraId> | history-camera|history-disks|history-network|history-storage <id> [<day|week|month>]");
                 Console.WriteLine("  | history-server <failoverServerId> <day|week|month>");
+                Console.WriteLine("  | serve <port> | page <port> <page.aspx?query> [<control to post back>...]");
                 return 1;
             }
             try
@@ -141,12 +145,82 @@ namespace ReportingHost
                         Console.WriteLine("PDF written: " + args[2] + " (" + file.Length + " bytes)");
                     }
                     break;
+                case "serve":
+                    SiteServer.Start(int.Parse(args[1], CultureInfo.InvariantCulture));
+                    Console.WriteLine("Reporting site on http://127.0.0.1:" + args[1] + "/");
+                    Thread.Sleep(Timeout.Infinite);
+                    break;
+                case "page":
+                    // The site served here, and a browser's part: the page, then a postback for each named control
+                    // (a link button, a timer) with the hidden fields of the last answer; redirects are followed.
+                    SiteServer.Start(int.Parse(args[1], CultureInfo.InvariantCulture));
+                    var url = "http://127.0.0.1:" + args[1] + "/" + args[2];
+                    var html = Request(ref url, null);
+                    foreach (var target in args.Skip(3))
+                    {
+                        var form = Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                            .Cast<Match>().Where(m => m.Groups[1].Value != "__EVENTTARGET")
+                            .Select(m => m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
+                        Console.WriteLine("-- postback: " + target);
+                        html = Request(ref url, string.Join("&", form.Concat(new[] { "__EVENTTARGET=" + Uri.EscapeDataString(target) })));
+                    }
+                    break;
                 case "authenticate":
                     // BasePage.Page_Init: the token of the URL checked against the management server.
                     Try("AuthenticateToken", () => Print(ReportSecurity.AuthenticateToken(args[1])));
                     break;
                 default:
                     throw new ArgumentException("Unknown command " + args[0]);
+            }
+        }
+
+        private static string Request(ref string url, string form)
+        {
+            for (var hop = 0; ; hop++)
+            {
+                var request = (HttpWebRequest)WebRequest.Create(url);
+                request.AllowAutoRedirect = false;
+                request.Timeout = 120000;
+                if (form != null)
+                {
+                    request.Method = "POST";
+                    request.ContentType = "application/x-www-form-urlencoded";
+                    using (var writer = new StreamWriter(request.GetRequestStream()))
+                        writer.Write(form);
+                }
+                HttpWebResponse response;
+                try
+                {
+                    response = (HttpWebResponse)request.GetResponse();
+                }
+                catch (WebException ex) when (ex.Response != null)
+                {
+                    response = (HttpWebResponse)ex.Response;
+                }
+                using (response)
+                using (var body = new MemoryStream())
+                {
+                    response.GetResponseStream().CopyTo(body);
+                    Console.WriteLine((int)response.StatusCode + " " + url + " (" + response.ContentType + ", " + body.Length + " bytes)");
+                    var location = response.Headers["Location"];
+                    if (location != null && hop < 3)
+                    {
+                        url = new Uri(new Uri(url), location).ToString();
+                        form = null;
+                        continue;
+                    }
+                    if (response.ContentType == "application/pdf")
+                    {
+                        File.WriteAllBytes("Report.pdf", body.ToArray());
+                        Console.WriteLine("PDF saved: Report.pdf");
+                        return string.Empty;
+                    }
+                    var html = Encoding.UTF8.GetString(body.ToArray());
+                    // The page's text, without scripts and tags.
+                    var text = Regex.Replace(Regex.Replace(html, "<script.*?</script>|<style.*?</style>", " ", RegexOptions.Singleline), "<[^>]*>", " ");
+                    Console.WriteLine(Regex.Replace(WebUtility.HtmlDecode(text), "\\s+", " ").Trim());
+                    return html;
+                }
             }
         }
 
