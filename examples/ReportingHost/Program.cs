@@ -1,6 +1,7 @@
 // Does the web server's part for the reporting site (023), whose markup IIS would serve: each command makes the
 // back-end calls (109) one page request makes, with the given parameters, and prints the report data or the error.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Xml.Linq;
 using Syncfusion.HtmlConverter;
 using VideoOS.Reporting.Web.Plugin.Business;
 using VideoOS.Reporting.Web.Plugin.Business.Model;
@@ -27,10 +29,12 @@ namespace ReportingHost
                 Console.WriteLine("  | print <url> <file.pdf> | authenticate <token> | camera <cameraId> | history-camera|history-disks|history-network|history-storage <id> [<day|week|month>]");
                 Console.WriteLine("  | history-server <failoverServerId> <day|week|month>");
                 Console.WriteLine("  | serve <port> | page <port> <page.aspx?query> [<control to post back>...]");
+                Console.WriteLine("  serve and page: [--management <client secret> <user token>=<user name>] starts the management server stand-in");
                 return 1;
             }
             try
             {
+                StartManagementServer(ref args);
                 Run(args);
                 return 0;
             }
@@ -172,6 +176,23 @@ namespace ReportingHost
                 default:
                     throw new ArgumentException("Unknown command " + args[0]);
             }
+        }
+
+        private static ManagementServerStandIn _managementServer;
+
+        private static void StartManagementServer(ref string[] args)
+        {
+            // At the site's AuthorizationServerUri, for the site's client id (its Web.config) and the given secret.
+            var i = Array.IndexOf(args, "--management");
+            if (i < 0)
+                return;
+            var user = args[i + 2].Split(new[] { '=' }, 2);
+            var config = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site", "Web.config"));
+            string Setting(string key) => config.Descendants("add").First(a => (string)a.Attribute("key") == key).Attribute("value").Value;
+            _managementServer = new ManagementServerStandIn(new Uri(Setting("AuthorizationServerUri")), Setting("ClientRegistrationId"), args[i + 1],
+                new Dictionary<string, string> { { user[0], user[1] } });
+            Console.WriteLine("Management server stand-in at " + Setting("AuthorizationServerUri") + ", user " + user[1]);
+            args = args.Take(i).Concat(args.Skip(i + 3)).ToArray();
         }
 
         private static string Request(ref string url, string form)

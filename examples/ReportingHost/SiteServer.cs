@@ -5,6 +5,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Web;
 using System.Web.Hosting;
 
@@ -26,6 +27,12 @@ namespace ReportingHost
 
         public void Listen(int port)
         {
+            // The packages sit beside bin (see ReportingHost.csproj); the site's domain probes bin only.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                var file = Path.Combine(HttpRuntime.AppDomainAppPath, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
             _listener = new HttpListener();
             _listener.Prefixes.Add(string.Format(CultureInfo.InvariantCulture, "http://127.0.0.1:{0}/", port));
             _listener.Start();
