@@ -1,0 +1,8 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="VideoOS.Reporting.Web.Controls.DiskUsagesGraph" %>
+<%@ Register TagPrefix="asp" Namespace="System.Web.UI.DataVisualization.Charting" Assembly="System.Web.DataVisualization" %>
+<h3><asp:Label ID="Header1" runat="server" /></h3>
+<asp:Chart ID="Chart1" runat="server">
+    <Series><asp:Series Name="Series1" /><asp:Series Name="Series2" /><asp:Series Name="Series3" /></Series>
+    <ChartAreas><asp:ChartArea Name="ChartArea1" /></ChartAreas>
+</asp:Chart>
+<asp:Label ID="LabelDiskMediaUsed" runat="server" /> <asp:Label ID="LabelDiskOtherUsed" runat="server" /> <asp:Label ID="LabelDiskFree" runat="server" />

@@ -1,0 +1,8 @@
+<%@ Page Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" Inherits="VideoOS.Reporting.Web.HistoryCamera" %>
+<%@ Register TagPrefix="rw" Namespace="VideoOS.Reporting.Web.Controls" Assembly="VideoOS.Reporting.Web" %>
+<asp:Content ContentPlaceHolderID="Content" runat="server">
+    <rw:HistoryHeader ID="HistoryHeader" runat="server" />
+    <rw:TimescaleGraph ID="DataReceived" runat="server" />
+    <rw:TimescaleGraph ID="DiskUsage" runat="server" />
+    <asp:Label ID="LabelTimeZoneInfo" runat="server" />
+</asp:Content>
