@@ -1,5 +1,6 @@
-// Does the web server's part for the reporting site (023), whose markup IIS would serve: each command makes the
-// back-end calls (109) one page request makes, with the given parameters, and prints the report data or the error.
+// Does the web server's part for the reporting site (023), as IIS would: serves the site's own pages (SiteServer), and,
+// for a run from the command line, requests one page and posts it back as a browser would; connect does the installer's
+// part (the monitoring database and the site's client secret).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,10 +11,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
-using Syncfusion.HtmlConverter;
-using VideoOS.Reporting.Web.Plugin.Business;
-using VideoOS.Reporting.Web.Plugin.Business.Model;
-using VideoOS.Reporting.Web.Plugin.Live;
 using VideoOS.Utilities.Database;
 
 namespace ReportingHost
@@ -24,11 +21,7 @@ namespace ReportingHost
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("ReportingHost connect <sql server> [client secret] | recording-server <recorderId> | server <serverId> | failover <serverId> <host>");
-                Console.WriteLine("  | cameras <recorderId> | live <host> | history <day|week|month> <instanceId> | alarms <event server> <token> <report type> <timescale>");
-                Console.WriteLine("  | print <url> <file.pdf> | authenticate <token> | camera <cameraId> | history-camera|history-disks|history-network|history-storage <id> [<day|week|month>]");
-                Console.WriteLine("  | history-server <failoverServerId> <day|week|month>");
-                Console.WriteLine("  | serve <port> | page <port> <page.aspx?query> [<control to post back>...]");
+                Console.WriteLine("ReportingHost connect <sql server> [client secret] | serve <port> | page <port> <page.aspx?query> [<control to post back>...]");
                 Console.WriteLine("  serve and page: [--management <client secret> <user token>=<user name>] starts the management server stand-in");
                 return 1;
             }
@@ -63,92 +56,6 @@ namespace ReportingHost
                         Console.WriteLine("Client secret written to " + folder);
                     }
                     break;
-                case "recording-server":
-                    {
-                        // RecordingServerReport.Page_Load, then its status timer (twice: the first tick starts the query).
-                        var id = Guid.Parse(args[1]);
-                        Try("RecorderOverview", () => Print(Database.RecorderOverview(id)));
-                        Try("DiskOverview", () => Database.DiskOverview(id).ToList().ForEach(Print));
-                        Try("StorageOverview", () => Database.StorageOverview(id).ToList().ForEach(Print));
-                        Tick(() => Print(LiveStatusProvider.GetRecorderStatus(id)));
-                        Try("GetMaxPhysicalMemory", () => Console.WriteLine("physical memory: " + Database.GetMaxPhysicalMemory(1)));
-                        Tick(() => LiveDataProvider.GetAdaptersLiveData(id, "127.0.0.1").ToList().ForEach(Print));
-                        Tick(() => Print(LiveDataProvider.GetDiskReadSpeed("127.0.0.1", "C:")));
-                        break;
-                    }
-                case "server":
-                    Try("ServerOverview", () => Print(Database.ServerOverview(Guid.Parse(args[1]))));
-                    break;
-                case "failover":
-                    Tick(() => Print(LiveStatusProvider.GetFailoverStatus(Guid.Parse(args[1]), args[2])));
-                    Try("QueryRecorderNames", () => Database.QueryRecorderNames(new[] { Guid.Parse(args[1]) }).ToList().ForEach(Print));
-                    break;
-                case "camera":
-                    // CameraReport.Page_Load and its refresh timer.
-                    Tick(() => Print(LiveStatusProvider.GetDeviceStatusByCamera(Guid.Parse(args[1]))));
-                    break;
-                case "history-camera":
-                    Try("GetDeviceOverview", () => Database.GetDeviceOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
-                    Try("GetDeviceInstancesOverview", () => Print(Database.GetDeviceInstancesOverview(Guid.Parse(args[1]))));
-                    break;
-                case "history-disks":
-                    Try("DiskOverview", () => Database.DiskOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
-                    break;
-                case "history-network":
-                    Try("AdapterOverview", () => Database.AdapterOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
-                    break;
-                case "history-storage":
-                    Try("StorageOverview", () => Database.StorageOverview(Guid.Parse(args[1])).ToList().ForEach(Print));
-                    break;
-                case "history-server":
-                    Try("GetFailoverIncidents", () => Database.GetFailoverIncidents(Guid.Parse(args[1]), (Timescale)Enum.Parse(typeof(Timescale), args[2], true)).ToList().ForEach(Print));
-                    break;
-                case "cameras":
-                    Tick(() =>
-                    {
-                        var result = LiveStatusProvider.GetDeviceStatusByRecorder(Guid.Parse(args[1]));
-                        Print(result);
-                        result.DeviceStatus?.ToList().ForEach(Print);
-                    });
-                    break;
-                case "live":
-                    // The CPU and memory timers of the server pages.
-                    Tick(() =>
-                    {
-                        Print(LiveDataProvider.GetLiveCpu(args[1]));
-                        Print(LiveDataProvider.GetLiveMemory(args[1], 8192));
-                    });
-                    break;
-                case "history":
-                    {
-                        var scale = (Timescale)Enum.Parse(typeof(Timescale), args[1], true);
-                        Try("GetHistoryData", () => Database.GetHistoryData(scale, int.Parse(args[2]), 0).ToList().ForEach(Print));
-                        break;
-                    }
-                case "alarms":
-                    {
-                        // HistoryAlarms.Page_Load: the servers and sub reports of the chosen report.
-                        var type = (AlarmReportType)Enum.Parse(typeof(AlarmReportType), args[3], true);
-                        var scale = (AlarmTimescale)Enum.Parse(typeof(AlarmTimescale), args[4], true);
-                        var session = Guid.NewGuid();
-                        Try("GetServers", () => AlarmProvider.GetServers(session, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
-                        Try("GetSubReports", () => AlarmProvider.GetSubReports(session, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
-                        Try("GetHistoryData", () => AlarmProvider.GetHistoryData(session, Guid.Empty, type, scale, args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
-                        Try("GetSummaryData", () => AlarmProvider.GetSummaryData(session, Guid.Empty, type, scale, default(ResponseTime), args[1], TimeZoneInfo.Utc, args[2], "en-US").ForEach(Print));
-                        // AlarmHeader.LinkButtonRefresh_Click
-                        AlarmProvider.ClearAlarmCache(session);
-                        Console.WriteLine("alarm cache cleared");
-                        break;
-                    }
-                case "print":
-                    // AlarmHeader.LinkButtonPrint_Click: the page at its own URL converted to PDF.
-                    using (var document = new HtmlToPdfConverter().Convert(args[1]))
-                    using (var file = File.Create(args[2]))
-                    {
-                        document.Save(file);
-                        Console.WriteLine("PDF written: " + args[2] + " (" + file.Length + " bytes)");
-                    }
-                    break;
                 case "serve":
                     SiteServer.Start(int.Parse(args[1], CultureInfo.InvariantCulture));
                     Console.WriteLine("Reporting site on http://127.0.0.1:" + args[1] + "/");
@@ -168,10 +75,6 @@ namespace ReportingHost
                         Console.WriteLine("-- postback: " + target);
                         html = Request(ref url, string.Join("&", form.Concat(new[] { "__EVENTTARGET=" + Uri.EscapeDataString(target) })));
                     }
-                    break;
-                case "authenticate":
-                    // BasePage.Page_Init: the token of the URL checked against the management server.
-                    Try("AuthenticateToken", () => Print(ReportSecurity.AuthenticateToken(args[1])));
                     break;
                 default:
                     throw new ArgumentException("Unknown command " + args[0]);
@@ -243,37 +146,6 @@ namespace ReportingHost
                     return html;
                 }
             }
-        }
-
-        private static void Tick(Action tick)
-        {
-            Try("first tick", tick);
-            Thread.Sleep(3000);
-            Try("second tick", tick);
-        }
-
-        private static void Try(string call, Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine(call + " failed: " + ex.GetType().Name + ": " + ex.Message);
-            }
-        }
-
-        private static void Print(object value)
-        {
-            if (value == null)
-            {
-                Console.WriteLine("(none)");
-                return;
-            }
-            var properties = value.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && !p.PropertyType.IsArray);
-            Console.WriteLine(value.GetType().Name + ": " + string.Join(", ",
-                properties.Select(p => p.Name + "=" + Convert.ToString(p.GetValue(value), CultureInfo.InvariantCulture))));
         }
     }
 }
