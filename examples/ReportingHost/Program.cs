@@ -21,7 +21,7 @@ namespace ReportingHost
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("ReportingHost connect <sql server> [client secret] | serve <port> | page <port> <page.aspx?query> [<control to post back>...]");
+                Console.WriteLine("ReportingHost connect <sql server> [client secret [authorization server uri]] | serve <port> | page <port> <page.aspx?query> [<control to post back>...]");
                 Console.WriteLine("  serve and page: [--management <client secret> <user token>=<user name>] starts the management server stand-in");
                 return 1;
             }
@@ -54,6 +54,15 @@ namespace ReportingHost
                         Directory.CreateDirectory(folder);
                         File.WriteAllText(Path.Combine(folder, "idp.tmp"), args[2]);
                         Console.WriteLine("Client secret written to " + folder);
+                    }
+                    if (args.Length > 3)
+                    {
+                        // and the management server's identity server, in the site's settings.
+                        var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site", "Web.config");
+                        var config = XDocument.Load(file);
+                        config.Descendants("add").First(a => (string)a.Attribute("key") == "AuthorizationServerUri").SetAttributeValue("value", args[3]);
+                        config.Save(file);
+                        Console.WriteLine("AuthorizationServerUri: " + args[3]);
                     }
                     break;
                 case "serve":
