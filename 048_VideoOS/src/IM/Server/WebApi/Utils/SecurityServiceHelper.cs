@@ -40,7 +40,7 @@ namespace VideoOS.IM.Server.WebApi.Utils
             }
 
             public void AfterReceiveReply(ref Message reply, object correlationState) { }
-            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) => clientRuntime.ClientMessageInspectors.Add(this);
+            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) => clientRuntime.MessageInspectors.Add(this);
             public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
             public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }
             public void Validate(ServiceEndpoint endpoint) { }
