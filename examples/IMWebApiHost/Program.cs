@@ -1,50 +1,79 @@
-// Stands in for IIS: starts the incident manager web API (part 048) the way its missing Global.asax
-// would (logger, data-access hook, licence check, routes and filters) and serves it on 127.0.0.1
-// through an HttpListener handing each request to Web API's HttpServer.
-// Usage: IMWebApiHost <port> <connection string> <management server address> [<data folder>]
+// Stands in for IIS: starts the incident manager web API (part 048) as its application start would (logger, data-access
+// hooks, the database, the token cache, the audit log, the licence check and the retention clean-up, routes and filters),
+// with the settings of IMWebApiHost.exe.config, and serves it on 127.0.0.1 through an HttpListener handing each request
+// to Web API's HttpServer. A request's bearer token (issued by the identity provider the settings name) becomes the
+// caller's identity, as IIS's token authentication does; a token it can't accept is answered 401.
+// Usage: IMWebApiHost <port>
 using System;
+using System.Configuration;
+using System.IdentityModel.Tokens.Jwt;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Security.Claims;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web.Http;
+using System.Web.Http.Controllers;
+using System.Web.Http.Routing;
+using Microsoft.IdentityModel.Tokens;
+using VideoOS.IM.Common.Service.Abstractions;
 using VideoOS.IM.Server.Logger;
 using VideoOS.IM.Server.Service;
+using VideoOS.IM.Server.Service.ConfigSettings;
 using VideoOS.IM.Server.Service.DALImplementation;
+using VideoOS.IM.Server.Service.DALImplementation.Repository;
 using VideoOS.IM.Server.Service.ExternalAgents;
 using VideoOS.IM.Server.Service.Licenses;
 using VideoOS.IM.Server.Service.OEM;
+using VideoOS.IM.Server.Service.OidcTokens;
+using VideoOS.IM.Server.Service.RetentionTimes;
+using VideoOS.IM.Server.Service.RetentionTimes.Decorators;
+using VideoOS.IM.Server.Service.Time;
 using VideoOS.IM.Server.Service.WindowsRegistries;
 using VideoOS.IM.Server.WebApi.App_Start;
 
 public static class Program
 {
+    private static readonly HttpConfiguration _config = new HttpConfiguration();
+
     public static int Main(string[] args)
     {
-        if (args.Length < 3)
+        if (args.Length < 1)
         {
-            Console.Error.WriteLine("usage: IMWebApiHost <port> <connection string> <management server address> [<data folder>]");
+            Console.Error.WriteLine("usage: IMWebApiHost <port>");
             return 2;
         }
 
-        var folder = args.Length > 3 ? args[3] : Path.Combine(Path.GetTempPath(), "IMWebApiHost");
-        LoggerProvider.Instance.InitLogger(folder);
-        GlobalWebApiAppDALInstanceSelector.GetDtoDALImplementation = () => new DtoLocalServiceDAL(args[1]);
-        GlobalWebApiAppDALInstanceSelector.GetDtoDALImplementationForBackground = () => new DtoLocalServiceDAL(args[1]);
+        var settings = ConfigurationManager.AppSettings;
+        var connectionString = ConfigurationManager.ConnectionStrings["IncidentManager"].ConnectionString;
+        LoggerProvider.Instance.InitLogger(settings["DataFolder"]);
+        GlobalWebApiAppDALInstanceSelector.GetDtoDALImplementation = () => new DtoLocalServiceDAL(connectionString);
+        GlobalWebApiAppDALInstanceSelector.GetDtoDALImplementationForBackground = () => new DtoLocalServiceDAL(connectionString);
+        try
+        {
+            new RepositoryEntityFrameworkService().Initialize(connectionString);
+        }
+        catch (Exception e)
+        {
+            Report("database", e);
+        }
+        S2STokenService.Instance.InitializeTokenCache();
+        LoggerProvider.Instance.AuditLogger.Initialize(new Uri(settings["LogServerUri"]));
 
-        // The management server address is what the set-management-server registrar (112) stores.
-        var registry = new WinRegistryService();
-        registry.WriteRegistryValue("ManagementServerAddress", args[2]);
-        LicenseValidationStatusService.Instance.InitVerifyLicenseValidationStatus(registry, WebApiClient.Instance, LoggerProvider.Instance, OemResourceService.Instance);
+        LicenseValidationStatusService.Instance.InitVerifyLicenseValidationStatus(new WinRegistryService(), WebApiClient.Instance, LoggerProvider.Instance, OemResourceService.Instance);
         Console.WriteLine($"licence valid: {LicenseValidationStatusService.Instance.IsLicenseValid}");
+        LicenseValidationStatusService.Instance.StartVerifyLicenseValidationStatusAsync(null).ContinueWith(t => Report("licence check", t.Exception), TaskContinuationOptions.OnlyOnFaulted);
 
-        var config = new HttpConfiguration();
-        WebApiConfig.Register(config);
-        config.EnsureInitialized();
-        var server = new HttpServer(config);
-        var invoker = new HttpMessageInvoker(server);
+        var backgroundDal = (ADtoDAL)GlobalWebApiAppDALInstanceSelector.GetDtoDALImplementationForBackground();
+        backgroundDal.RefreshGlobalSettingsManager();
+        IncidentRetentionTimeCleanupService.Instance.InitApplyIncidentRetentionAfter(new RetentionTimeIncidentDecorator(), new UtcLocalTimeProvider(), backgroundDal.GlobalSettingsManager);
+        IncidentRetentionTimeCleanupService.Instance.StartApplyingRetentionTimeCleanupAsync().ContinueWith(t => Report("retention clean-up", t.Exception), TaskContinuationOptions.OnlyOnFaulted);
+
+        WebApiConfig.Register(_config);
+        _config.EnsureInitialized();
+        var invoker = new HttpMessageInvoker(new HttpServer(_config));
 
         var listener = new HttpListener();
         var prefix = $"http://127.0.0.1:{args[0]}/";
@@ -56,6 +85,35 @@ public static class Program
             var context = listener.GetContext();
             Task.Run(() => ServeAsync(invoker, context));
         }
+    }
+
+    private static void Report(string job, Exception e)
+    {
+        var error = e is AggregateException aggregate ? aggregate.GetBaseException() : e;
+        Console.WriteLine($"{job}: {error.GetType().Name}: {error.Message}");
+        LoggerProvider.Instance.Logger.LogError($"{job}: {error}");
+    }
+
+    /// <summary>
+    /// The caller of a request with "Authorization: Bearer &lt;token&gt;": the token's claims, when it was issued by the
+    /// identity provider of the settings and has not expired; null when it has no bearer token.
+    /// </summary>
+    public static ClaimsPrincipal Authenticate(HttpRequestMessage request)
+    {
+        var authorization = request.Headers.Authorization;
+        if (authorization == null || !"Bearer".Equals(authorization.Scheme, StringComparison.OrdinalIgnoreCase))
+        {
+            return null;
+        }
+        var parameters = new TokenValidationParameters
+        {
+            ValidIssuer = ConfigSettingsService.Instance.AuthorizationServerUri.ToString(),
+            ValidateAudience = false,
+            RequireSignedTokens = false,
+            NameClaimType = "name",
+        };
+        var handler = new JwtSecurityTokenHandler { MapInboundClaims = false };
+        return handler.ValidateToken(authorization.Parameter, parameters, out _);
     }
 
     private static async Task ServeAsync(HttpMessageInvoker invoker, HttpListenerContext context)
@@ -76,10 +134,25 @@ public static class Program
                 request.Headers.TryAddWithoutValidation(name, context.Request.Headers.GetValues(name));
             }
 
+            ClaimsPrincipal caller = null;
+            try
+            {
+                caller = Authenticate(request);
+            }
+            catch (Exception e) when (e is SecurityTokenException || e is ArgumentException)
+            {
+                Console.WriteLine($"{request.Method} {request.RequestUri.PathAndQuery}: token refused: {e.Message}");
+                context.Response.StatusCode = 401;
+                return;
+            }
+            if (caller != null)
+            {
+                request.SetRequestContext(new HttpRequestContext { Principal = caller, Configuration = _config, Url = new UrlHelper(request), VirtualPathRoot = "/" });
+            }
             var response = await invoker.SendAsync(request, CancellationToken.None);
             context.Response.StatusCode = (int)response.StatusCode;
             context.Response.StatusDescription = response.ReasonPhrase ?? response.StatusCode.ToString();
-            Console.WriteLine($"{request.Method} {request.RequestUri.PathAndQuery} -> {(int)response.StatusCode} {response.ReasonPhrase}");
+            Console.WriteLine($"{request.Method} {request.RequestUri.PathAndQuery} ({caller?.Identity?.Name ?? "anonymous"}) -> {(int)response.StatusCode} {response.ReasonPhrase}");
             if (response.Content != null)
             {
                 context.Response.ContentType = response.Content.Headers.ContentType?.ToString();
