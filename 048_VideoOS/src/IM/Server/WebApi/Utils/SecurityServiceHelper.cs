@@ -47,11 +47,23 @@ namespace VideoOS.IM.Server.WebApi.Utils
         }
     }
 
-    public class SecurityServiceClient : ClientBase<ISecurityService>, ISecurityService
+    /// <summary>
+    /// The security service's operation in its synchronous form (the same message as <see cref="ISecurityService"/>'s):
+    /// Mono's WCF client sends a task-returning operation but never completes its task.
+    /// </summary>
+    [ServiceContract(Namespace = "http://schemas.videoos/SecurityService/2008/05/Vmo/01", ConfigurationName = "ISecurityService")]
+    public interface ISecurityServiceChannel
+    {
+        [OperationContract(Action = "http://schemas.videoos/SecurityService/2008/05/Vmo/01/ISecurityService/HasPermissionByActionList",
+            ReplyAction = "http://schemas.videoos/SecurityService/2008/05/Vmo/01/ISecurityService/HasPermissionByActionListResponse")]
+        bool[] HasPermissionByActionList(string namespaceId, string identity, string[] actionList, string objectId);
+    }
+
+    public class SecurityServiceClient : ClientBase<ISecurityServiceChannel>, ISecurityService
     {
         public SecurityServiceClient(Binding binding, EndpointAddress address) : base(binding, address) { }
 
         public System.Threading.Tasks.Task<bool[]> HasPermissionByActionListAsync(string namespaceId, string identity, string[] actionList, string objectId)
-            => Channel.HasPermissionByActionListAsync(namespaceId, identity, actionList, objectId);
+            => System.Threading.Tasks.Task.Run(() => Channel.HasPermissionByActionList(namespaceId, identity, actionList, objectId));
     }
 }
