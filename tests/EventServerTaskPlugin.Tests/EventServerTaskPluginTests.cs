@@ -250,9 +250,12 @@ namespace EventServerTaskPlugin.Tests
             using (var k = root.CreateSubKey(key))
             {
                 k.SetValue("ServiceInstance", instance.ToString());
-                k.SetValue("StatusServerAddress", "127.0.0.1");
-                k.SetValue("StatusServerPort", port.ToString());
             }
+            // The status server's address as the event server's set-management-server registrar (083) stores it.
+            var registrar = new VideoOS.EventServer.Registrars.EventServerSetManagementServerRegistrar(null, TimeSpan.FromSeconds(1), new VideoOS.EventServer.Utils.RegistryTools(),
+                new VideoOS.Common.EnvironmentServices.ServiceControllerFactory(), new VideoOS.Common.EnvironmentServices.Web.WebRequestFactory());
+            registrar.Initialize(null);
+            Assert.True(VideoOS.ServerConfigurator.CertificateRegistration.StatusCodeExtensions.IsSuccess(registrar.SetManagementServer(new Uri("http://127.0.0.1:" + port + "/")).StatusCode));
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
