@@ -33,6 +33,7 @@ namespace EventServerTaskPlugin
 
 		public void Initialize(List<IPackageParameter> installParameters)
 		{
+			EventServerOemResources.LoadAndValidate();
 		}
 
 		public void Install(string fileName,
