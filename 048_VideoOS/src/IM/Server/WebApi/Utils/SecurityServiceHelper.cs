@@ -40,18 +40,30 @@ namespace VideoOS.IM.Server.WebApi.Utils
             }
 
             public void AfterReceiveReply(ref Message reply, object correlationState) { }
-            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) => clientRuntime.ClientMessageInspectors.Add(this);
+            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) => clientRuntime.MessageInspectors.Add(this);
             public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
             public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }
             public void Validate(ServiceEndpoint endpoint) { }
         }
     }
 
-    public class SecurityServiceClient : ClientBase<ISecurityService>, ISecurityService
+    /// <summary>
+    /// The security service's operation in its synchronous form (the same message as <see cref="ISecurityService"/>'s):
+    /// Mono's WCF client sends a task-returning operation but never completes its task.
+    /// </summary>
+    [ServiceContract(Namespace = "http://schemas.videoos/SecurityService/2008/05/Vmo/01", ConfigurationName = "ISecurityService")]
+    public interface ISecurityServiceChannel
+    {
+        [OperationContract(Action = "http://schemas.videoos/SecurityService/2008/05/Vmo/01/ISecurityService/HasPermissionByActionList",
+            ReplyAction = "http://schemas.videoos/SecurityService/2008/05/Vmo/01/ISecurityService/HasPermissionByActionListResponse")]
+        bool[] HasPermissionByActionList(string namespaceId, string identity, string[] actionList, string objectId);
+    }
+
+    public class SecurityServiceClient : ClientBase<ISecurityServiceChannel>, ISecurityService
     {
         public SecurityServiceClient(Binding binding, EndpointAddress address) : base(binding, address) { }
 
         public System.Threading.Tasks.Task<bool[]> HasPermissionByActionListAsync(string namespaceId, string identity, string[] actionList, string objectId)
-            => Channel.HasPermissionByActionListAsync(namespaceId, identity, actionList, objectId);
+            => System.Threading.Tasks.Task.Run(() => Channel.HasPermissionByActionList(namespaceId, identity, actionList, objectId));
     }
 }
