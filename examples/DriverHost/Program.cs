@@ -182,8 +182,10 @@ namespace DriverHost
             var secretFile = Path.Combine(folder, "idp.tmp");
             var written = !File.Exists(configFile) && !File.Exists(secretFile) && !File.Exists(Path.Combine(folder, "idp.sec"));
             using (var vps = new VpsStandIn(port))
-            using (var tokenServer = new TokenServerStandIn("vps-recorder", "Secret1"))
+            using (var tokenServer = new ManagementServerStandIn.ManagementServer(0))
             {
+                tokenServer.AddClient("vps-recorder", "Secret1");
+                tokenServer.Start();
                 var uri = new Uri("http://127.0.0.1:" + port + "/");
                 var detected = new VpsAutoDetect().Detect(uri, "CORP\\operator", "secret", null, null);
                 Console.WriteLine($"detect: {detected.Result}, driver {detected.DriverNumber}, product {detected.ProductId}, mac {detected.MacAddress}");

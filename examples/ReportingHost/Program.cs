@@ -90,7 +90,7 @@ namespace ReportingHost
             }
         }
 
-        private static ManagementServerStandIn _managementServer;
+        private static ManagementServerStandIn.ManagementServer _managementServer;
 
         private static void StartManagementServer(ref string[] args)
         {
@@ -101,8 +101,10 @@ namespace ReportingHost
             var user = args[i + 2].Split(new[] { '=' }, 2);
             var config = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site", "Web.config"));
             string Setting(string key) => config.Descendants("add").First(a => (string)a.Attribute("key") == key).Attribute("value").Value;
-            _managementServer = new ManagementServerStandIn(new Uri(Setting("AuthorizationServerUri")), Setting("ClientRegistrationId"), args[i + 1],
-                new Dictionary<string, string> { { user[0], user[1] } });
+            _managementServer = new ManagementServerStandIn.ManagementServer(new Uri(Setting("AuthorizationServerUri")).Port);
+            _managementServer.AddClient(Setting("ClientRegistrationId"), args[i + 1]);
+            _managementServer.AddUser(user[0], user[1]);
+            _managementServer.Start();
             Console.WriteLine("Management server stand-in at " + Setting("AuthorizationServerUri") + ", user " + user[1]);
             args = args.Take(i).Concat(args.Skip(i + 3)).ToArray();
         }

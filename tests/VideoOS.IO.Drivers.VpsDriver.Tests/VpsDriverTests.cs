@@ -117,10 +117,12 @@ internal sealed class RecorderInstallation : IDisposable
 {
     public const string Secret = "Secret1";
     private static readonly string Folder = OemResources.Instance.Recorder.CommonApplicationDataFolder;
-    private readonly DriverHost.TokenServerStandIn _tokenServer = new DriverHost.TokenServerStandIn("vps-recorder", Secret);
+    private readonly ManagementServerStandIn.ManagementServer _tokenServer = new ManagementServerStandIn.ManagementServer(0);
 
     public RecorderInstallation(string secret)
     {
+        _tokenServer.AddClient("vps-recorder", Secret);
+        _tokenServer.Start();
         System.IO.Directory.CreateDirectory(Folder);
         System.IO.File.WriteAllText(System.IO.Path.Combine(Folder, OemResources.Instance.Recorder.ConfigFileName), "<recorderconfig><server><authorizationserveraddress>" +
             _tokenServer.Authority + "</authorizationserveraddress></server><recorder><ClientRegistrationId>vps-recorder</ClientRegistrationId></recorder></recorderconfig>");

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using ManagementServerStandIn;
 using ReportingHost;
 using Xunit;
 
@@ -16,7 +17,7 @@ namespace VideoOS.Reporting.Web.Tests
     public sealed class SiteFixture : IDisposable
     {
         public const string Site = "http://127.0.0.1:18790/";
-        private readonly ManagementServerStandIn _managementServer;
+        private readonly ManagementServer _managementServer = new ManagementServer(18791);
 
         public SiteFixture()
         {
@@ -25,8 +26,9 @@ namespace VideoOS.Reporting.Web.Tests
             var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "VideoOS", "Report Web Server", "Logs");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "idp.tmp"), "test secret");
-            _managementServer = new ManagementServerStandIn(new Uri("http://127.0.0.1:18791/IDP"), "6c2a0f5e-1d7b-4a8e-9b3f-2e5d8c4a7f10", "test secret",
-                new System.Collections.Generic.Dictionary<string, string> { { "token-anna", "Anna" } });
+            _managementServer.AddClient("6c2a0f5e-1d7b-4a8e-9b3f-2e5d8c4a7f10", "test secret");
+            _managementServer.AddUser("token-anna", "Anna");
+            _managementServer.Start();
             SiteServer.Start(18790);
         }
 
