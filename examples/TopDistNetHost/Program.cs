@@ -4,8 +4,10 @@
 // part 071's property grid run as a modal dialog (WinPropDEUsrCtr.start, as the winprp script does), and part 042's
 // publish form over a bill of materials (its exporter sets the data; the Snap stand-in reads no .dotx template, so the
 // template's DOCVARIABLE fields are put into the document here).
-// With no Lua interpreter (105's native half is a stand-in) the script side is not run and Lua tables hold no rows.
+// A script of the user's runs as the host runs one (105's interpreter, MoonSharp): `script <file.lua>` (the script calls
+// TopBomDlg{...}); `winprop <file.lua>` gives the script the property grid as the global WINPROP.
 //   TopDistNetHost [dialog|filter|winprop|publish] [--attributes]   (--attributes: attribute panel and preview column, as a script asks)
+//   TopDistNetHost script <file.lua> | winprop <file.lua>
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -20,6 +22,10 @@ namespace TopDistNetHost
         private static void Main(string[] args)
         {
             Initialization.Initialize();
+            if (args.Length > 1 && args[0] == "script")
+            {
+                Environment.Exit(GalriZa.ApiLua.lua_dofile(args[1]));
+            }
             if (args.Length > 0 && args[0] == "filter")
             {
                 var filterForm = new AdvancedFilterForm(new List<string> { "Tubi", "Viti" }, "<Tubi> and not <Viti>");
@@ -45,6 +51,12 @@ namespace TopDistNetHost
             {
                 var grid = new WinPropNet.WinPropDEUsrCtr();
                 grid.setTitle("Proprietà");
+                if (args.Length > 1)
+                {
+                    GalriZa.ApiLua.lua_pushnetobj(grid, null);
+                    GalriZa.ApiLua.lua_setglobal("WINPROP");
+                    Environment.Exit(GalriZa.ApiLua.lua_dofile(args[1]));
+                }
                 Console.WriteLine("start: " + grid.start(null));
                 return;
             }
