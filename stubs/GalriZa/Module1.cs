@@ -504,7 +504,25 @@ internal static partial class Module1
 		return PopResults(below, returnTypes);
 	}
 
-	/// <summary>Writes the Lua value at idx as script text: numbers, strings and nil.</summary>
+	internal static string EscapeLuaText(string str)
+	{
+		return str.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("'", "\\'").Replace("\"", "\\\"");
+	}
+
+	internal static unsafe bool IsTableEmptyAt(int iTable)
+	{
+		int top = lua_gettop(GlobLua);
+		lua_pushnil(GlobLua);
+		int next = lua_next(GlobLua, iTable);
+		lua_settop(GlobLua, top);
+		return next == 0;
+	}
+
+	/// <summary>
+	/// Writes the Lua value at idx (an absolute index) as script text: numbers in the invariant "G"
+	/// format, strings single-quoted and escaped, tables as "{ [key]=value, ... }" one tab deeper a
+	/// level, a .NET object as its quoted ToString text; nil and functions as "nil ".
+	/// </summary>
 	internal static unsafe void SerializeValue(StreamWriter writer, int idx, int indentLevel)
 	{
 		int type = lua_type(GlobLua, idx);
@@ -514,7 +532,38 @@ internal static partial class Module1
 		}
 		else if (type == 3)
 		{
-			writer.Write(string.Format("'{0}'", ApiLua.lua_tostring(idx).Replace("\\", "\\\\").Replace("'", "\\'")));
+			writer.Write(string.Format("'{0}'", EscapeLuaText(ApiLua.lua_tostring(idx))));
+		}
+		else if (type == 4)
+		{
+			int top = lua_gettop(GlobLua);
+			if (IsTableEmptyAt(idx))
+			{
+				writer.Write("{}");
+				return;
+			}
+			writer.Write("{\n");
+			lua_pushnil(GlobLua);
+			while (lua_next(GlobLua, idx) != 0)
+			{
+				indentLevel++;
+				writer.Write(new string('\t', indentLevel));
+				writer.Write("[");
+				SerializeValue(writer, lua_gettop(GlobLua) - 1, indentLevel);
+				writer.Write("]=");
+				SerializeValue(writer, lua_gettop(GlobLua), indentLevel);
+				writer.Write(",\n");
+				indentLevel--;
+				lua_settop(GlobLua, -2);
+			}
+			writer.Write(new string('\t', Math.Max(indentLevel, 0)));
+			writer.Write("}");
+			lua_settop(GlobLua, top);
+		}
+		else if (type == 0)
+		{
+			object val = ahl(GlobLua, idx);
+			writer.Write(val == null ? "Cannot serialize this object" : val.GetType().IsCOMObject ? "Cannot serialize COMObject" : string.Format("'{0}'", EscapeLuaText(val.ToString())));
 		}
 		else
 		{
