@@ -9,10 +9,11 @@ namespace Teigha.Core {
     private HandleRef swigCPtr;
     public OdBinaryData(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdBinaryData obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public sbyte Count { get; set; }
-    public void CopyTo(int a0, byte[] a1, int a2, int a3) { }
+    private byte[] data = new byte[0];
+    public int Count { get { return data.Length; } }
+    public void CopyTo(int a0, byte[] a1, int a2, int a3) { Array.Copy(data, a0, a1, a2, a3); }
     public OdBinaryData() : this(IntPtr.Zero, true) { }
-    public void resize(uint a0) { }
-    public byte this[int a0] { get { return default; } set { } }
+    public void resize(uint a0) { Array.Resize(ref data, (int)a0); }
+    public byte this[int a0] { get { return data[a0]; } set { data[a0] = value; } }
   }
 }

@@ -6,9 +6,13 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.Core {
   public partial class OdError : System.Exception {
-    public Teigha.Core.OdResult code() { return default; }
-    public string description() { return default; }
+    private readonly Teigha.Core.OdResult _code;
+    private readonly string _description;
+    public Teigha.Core.OdResult code() { return _code; }
+    public string description() { return _description; }
     public OdError(System.IntPtr a0, bool a1) { }
+    /// <summary>The engine's error, as the engine stand-in raises it (e.g. a file it cannot read).</summary>
+    public OdError(Teigha.Core.OdResult code, string description) : base(description) { _code = code; _description = description; }
     public static object getCPtr(Teigha.Core.OdError a0) { return default; }
   }
 }

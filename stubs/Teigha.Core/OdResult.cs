@@ -13,6 +13,12 @@ namespace Teigha.Core {
     eNotApplicable,
     eNotImplemented,
     eUserExit,
+    eFileNotFound,
+    eDwgObjectImproperlyRead,
+    eKeyNotFound,
+    eDuplicateRecordName,
+    eNullObjectId,
+    eWasErased,
 
   }
 }

@@ -6,10 +6,11 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbDatabase {
-    public void setCLAYER(Teigha.TD.OdDbObjectId a0) { }
-    public bool getTILEMODE() { return default; }
-    public Teigha.TD.OdDbObjectId getCLAYER() { return default; }
-    public void setTILEMODE(bool a0) { }
+    private NDb D { get { return NObj.Of<NDb>(swigCPtr); } }
+    public void setCLAYER(Teigha.TD.OdDbObjectId a0) { var l = NObj.Of<NLayer>(OdDbObjectId.getCPtr(a0)); if (l != null) D.CLayer = l; }
+    public bool getTILEMODE() { return D.TileMode; }
+    public Teigha.TD.OdDbObjectId getCLAYER() { return new OdDbObjectId(D.CLayer.Ptr, false); }
+    public void setTILEMODE(bool a0) { D.TileMode = a0; }
     public void setREGENMODE(bool a0) { }
   }
 }

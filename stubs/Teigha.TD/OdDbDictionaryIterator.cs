@@ -9,10 +9,10 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbDictionaryIterator(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbDictionaryIterator obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public bool done() { return default; }
-    public Teigha.TD.OdDbObject getObject() { return default; }
-    public string name() { return default; }
-    public Teigha.TD.OdDbObjectId objectId() { return default; }
-    public void next() { }
+    public bool done() { var it = NObj.Of<NIter>(swigCPtr); return it == null || it.Done; }
+    public Teigha.TD.OdDbObject getObject() { var o = NObj.Of<NIter>(swigCPtr)?.Current; return o == null ? null : (OdDbObject)Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDbObject), o.Ptr, false); }
+    public string name() { var it = NObj.Of<NIter>(swigCPtr); return it == null || it.Done ? "" : it.Items[it.Index].Key; }
+    public Teigha.TD.OdDbObjectId objectId() { var o = NObj.Of<NIter>(swigCPtr)?.Current; return new OdDbObjectId(o == null ? IntPtr.Zero : o.Ptr, false); }
+    public void next() { var it = NObj.Of<NIter>(swigCPtr); if (it != null) it.Index++; }
   }
 }

@@ -7,8 +7,8 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbLayerTableRecord {
     public Teigha.Core.OdCmColor color() { return default; }
-    public void setColorIndex(short a0) { }
+    public void setColorIndex(short a0) { NObj.Of<NLayer>(swigCPtr).Color = a0; }
     public void setLinetypeObjectId(Teigha.TD.OdDbObjectId a0) { }
-    public void setIsPlottable(bool a0) { }
+    public void setIsPlottable(bool a0) { NObj.Of<NLayer>(swigCPtr).Plottable = a0; }
   }
 }

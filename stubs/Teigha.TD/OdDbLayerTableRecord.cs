@@ -9,23 +9,24 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbLayerTableRecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbLayerTableRecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public static Teigha.TD.OdDbLayerTableRecord createObject() { return default; }
-    public void setName(string a0) { }
-    public string getName() { return default; }
-    public Teigha.TD.OdDbObjectId objectId() { return default; }
-    public void setIsLocked(bool a0) { }
-    public static Teigha.TD.OdDbLayerTableRecord cast(Teigha.TD.OdDbObject a0) { return default; }
-    public bool isLocked() { return default; }
+    public static Teigha.TD.OdDbLayerTableRecord createObject() { return new OdDbLayerTableRecord(new NLayer(null).Ptr, true); }
+    private NLayer L { get { return NObj.Of<NLayer>(swigCPtr); } }
+    public void setName(string a0) { L.Name = a0; }
+    public string getName() { return L.Name; }
+    public Teigha.TD.OdDbObjectId objectId() { return new OdDbObjectId(swigCPtr.Handle, false); }
+    public void setIsLocked(bool a0) { L.Locked = a0; }
+    public static Teigha.TD.OdDbLayerTableRecord cast(Teigha.TD.OdDbObject a0) { return a0 as OdDbLayerTableRecord; }
+    public bool isLocked() { return L.Locked; }
     public void upgradeOpen() { }
-    public string description() { return default; }
-    public bool isFrozen() { return default; }
-    public bool isHidden() { return default; }
-    public void setDescription(string a0) { }
-    public bool isOff() { return default; }
-    public void setIsOff(bool a0) { }
-    public void setIsFrozen(bool a0) { }
+    public string description() { return L.Description; }
+    public bool isFrozen() { return L.Frozen; }
+    public bool isHidden() { return L.Hidden; }
+    public void setDescription(string a0) { L.Description = a0; }
+    public bool isOff() { return L.Off; }
+    public void setIsOff(bool a0) { L.Off = a0; }
+    public void setIsFrozen(bool a0) { L.Frozen = a0; }
     public void downgradeOpen() { }
-    public ushort colorIndex() { return default; }
+    public ushort colorIndex() { return (ushort)L.Color; }
     public Teigha.TD.OdDbObjectId linetypeObjectId() { return default; }
   }
 }

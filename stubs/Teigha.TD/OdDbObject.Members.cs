@@ -6,9 +6,9 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbObject {
-    public void erase() { }
+    public void erase() { erase(true); }
     public Teigha.TD.OdResBuf xData(string a0) { return default; }
-    public Teigha.TD.OdDbObjectId objectId() { return default; }
+    public Teigha.TD.OdDbObjectId objectId() { return new OdDbObjectId(swigCPtr.Handle, false); }
     public bool isKindOf(Teigha.Core.OdRxClass a0) { return default; }
   }
 }

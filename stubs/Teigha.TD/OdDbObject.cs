@@ -27,8 +27,8 @@ namespace Teigha.TD {
     public virtual void erased(Teigha.TD.OdDbObject a0, bool a1) { }
     public virtual void erased(Teigha.TD.OdDbObject a0) { }
     public virtual void subClose() { }
-    public void erase(bool a0) { }
-    public bool isWriteEnabled() { return default; }
+    public void erase(bool a0) { var o = NObj.Of<NObj>(swigCPtr); if (o != null) o.Erased = a0; }
+    public bool isWriteEnabled() { return true; }
     public void upgradeOpen() { }
     public void downgradeOpen() { }
     public virtual Teigha.Core.OdGiDrawable.DrawableType drawableType() { return default; }

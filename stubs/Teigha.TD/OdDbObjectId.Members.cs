@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbObjectId {
     public static implicit operator Teigha.Core.OdDbStub(OdDbObjectId id) { return id == null ? null : new Teigha.Core.OdDbStub(IntPtr.Zero, false); }
-    public bool IsEqual(Teigha.TD.OdDbObjectId a0) { return default; }
-    public OdDbObjectId(System.IntPtr a0) { }
+    public bool IsEqual(Teigha.TD.OdDbObjectId a0) { return a0 != null && getCPtr(a0).Handle == swigCPtr.Handle; }
+    public OdDbObjectId(System.IntPtr a0) : this(a0, false) { }
   }
 }

@@ -12,12 +12,16 @@ namespace Teigha.TD {
     public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
     protected virtual void Dispose(bool disposing) { swigCPtr = new HandleRef(null, IntPtr.Zero); }
     public static HandleRef getCPtr(OdDbObjectId obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public Teigha.TD.OdDbObject safeOpenObject() { return default; }
-    public bool isValid() { return default; }
-    public bool isNull() { return default; }
-    public static Teigha.TD.OdDbObjectId kNull { get; set; }
-    public Teigha.TD.OdDbObject openObject(Teigha.TD.OpenMode a0) { return default; }
+    public Teigha.TD.OdDbObject safeOpenObject() { return safeOpenObject(OpenMode.kForRead); }
+    public bool isValid() { var o = NObj.Of<NObj>(swigCPtr); return o != null && !o.Erased; }
+    public bool isNull() { return swigCPtr.Handle == IntPtr.Zero; }
+    public static Teigha.TD.OdDbObjectId kNull { get { return new OdDbObjectId(IntPtr.Zero, false); } }
+    public Teigha.TD.OdDbObject openObject(Teigha.TD.OpenMode a0) { return isValid() ? (OdDbObject)Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDbObject), swigCPtr.Handle, false) : null; }
     public OdDbObjectId(System.IntPtr a0, bool a1, bool a2) : this(IntPtr.Zero, true) { }
-    public Teigha.TD.OdDbObject safeOpenObject(Teigha.TD.OpenMode a0) { return default; }
+    public Teigha.TD.OdDbObject safeOpenObject(Teigha.TD.OpenMode a0) {
+      var o = openObject(a0);
+      if (o == null) throw new Teigha.Core.OdError(isNull() ? Teigha.Core.OdResult.eNullObjectId : Teigha.Core.OdResult.eWasErased, isNull() ? "Null object id" : "Object was erased");
+      return o;
+    }
   }
 }

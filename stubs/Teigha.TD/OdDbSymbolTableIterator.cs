@@ -11,10 +11,10 @@ namespace Teigha.TD {
     public static HandleRef getCPtr(OdDbSymbolTableIterator obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public virtual Teigha.Core.OdRxClass isA() { return default; }
     public virtual Teigha.Core.OdRxObject queryX(Teigha.Core.OdRxClass a0) { return default; }
-    public bool done() { return default; }
-    public Teigha.TD.OdDbSymbolTableRecord getRecord() { return default; }
-    public Teigha.TD.OdDbObjectId getRecordId() { return default; }
-    public void start() { }
-    public void step() { }
+    public bool done() { var it = NObj.Of<NIter>(swigCPtr); return it == null || it.Done; }
+    public Teigha.TD.OdDbSymbolTableRecord getRecord() { var o = NObj.Of<NIter>(swigCPtr)?.Current; return o == null ? null : (OdDbSymbolTableRecord)Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDbSymbolTableRecord), o.Ptr, false); }
+    public Teigha.TD.OdDbObjectId getRecordId() { var o = NObj.Of<NIter>(swigCPtr)?.Current; return new OdDbObjectId(o == null ? IntPtr.Zero : o.Ptr, false); }
+    public void start() { var it = NObj.Of<NIter>(swigCPtr); if (it != null) it.Index = 0; }
+    public void step() { var it = NObj.Of<NIter>(swigCPtr); if (it != null) it.Index++; }
   }
 }

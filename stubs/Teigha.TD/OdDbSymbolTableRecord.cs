@@ -20,7 +20,7 @@ namespace Teigha.TD {
     public virtual Teigha.Core.OdGiDrawable drawable() { return default; }
     public virtual uint subSetAttributes(Teigha.Core.OdGiDrawableTraits a0) { return default; }
     public virtual Teigha.Core.OdResult subErase(bool a0) { return default; }
-    public string getName() { return default; }
+    public string getName() { return NObj.Of<NRecord>(swigCPtr)?.Name; }
     public virtual Teigha.Core.OdGiDrawable.DrawableType drawableType() { return default; }
   }
 }

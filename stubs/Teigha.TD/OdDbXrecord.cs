@@ -9,9 +9,9 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbXrecord(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbXrecord obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public static Teigha.TD.OdDbXrecord createObject() { return default; }
-    public void setFromRbChain(Teigha.TD.OdResBuf a0) { }
-    public Teigha.TD.OdResBuf rbChain() { return default; }
-    public static Teigha.TD.OdDbXrecord cast(Teigha.TD.OdDbObject a0) { return default; }
+    public static Teigha.TD.OdDbXrecord createObject() { return new OdDbXrecord(new NXrecord(null).Ptr, true); }
+    public void setFromRbChain(Teigha.TD.OdResBuf a0) { NObj.Of<NXrecord>(swigCPtr).Data = NObj.Of<NRb>(OdResBuf.getCPtr(a0)); }
+    public Teigha.TD.OdResBuf rbChain() { var rb = NObj.Of<NXrecord>(swigCPtr)?.Data; return rb == null ? null : new OdResBuf(rb.Ptr, false); }
+    public static Teigha.TD.OdDbXrecord cast(Teigha.TD.OdDbObject a0) { return a0 as OdDbXrecord; }
   }
 }

@@ -6,10 +6,10 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdResBuf {
-    public void setInt32(int a0) { }
-    public void setDouble(double a0) { }
+    public void setInt32(int a0) { Rb.Value = (long)a0; }
+    public void setDouble(double a0) { Rb.Value = a0; }
     public void setObjectId(Teigha.TD.OdDbObjectId a0) { }
-    public void setPoint2d(Teigha.Core.OdGePoint2d a0) { }
-    public long getInt64() { return default; }
+    public void setPoint2d(Teigha.Core.OdGePoint2d a0) { Rb.Value = new[] { a0.x, a0.y }; }
+    public long getInt64() { return System.Convert.ToInt64(V); }
   }
 }

@@ -9,24 +9,33 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdResBuf(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdResBuf obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public static Teigha.TD.OdResBuf newRb(int a0) { return default; }
-    public void setString(string a0) { }
-    public void setInt16(int a0) { }
-    public void setNext(Teigha.TD.OdResBuf a0) { }
-    public Teigha.TD.OdResBuf next() { return default; }
-    public string getString() { return default; }
-    public int restype() { return default; }
-    public bool getBool() { return default; }
-    public sbyte getInt8() { return default; }
-    public short getInt16() { return default; }
-    public int getInt32() { return default; }
-    public double getDouble() { return default; }
-    public Teigha.Core.OdGePoint3d getPoint3d() { return default; }
-    public Teigha.Core.OdBinaryData getBinaryChunk() { return default; }
+    // The buffer's code and value are kept by the engine stand-in (NRb in DxfEngine.cs).
+    private NRb Rb { get { return NObj.Of<NRb>(swigCPtr); } }
+    private object V { get { return Rb?.Value; } }
+    public static Teigha.TD.OdResBuf newRb(int a0) { return new OdResBuf(new NRb(a0).Ptr, true); }
+    public void setString(string a0) { Rb.Value = a0; }
+    public void setInt16(int a0) { Rb.Value = (long)(short)a0; }
+    public void setNext(Teigha.TD.OdResBuf a0) { Rb.Next = NObj.Of<NRb>(getCPtr(a0)); }
+    public Teigha.TD.OdResBuf next() { var n = Rb?.Next; return n == null ? null : new OdResBuf(n.Ptr, false); }
+    public string getString() { return V as string ?? System.Convert.ToString(V, System.Globalization.CultureInfo.InvariantCulture); }
+    public int restype() { return Rb.Code; }
+    public bool getBool() { return System.Convert.ToInt64(V) != 0; }
+    public sbyte getInt8() { return unchecked((sbyte)System.Convert.ToInt64(V)); }
+    public short getInt16() { return unchecked((short)System.Convert.ToInt64(V)); }
+    public int getInt32() { return unchecked((int)System.Convert.ToInt64(V)); }
+    public double getDouble() { return System.Convert.ToDouble(V, System.Globalization.CultureInfo.InvariantCulture); }
+    public Teigha.Core.OdGePoint3d getPoint3d() { var p = V as double[] ?? new double[3]; return new Teigha.Core.OdGePoint3d(p[0], p[1], p.Length > 2 ? p[2] : 0); }
+    public Teigha.Core.OdBinaryData getBinaryChunk() {
+      var bytes = V as byte[] ?? new byte[0];
+      var bin = new Teigha.Core.OdBinaryData();
+      bin.resize((uint)bytes.Length);
+      for (int i = 0; i < bytes.Length; i++) bin[i] = bytes[i];
+      return bin;
+    }
     public Teigha.Core.OdDbHandle getHandle() { return default; }
-    public void setInt8(sbyte a0) { }
-    public void setBinaryChunk(Teigha.Core.OdBinaryData a0) { }
-    public void setPoint3d(Teigha.Core.OdGePoint3d a0) { }
+    public void setInt8(sbyte a0) { Rb.Value = (long)a0; }
+    public void setBinaryChunk(Teigha.Core.OdBinaryData a0) { var b = new byte[a0.Count]; a0.CopyTo(0, b, 0, b.Length); Rb.Value = b; }
+    public void setPoint3d(Teigha.Core.OdGePoint3d a0) { Rb.Value = new[] { a0.x, a0.y, a0.z }; }
     public class ValueType {
       public static Teigha.TD.OdResBuf.ValueType kRtNone { get; set; }
       public static Teigha.TD.OdResBuf.ValueType kRtDouble { get; set; }

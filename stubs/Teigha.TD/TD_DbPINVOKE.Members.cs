@@ -6,9 +6,9 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class TD_DbPINVOKE {
-    public static System.IntPtr OdDbLinetypeTable_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbShRevolve_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbBlockHorizontalConstraintParameter_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbLinetypeTable_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbShRevolve_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbBlockHorizontalConstraintParameter_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbBlockInsertionPoints_isA(object a0) { return default; }
     public static System.IntPtr OdDbBlockInsertionPoints_queryX(object a0, object a1) { return default; }
     public static int OdDbBlockInsertionPoints_getInsertionPoints(object a0, object a1, object a2, object a3, object a4) { return default; }
@@ -25,7 +25,7 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbLinetypeTableIterator_cast(object a0) { return default; }
     public static System.IntPtr OdDbLinetypeTableIterator_desc() { return default; }
     public static System.IntPtr OdDbShRevolve_queryX(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbViewRepDetailDefinition_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbViewRepDetailDefinition_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbLinetypeTableIterator_isA(object a0) { return default; }
     public static System.IntPtr OdDbLinetypeTable_cast(object a0) { return default; }
     public static System.IntPtr OdDbShRevolve_createObject() { return default; }
@@ -39,7 +39,6 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbDictionary_queryX(object a0, object a1) { return default; }
     public static System.IntPtr OdDbViewRepDetailDefinition_queryX(object a0, object a1) { return default; }
     public static System.IntPtr OdDbBlockHorizontalConstraintParameter_queryX(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbDictionary_createObject() { return default; }
     public static System.IntPtr OdDbViewRepDetailDefinition_createObject() { return default; }
     public static System.IntPtr OdDbLinetypeTableIterator_queryX(object a0, object a1) { return default; }
     public static void OdDbViewRepDetailDefinition_setDisplayConnectLine(object a0, object a1) { }
@@ -73,7 +72,6 @@ namespace Teigha.TD {
     public static string OdDbBlockHorizontalConstraintParameter_getRealClassName(object a0) { return default; }
     public static System.IntPtr OdDbBlockLinearGrip_desc() { return default; }
     public static double OdDbShRevolve_revolveAngle(object a0) { return default; }
-    public static System.IntPtr OdDbDictionary_getAt__SWIG_0(object a0, object a1, object a2) { return default; }
     public static int OdDbShRevolve_setAxisPoint(object a0, object a1) { return default; }
     public static System.IntPtr OdIdObjectToNotify_cast(object a0) { return default; }
     public static int OdDbShRevolve_setDirection(object a0, object a1) { return default; }
@@ -89,8 +87,6 @@ namespace Teigha.TD {
     public static int OdDbShRevolve_setRevolveOptions(object a0, object a1) { return default; }
     public static void OdIdObjectToNotify_dwgOutFields(object a0, object a1) { }
     public static int OdDbShRevolve_setStartAngle(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbDictionary_getAt__SWIG_2(object a0, object a1) { return default; }
-    public static string OdDbDictionary_nameAt(object a0, object a1) { return default; }
     public static System.IntPtr OdIdObjectToNotify_decomposeForSave(object a0, object a1, object a2, object a3, out bool a4) { a4 = default; return default; }
     public static string OdIdObjectToNotify_getRealClassName(object a0) { return default; }
     public static double OdDbShRevolve_startAngle(object a0) { return default; }
@@ -100,10 +96,7 @@ namespace Teigha.TD {
     public static System.IntPtr OdDb3dPolylineVertex_cast(object a0) { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_desc() { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_isA(object a0) { return default; }
-    public static bool OdDbDictionary_has__SWIG_0(object a0, object a1) { return default; }
-    public static bool OdDbDictionary_has__SWIG_1(object a0, object a1) { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_queryX(object a0, object a1) { return default; }
-    public static uint OdDbDictionary_numEntries(object a0) { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_createObject() { return default; }
     public static System.IntPtr OdDbShRevolve_sweepEntity(object a0) { return default; }
     public static System.IntPtr OdDbBlockLinearGrip_createObject() { return default; }
@@ -118,9 +111,7 @@ namespace Teigha.TD {
     public static void OdDb3dPolylineVertex_dwgOutFields(object a0, object a1) { }
     public static bool OdDbLinetypeTable_has__SWIG_1(object a0, object a1) { return default; }
     public static void OdDb3dPolylineVertex_dxfOutFields_R12(object a0, object a1) { }
-    public static System.IntPtr OdDbDictionary_remove__SWIG_0(object a0, object a1) { return default; }
     public static string OdDb3dPolylineVertex_getRealClassName(object a0) { return default; }
-    public static void OdDbDictionary_remove__SWIG_1(object a0, object a1) { }
     public static bool OdDbDictionary_setName(object a0, object a1, object a2) { return default; }
     public static int OdDbBlockLinearGrip_dxfInFields(object a0, object a1) { return default; }
     public static void OdDbBlockLinearGrip_dxfOutFields(object a0, object a1) { }
@@ -130,7 +121,6 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbLinetypeTable_add(object a0, object a1) { return default; }
     public static System.IntPtr OdDbPlaneSurface_desc() { return default; }
     public static System.IntPtr OdDbPlaneSurface_isA(object a0) { return default; }
-    public static System.IntPtr OdDbDictionary_setAt(object a0, object a1, object a2) { return default; }
     public static System.IntPtr OdDbPlaneSurface_queryX(object a0, object a1) { return default; }
     public static bool OdDbDictionary_isTreatElementsAsHard(object a0) { return default; }
     public static void OdDbDictionary_setTreatElementsAsHard(object a0, object a1) { }
@@ -144,9 +134,7 @@ namespace Teigha.TD {
     public static int OdDbPlaneSurface_subGetClassID(object a0, object a1) { return default; }
     public static bool OdDbPlaneSurface_isDependent(object a0) { return default; }
     public static int OdDbPlaneSurface_subExplode(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbDictionary_newIterator__SWIG_0(object a0, object a1) { return default; }
     public static string OdDbPlaneSurface_getRealClassName(object a0) { return default; }
-    public static System.IntPtr OdDbDictionary_newIterator__SWIG_1(object a0) { return default; }
     public static System.IntPtr OdDbLinetypeTable_newIterator__SWIG_1(object a0, object a1) { return default; }
     public static string OdDbDictionary_suggestName__SWIG_0(object a0, object a1, object a2) { return default; }
     public static string OdDbDictionary_suggestName__SWIG_1(object a0, object a1) { return default; }
@@ -182,7 +170,7 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbLinetypeTableRecord_cast(object a0) { return default; }
     public static System.IntPtr OdDbLinetypeTableRecord_desc() { return default; }
     public static System.IntPtr OdDbLinetypeTableRecord_isA(object a0) { return default; }
-    public static System.IntPtr OdDbShExtrusion_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShExtrusion_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbBlockIterator_newFilteredIterator(object a0, object a1) { return default; }
     public static System.IntPtr OdDbLinetypeTableRecord_queryX(object a0, object a1) { return default; }
     public static System.IntPtr OdDbBlockIterator_newCompositeIterator(object a0, object a1) { return default; }
@@ -198,7 +186,7 @@ namespace Teigha.TD {
     public static void OdDbLinetypeTableRecord_setPatternLength(object a0, object a1) { }
     public static void OdDbDatabase_undoBack(object a0) { }
     public static System.IntPtr OdDbShExtrusion_isA(object a0) { return default; }
-    public static System.IntPtr OdDbBlockVerticalConstraintParameter_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockVerticalConstraintParameter_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbShExtrusion_queryX(object a0, object a1) { return default; }
     public static int OdDbLinetypeTableRecord_numDashes(object a0) { return default; }
     public static void OdDbLinetypeTableRecord_setNumDashes(object a0, object a1) { }
@@ -345,12 +333,7 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbDatabase_appServices(object a0) { return default; }
     public static void OdDbDatabase_initialize__SWIG_0(object a0, object a1) { }
     public static void OdDbDatabase_initialize__SWIG_1(object a0) { }
-    public static System.IntPtr OdDbDatabase_addOdDbObject__SWIG_0(object a0, object a1, object a2, object a3) { return default; }
-    public static System.IntPtr OdDbDatabase_addOdDbObject__SWIG_1(object a0, object a1, object a2) { return default; }
-    public static System.IntPtr OdDbDatabase_addOdDbObject__SWIG_2(object a0, object a1) { return default; }
     public static bool OdDbDatabase_newRegApp(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbDatabase_getBlockTableId(object a0) { return default; }
-    public static System.IntPtr OdDbDatabase_getLayerTableId(object a0) { return default; }
     public static System.IntPtr OdDbDatabase_getTextStyleTableId(object a0) { return default; }
     public static System.IntPtr OdDbDatabase_getLinetypeTableId(object a0) { return default; }
     public static System.IntPtr OdDbDatabase_getViewTableId(object a0) { return default; }
@@ -393,7 +376,6 @@ namespace Teigha.TD {
     public static System.IntPtr OdIdViewLine_desc() { return default; }
     public static System.IntPtr OdDbShSubentColor_queryX(object a0, object a1) { return default; }
     public static System.IntPtr OdIdViewArc_createObject() { return default; }
-    public static System.IntPtr OdDbDatabase_getNamedObjectsDictionaryId(object a0) { return default; }
     public static System.IntPtr OdIdViewArc_vportId(object a0) { return default; }
     public static System.IntPtr OdDbShSubentColor_createObject() { return default; }
     public static System.IntPtr OdIdViewLine_isA(object a0) { return default; }
@@ -461,7 +443,7 @@ namespace Teigha.TD {
     public static void OdDbViewRepBlockReference_setOwnerViewportId(object a0, object a1) { }
     public static System.IntPtr OdDbDatabase_getMaterialDictionaryId__SWIG_1(object a0) { return default; }
     public static System.IntPtr OdIdViewEllipse_cast(object a0) { return default; }
-    public static System.IntPtr OdDbShSphere_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShSphere_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbViewRepBlockReference_ownerViewportId(object a0) { return default; }
     public static System.IntPtr OdDbDatabase_getVisualStyleDictionaryId__SWIG_0(object a0, object a1) { return default; }
     public static System.IntPtr OdIdViewEllipse_desc() { return default; }
@@ -510,13 +492,13 @@ namespace Teigha.TD {
     public static bool OdIdViewCircle_subWorldDraw(object a0, object a1) { return default; }
     public static string OdDbViewRepBlockReference_getRealClassName(object a0) { return default; }
     public static void OdIdViewCircle_subViewportDraw(object a0, object a1) { }
-    public static System.IntPtr OdDbUCSTable_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbUCSTable_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbDatabase_getScaleListDictionaryId__SWIG_0(object a0, object a1) { return default; }
     public static System.IntPtr OdDbTextIterator_createObject(object a0, object a1, object a2, object a3, object a4) { return default; }
     public static string OdDbTextIterator_getRealClassName(object a0) { return default; }
     public static System.IntPtr OdIdViewEllipse_vportId(object a0) { return default; }
     public static void OdIdViewEllipse_setVportId(object a0, object a1) { }
-    public static System.IntPtr OdDbShSweep_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShSweep_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbUCSTable_cast(object a0) { return default; }
     public static int OdIdViewCircle_subExplode(object a0, object a1) { return default; }
     public static System.IntPtr OdDbViewRep_viewBlockReference(object a0) { return default; }
@@ -563,7 +545,7 @@ namespace Teigha.TD {
     public static int OdDbViewRep_viewType(object a0) { return default; }
     public static void OdDbDatabase_setMLeaderstyle(object a0, object a1) { }
     public static System.IntPtr OdDbShSubentMaterial_queryX(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbShWedge_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShWedge_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbViewRepCutDefinition_cast(object a0) { return default; }
     public static System.IntPtr OdDbViewRepCutDefinition_desc() { return default; }
     public static System.IntPtr OdDbShSubentMaterial_createObject() { return default; }
@@ -600,7 +582,7 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbShWedge_createObject() { return default; }
     public static System.IntPtr OdDbSectionManager_cast(object a0) { return default; }
     public static string OdDbBlockLinearParameter_distanceName(object a0) { return default; }
-    public static System.IntPtr OdDbBlockLinearConstraintParameter_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockLinearConstraintParameter_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static double OdDbBlockLinearParameter_offset(object a0) { return default; }
     public static void OdDbBlockLinearParameter_setDistanceDescription(object a0, object a1) { }
     public static System.IntPtr OdDbSectionManager_desc() { return default; }
@@ -684,8 +666,7 @@ namespace Teigha.TD {
     public static double OdDbShape_size(object a0) { return default; }
     public static System.IntPtr OdDbBlockLinearConstraintParameter_valueSet(object a0) { return default; }
     public static void OdDbShape_setSize(object a0, object a1) { }
-    public static System.IntPtr OdDbDatabase_getModelSpaceId(object a0) { return default; }
-    public static System.IntPtr OdDbShCone_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShCone_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static void OdDbBlockLinearConstraintParameter_setValueSet(object a0, object a1) { }
     public static string OdDbShape_name(object a0) { return default; }
     public static int OdDbShape_setName(object a0, object a1) { return default; }
@@ -706,7 +687,7 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbShCone_desc() { return default; }
     public static System.IntPtr OdDbViewTable_queryX(object a0, object a1) { return default; }
     public static double OdDbShape_thickness(object a0) { return default; }
-    public static System.IntPtr OdDbSectionSymbol_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbSectionSymbol_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static void OdDbShape_setThickness(object a0, object a1) { }
     public static System.IntPtr OdDbDatabase_getTextStyleStandardId(object a0) { return default; }
     public static System.IntPtr OdDbShCone_isA(object a0) { return default; }
@@ -816,7 +797,7 @@ namespace Teigha.TD {
     public static string OdDbBlockStretchAction_getRealClassName(object a0) { return default; }
     public static uint OdDbBlockLookupAction_numberOfRows(object a0) { return default; }
     public static string OdDbBlockLookupAction_getRealClassName(object a0) { return default; }
-    public static System.IntPtr OdDbShPyramid_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShPyramid_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static int OdDbSectionSymbol_addSectionPoint__SWIG_0(object a0, object a1, object a2) { return default; }
     public static System.IntPtr getUCSId(object a0, object a1) { return default; }
     public static int OdDbSectionSymbol_addSectionPoint__SWIG_1(object a0, object a1) { return default; }
@@ -857,21 +838,18 @@ namespace Teigha.TD {
     public static System.IntPtr OdIdComplexEntity_vportId(object a0) { return default; }
     public static System.IntPtr getMLeaderStyleId(object a0, object a1) { return default; }
     public static void OdDbViewRepSourceMgr_addInventorSourceId(object a0, object a1) { }
-    public static void OdDbDatabase_writeFile__SWIG_3(object a0, object a1, object a2, object a3, object a4, object a5) { }
     public static void OdIdComplexEntity_setVportId(object a0, object a1) { }
     public static void OdDbViewRepSourceMgr_setModelSpaceSourceId(object a0, object a1) { }
     public static string OdDbSectionSymbol_getRealClassName(object a0) { return default; }
-    public static void OdDbDatabase_writeFile__SWIG_4(object a0, object a1, object a2, object a3, object a4) { }
     public static int OdIdComplexEntity_dwgInFields(object a0, object a1) { return default; }
     public static System.IntPtr OdDbBlockVisibilityGrip_desc() { return default; }
-    public static void OdDbDatabase_writeFile__SWIG_5(object a0, object a1, object a2, object a3) { }
     public static System.IntPtr getVisualStyleId(object a0, object a1) { return default; }
     public static void OdIdComplexEntity_dwgOutFields(object a0, object a1) { }
     public static string linetypeByLayerName() { return default; }
     public static void OdDbDatabase_save__SWIG_0(object a0, object a1, object a2) { }
     public static System.IntPtr OdDbViewRepSourceMgr_modelSpaceSourceId(object a0) { return default; }
     public static bool isLinetypeByLayerName(object a0) { return default; }
-    public static System.IntPtr OdDbShCylinder_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShCylinder_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbBlockVisibilityGrip_isA(object a0) { return default; }
     public static void OdDbDatabase_save__SWIG_1(object a0, object a1) { }
     public static void OdIdComplexEntity_addGraphicalArc(object a0, object a1, object a2, object a3, object a4, object a5) { }
@@ -937,7 +915,7 @@ namespace Teigha.TD {
     public static System.IntPtr new_OdLineSegInterval() { return default; }
     public static System.IntPtr OdDbBlockVisibilityGrip_createObject() { return default; }
     public static int OdDbMotionPath_dwgInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbShTorus_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShTorus_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static int OdDbBlockVisibilityGrip_dxfInFields(object a0, object a1) { return default; }
     public static void OdDbMotionPath_dwgOutFields(object a0, object a1) { }
     public static double OdDbShPyramid_radius(object a0) { return default; }
@@ -1158,7 +1136,7 @@ namespace Teigha.TD {
     public static void addIndex(object a0, object a1) { }
     public static void OdDbDatabase_setDimaltmzf(object a0, object a1) { }
     public static void OdDbText_setPosition(object a0, object a1) { }
-    public static System.IntPtr OdDbBlockRadialConstraintParameter_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockRadialConstraintParameter_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static string OdDbDatabase_dimaltmzs(object a0) { return default; }
     public static void OdDbDatabase_setDimaltmzs(object a0, object a1) { }
     public static System.IntPtr OdDbShPrimitive_cast(object a0) { return default; }
@@ -1269,7 +1247,7 @@ namespace Teigha.TD {
     public static void OdDbText_getBoundingPoints(object a0, object a1) { }
     public static bool oddbDgnLSDrawEntityXData(object a0, object a1) { return default; }
     public static System.IntPtr OdDbShBoolean_createObject() { return default; }
-    public static System.IntPtr OdDbBlockTable_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockTable_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static int OdDbShBoolean_dwgInFields(object a0, object a1) { return default; }
     public static System.IntPtr OdDbText_setField(object a0, object a1, object a2) { return default; }
     public static void OdDbShBoolean_dwgOutFields(object a0, object a1) { }
@@ -1366,7 +1344,6 @@ namespace Teigha.TD {
     public static void OdDbBlockScaleAction_dxfOutFields(object a0, object a1) { }
     public static void oddbDgnLSIncrementUID(object a0) { }
     public static string OdDbBlockScaleAction_getRealClassName(object a0) { return default; }
-    public static System.IntPtr OdDbSymbolTable_getAt__SWIG_0(object a0, object a1, object a2, object a3) { return default; }
     public static System.IntPtr kszVSShadesOfGray_get() { return default; }
     public static System.IntPtr OdDbLinkedData_desc() { return default; }
     public static System.IntPtr OdDbDatabase_getINTERFEREOBJVS(object a0) { return default; }
@@ -1395,7 +1372,6 @@ namespace Teigha.TD {
     public static bool OdDbDatabase_getREALWORLDSCALE(object a0) { return default; }
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_0(object a0, object a1, object a2) { return default; }
     public static bool OdDbDatabase_getDYNCONSTRAINTDISPLAY(object a0) { return default; }
-    public static System.IntPtr OdDbSymbolTable_getAt__SWIG_1(object a0, object a1, object a2) { return default; }
     public static System.IntPtr kszVSOverhangOff_get() { return default; }
     public static System.IntPtr kszVSEdgeColorOff_get() { return default; }
     public static System.IntPtr OdDbLinkedData_createObject() { return default; }
@@ -1411,20 +1387,15 @@ namespace Teigha.TD {
     public static int OdDbLinkedData_dwgInFields(object a0, object a1) { return default; }
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_1(object a0, object a1) { return default; }
     public static void OdDbLinkedData_dwgOutFields(object a0, object a1) { }
-    public static System.IntPtr OdDbSymbolTable_getAt__SWIG_2(object a0, object a1, object a2) { return default; }
     public static int OdDbLinkedData_dxfInFields(object a0, object a1) { return default; }
     public static System.IntPtr oddbGetNamedPathDictionaryId__SWIG_1(object a0) { return default; }
     public static void OdDbLinkedData_dxfOutFields(object a0, object a1) { }
     public static string OdDbLinkedData_getRealClassName(object a0) { return default; }
-    public static System.IntPtr OdDbSymbolTable_getAt__SWIG_3(object a0, object a1) { return default; }
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_2(object a0) { return default; }
-    public static bool OdDbSymbolTable_has__SWIG_0(object a0, object a1) { return default; }
     public static System.IntPtr oddbGetNamedPathDictionary__SWIG_0(object a0, object a1, object a2) { return default; }
-    public static bool OdDbSymbolTable_has__SWIG_1(object a0, object a1) { return default; }
     public static System.IntPtr OdDbBlockTable_add(object a0, object a1) { return default; }
     public static System.IntPtr oddbGetNamedPathDictionary__SWIG_1(object a0, object a1) { return default; }
     public static double OdDbMPolygonCrossingFuzz_get() { return default; }
-    public static System.IntPtr OdDbSymbolTable_newIterator__SWIG_0(object a0, object a1, object a2) { return default; }
     public static int OdDbBlockTable_dwgInFields(object a0, object a1) { return default; }
     public static void OdDbBlockTable_dwgOutFields(object a0, object a1) { }
     public static System.IntPtr oddbGetMotionPathDictionaryId__SWIG_0(object a0, object a1) { return default; }
@@ -1432,7 +1403,6 @@ namespace Teigha.TD {
     public static string OdDbDatabase_getMENUNAME(object a0) { return default; }
     public static double OdDbDatabase_getELEVATION(object a0) { return default; }
     public static int OdDbBlockTable_subGetClassID(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbSymbolTable_newIterator__SWIG_1(object a0, object a1) { return default; }
     public static double OdDbDatabase_getPELEVATION(object a0) { return default; }
     public static void OdDbBlockTable_applyPartialUndo(object a0, object a1, object a2) { }
     public static System.IntPtr oddbGetMotionPathDictionaryId__SWIG_1(object a0) { return default; }
@@ -1441,9 +1411,7 @@ namespace Teigha.TD {
     public static bool OdDbDatabase_getUSRTIMER(object a0) { return default; }
     public static System.IntPtr oddbGetMotionPathDictionary__SWIG_0(object a0, object a1, object a2) { return default; }
     public static bool OdDbDatabase_getPLIMCHECK(object a0) { return default; }
-    public static System.IntPtr OdDbSymbolTable_newIterator__SWIG_2(object a0) { return default; }
     public static System.IntPtr oddbGetMotionPathDictionary__SWIG_1(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbSymbolTable_add(object a0, object a1) { return default; }
     public static int OdDbSymbolTable_dwgInFields(object a0, object a1) { return default; }
     public static void OdDbSymbolTable_dwgOutFields(object a0, object a1) { }
     public static int OdDbSymbolTable_dxfInFields(object a0, object a1) { return default; }
@@ -1479,7 +1447,6 @@ namespace Teigha.TD {
     public static int OdDbDatabase_numberOfSaves(object a0) { return default; }
     public static int OdDbDatabase_lastSavedAsVersion__SWIG_1(object a0) { return default; }
     public static int OdDbDatabase_originalFileType(object a0) { return default; }
-    public static int OdDbDatabase_originalFileVersion__SWIG_1(object a0) { return default; }
     public static int OdDbDatabase_originalFileSavedByVersion__SWIG_1(object a0) { return default; }
     public static void OdDbDatabase_addReactor(object a0, object a1) { }
     public static void OdDbDatabase_removeReactor(object a0, object a1) { }
@@ -1491,29 +1458,19 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbHostAppServices_recoverFile__SWIG_2(object a0, object a1) { return default; }
     public static void OdDbDatabase_deepCloneObjects__SWIG_0(object a0, object a1, object a2, object a3, object a4) { }
     public static void OdDbDatabase_deepCloneObjects__SWIG_1(object a0, object a1, object a2, object a3) { }
-    public static System.IntPtr OdDbHostAppServices_readFileSwigExplicitOdDbHostAppServices__SWIG_4(object a0, object a1, object a2, object a3, object a4, object a5) { return default; }
-    public static System.IntPtr OdDbHostAppServices_readFile__SWIG_4(object a0, object a1, object a2, object a3, object a4, object a5) { return default; }
     public static void OdDbDatabase_wblockCloneObjects__SWIG_0(object a0, object a1, object a2, object a3, object a4, object a5) { }
     public static void OdDbDatabase_wblockCloneObjects__SWIG_1(object a0, object a1, object a2, object a3, object a4) { }
     public static void OdDbDatabase_abortDeepClone(object a0, object a1) { }
-    public static System.IntPtr OdDbHostAppServices_readFileSwigExplicitOdDbHostAppServices__SWIG_5(object a0, object a1, object a2, object a3, object a4) { return default; }
-    public static System.IntPtr OdDbHostAppServices_readFile__SWIG_5(object a0, object a1, object a2, object a3, object a4) { return default; }
     public static void OdDbDatabase_audit(object a0, object a1) { }
     public static void OdDbDatabase_startTransaction(object a0) { }
     public static bool OdDbDatabase_flushAllTransactedChanges(object a0) { return default; }
-    public static System.IntPtr OdDbHostAppServices_readFileSwigExplicitOdDbHostAppServices__SWIG_6(object a0, object a1, object a2, object a3) { return default; }
-    public static System.IntPtr OdDbHostAppServices_readFile__SWIG_6(object a0, object a1, object a2, object a3) { return default; }
     public static void OdDbDatabase_endTransaction(object a0) { }
     public static void OdDbDatabase_abortTransaction(object a0) { }
     public static int OdDbDatabase_numActiveTransactions(object a0) { return default; }
     public static void OdDbDatabase_addTransactionReactor(object a0, object a1) { }
-    public static System.IntPtr OdDbHostAppServices_readFileSwigExplicitOdDbHostAppServices__SWIG_7(object a0, object a1, object a2) { return default; }
-    public static System.IntPtr OdDbHostAppServices_readFile__SWIG_7(object a0, object a1, object a2) { return default; }
     public static void OdDbDatabase_removeTransactionReactor(object a0, object a1) { }
     public static System.IntPtr OdDbDatabase_thumbnailBitmap(object a0, out uint a1) { a1 = default; return default; }
     public static void OdDbDatabase_setThumbnailBitmap(object a0, object a1, object a2) { }
-    public static System.IntPtr OdDbHostAppServices_readFileSwigExplicitOdDbHostAppServices__SWIG_8(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbHostAppServices_readFile__SWIG_8(object a0, object a1) { return default; }
     public static bool OdDbDatabase_retainOriginalThumbnailBitmap(object a0) { return default; }
     public static string OdDbHostAppServices_programSwigExplicitOdDbHostAppServices(object a0) { return default; }
     public static string OdDbHostAppServices_program(object a0) { return default; }
@@ -1620,56 +1577,56 @@ namespace Teigha.TD {
     public static bool OdDbDatabase_isUndoBlockStarted(object a0) { return default; }
     public static void OdDbDatabase_setUndoMark(object a0) { }
     public static bool OdDbDatabase_hasUndoMark(object a0) { return default; }
-    public static System.IntPtr OdDbBlockInsertionPoints_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockInsertionPoints_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbShRevolve_axisPoint(object a0) { return default; }
     public static System.IntPtr OdDbShRevolve_direction(object a0) { return default; }
     public static System.IntPtr OdDbLinetypeTable_getLinetypeByLayerId(object a0) { return default; }
     public static System.IntPtr OdDbLinetypeTable_getLinetypeByBlockId(object a0) { return default; }
-    public static System.IntPtr OdDbLinetypeTableIterator_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbBlockLinearGrip_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbLinetypeTableIterator_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbBlockLinearGrip_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbBlockLinearGrip_orientation(object a0) { return default; }
-    public static System.IntPtr OdDbLinetypeTableRecord_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbSequenceEnd_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdIdBlockReference_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdIdObjectToNotify_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbPlaneSurface_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbViewRepImage_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDb3dPolylineVertex_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbViewRepBlockReference_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdIdViewEllipse_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdIdViewArc_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdIdViewCircle_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdIdViewLine_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbTextIterator_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbLinetypeTableRecord_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbSequenceEnd_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdBlockReference_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdObjectToNotify_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbPlaneSurface_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbViewRepImage_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDb3dPolylineVertex_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbViewRepBlockReference_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdViewEllipse_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdViewArc_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdViewCircle_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdViewLine_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbTextIterator_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbDatabase_getUCSBASEORG(object a0, object a1) { return default; }
     public static System.IntPtr OdDbDatabase_getPUCSBASEORG(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbBlockLinearParameter_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockLinearParameter_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbLinetypeTableRecord_shapeOffsetAt(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbSequenceEnd_dxfIn(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbSequenceEnd_subGetGeomExtents(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdIdViewEllipse_dwgInFields(object a0, object a1) { return default; }
     public static System.IntPtr OdDbShExtrusion_direction(object a0) { return default; }
-    public static System.IntPtr OdDbShSubentMaterial_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbViewRepCutDefinition_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShSubentMaterial_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbViewRepCutDefinition_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdIdViewLine_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.TD.Vertex3dType OdDb3dPolylineVertex_vertexType(object a0) { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_position(object a0) { return default; }
     public static Teigha.Core.OdResult OdDb3dPolylineVertex_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDb3dPolylineVertex_dxfInFields_R12(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbSectionManager_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbViewSymbol_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbSectionManager_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbViewSymbol_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbViewRepImage_centerPoint(object a0) { return default; }
-    public static System.IntPtr OdDbBlockArrayAction_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockArrayAction_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbSequenceEnd_subErase(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbBlockUserParameter_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbBlockVisibilityGrip_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbViewTable_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockUserParameter_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbBlockVisibilityGrip_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbViewTable_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdIdViewLine_subExplode(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShSweep_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShSubentMaterial_dwgInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbViewRepFusionSource_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbViewRepFusionSource_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbShSubentMaterial_dxfInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbBlockLookupAction_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockLookupAction_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdIdViewEllipse_subExplode(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShSweep_dxfInFields(object a0, object a1) { return default; }
     public static System.IntPtr OdDbShSweep_direction(object a0) { return default; }
@@ -1678,44 +1635,44 @@ namespace Teigha.TD {
     public static Teigha.Core.OdResult OdDbShSphere_dxfInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShSphere_setRadius(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShSubentMaterial_setMaterial(object a0, object a1) { return default; }
-    public static System.IntPtr OdIdComplexEntity_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdIdComplexEntity_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbShSweep_getSweepOptions(object a0, object a1) { return default; }
     public static System.IntPtr OdDbViewRepBlockReference_position(object a0) { return default; }
     public static Teigha.Core.OdResult OdDbShSweep_setSweepOptions(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbViewRepSourceMgr_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbBlockStretchAction_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbShFillet_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbViewRepSourceMgr_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbBlockStretchAction_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbShFillet_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbUCSTable_subGetClassID(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbBlockConstraintParameter_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbShape_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbDatabase_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbSelectionSetIterator_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbMotionPath_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbViewRepStandard_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbBlockConstraintParameter_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbShape_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbDatabase_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbSelectionSetIterator_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbMotionPath_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbViewRepStandard_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbShWedge_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShSweep_getPathLength(object a0, out double a1) { a1 = default; return default; }
     public static Teigha.Core.OdResult OdDbShSweep_setPathEntity(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShCone_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShSweep_setSweepEntity(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShCone_dxfInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbShPrimitive_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdAsCone_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbShBoolean_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbSectionManagerIterator_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbTypedId_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbPolyFaceMesh_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbShPrimitive_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdAsCone_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbShBoolean_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbSectionManagerIterator_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbTypedId_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbPolyFaceMesh_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr OdDbShape_position(object a0) { return default; }
     public static System.IntPtr OdDbShFillet_getStartSetbacks(object a0) { return default; }
     public static Teigha.Core.OdResult OdAsCone_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdAsCone_dxfInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbSymbolTable_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdIdViewSpline_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbSymbolTable_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdViewSpline_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbShWedge_dxfInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShWedge_setLength(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShWedge_setWidth(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbText_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbBlockBegin_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbBlockScaleAction_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbText_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbBlockBegin_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbBlockScaleAction_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbShTorus_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShTorus_dxfInFields(object a0, object a1) { return default; }
     public static Teigha.Core.ReferenceType OdDbTypedId_getRefType(object a0) { return default; }
@@ -1730,7 +1687,7 @@ namespace Teigha.TD {
     public static Teigha.Core.OdResult OdDbBlockRadialConstraintParameter_dxfInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShCylinder_dwgInFields(object a0, object a1) { return default; }
     public static Teigha.Core.OdResult OdDbShCylinder_dxfInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbLinkedData_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbLinkedData_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static System.IntPtr textStyleStandardId(object a0) { return default; }
     public static System.IntPtr dimStyleStandardId(object a0) { return default; }
     public static System.IntPtr OdDbText_position(object a0) { return default; }
@@ -1756,14 +1713,13 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbShape_getEcs(object a0) { return default; }
     public static Teigha.Core.ProdIdCode OdDbHostAppServices_prodcodeSwigExplicitOdDbHostAppServices(object a0) { return default; }
     public static Teigha.Core.ProdIdCode OdDbHostAppServices_prodcode(object a0) { return default; }
-    public static System.IntPtr OdDbDictionary_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbBlockIterator_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbDictionary_getAt__SWIG_1(object a0, object a1, out Teigha.Core.OdResult a2) { a2 = default; return default; }
-    public static System.IntPtr OdIdVersion_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbLoftedSurface_SWIGUpcast(object a0) { return default; }
-    public static System.IntPtr OdDbShSubentColor_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbDictionary_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbBlockIterator_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdIdVersion_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbLoftedSurface_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
+    public static System.IntPtr OdDbShSubentColor_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbShSubentColor_dwgInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbViewRep_SWIGUpcast(object a0) { return default; }
+    public static System.IntPtr OdDbViewRep_SWIGUpcast(object a0) { return a0 is System.IntPtr p ? p : default; }
     public static Teigha.Core.OdResult OdDbShSubentColor_dxfInFields(object a0, object a1) { return default; }
     public static System.IntPtr OdDbShSubentColor_colorValue(object a0) { return default; }
     public static System.IntPtr OdDbViewRep_viewBasePoint(object a0) { return default; }
@@ -1806,7 +1762,6 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbDatabase_getUCSORGFRONT(object a0) { return default; }
     public static int OdDbDatabase_version__SWIG_0(object a0, out Teigha.Core.MaintReleaseVer a1) { a1 = default; return default; }
     public static int OdDbDatabase_lastSavedAsVersion__SWIG_0(object a0, out Teigha.Core.MaintReleaseVer a1) { a1 = default; return default; }
-    public static int OdDbDatabase_originalFileVersion__SWIG_0(object a0, out Teigha.Core.MaintReleaseVer a1) { a1 = default; return default; }
     public static int OdDbDatabase_originalFileSavedByVersion__SWIG_0(object a0, out Teigha.Core.MaintReleaseVer a1) { a1 = default; return default; }
     public static System.IntPtr OdDbDatabase_getTDCREATE(object a0) { return default; }
     public static System.IntPtr OdDbDatabase_getTDUPDATE(object a0) { return default; }

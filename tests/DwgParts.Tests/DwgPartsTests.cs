@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DwgParts;
 using TopNet;
 using Xunit;
@@ -8,8 +9,77 @@ namespace DwgParts.Tests
 {
     public class DwgPartsTests
     {
+        private static string Dxf(params string[] pairs)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dxf");
+            File.WriteAllText(path, string.Join("\n", pairs) + "\n");
+            return path;
+        }
+
+        private static readonly string[] Drawing =
+        {
+            "0", "SECTION", "2", "TABLES", "0", "TABLE", "2", "LAYER",
+            "0", "LAYER", "2", "0", "70", "0", "62", "7",
+            "0", "LAYER", "2", "WALLS", "70", "1", "62", "1",
+            "0", "ENDTAB", "0", "ENDSEC",
+            "0", "SECTION", "2", "ENTITIES",
+            "0", "LINE", "8", "WALLS", "10", "0", "20", "0", "30", "0", "11", "10", "21", "0", "31", "0",
+            "0", "ENDSEC", "0", "EOF"
+        };
+
         [Fact]
-        public void ReadingADrawingReachesTheEngineStandInAndGetsNoDatabase()
+        public void ReadingADrawingWithoutPartsGivesATopPartOnANewLayerBesideTheDrawingsLayers()
+        {
+            string dxf = Dxf(Drawing);
+            try
+            {
+                using (var manager = new QualenixManager())
+                {
+                    PartManager parts = manager.PartManager(dxf);
+                    Assert.Equal(1, parts.Read());
+                    Assert.Equal("Top", parts.TopPrt.GetName());
+                    Assert.NotNull(parts.DwgDb());
+                    var layers = parts.GetAllLayers();
+                    Assert.Equal(new[] { "0", "WALLS", parts.TopPrt.GetLayer() }, layers.Select(l => l.Name).ToArray());
+                    Assert.False(layers.Single(l => l.Name == "WALLS").Thaw);
+                    Assert.StartsWith("P-", parts.TopPrt.GetLayer());
+                }
+            }
+            finally
+            {
+                File.Delete(dxf);
+            }
+        }
+
+        [Fact]
+        public void PartsSavedInTheDrawingAreReadBack()
+        {
+            string dxf = Dxf(Drawing), layer;
+            try
+            {
+                using (var manager = new QualenixManager())
+                {
+                    PartManager parts = manager.PartManager(dxf);
+                    parts.Read();
+                        layer = parts.TopPrt.GetLayer();
+                    Assert.True(parts.SaveToDwg(dxf, true, false, false));
+                }
+                using (var manager = new QualenixManager())
+                {
+                    PartManager parts = manager.PartManager(dxf);
+                    Assert.Equal(1, parts.Read());
+                    Assert.Equal("Top", parts.TopPrt.GetName());
+                    Assert.Equal(layer, parts.TopPrt.GetLayer());
+                }
+            }
+            finally
+            {
+                File.Delete(dxf);
+            }
+        }
+
+        [Fact]
+        public void AFileTheEngineCannotReadEndsInItsError()
         {
             string dwg = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dwg");
             File.WriteAllText(dwg, "AC1032");
@@ -17,11 +87,8 @@ namespace DwgParts.Tests
             {
                 using (var manager = new QualenixManager())
                 {
-                    PartManager parts = manager.PartManager(dwg);
-                    int count = parts.Read();
-                    Assert.Equal(-1, count);
-                    Assert.Null(parts.TopPrt);
-                    Assert.Null(parts.DwgDb());
+                    var ex = Assert.Throws<PartException>(() => manager.PartManager(dwg).Read());
+                    Assert.Contains("Unable to open the dwg file", ex.Message);
                 }
             }
             finally
