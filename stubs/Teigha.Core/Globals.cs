@@ -7,7 +7,10 @@ using System.Runtime.InteropServices;
 namespace Teigha.Core {
   public static partial class Globals {
     public static void odActivate(string a0, string a1) { }
-    public static Teigha.Core.OdRxDynamicLinker odrxDynamicLinker() { return default; }
+    // The engine's module linker; the stand-in has none of the engine's modules (renderers, exporters,
+    // command sets), so it loads none: loadApp/loadModule give null, as for a module that is not installed.
+    private static readonly Teigha.Core.OdRxDynamicLinker linker = new Teigha.Core.OdRxDynamicLinker(IntPtr.Zero, false);
+    public static Teigha.Core.OdRxDynamicLinker odrxDynamicLinker() { return linker; }
     public static Teigha.Core.RxSystemServicesImpl odrxSystemServices() { return default; }
   }
 }

@@ -9,7 +9,7 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbAttribute(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbAttribute obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public static new Teigha.TD.OdDbAttribute cast(Teigha.TD.OdDbEntity a0) { return default; }
-    public string tag() { return default; }
+    public static new Teigha.TD.OdDbAttribute cast(Teigha.TD.OdDbEntity a0) { return a0 as OdDbAttribute; }
+    public string tag() { return NObj.Of<NEnt>(OdDbEntity.getCPtr(this))?.Get(2, ""); }
   }
 }

@@ -3,6 +3,8 @@
 // return empty handles and default values.
 using System;
 using System.Runtime.InteropServices;
+using System.Linq;
+using System.Collections.Generic;
 
 namespace Teigha.TD {
   public partial class OdDbBlockReference : Teigha.TD.OdDbEntity {
@@ -24,9 +26,10 @@ namespace Teigha.TD {
     public virtual Teigha.Core.OdResult dxfInFields(Teigha.TD.OdDbDxfFiler a0) { return default; }
     public virtual void dxfOutFields(Teigha.TD.OdDbDxfFiler a0) { }
     public virtual Teigha.Core.OdGePoint3d vb_position() { return default; }
-    public static Teigha.TD.OdDbBlockReference cast(Teigha.TD.OdDbEntity a0) { return default; }
-    public Teigha.TD.OdDbObjectId blockTableRecord() { return default; }
-    public Teigha.TD.OdDbObjectIterator attributeIterator() { return default; }
+    public static Teigha.TD.OdDbBlockReference cast(Teigha.TD.OdDbEntity a0) { return a0 as OdDbBlockReference; }
+    private NInsert I { get { return NObj.Of<NInsert>(swigCPtr); } }
+    public Teigha.TD.OdDbObjectId blockTableRecord() { return new OdDbObjectId(I?.Db?.Blocks.Find(I.Block)?.Ptr ?? IntPtr.Zero, false); }
+    public Teigha.TD.OdDbObjectIterator attributeIterator() { return new OdDbObjectIterator(new NIter(I.Attributes.Select(a => new KeyValuePair<string, NObj>(a.Type, a)), typeof(OdDbObjectIterator)).Ptr, true); }
     public virtual void gripStatus(Teigha.Core.GripStat a0) { }
     public virtual double rotation() { return default; }
     public virtual string material() { return default; }

@@ -8,7 +8,13 @@ namespace Teigha.TD {
   partial class OdDbBlockTableRecord {
     public Teigha.TD.OdDbObjectId getLayoutId() { return default; }
     public static Teigha.Core.OdRxClass desc() { return default; }
-    public Teigha.TD.OdDbObjectId ownerId() { return default; }
-    public Teigha.TD.OdDbObjectId appendOdDbEntity(Teigha.TD.OdDbEntity a0) { return default; }
+    public Teigha.TD.OdDbObjectId ownerId() { return new OdDbObjectId(NObj.Of<NBlock>(swigCPtr).Owner.Ptr, false); }
+    public Teigha.TD.OdDbObjectId appendOdDbEntity(Teigha.TD.OdDbEntity a0) {
+      var b = NObj.Of<NBlock>(swigCPtr); var e = NObj.Of<NEnt>(OdDbEntity.getCPtr(a0));
+      if (e == null) return new OdDbObjectId(IntPtr.Zero, false);
+      TD_DbPINVOKE.Adopt(e, b.Db);
+      b.Append(e);
+      return new OdDbObjectId(e.Ptr, false);
+    }
   }
 }

@@ -31,21 +31,22 @@ namespace Teigha.TD {
     public virtual Teigha.TD.OdDbObjectId removeField(string a0) { return default; }
     public virtual void subSetDatabaseDefaults(Teigha.TD.OdDbDatabase a0, bool a1) { }
     public virtual Teigha.Core.OdResult subErase(bool a0) { return default; }
-    public Teigha.TD.OdDbObjectId layerId() { return default; }
+    private NEnt E { get { return NObj.Of<NEnt>(swigCPtr); } }
+    public Teigha.TD.OdDbObjectId layerId() { return new OdDbObjectId(E?.Db?.Layers.Find(E.Layer)?.Ptr ?? IntPtr.Zero, false); }
     public void upgradeOpen() { }
     public void assertWriteEnabled() { }
-    public bool isWriteEnabled() { return default; }
+    public bool isWriteEnabled() { return true; }
     public void recordGraphicsModified() { }
     public void downgradeOpen() { }
     public virtual void gripStatus(Teigha.Core.GripStat a0) { }
     public virtual string material() { return default; }
     public virtual string linetype() { return default; }
     public virtual Teigha.Core.LineWeight lineWeight() { return default; }
-    public Teigha.TD.OdDbObjectId objectId() { return default; }
+    public Teigha.TD.OdDbObjectId objectId() { return new OdDbObjectId(swigCPtr.Handle, false); }
     public Teigha.Core.OdCmColor color() { return default; }
-    public void setColorIndex(ushort a0) { }
-    public void setLayer(Teigha.TD.OdDbObjectId a0) { }
-    public string layer() { return default; }
+    public void setColorIndex(ushort a0) { E.Color = (short)a0; }
+    public void setLayer(Teigha.TD.OdDbObjectId a0) { var l = NObj.Of<NLayer>(OdDbObjectId.getCPtr(a0)); if (l != null) E.Layer = l.Name; }
+    public string layer() { return E?.Layer; }
     public virtual Teigha.Core.OdResult getPlane(Teigha.Core.OdGePlane a0, out Teigha.TD.OdDbEntity.Planarity a1) { a1 = default; return default; }
     public virtual Teigha.TD.OdDbEntity.Visibility visibility() { return default; }
     public virtual Teigha.TD.OdDbEntity.CollisionType collisionType() { return default; }

@@ -6,6 +6,6 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbObjectIterator {
-    public bool seek(Teigha.TD.OdDbObjectId a0) { return default; }
+    public bool seek(Teigha.TD.OdDbObjectId a0) { var it = It; if (it == null) return false; int i = it.Items.FindIndex(kv => kv.Value.Ptr == OdDbObjectId.getCPtr(a0).Handle); if (i >= 0) it.Index = i; return i >= 0; }
   }
 }

@@ -9,11 +9,12 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbObjectIterator(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbObjectIterator obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public bool done() { return default; }
-    public void step() { }
-    public Teigha.TD.OdDbEntity entity() { return default; }
-    public Teigha.TD.OdDbObjectId objectId() { return default; }
-    public void start() { }
-    public Teigha.TD.OdDbEntity entity(Teigha.TD.OpenMode a0) { return default; }
+    private NIter It { get { return NObj.Of<NIter>(swigCPtr); } }
+    public bool done() { return It == null || It.Done; }
+    public void step() { if (It != null) It.Index++; }
+    public Teigha.TD.OdDbEntity entity() { return entity(OpenMode.kForRead); }
+    public Teigha.TD.OdDbObjectId objectId() { return new OdDbObjectId(It?.Current?.Ptr ?? IntPtr.Zero, false); }
+    public void start() { if (It != null) It.Index = 0; }
+    public Teigha.TD.OdDbEntity entity(Teigha.TD.OpenMode a0) { var o = It?.Current; return o == null ? null : Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDbEntity), o.Ptr, false) as OdDbEntity; }
   }
 }

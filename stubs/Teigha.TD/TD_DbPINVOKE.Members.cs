@@ -77,10 +77,8 @@ namespace Teigha.TD {
     public static int OdDbShRevolve_setDirection(object a0, object a1) { return default; }
     public static System.IntPtr OdIdObjectToNotify_desc() { return default; }
     public static System.IntPtr OdIdObjectToNotify_isA(object a0) { return default; }
-    public static System.IntPtr OdDbLinetypeTable_getAt__SWIG_0(object a0, object a1, object a2) { return default; }
     public static System.IntPtr OdIdObjectToNotify_queryX(object a0, object a1) { return default; }
     public static int OdDbShRevolve_setRevolve(object a0, object a1, object a2, object a3, object a4) { return default; }
-    public static System.IntPtr OdDbLinetypeTable_getAt__SWIG_1(object a0, object a1) { return default; }
     public static System.IntPtr OdIdObjectToNotify_createObject() { return default; }
     public static int OdDbShRevolve_setRevolveAngle(object a0, object a1) { return default; }
     public static int OdIdObjectToNotify_dwgInFields(object a0, object a1) { return default; }
@@ -92,7 +90,6 @@ namespace Teigha.TD {
     public static double OdDbShRevolve_startAngle(object a0) { return default; }
     public static System.IntPtr OdDbBlockLinearGrip_isA(object a0) { return default; }
     public static System.IntPtr OdDbBlockLinearGrip_queryX(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbLinetypeTable_getAt__SWIG_2(object a0, object a1, object a2, object a3) { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_cast(object a0) { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_desc() { return default; }
     public static System.IntPtr OdDb3dPolylineVertex_isA(object a0) { return default; }
@@ -106,10 +103,7 @@ namespace Teigha.TD {
     public static string OdDbShRevolve_getRealClassName(object a0) { return default; }
     public static void OdDbBlockLinearGrip_dwgOutFields(object a0, object a1) { }
     public static void OdDb3dPolylineVertex_setPosition(object a0, object a1) { }
-    public static System.IntPtr OdDbLinetypeTable_getAt__SWIG_3(object a0, object a1, object a2) { return default; }
-    public static bool OdDbLinetypeTable_has__SWIG_0(object a0, object a1) { return default; }
     public static void OdDb3dPolylineVertex_dwgOutFields(object a0, object a1) { }
-    public static bool OdDbLinetypeTable_has__SWIG_1(object a0, object a1) { return default; }
     public static void OdDb3dPolylineVertex_dxfOutFields_R12(object a0, object a1) { }
     public static string OdDb3dPolylineVertex_getRealClassName(object a0) { return default; }
     public static bool OdDbDictionary_setName(object a0, object a1, object a2) { return default; }
@@ -118,7 +112,6 @@ namespace Teigha.TD {
     public static void OdDbBlockLinearGrip_setOrientation(object a0, object a1) { }
     public static string OdDbBlockLinearGrip_getRealClassName(object a0) { return default; }
     public static System.IntPtr OdDbPlaneSurface_cast(object a0) { return default; }
-    public static System.IntPtr OdDbLinetypeTable_add(object a0, object a1) { return default; }
     public static System.IntPtr OdDbPlaneSurface_desc() { return default; }
     public static System.IntPtr OdDbPlaneSurface_isA(object a0) { return default; }
     public static System.IntPtr OdDbPlaneSurface_queryX(object a0, object a1) { return default; }
@@ -130,12 +123,10 @@ namespace Teigha.TD {
     public static void OdDbPlaneSurface_dwgOutFields(object a0, object a1) { }
     public static int OdDbPlaneSurface_dxfInFields(object a0, object a1) { return default; }
     public static void OdDbPlaneSurface_dxfOutFields(object a0, object a1) { }
-    public static System.IntPtr OdDbLinetypeTable_newIterator__SWIG_0(object a0, object a1, object a2) { return default; }
     public static int OdDbPlaneSurface_subGetClassID(object a0, object a1) { return default; }
     public static bool OdDbPlaneSurface_isDependent(object a0) { return default; }
     public static int OdDbPlaneSurface_subExplode(object a0, object a1) { return default; }
     public static string OdDbPlaneSurface_getRealClassName(object a0) { return default; }
-    public static System.IntPtr OdDbLinetypeTable_newIterator__SWIG_1(object a0, object a1) { return default; }
     public static string OdDbDictionary_suggestName__SWIG_0(object a0, object a1, object a2) { return default; }
     public static string OdDbDictionary_suggestName__SWIG_1(object a0, object a1) { return default; }
     public static int OdDbDictionary_dwgInFields(object a0, object a1) { return default; }
@@ -146,7 +137,6 @@ namespace Teigha.TD {
     public static void OdDbDictionary_setMergeStyle(object a0, object a1) { }
     public static void OdDbDictionary_goodbye(object a0, object a1) { }
     public static void OdDbDictionary_erased__SWIG_0(object a0, object a1, object a2) { }
-    public static System.IntPtr OdDbLinetypeTable_newIterator__SWIG_2(object a0) { return default; }
     public static int OdDbLinetypeTable_subGetClassID(object a0, object a1) { return default; }
     public static int OdDbLinetypeTable_dwgInFields(object a0, object a1) { return default; }
     public static void OdDbLinetypeTable_dwgOutFields(object a0, object a1) { }
@@ -1204,8 +1194,6 @@ namespace Teigha.TD {
     public static void OdDbBlockRadialConstraintParameter_dxfOutFields(object a0, object a1) { }
     public static int OdDbPolyFaceMesh_subGetSubentPathsAtGsMarker(object a0, object a1, object a2, object a3, object a4, object a5, object a6) { return default; }
     public static string OdDbBlockRadialConstraintParameter_getRealClassName(object a0) { return default; }
-    public static string OdDbText_textString(object a0) { return default; }
-    public static void OdDbText_setTextString(object a0, object a1) { }
     public static int OdDbPolyFaceMesh_subGetGsMarkersAtSubentPath(object a0, object a1, object a2) { return default; }
     public static string OdDbPolyFaceMesh_getRealClassName(object a0) { return default; }
     public static System.IntPtr OdDbText_textStyle(object a0) { return default; }
@@ -1314,7 +1302,6 @@ namespace Teigha.TD {
     public static System.IntPtr oddbDgnLSGetComponentsDictionary__SWIG_0(object a0, object a1, object a2) { return default; }
     public static void OdIdViewSpline_subViewportDraw(object a0, object a1) { }
     public static int OdDbBlockScaleAction_dwgInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbBlockTable_getAt__SWIG_0(object a0, object a1, object a2, object a3) { return default; }
     public static System.IntPtr OdDbSectionManagerIterator_getSection__SWIG_1(object a0, object a1) { return default; }
     public static int OdDbBlockBegin_dxfInFields_R12(object a0, object a1) { return default; }
     public static void OdDbBlockBegin_dxfOutFields_R12(object a0, object a1) { }
@@ -1336,7 +1323,6 @@ namespace Teigha.TD {
     public static double OdDbDatabase_getNORTHDIRECTION(object a0) { return default; }
     public static System.IntPtr OdDbSymbolTable_createObject() { return default; }
     public static int OdDbDatabase_getTIMEZONE(object a0) { return default; }
-    public static System.IntPtr OdDbBlockTable_getAt__SWIG_1(object a0, object a1, object a2) { return default; }
     public static sbyte OdDbDatabase_getLIGHTGLYPHDISPLAY(object a0) { return default; }
     public static System.IntPtr OdDbLinkedData_cast(object a0) { return default; }
     public static void oddbDgnLSInitializeImportUID(object a0) { }
@@ -1347,22 +1333,18 @@ namespace Teigha.TD {
     public static System.IntPtr kszVSShadesOfGray_get() { return default; }
     public static System.IntPtr OdDbLinkedData_desc() { return default; }
     public static System.IntPtr OdDbDatabase_getINTERFEREOBJVS(object a0) { return default; }
-    public static System.IntPtr OdDbBlockTable_getAt__SWIG_2(object a0, object a1, object a2) { return default; }
     public static System.IntPtr OdDbLinkedData_isA(object a0) { return default; }
     public static System.IntPtr kszVSSketchy_get() { return default; }
     public static System.IntPtr OdDbDatabase_getINTERFEREVPVS(object a0) { return default; }
     public static System.IntPtr OdDbLinkedData_queryX(object a0, object a1) { return default; }
     public static System.IntPtr OdDbDatabase_getDRAGVS(object a0) { return default; }
-    public static System.IntPtr OdDbBlockTable_getAt__SWIG_3(object a0, object a1) { return default; }
     public static System.IntPtr kszVSXRay_get() { return default; }
     public static int OdDbDatabase_getCSHADOW(object a0) { return default; }
     public static double OdDbDatabase_getSHADOWPLANELOCATION(object a0) { return default; }
     public static System.IntPtr kszVSShadedWithEdges_get() { return default; }
     public static bool OdDbDatabase_getCAMERADISPLAY(object a0) { return default; }
-    public static bool OdDbBlockTable_has__SWIG_0(object a0, object a1) { return default; }
     public static double OdDbDatabase_getLENSLENGTH(object a0) { return default; }
     public static double OdDbDatabase_getCAMERAHEIGHT(object a0) { return default; }
-    public static bool OdDbBlockTable_has__SWIG_1(object a0, object a1) { return default; }
     public static double OdDbDatabase_getSTEPSPERSEC(object a0) { return default; }
     public static double OdDbDatabase_getSTEPSIZE(object a0) { return default; }
     public static System.IntPtr kszVSShaded_get() { return default; }
@@ -1370,7 +1352,6 @@ namespace Teigha.TD {
     public static System.IntPtr kszVSJitterOff_get() { return default; }
     public static System.IntPtr OdDbDatabase_getCMATERIAL(object a0) { return default; }
     public static bool OdDbDatabase_getREALWORLDSCALE(object a0) { return default; }
-    public static System.IntPtr OdDbBlockTable_newIterator__SWIG_0(object a0, object a1, object a2) { return default; }
     public static bool OdDbDatabase_getDYNCONSTRAINTDISPLAY(object a0) { return default; }
     public static System.IntPtr kszVSOverhangOff_get() { return default; }
     public static System.IntPtr kszVSEdgeColorOff_get() { return default; }
@@ -1385,15 +1366,12 @@ namespace Teigha.TD {
     public static void OdDbLinkedData_setDescription(object a0, object a1) { }
     public static System.IntPtr oddbGetNamedPathDictionaryId__SWIG_0(object a0, object a1) { return default; }
     public static int OdDbLinkedData_dwgInFields(object a0, object a1) { return default; }
-    public static System.IntPtr OdDbBlockTable_newIterator__SWIG_1(object a0, object a1) { return default; }
     public static void OdDbLinkedData_dwgOutFields(object a0, object a1) { }
     public static int OdDbLinkedData_dxfInFields(object a0, object a1) { return default; }
     public static System.IntPtr oddbGetNamedPathDictionaryId__SWIG_1(object a0) { return default; }
     public static void OdDbLinkedData_dxfOutFields(object a0, object a1) { }
     public static string OdDbLinkedData_getRealClassName(object a0) { return default; }
-    public static System.IntPtr OdDbBlockTable_newIterator__SWIG_2(object a0) { return default; }
     public static System.IntPtr oddbGetNamedPathDictionary__SWIG_0(object a0, object a1, object a2) { return default; }
-    public static System.IntPtr OdDbBlockTable_add(object a0, object a1) { return default; }
     public static System.IntPtr oddbGetNamedPathDictionary__SWIG_1(object a0, object a1) { return default; }
     public static double OdDbMPolygonCrossingFuzz_get() { return default; }
     public static int OdDbBlockTable_dwgInFields(object a0, object a1) { return default; }

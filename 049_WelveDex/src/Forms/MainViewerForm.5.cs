@@ -328,7 +328,9 @@ namespace WelveDex.Forms
                 // the view is regenerated and the panel title shows the file name taken from
                 // dwgpath.
                 ActiveDwgForm.EndOpening();
-                CadService.SpotlightService.SkipReColorSpLight = false;
+                // A failed open never reaches AttachDrawing, so there is no spotlight service then.
+                if (CadService.SpotlightService != null)
+                    CadService.SpotlightService.SkipReColorSpLight = false;
                 ActiveDwgForm.Regen();
                 string drawingName = Path.GetFileName(dwgpath);
 
