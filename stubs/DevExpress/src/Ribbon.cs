@@ -333,6 +333,8 @@ namespace DevExpress.XtraBars.Docking
         {
             base.OnControlAdded(e);
             if (e.Control is ControlContainer c) { c.Dock = DockStyle.Fill; c.BringToFront(); }
+            // A control added to the panel itself goes into its container, which would cover it.
+            else if (e.Control != _caption && ControlContainer != null) ControlContainer.Controls.Add(e.Control);
         }
 
         public new DockingStyle Dock
