@@ -27,20 +27,25 @@ namespace Teigha.TD {
     public static IntPtr OdDbHostAppServices_readFile__SWIG_8(object a0, object a1) { return ReadFile(a1); }
 
     // The stand-in writes every drawing as DXF text, whatever type and version are asked for.
-    private static void WriteFile(object db, object fileName) {
-      try { Db(db).Write((string)fileName); }
+    private static void WriteFile(object db, object fileName, object version) {
+      try {
+        var d = Db(db);
+        var v = Versions.FirstOrDefault(kv => (int)kv.Value == (int)version).Key;
+        if (v != null) d.Version = v;
+        d.Write((string)fileName);
+      }
       catch (Exception e) { SWIGPendingException.Set(new OdError(OdResult.eInvalidInput, e.Message)); }
     }
-    public static void OdDbDatabase_writeFile__SWIG_3(object a0, object a1, object a2, object a3, object a4, object a5) { WriteFile(a0, a1); }
-    public static void OdDbDatabase_writeFile__SWIG_4(object a0, object a1, object a2, object a3, object a4) { WriteFile(a0, a1); }
-    public static void OdDbDatabase_writeFile__SWIG_5(object a0, object a1, object a2, object a3) { WriteFile(a0, a1); }
+    public static void OdDbDatabase_writeFile__SWIG_3(object a0, object a1, object a2, object a3, object a4, object a5) { WriteFile(a0, a1, a3); }
+    public static void OdDbDatabase_writeFile__SWIG_4(object a0, object a1, object a2, object a3, object a4) { WriteFile(a0, a1, a3); }
+    public static void OdDbDatabase_writeFile__SWIG_5(object a0, object a1, object a2, object a3) { WriteFile(a0, a1, a3); }
 
+    private static readonly Dictionary<string, DwgVersion> Versions = new Dictionary<string, DwgVersion> {
+      { "AC1009", DwgVersion.vAC09 }, { "AC1012", DwgVersion.vAC12 }, { "AC1014", DwgVersion.vAC14 }, { "AC1015", DwgVersion.vAC15 },
+      { "AC1018", DwgVersion.vAC18 }, { "AC1021", DwgVersion.vAC21 }, { "AC1024", DwgVersion.vAC24 }, { "AC1027", DwgVersion.vAC27 } };
     public static int OdDbDatabase_originalFileVersion__SWIG_1(object a0) {
-      var versions = new Dictionary<string, DwgVersion> {
-        { "AC1009", DwgVersion.vAC09 }, { "AC1012", DwgVersion.vAC12 }, { "AC1014", DwgVersion.vAC14 }, { "AC1015", DwgVersion.vAC15 },
-        { "AC1018", DwgVersion.vAC18 }, { "AC1021", DwgVersion.vAC21 }, { "AC1024", DwgVersion.vAC24 }, { "AC1027", DwgVersion.vAC27 } };
       DwgVersion v;
-      return (int)(Db(a0) != null && versions.TryGetValue(Db(a0).Version, out v) ? v : DwgVersion.vAC27);
+      return (int)(Db(a0) != null && Versions.TryGetValue(Db(a0).Version, out v) ? v : DwgVersion.vAC27);
     }
     public static int OdDbDatabase_originalFileVersion__SWIG_0(object a0, out MaintReleaseVer a1) { a1 = default; return OdDbDatabase_originalFileVersion__SWIG_1(a0); }
 

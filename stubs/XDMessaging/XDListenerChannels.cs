@@ -1,6 +1,7 @@
 // Stands in for the listening side of the XDMessaging library (TheCodeKing.Net.Messaging), which no registry
 // serves. A listener polls the channel folders that XDBroadcast writes to and raises MessageReceived for each
-// message, on a timer thread.
+// message on the thread that created the listener (through its synchronization context, e.g. a window's message
+// loop, as the library's window-message transport does), or on the polling thread where there is none.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -38,6 +39,7 @@ namespace TheCodeKing.Net.Messaging
             private readonly List<string> channels = new List<string>();
             private readonly XDMessaging.XDListener reader = new XDMessaging.XDListener();
             private readonly Timer timer;
+            private readonly SynchronizationContext context = SynchronizationContext.Current;
 
             public FolderListener() { timer = new Timer(Poll, null, 200, 200); }
 
@@ -53,7 +55,11 @@ namespace TheCodeKing.Net.Messaging
                 lock (channels) names = channels.ToArray();
                 foreach (string channel in names)
                     foreach (string message in reader.Receive(channel))
-                        MessageReceived?.Invoke(this, new XDMessageEventArgs(new DataGram(channel, message)));
+                    {
+                        var args = new XDMessageEventArgs(new DataGram(channel, message));
+                        if (context != null) context.Post(_ => MessageReceived?.Invoke(this, args), null);
+                        else MessageReceived?.Invoke(this, args);
+                    }
             }
         }
     }
