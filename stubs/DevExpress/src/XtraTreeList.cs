@@ -159,7 +159,8 @@ namespace DevExpress.XtraTreeList
             {
                 if (_checking || !(e.Node.Tag is TreeListNode n)) return;
                 n.SetCheckedSilently(e.Node.Checked);
-                AfterCheckNode?.Invoke(this, new NodeEventArgs(n));
+                // Raised for the user's check only, not when the code sets a node's Checked.
+                if (e.Action != TreeViewAction.Unknown) AfterCheckNode?.Invoke(this, new NodeEventArgs(n));
             };
             View.AfterSelect += (s, e) =>
             {
