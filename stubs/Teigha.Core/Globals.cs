@@ -1,6 +1,6 @@
 // Stand-in for the Teigha/ODA CAD engine's managed core (Teigha.Core), which is not available here.
 // Only the members that the code calls, written from their callers; the engine is not rebuilt: members return
-// empty handles and default values.
+// empty handles and default values; the module linker loads none of the engine's modules.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,6 +1,7 @@
 // Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
 // Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
-// return empty handles and default values.
+// the code walks on a drawing answer from the engine stand-in's objects (DxfEngine.cs), the others return
+// empty handles and default values.
 using System;
 using System.Runtime.InteropServices;
 
