@@ -4,9 +4,8 @@
 // part 071's property grid run as a modal dialog (WinPropDEUsrCtr.start, as the winprp script does), and part 042's
 // publish form over a bill of materials (its exporter sets the data; the Snap stand-in reads no .dotx template, so the
 // template's DOCVARIABLE fields are put into the document here).
+// With no Lua interpreter (105's native half is a stand-in) the script side is not run and Lua tables hold no rows.
 //   TopDistNetHost [dialog|filter|winprop|publish] [--attributes]   (--attributes: attribute panel and preview column, as a script asks)
-//   TopDistNetHost script <file.lua>   runs a script as the host does (the TOPDIST functions, e.g. TopBomDlg, and the
-//                                      global winprop, a 071 property grid the script fills and starts)
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -21,13 +20,6 @@ namespace TopDistNetHost
         private static void Main(string[] args)
         {
             Initialization.Initialize();
-            if (args.Length > 1 && args[0] == "script")
-            {
-                GalriZa.ApiLua.lua_pushnetobj(new WinPropNet.WinPropDEUsrCtr(), null);
-                GalriZa.ApiLua.lua_setglobal("winprop");
-                Console.WriteLine("script: " + GalriZa.ApiLua.lua_dofile(args[1]));
-                return;
-            }
             if (args.Length > 0 && args[0] == "filter")
             {
                 var filterForm = new AdvancedFilterForm(new List<string> { "Tubi", "Viti" }, "<Tubi> and not <Viti>");

@@ -38,13 +38,6 @@ internal static partial class Module1
 		UserData.RegistrationPolicy = MoonSharp.Interpreter.Interop.InteropRegistrationPolicy.Automatic;
 		var script = new Script(CoreModules.Preset_Complete);
 		script.Options.DebugPrint = text => Console.WriteLine(text);
-		// A Lua table or function handed to a .NET member arrives as the image's LuaTable / LuaFunction, and back.
-		var conv = Script.GlobalOptions.CustomConverters;
-		conv.SetScriptToClrCustomConversion(DataType.Table, typeof(LuaTable), v => FromLua(v));
-		conv.SetScriptToClrCustomConversion(DataType.Function, typeof(LuaFunction), v => FromLua(v));
-		conv.SetScriptToClrCustomConversion(DataType.ClrFunction, typeof(LuaFunction), v => FromLua(v));
-		conv.SetClrToScriptCustomConversion<LuaTable>((sc, t) => ToLua(t, null));
-		conv.SetClrToScriptCustomConversion<LuaFunction>((sc, f) => ToLua(f, null));
 		return script;
 	}
 
