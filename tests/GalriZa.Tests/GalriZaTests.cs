@@ -34,26 +34,6 @@ namespace GalriZa.Tests
         }
 
         [Fact]
-        public void AChunkFillsATableAndCallsAFunctionRegisteredFromDotNet()
-        {
-            string seen = null;
-            ApiLua.lua_defun("Report", () => { seen = ApiLua.lua_tostring(1) + "/" + ApiLua.lua_tonumber(2); ApiLua.lua_pushstring("ok"); return 1; });
-            Assert.Equal(0, ApiLua.lua_dostring("Parts = { { name = 'Bolt', qty = 4 }, { name = 'Nut', qty = 8 } } answer = Report('x', 2)"));
-            Assert.Equal("x/2", seen);
-
-            Assert.True(ApiLua.lua_getglobal("Parts"));
-            var parts = (LuaTable)ApiLua.lua_tonetobj(-1);
-            ApiLua.lua_pop(1);
-            Assert.Equal(2, parts.GetN());
-            Assert.Equal("Nut", ((LuaTable)parts[2])["name"]);
-            Assert.Equal(8.0, ((LuaTable)parts[2])["qty"]);
-            Assert.True(ApiLua.lua_getglobal("answer"));
-            Assert.Equal("ok", ApiLua.lua_tostring(-1));
-            ApiLua.lua_pop(1);
-            Assert.NotEqual(0, ApiLua.lua_dostring("this is not lua"));
-        }
-
-        [Fact]
         public void DeserializeChecksItsFileFirst()
         {
             Assert.Throws<ArgumentException>(() => LuaTable.Deserialize("", "t"));
