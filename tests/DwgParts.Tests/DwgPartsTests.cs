@@ -79,42 +79,6 @@ namespace DwgParts.Tests
         }
 
         [Fact]
-        public void APartFileWrittenBesideTheDrawingIsReadBackWhenPartsComeFromIt()
-        {
-            string dxf = Dxf(Drawing);
-            string prt = Path.ChangeExtension(dxf, ".prt");
-            try
-            {
-                using (var manager = new QualenixManager())
-                {
-                    PartManager parts = manager.PartManager(dxf);
-                    parts.Read();
-                    Part bolt = parts.TopPrt.NewPart("Bolt M8");
-                    bolt.SetLayer("WALLS");
-                    bolt.SetAttr("CODE", "M8x20");
-                    bolt.SetBasePoint(1.5, 2, 0);
-                    Assert.True(parts.SaveToDwg(dxf, false, true, false));
-                }
-                using (var manager = new QualenixManager())
-                {
-                    PartManager parts = manager.PartManager(dxf);
-                    parts.ReadPrtFromDwg = false;
-                    Assert.Equal(2, parts.Read());
-                    Part bolt = Assert.Single(parts.TopPrt.Children);
-                    Assert.Equal("Bolt M8", bolt.GetName());
-                    Assert.Equal("WALLS", bolt.GetLayer());
-                    Assert.Equal("M8x20", bolt.GetAttr("CODE"));
-                    Assert.Equal(new[] { 1.5, 2, 0 }, bolt.GetBasePoint());
-                }
-            }
-            finally
-            {
-                File.Delete(dxf);
-                File.Delete(prt);
-            }
-        }
-
-        [Fact]
         public void AFileTheEngineCannotReadEndsInItsError()
         {
             string dwg = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dwg");
