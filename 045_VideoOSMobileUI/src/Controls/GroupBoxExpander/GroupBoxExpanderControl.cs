@@ -15,6 +15,11 @@ namespace VideoOS.Mobile.UI.Controls.GroupBoxExpander
         private ContentPresenter _presenter;
         private GroupBox _mainGroupBox;
 
+        static GroupBoxExpanderControl()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(GroupBoxExpanderControl), new FrameworkPropertyMetadata(typeof(GroupBoxExpanderControl)));
+        }
+
         /// <summary>
         /// Either template part may be absent. The fields are then null, and brush and visibility
         /// updates silently do nothing.
