@@ -1,6 +1,7 @@
 // Stand-in for the part of the Teigha/ODA DWG binding (Teigha.TD) that part 039 does not hold; compiled into 039.
 // Only the members that the code calls, written from their callers; the native engine is not rebuilt: members
-// return empty handles and default values.
+// the code walks on a drawing answer from the engine stand-in's objects (DxfEngine.cs), the others return
+// empty handles and default values.
 using System;
 using System.Runtime.InteropServices;
 
@@ -27,8 +28,8 @@ namespace Teigha.TD {
     public virtual void erased(Teigha.TD.OdDbObject a0, bool a1) { }
     public virtual void erased(Teigha.TD.OdDbObject a0) { }
     public virtual void subClose() { }
-    public void erase(bool a0) { }
-    public bool isWriteEnabled() { return default; }
+    public void erase(bool a0) { var o = NObj.Of<NObj>(swigCPtr); if (o != null) o.Erased = a0; }
+    public bool isWriteEnabled() { return true; }
     public void upgradeOpen() { }
     public void downgradeOpen() { }
     public virtual Teigha.Core.OdGiDrawable.DrawableType drawableType() { return default; }
