@@ -24,6 +24,8 @@ namespace DevExpress.XtraEditors.Repository
         bool _readOnly;
         public event EventHandler Changed;
         internal BaseEdit OwnerEdit { get; set; }
+        /// <summary>The repository item an editor's settings were copied from (a bar item's or a grid column's).</summary>
+        internal RepositoryItem Source;
         protected void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
 
         public bool IsDisposed { get; private set; }
@@ -54,6 +56,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             var edit = CreateEditor();
             edit.Properties.Assign(this);
+            edit.Properties.Source = this;
             return edit;
         }
         /// <summary>Copies the settings (not the events' owner) from another item of the same kind.</summary>

@@ -524,6 +524,12 @@ namespace DevExpress.XtraEditors
             try
             {
                 var text = Combo.Text;
+                // items added to the repository item after this editor was made (e.g. a bar's combo filled later)
+                if (Properties.Source is RepositoryItemComboBox source)
+                {
+                    Properties.Items.Clear();
+                    Properties.Items.AddRange(source.Items);
+                }
                 Combo.Items.Clear();
                 foreach (var o in Properties.Items) Combo.Items.Add(o);
                 var i = Properties.Items.IndexOf(RawValue);
