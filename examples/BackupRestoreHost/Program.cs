@@ -46,8 +46,9 @@ internal static class Program
         if (!result.Success)
             return 1;
         var file = Path.Combine(args[1], component.ComponentName + ".xml");
-        File.WriteAllText(file, component.ConfigData());
-        Console.WriteLine($"config data ({file}): {component.ConfigData()}");
+        string data = component.ConfigData();
+        File.WriteAllText(file, data);
+        Console.WriteLine($"config data ({file}): {data}");
         return 0;
     }
 }
