@@ -13,6 +13,8 @@ using System.Threading;
 using System.Xml.Linq;
 using VideoOS.Utilities.Database;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("VideoOS.Reporting.Web.Tests")]
+
 namespace ReportingHost
 {
     internal static class Program
@@ -78,11 +80,8 @@ namespace ReportingHost
                     var html = Request(ref url, null);
                     foreach (var target in args.Skip(3))
                     {
-                        var form = Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                            .Cast<Match>().Where(m => m.Groups[1].Value != "__EVENTTARGET")
-                            .Select(m => m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)));
                         Console.WriteLine("-- postback: " + target);
-                        html = Request(ref url, string.Join("&", form.Concat(new[] { "__EVENTTARGET=" + Uri.EscapeDataString(target) })));
+                        html = Request(ref url, PostbackForm(html, target));
                     }
                     break;
                 default:
@@ -109,30 +108,41 @@ namespace ReportingHost
             args = args.Take(i).Concat(args.Skip(i + 3)).ToArray();
         }
 
+        /// <summary>A browser's postback of the page: its hidden fields, with the named control as the event target.</summary>
+        internal static string PostbackForm(string html, string target) =>
+            string.Join("&", Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+                .Cast<Match>().Where(m => m.Groups[1].Value != "__EVENTTARGET")
+                .Select(m => m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)))
+                .Concat(new[] { "__EVENTTARGET=" + Uri.EscapeDataString(target) }));
+
+        /// <summary>One request, a POST of the form when there is one; a redirect is not followed, an error status is answered too.</summary>
+        internal static HttpWebResponse Send(string url, string form)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.AllowAutoRedirect = false;
+            request.Timeout = 120000;
+            if (form != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (var writer = new StreamWriter(request.GetRequestStream()))
+                    writer.Write(form);
+            }
+            try
+            {
+                return (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                return (HttpWebResponse)ex.Response;
+            }
+        }
+
         private static string Request(ref string url, string form)
         {
             for (var hop = 0; ; hop++)
             {
-                var request = (HttpWebRequest)WebRequest.Create(url);
-                request.AllowAutoRedirect = false;
-                request.Timeout = 120000;
-                if (form != null)
-                {
-                    request.Method = "POST";
-                    request.ContentType = "application/x-www-form-urlencoded";
-                    using (var writer = new StreamWriter(request.GetRequestStream()))
-                        writer.Write(form);
-                }
-                HttpWebResponse response;
-                try
-                {
-                    response = (HttpWebResponse)request.GetResponse();
-                }
-                catch (WebException ex) when (ex.Response != null)
-                {
-                    response = (HttpWebResponse)ex.Response;
-                }
-                using (response)
+                using (var response = Send(url, form))
                 using (var body = new MemoryStream())
                 {
                     response.GetResponseStream().CopyTo(body);

@@ -1,9 +1,7 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Text;
-using System.Text.RegularExpressions;
 using ManagementServerStandIn;
 using ReportingHost;
 using Xunit;
@@ -37,27 +35,7 @@ namespace VideoOS.Reporting.Web.Tests
 
     public class PageRequestTests : IClassFixture<SiteFixture>
     {
-        private static HttpWebResponse Request(string url, string form = null)
-        {
-            var request = (HttpWebRequest)WebRequest.Create(SiteFixture.Site + url);
-            request.AllowAutoRedirect = false;
-            request.Timeout = 120000;
-            if (form != null)
-            {
-                request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
-                using (var writer = new StreamWriter(request.GetRequestStream()))
-                    writer.Write(form);
-            }
-            try
-            {
-                return (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException ex) when (ex.Response != null)
-            {
-                return (HttpWebResponse)ex.Response;
-            }
-        }
+        private static HttpWebResponse Request(string url, string form = null) => Program.Send(SiteFixture.Site + url, form);
 
         private static string Body(HttpWebResponse response)
         {
@@ -85,10 +63,7 @@ namespace VideoOS.Reporting.Web.Tests
         {
             const string page = "HistoryAlarms.aspx?SessionId=0d3c1e2a-4b5f-4c6d-8e7f-9a0b1c2d3e4f&EventServer=127.0.0.1:18792&ReportType=Empty&UserToken=token-anna&TimeZone=UTC";
             var html = Body(Request(page));
-            var form = string.Join("&", Regex.Matches(html, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
-                .Where(m => m.Groups[1].Value != "__EVENTTARGET")
-                .Select(m => m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)))
-                .Concat(new[] { "__EVENTTARGET=" + Uri.EscapeDataString("ctl00$Content$AlarmHeader$LinkButtonPrint") }));
+            var form = Program.PostbackForm(html, "ctl00$Content$AlarmHeader$LinkButtonPrint");
 
             using (var response = Request(page, form))
             {
