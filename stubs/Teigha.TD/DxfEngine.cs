@@ -117,6 +117,8 @@ namespace Teigha.TD {
       double d;
       return double.TryParse(Get(code), NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0;
     }
+    /// <summary>The point whose x is under the code, y and z under the code + 10 and + 20.</summary>
+    public OdGePoint3d Point(int code) { return new OdGePoint3d(Num(code), Num(code + 10), Num(code + 20)); }
     public void Put(int code, string value) {
       for (int i = 0; i < Codes.Count; i++)
         if (Codes[i].Key == code) { Codes[i] = new KeyValuePair<int, string>(code, value); return; }

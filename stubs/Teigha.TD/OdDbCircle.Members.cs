@@ -7,9 +7,8 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbCircle {
-    private NEnt E0 { get { return NObj.Of<NEnt>(OdDbEntity.getCPtr(this)); } }
-    public Teigha.Core.OdGePoint3d center() { return new Teigha.Core.OdGePoint3d(E0.Num(10), E0.Num(20), E0.Num(30)); }
-    public double radius() { return E0.Num(40); }
+    public Teigha.Core.OdGePoint3d center() { return E.Point(10); }
+    public double radius() { return E.Num(40); }
     public static Teigha.TD.OdDbCircle cast(Teigha.TD.OdDbObject a0) { return default; }
     public static Teigha.Core.OdRxClass desc() { return default; }
   }

@@ -32,7 +32,7 @@ namespace Teigha.TD {
     public virtual Teigha.TD.OdDbObjectId removeField(string a0) { return default; }
     public virtual void subSetDatabaseDefaults(Teigha.TD.OdDbDatabase a0, bool a1) { }
     public virtual Teigha.Core.OdResult subErase(bool a0) { return default; }
-    private NEnt E { get { return NObj.Of<NEnt>(swigCPtr); } }
+    internal NEnt E { get { return NObj.Of<NEnt>(swigCPtr); } }
     public Teigha.TD.OdDbObjectId layerId() { return new OdDbObjectId(E?.Db?.Layers.Find(E.Layer)?.Ptr ?? IntPtr.Zero, false); }
     public void upgradeOpen() { }
     public void assertWriteEnabled() { }

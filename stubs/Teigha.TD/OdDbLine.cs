@@ -16,9 +16,8 @@ namespace Teigha.TD {
     public virtual void dwgOutFields(Teigha.TD.OdDbDwgFiler a0) { }
     public virtual bool subWorldDraw(Teigha.Core.OdGiWorldDraw a0) { return default; }
     public virtual void subViewportDraw(Teigha.Core.OdGiViewportDraw a0) { }
-    private NEnt E0 { get { return NObj.Of<NEnt>(OdDbEntity.getCPtr(this)); } }
-    public Teigha.Core.OdGePoint3d startPoint() { return new Teigha.Core.OdGePoint3d(E0.Num(10), E0.Num(20), E0.Num(30)); }
-    public Teigha.Core.OdGePoint3d endPoint() { return new Teigha.Core.OdGePoint3d(E0.Num(11), E0.Num(21), E0.Num(31)); }
+    public Teigha.Core.OdGePoint3d startPoint() { return E.Point(10); }
+    public Teigha.Core.OdGePoint3d endPoint() { return E.Point(11); }
     public virtual void gripStatus(Teigha.Core.GripStat a0) { }
     public virtual string material() { return default; }
     public virtual string linetype() { return default; }
