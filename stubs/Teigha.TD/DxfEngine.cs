@@ -345,7 +345,7 @@ namespace Teigha.TD {
           if (At(0, "SEQEND")) { i++; while (i < p.Count && p[i].Key != 0) i++; }
         }
       }
-      if (!db.Layers.Records.Any(r => string.Equals(r.Name, e.Layer, StringComparison.OrdinalIgnoreCase)))
+      if (db.Layers.Find(e.Layer) == null)
         db.Layers.Add(new NLayer(db) { Name = e.Layer });
       return type == "SEQEND" || type == "ENDBLK" ? null : e;
     }

@@ -143,8 +143,8 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbLinetypeTable_getAt__SWIG_1(object a0, object a1) { return OdDbSymbolTable_getAt__SWIG_3(a0, a1); }
     public static System.IntPtr OdDbLinetypeTable_getAt__SWIG_2(object a0, object a1, object a2, object a3) { return OdDbSymbolTable_getAt__SWIG_3(a0, a1); }
     public static System.IntPtr OdDbLinetypeTable_getAt__SWIG_3(object a0, object a1, object a2) { return OdDbSymbolTable_getAt__SWIG_3(a0, a1); }
-    public static bool OdDbLinetypeTable_has__SWIG_0(object a0, object a1) { return (a1 is string ? OdDbSymbolTable_has__SWIG_0(a0, a1) : OdDbSymbolTable_has__SWIG_1(a0, a1)); }
-    public static bool OdDbLinetypeTable_has__SWIG_1(object a0, object a1) { return (a1 is string ? OdDbSymbolTable_has__SWIG_0(a0, a1) : OdDbSymbolTable_has__SWIG_1(a0, a1)); }
+    public static bool OdDbLinetypeTable_has__SWIG_0(object a0, object a1) { return OdDbSymbolTable_has__SWIG_0(a0, a1); }
+    public static bool OdDbLinetypeTable_has__SWIG_1(object a0, object a1) { return OdDbSymbolTable_has__SWIG_1(a0, a1); }
     public static System.IntPtr OdDbLinetypeTable_add(object a0, object a1) { return OdDbSymbolTable_add(a0, a1); }
     public static System.IntPtr OdDbLinetypeTable_newIterator__SWIG_0(object a0, object a1, object a2) { return OdDbSymbolTable_newIterator__SWIG_2(a0); }
     public static System.IntPtr OdDbLinetypeTable_newIterator__SWIG_1(object a0, object a1) { return OdDbSymbolTable_newIterator__SWIG_2(a0); }
@@ -153,8 +153,8 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbBlockTable_getAt__SWIG_1(object a0, object a1, object a2) { return OdDbSymbolTable_getAt__SWIG_3(a0, a1); }
     public static System.IntPtr OdDbBlockTable_getAt__SWIG_2(object a0, object a1, object a2) { return OdDbSymbolTable_getAt__SWIG_3(a0, a1); }
     public static System.IntPtr OdDbBlockTable_getAt__SWIG_3(object a0, object a1) { return OdDbSymbolTable_getAt__SWIG_3(a0, a1); }
-    public static bool OdDbBlockTable_has__SWIG_0(object a0, object a1) { return (a1 is string ? OdDbSymbolTable_has__SWIG_0(a0, a1) : OdDbSymbolTable_has__SWIG_1(a0, a1)); }
-    public static bool OdDbBlockTable_has__SWIG_1(object a0, object a1) { return (a1 is string ? OdDbSymbolTable_has__SWIG_0(a0, a1) : OdDbSymbolTable_has__SWIG_1(a0, a1)); }
+    public static bool OdDbBlockTable_has__SWIG_0(object a0, object a1) { return OdDbSymbolTable_has__SWIG_0(a0, a1); }
+    public static bool OdDbBlockTable_has__SWIG_1(object a0, object a1) { return OdDbSymbolTable_has__SWIG_1(a0, a1); }
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_0(object a0, object a1, object a2) { return OdDbSymbolTable_newIterator__SWIG_2(a0); }
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_1(object a0, object a1) { return OdDbSymbolTable_newIterator__SWIG_2(a0); }
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_2(object a0) { return OdDbSymbolTable_newIterator__SWIG_2(a0); }
