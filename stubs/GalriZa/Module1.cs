@@ -324,7 +324,7 @@ internal static partial class Module1
 	}
 
 	internal static int DoString(string code) => DoChunk(() => Lua.LoadString(code));
-	internal static int DoFile(string fileName) => File.Exists(fileName) ? DoChunk(() => Lua.LoadFile(fileName)) : DoChunk(() => throw new FileNotFoundException("cannot open " + fileName));
+	internal static int DoFile(string fileName) => DoChunk(() => File.Exists(fileName) ? Lua.LoadFile(fileName) : throw new FileNotFoundException("cannot open " + fileName));
 
 	internal static void PushGlobal(string name) => Push(Lua.Globals.Get(name));
 
@@ -391,9 +391,7 @@ internal static partial class Module1
 	internal static unsafe int lua_ref(lua_State* s, int @lock)
 	{
 		DynValue v = Pop();
-		if (v.IsNil()) return -1;
-		_refs[_nextRef] = v;
-		return _nextRef++;
+		return v.IsNil() ? -1 : NewRef(v);
 	}
 
 	/// <summary>Pushes the referenced value; 0 (nothing pushed) when the reference holds none.</summary>
