@@ -183,8 +183,8 @@ namespace WelveDex.UserControls {
     // Aligned: the distance of the two points; linear: its part along the direction the third point gives.
     public string Dimension(bool aligned) {
       if (!GetPointWindow(out var p1, out var p2) || !GetPoint("Pick the dimension line position", out var at)) return "Cancel";
-      double dx = p2.x - p1.x, dy = p2.y - p1.y;
-      double value = aligned ? Math.Sqrt(dx * dx + dy * dy) : Math.Abs(Math.Cos(DimensionService.GetLinearRadAngle(p1, p2, at)) * dx + Math.Sin(DimensionService.GetLinearRadAngle(p1, p2, at)) * dy);
+      double dx = p2.x - p1.x, dy = p2.y - p1.y, angle = DimensionService.GetLinearRadAngle(p1, p2, at);
+      double value = aligned ? Math.Sqrt(dx * dx + dy * dy) : Math.Abs(Math.Cos(angle) * dx + Math.Sin(angle) * dy);
       var text = $"Dimension = {F(value)}";
       Console.WriteLine(text);
       return text;
