@@ -22,6 +22,8 @@ namespace VideoOS.Mobile.TwoStepsVerification.EMailProvider
             DataContextChanged += (s, e) =>
             {
                 if (e.OldValue is SettingsUserControlViewModel old) old.PropertyChanged -= ViewModel_PropertyChanged;
+                if (!(e.NewValue is SettingsUserControlViewModel viewModel)) return;
+                viewModel.PropertyChanged += ViewModel_PropertyChanged;
                 FillPassword();
             };
         }
@@ -34,9 +36,6 @@ namespace VideoOS.Mobile.TwoStepsVerification.EMailProvider
         /// </summary>
         private void FillPassword()
         {
-            if (ViewModel == null) return;
-            ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
-            ViewModel.PropertyChanged += ViewModel_PropertyChanged;
             if (pbPassword.Password != (ViewModel.Password ?? string.Empty)) pbPassword.Password = ViewModel.Password ?? string.Empty;
         }
 
