@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using VideoOS.RemoteClient.UI.Common.WPF.VideoPlayer.Model;
+using VideoOS.RemoteClient.UI.Common.WPF.VideoPlayer.Util;
 
 namespace VideoOS.RemoteClient.UI.Common.WPF.VideoPlayer.Control.UI.DigitalZoom
 {
@@ -56,9 +57,6 @@ namespace VideoOS.RemoteClient.UI.Common.WPF.VideoPlayer.Control.UI.DigitalZoom
       }
     }
 
-    private Point Relative(Point point) =>
-      new Point(ActualWidth > 0 ? point.X / ActualWidth : 0, ActualHeight > 0 ? point.Y / ActualHeight : 0);
-
     protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
     {
       base.OnMouseLeftButtonDown(e);
@@ -76,15 +74,15 @@ namespace VideoOS.RemoteClient.UI.Common.WPF.VideoPlayer.Control.UI.DigitalZoom
       var end = e.GetPosition(this);
       _dragStart = null;
       if ((end - start).Length < DragThreshold)
-        _model.PtzModel.HandleCenterOperation(Relative(end));
+        _model.PtzModel.HandleCenterOperation(Normalization.NormalizeValue(end, new Rect(RenderSize)));
       else
-        _model.PtzModel.HandleRectagleOperation(new Rect(Relative(start), Relative(end)));
+        _model.PtzModel.HandleRectagleOperation(Normalization.NormalizeValue(new Rect(start, end), new Rect(RenderSize)));
     }
 
     protected override void OnMouseWheel(MouseWheelEventArgs e)
     {
       base.OnMouseWheel(e);
-      _model?.PtzModel.HandleScrollWheelOperation(Relative(e.GetPosition(this)), e.Delta);
+      _model?.PtzModel.HandleScrollWheelOperation(Normalization.NormalizeValue(e.GetPosition(this), new Rect(RenderSize)), e.Delta);
     }
   }
 }
