@@ -18,7 +18,6 @@ namespace PluginHost
     {
         private static readonly BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
         private static readonly List<ServiceBase> _services = new List<ServiceBase>();
-        private static readonly Dictionary<string, Item> _systemItems = new Dictionary<string, Item>();
 
         /// <summary>--system "Kind;name" adds a recorder item (e.g. Camera, TriggerEvent); --winservice "path.exe" starts the services in it.</summary>
         public static void Prepare(List<Tuple<string, string>> options)
@@ -27,8 +26,7 @@ namespace PluginHost
             {
                 var p = o.Item2.Split(new[] { ';' }, 2);
                 var kind = (Guid)typeof(Kind).GetField(p[0]).GetValue(null);
-                _systemItems[p[1]] = new Item(new FQID(EnvironmentManager.Instance.MasterSite.ServerId, Guid.Empty, Guid.NewGuid(), FolderType.No, kind), p[1]);
-                Configuration.Instance.AddSystemItem(_systemItems[p[1]]);
+                Configuration.Instance.AddSystemItem(new Item(new FQID(EnvironmentManager.Instance.MasterSite.ServerId, Guid.Empty, Guid.NewGuid(), FolderType.No, kind), p[1]));
             }
             foreach (var o in options.Where(o => o.Item1 == "--winservice"))
             {
@@ -59,7 +57,7 @@ namespace PluginHost
             }
             if (option.Item1 == "--event")
             {
-                var source = _systemItems.TryGetValue(option.Item2, out var item) ? item : throw new ArgumentException("No recorder item named " + option.Item2);
+                var source = Configuration.Instance.GetItems().LastOrDefault(i => i.Name == option.Item2) ?? throw new ArgumentException("No recorder item named " + option.Item2);
                 EnvironmentManager.Instance.PostMessage(new VideoOS.Platform.Messaging.Message(VideoOS.Platform.Messaging.MessageId.Server.NewEventIndication,
                     new BaseEvent { EventHeader = new EventHeader { ID = Guid.NewGuid(), Timestamp = DateTime.UtcNow, Type = "System", Name = source.Name, Message = source.Name,
                         Source = new EventSource { FQID = source.FQID, Name = source.Name } } }));
