@@ -32,7 +32,7 @@ namespace VideoOS.RestrictedMedia.Plugin.SC.Models
 
         public void Save(RestrictedMediaModel model)
         {
-            var item = new Item(new FQID(new ServerId(), Guid.Empty, model.Id, FolderType.No, RestrictionKind), model.Headline);
+            var item = ToItem(model);
             item.Properties["Live"] = model.IsLive.ToString(CultureInfo.InvariantCulture);
             item.Properties["StartTime"] = model.StartTime.ToString("o", CultureInfo.InvariantCulture);
             item.Properties["EndTime"] = model.EndTime.ToString("o", CultureInfo.InvariantCulture);
@@ -43,9 +43,11 @@ namespace VideoOS.RestrictedMedia.Plugin.SC.Models
 
         public void Remove(RestrictedMediaModel model)
         {
-            var item = new Item(new FQID(new ServerId(), Guid.Empty, model.Id, FolderType.No, RestrictionKind), model.Headline);
-            Configuration.Instance.DeleteItemConfiguration(RestrictedMediaPluginDefinition.RestrictedMediaPluginId, item);
+            Configuration.Instance.DeleteItemConfiguration(RestrictedMediaPluginDefinition.RestrictedMediaPluginId, ToItem(model));
         }
+
+        private static Item ToItem(RestrictedMediaModel model) =>
+            new Item(new FQID(new ServerId(), Guid.Empty, model.Id, FolderType.No, RestrictionKind), model.Headline);
 
         private static RestrictedMediaModel ToModel(Item item)
         {
