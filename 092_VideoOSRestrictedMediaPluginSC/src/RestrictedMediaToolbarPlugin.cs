@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using VideoOS.Platform;
 using VideoOS.Platform.Client;
 using VideoOS.RestrictedMedia.Plugin.SC.Models;
 using VideoOS.RestrictedMedia.Plugin.SC.ViewModels;
@@ -15,8 +17,12 @@ namespace VideoOS.RestrictedMedia.Plugin.SC
 
         public override string Name => "Restricted media";
 
+        /// <summary>Camera view items in the live and playback workspaces, as restrictions cover live and recorded video.</summary>
         public override void Init()
         {
+            ViewItemToolbarPlaceDefinition.ViewItemIds = new List<Guid> { ViewAndLayoutItem.CameraBuiltinId };
+            ViewItemToolbarPlaceDefinition.WorkSpaceIds = new List<Guid> { ClientControl.LiveBuildInWorkSpaceId, ClientControl.PlaybackBuildInWorkSpaceId };
+            ViewItemToolbarPlaceDefinition.WorkSpaceStates = new List<WorkSpaceState> { WorkSpaceState.Normal };
         }
 
         public override void Close()

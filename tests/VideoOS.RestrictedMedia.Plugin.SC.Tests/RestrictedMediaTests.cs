@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using VideoOS.Platform;
+using VideoOS.Platform.Client;
 using VideoOS.RestrictedMedia.Plugin.SC.Models;
 using VideoOS.RestrictedMedia.Plugin.SC.ViewModels;
 using VideoOS.RestrictedMedia.Plugin.SC.ViewModels.Create;
@@ -48,6 +49,17 @@ namespace VideoOS.RestrictedMedia.Plugin.SC.Tests
                 store.Remove(old);
             }
             return new RestrictedMediaListViewModel(new RestrictedMediaCommand(_ => { }), store, dialogs);
+        }
+
+        [Fact]
+        public void ToolbarButtonIsPlacedOnCamerasInLiveAndPlayback()
+        {
+            var toolbar = new RestrictedMediaPluginDefinition().ViewItemToolbarPlugins.Single();
+            toolbar.Init();
+            var place = toolbar.ViewItemToolbarPlaceDefinition;
+            Assert.Equal(new[] { ViewAndLayoutItem.CameraBuiltinId }, place.ViewItemIds);
+            Assert.Equal(new[] { ClientControl.LiveBuildInWorkSpaceId, ClientControl.PlaybackBuildInWorkSpaceId }, place.WorkSpaceIds);
+            Assert.Equal(WorkSpaceState.Normal, Assert.Single(place.WorkSpaceStates));
         }
 
         [Fact]
