@@ -95,7 +95,15 @@ namespace PluginHost
                     Console.WriteLine($"  action: {definition.Name} ({definition.Id}) - {definition.DescriptionText}");
 
             foreach (var v in plugin.ViewItemPlugins) Console.WriteLine($"  view item: {v.Name} ({v.Id})");
-            foreach (var t in plugin.ViewItemToolbarPlugins) Console.WriteLine($"  toolbar item: {t.Name} ({t.Id})");
+            // The client calls a toolbar plug-in's Init and places it where its place definition says; a built-in id is shown by its name.
+            string Named(Guid id, Type owner) => owner.GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => id.Equals(f.GetValue(null)))?.Name ?? id.ToString();
+            foreach (var t in plugin.ViewItemToolbarPlugins)
+            {
+                t.Init();
+                var place = t.ViewItemToolbarPlaceDefinition;
+                Console.WriteLine($"  toolbar item: {t.Name} ({t.Id}) on view items [{string.Join(", ", place.ViewItemIds.Select(id => Named(id, typeof(VideoOS.Platform.Client.ViewAndLayoutItem))))}]" +
+                    $" in workspaces [{string.Join(", ", place.WorkSpaceIds.Select(id => Named(id, typeof(ClientControl))))}] states [{string.Join(", ", place.WorkSpaceStates)}]");
+            }
             foreach (var w in plugin.WorkSpaceToolbarPlugins) Console.WriteLine($"  workspace toolbar item: {w.Name} ({w.Id})");
             foreach (var o in plugin.ToolsOptionsDialogPlugins ?? new System.Collections.Generic.List<VideoOS.Platform.Client.ToolsOptionsDialogPlugin>()) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
             foreach (var o in plugin.OptionsDialogPlugins) Console.WriteLine($"  options page: {o.Name} ({o.Id})");
@@ -145,6 +153,7 @@ namespace PluginHost
             }
 
             if (keep) CloseBackground();
+            plugin.ViewItemToolbarPlugins.ForEach(t => t.Close());
             plugin.Close();
             Console.WriteLine("Closed " + plugin.Name);
         }
