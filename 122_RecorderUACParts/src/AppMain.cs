@@ -12,7 +12,8 @@ namespace Recorder.UACParts
     /// <summary>
     /// The elevated helper that the recording server's tray (035) starts as "Recorder.UACParts.exe start|stop [instance]"
     /// (no instance: the first service, n: the service "&lt;name&gt; n") and "settings &lt;instance count&gt;" (the
-    /// management server address and port in RecorderConfig.xml; a changed address is registered by the Server Configurator).
+    /// management server address and port in RecorderConfig.xml, then the instances started again; a changed address is registered
+    /// by the Server Configurator).
     /// </summary>
     public sealed class AppMain : ServerLogic
     {
@@ -98,6 +99,15 @@ namespace Recorder.UACParts
             catch (Exception ex)
             {
                 PresentInfo(true, string.Format(CultureInfo.CurrentCulture, TextResources.MsgBoxSettingsUnableToSave, ex.Message));
+                return;
+            }
+
+            // The tray asks for settings only with every instance stopped: start them again, as "start [n]" does.
+            for (int instance = 0; instance < count; instance++)
+                StartService(instance == 0 ? null : instance.ToString(CultureInfo.InvariantCulture));
+            if (_failed)
+            {
+                PresentInfo(true, TextResources.ApplyConfigurationFailed);
                 return;
             }
 

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using TestHelpers;
+using VideoOS.Common.Integration;
 using Xunit;
 
 namespace Recorder.UACParts.Tests
@@ -38,6 +41,29 @@ namespace Recorder.UACParts.Tests
             Assert.Equal(1, Run(out List<string> shown, count == null ? new[] { "settings" } : new[] { "settings", count }));
 
             Assert.Equal(new[] { message }, shown);
+        }
+
+        [Fact]
+        public void Settings_start_the_instances_again_and_report_when_one_does_not_start()
+        {
+            string file = OemResources.Instance.Recorder.ConfigFilePath;
+            string kept = File.Exists(file) ? File.ReadAllText(file) : null;
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "<recorderconfig><server><address>127.0.0.1</address><webapiport>9000</webapiport></server><recorder><serverEncryption/></recorder>"
+                + "<webserver><encryption/></webserver><webapi/><failoverserver/><driverservices><alert/><smtp/></driverservices></recorderconfig>");
+            try
+            {
+                int exitCode = -1;
+                List<string> shown = MonoMessageBoxes.ShownBy(() => exitCode = AppMain.Main(new[] { "settings", "2" }), dialog => dialog.AcceptButton.PerformClick());
+
+                Assert.Equal(1, exitCode);
+                Assert.Equal(2, shown.Count(text => text.StartsWith("The Recording Server service could not be properly started: ")));
+                Assert.Equal("The Recording Server service was not able to start after changing settings. Check log-files for more information.", shown.Last());
+            }
+            finally
+            {
+                if (kept == null) File.Delete(file); else File.WriteAllText(file, kept);
+            }
         }
     }
 }
