@@ -26,7 +26,7 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
 
         /// <summary>
         /// Hands the typed user to the view model; a Windows user has no picked identity here (the
-        /// account picker behind the "..." button is not joined).
+        /// account picker behind the "..." button is not joined), so the view model resolves its name.
         /// </summary>
         private void AddButton_Click(object sender, System.Windows.RoutedEventArgs e)
         {

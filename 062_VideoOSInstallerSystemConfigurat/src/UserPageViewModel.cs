@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Security;
+using System.Security.Principal;
 using VideoOS.Installer.SystemConfigurationPlugin.Properties;
 using VideoOS.Management.Common;
 using VideoOS.UI.Common.WPF.Utils.MvvmHelpers;
@@ -55,7 +56,9 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
 
         /// <summary>
         /// Adds a user to the list; false, with ErrorMessage set, when a basic user's passwords
-        /// differ or the same user of the same type is already in the list.
+        /// differ, a Windows user's name resolves to no account, or the same user of the same type
+        /// is already in the list. A Windows user without a picked identity gets the one its name
+        /// resolves to.
         /// </summary>
         public bool AddUser(UserType userType, string userName, SecureString password, SecureString repeatPassword, string roleName, Identity identity)
         {
@@ -63,6 +66,15 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
             {
                 ErrorMessage = Resources.UserPagePasswordDoNotMatch;
                 return false;
+            }
+            if (userType == UserType.WindowsUser)
+            {
+                identity = identity ?? ResolveIdentity(userName);
+                if (identity == null)
+                {
+                    ErrorMessage = Resources.UserPageInvalidIdentity;
+                    return false;
+                }
             }
 
             var user = new AddedUsersHelper
@@ -83,6 +95,22 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
             AddedUsers.Add(user);
             ErrorMessage = string.Empty;
             return true;
+        }
+
+        /// <summary>
+        /// The Windows account a name stands for (its name and SID), or null when it names none.
+        /// </summary>
+        private static Identity ResolveIdentity(string userName)
+        {
+            try
+            {
+                var sid = (SecurityIdentifier)new NTAccount(userName).Translate(typeof(SecurityIdentifier));
+                return new Identity { Name = sid.Translate(typeof(NTAccount)).Value, Sid = sid.Value };
+            }
+            catch (Exception ex) when (ex is IdentityNotMappedException || ex is ArgumentException)
+            {
+                return null;
+            }
         }
 
         public void Dispose()

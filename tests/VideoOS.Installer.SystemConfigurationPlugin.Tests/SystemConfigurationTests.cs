@@ -103,6 +103,20 @@ namespace VideoOS.Installer.SystemConfigurationPlugin.Tests
         }
 
         [Fact]
+        public void AddUsers_WindowsUserGetsTheIdentityItsNameResolvesTo()
+        {
+            using (var viewModel = new UserPageViewModel())
+            {
+                Assert.False(viewModel.AddUser(UserPageViewModel.UserType.WindowsUser, "nosuchuser43", null, null, "Operators", null));
+                Assert.Equal(Properties.Resources.UserPageInvalidIdentity, viewModel.ErrorMessage);
+                Assert.True(viewModel.AddUser(UserPageViewModel.UserType.WindowsUser, "Everyone", null, null, "Operators", null));
+                var identity = viewModel.AddedUsers.Single().Identity;
+                Assert.Equal("Everyone", identity.Name);
+                Assert.Equal("S-1-1-0", identity.Sid);
+            }
+        }
+
+        [Fact]
         public void FinishPage_WebClientAddress_UsesServerHostAndHttpPort()
         {
             GlobalData.SetValue("MANAGEMENTAPPNAME", "http://vms-server:80/");
