@@ -70,11 +70,16 @@ namespace VideoOS.Installer.UI.Framework
         /// <summary>True once the user went past the last page (or a finish page).</summary>
         public bool Finished { get; private set; }
 
-        /// <summary>Shows the first page that wants to be shown; false when none does.</summary>
+        /// <summary>Shows the first page that wants to be shown; false when none does (the wizard then finishes).</summary>
         public bool Start()
         {
             _index = -1;
-            return ShowPage(0, 1);
+            bool shown = ShowPage(0, 1);
+            if (!shown)
+            {
+                Finish();
+            }
+            return shown;
         }
 
         public void HidePreviousButton() => BackButton.Visible = false;

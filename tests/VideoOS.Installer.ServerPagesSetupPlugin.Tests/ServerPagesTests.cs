@@ -1,7 +1,12 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using VideoOS.Installer.Common;
+using VideoOS.Installer.Interfaces;
 using VideoOS.Installer.ServerPagesSetupPlugin;
+using VideoOS.Installer.UI.Framework;
+using VideoOS.Installer.UI.Framework.IISSetup;
+using VideoOS.Server.Admin.Utilities;
 using Xunit;
 
 namespace VideoOS.Installer.ServerPagesSetupPlugin.Tests
@@ -39,6 +44,38 @@ namespace VideoOS.Installer.ServerPagesSetupPlugin.Tests
             GlobalData.SetValue("SQL-CREATE-DATABASE", "yes");
             GlobalData.SetValue("SQL_CONNECTION_STRING_MS", "Server=127.0.0.1,1;Database=Surveillance;Connect Timeout=1");
             Assert.False(new DbInstallSetupPageActions().BeforeLeavePage(new Dictionary<string, string>()));
+        }
+
+        /// <summary>Needs an X display (DISPLAY): the wizard is a form.</summary>
+        [Fact]
+        public void TypicalModeTakesThePort80SiteAndTheWizardFinishesWithoutThePage()
+        {
+            string savedIis = File.Exists(IisConfiguration.FilePath) ? File.ReadAllText(IisConfiguration.FilePath) : null;
+            try
+            {
+                IisConfiguration.Update(c =>
+                {
+                    c.Sites.Add(new IisWebsite { Id = "WizardTest", Name = "Wizard test site", HttpPort = 80, HttpsPort = 443 });
+                    return true;
+                });
+                IISSetupPageActions.InstalledWebsites.Clear();
+                IISSetupPageActions.InstalledWebsites.Add(new SiteInfo("WizardTest", "Wizard test site", "*", 80, 443, (int)SiteObjectState.Started));
+                GlobalData.Clear();
+                GlobalData.SetValue("INSTALLATION_MODE", "Typical");
+                using (var wizard = new Wizard(new IWizardPage[] { new IISSetupCorporatePage() }, new PageSetupActionsBase[] { new IISCorporateSetupActions() }))
+                {
+                    Assert.False(wizard.Start());
+                    Assert.True(wizard.Finished);
+                }
+                Assert.Equal("WizardTest", GlobalData.ToDict()["WebSiteId"]);
+            }
+            finally
+            {
+                if (savedIis == null)
+                    File.Delete(IisConfiguration.FilePath);
+                else
+                    File.WriteAllText(IisConfiguration.FilePath, savedIis);
+            }
         }
 
         [Fact]
