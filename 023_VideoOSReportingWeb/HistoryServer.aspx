@@ -7,7 +7,7 @@
     <asp:Panel ID="PanelIncidents" runat="server" Visible="false">
         <h3><asp:Label ID="Header1" runat="server" /></h3>
         <asp:Timer ID="Incidents_Timer" runat="server" Interval="10000" OnTick="Incidents_Timer_Tick" />
-        <asp:UpdatePanel ID="Update_Incidents" runat="server">
+        <asp:UpdatePanel ID="UpdatePanel_Incidents" runat="server">
             <Triggers><asp:AsyncPostBackTrigger ControlID="Incidents_Timer" EventName="Tick" /></Triggers>
             <ContentTemplate>
             <asp:DataGrid ID="dgIncidents" runat="server" AutoGenerateColumns="false" AllowSorting="true"
