@@ -13,9 +13,11 @@ using System.IO;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using GalriZa;
 using MoonSharp.Interpreter;
+using MoonSharp.Interpreter.Interop;
 
 internal static partial class Module1
 {
@@ -457,11 +459,61 @@ internal static partial class Module1
 		}
 	}
 
-	/// <summary>Pushes a .NET object as userdata (a Lua handle as its value).</summary>
+	/// <summary>
+	/// Pushes a .NET object as userdata (a Lua handle as its value). With a wrapper type the object
+	/// also has the wrapper's methods: a static int X_wrap(object) is the method X, called with the
+	/// object at stack index 1 and the script's arguments after it.
+	/// </summary>
 	internal static unsafe int ahh(lua_State* s, object obj, Type wrapperType, bool replace)
 	{
-		Push(UserDataOf(obj));
+		DynValue ud = UserDataOf(obj);
+		if (wrapperType != null && ud.Type == DataType.UserData)
+		{
+			ud = UserData.Create(obj, WrappedDescriptor.For(ud.UserData.Descriptor, wrapperType));
+		}
+		Push(ud);
 		return 1;
+	}
+
+	/// <summary>The object's own members, with its wrapper's X_wrap methods found first by their name X.</summary>
+	private sealed class WrappedDescriptor : IUserDataDescriptor
+	{
+		private static readonly Dictionary<Tuple<Type, Type>, WrappedDescriptor> _all = new Dictionary<Tuple<Type, Type>, WrappedDescriptor>();
+		private readonly IUserDataDescriptor _own;
+		private readonly Dictionary<string, DynValue> _methods = new Dictionary<string, DynValue>();
+
+		internal static WrappedDescriptor For(IUserDataDescriptor own, Type wrapperType)
+		{
+			var key = Tuple.Create(own.Type, wrapperType);
+			if (!_all.TryGetValue(key, out WrappedDescriptor d)) _all[key] = d = new WrappedDescriptor(own, wrapperType);
+			return d;
+		}
+
+		private WrappedDescriptor(IUserDataDescriptor own, Type wrapperType)
+		{
+			_own = own;
+			foreach (MethodInfo m in wrapperType.GetMethods(BindingFlags.Public | BindingFlags.Static))
+			{
+				string name = m.Name.EndsWith("_wrap", StringComparison.Ordinal) ? m.Name.Substring(0, m.Name.Length - 5) : null;
+				if (name == null || m.ReturnType != typeof(int) || m.GetParameters().Length != 1 || _methods.ContainsKey(name)) continue;
+				_methods[name] = NativeFunction(() =>
+				{
+					try { return (int)m.Invoke(null, new[] { ToNet(At(1)) }); }
+					catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+				}, name);
+			}
+		}
+
+		public string Name => _own.Name;
+		public Type Type => _own.Type;
+
+		public DynValue Index(Script script, object obj, DynValue index, bool isDirectIndexing) =>
+			index.Type == DataType.String && _methods.TryGetValue(index.String, out DynValue m) ? m : _own.Index(script, obj, index, isDirectIndexing);
+
+		public bool SetIndex(Script script, object obj, DynValue index, DynValue value, bool isDirectIndexing) => _own.SetIndex(script, obj, index, value, isDirectIndexing);
+		public string AsString(object obj) => _own.AsString(obj);
+		public DynValue MetaIndex(Script script, object obj, string metaname) => _own.MetaIndex(script, obj, metaname);
+		public bool IsTypeCompatible(Type type, object obj) => _own.IsTypeCompatible(type, obj);
 	}
 
 	internal static unsafe object ahl(lua_State* s, int idx) => ToNet(At(idx));

@@ -3,11 +3,13 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using GalriZa;
 using WelveDex.Forms;
 using WelveDex.Properties;
 using WelveDex.Services;
 using WelveDex.Services.Configs;
 using WelveDex.Various;
+using WelveDex.Wrappers;
 using Xunit;
 
 namespace WelveDex.Tests
@@ -67,6 +69,17 @@ namespace WelveDex.Tests
             Assert.False(pdf.EnableLayers);
             Assert.True(dwg.Purge);
             Assert.Equal("true", cmdLine.Parameters["close"]);
+        }
+
+        // Lua methods of an object pushed with its wrapper: pt:setY(7) runs setY_wrap with pt at index 1 and 7 at 2.
+        [Fact]
+        public void PushedObjectAnswersItsWrappersMethods()
+        {
+            CadPointWrapper.Initialize();
+            int top = ApiLua.lua_gettop();
+            Assert.Equal(0, ApiLua.lua_dostring("local pt = Point(3, 4, 0) pt:setY(7) return pt:getY()"));
+            Assert.Equal(7, ApiLua.lua_tonumber(-1));
+            ApiLua.lua_settop(top);
         }
     }
 }
