@@ -15,7 +15,6 @@ namespace Teigha.Core {
     public void setBackgroundColor(int a0) { }
     public Teigha.Core.OdGiContext userGiContext() { return default; }
     public Teigha.Core.OdGsDevice underlyingDevice() { return default; }
-    public bool isKindOf(Teigha.Core.OdRxClass a0) { return default; }
     public uint getBackgroundColor() { return default; }
   }
 }

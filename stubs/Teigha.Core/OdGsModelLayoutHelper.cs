@@ -9,7 +9,7 @@ namespace Teigha.Core {
     private HandleRef swigCPtr;
     public OdGsModelLayoutHelper(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdGsModelLayoutHelper obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return OdRxClass.Of(typeof(OdGsModelLayoutHelper)); }
     public static Teigha.Core.OdGsModelLayoutHelper cast(Teigha.Core.OdGsLayoutHelper a0) { return default; }
     public Teigha.Core.OdGsView activeView() { return default; }
   }

@@ -207,7 +207,7 @@ namespace Teigha.TD {
           dwg ? "The engine stand-in reads DXF drawings only, not binary DWG: " + fileName
               : "Not a drawing file: " + fileName);
       }
-      var db = new NDb { FileName = fileName };
+      var db = new NDb { FileName = Path.GetFullPath(fileName) };
       new DxfReader(db, pairs).Run();
       return db;
     }

@@ -10,5 +10,6 @@ namespace Teigha.TD {
     public OdDb3dSolid(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDb3dSolid obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
     public void brep(Teigha.Core.OdBrBrep a0) { }
+    public static new Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDb3dSolid)); }
   }
 }

@@ -11,6 +11,6 @@ namespace Teigha.TD {
     public double radius() { return E.Num(40); }
     public double startAngle() { return default; }
     public double endAngle() { return default; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbArc)); }
   }
 }

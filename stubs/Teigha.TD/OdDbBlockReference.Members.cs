@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbBlockReference {
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbBlockReference)); }
     public Teigha.Core.OdResult getGeomExtents(Teigha.Core.OdGeExtents3d a0) { return default; }
     public Teigha.Core.OdResult geomExtentsBestFit(Teigha.Core.OdGeExtents3d a0) { return default; }
     public object scaleFactors() { return default; }

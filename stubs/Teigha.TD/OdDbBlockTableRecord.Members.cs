@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbBlockTableRecord {
     public Teigha.TD.OdDbObjectId getLayoutId() { return default; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbBlockTableRecord)); }
     public Teigha.TD.OdDbObjectId ownerId() { return new OdDbObjectId(NObj.Of<NBlock>(swigCPtr).Owner.Ptr, false); }
     public Teigha.TD.OdDbObjectId appendOdDbEntity(Teigha.TD.OdDbEntity a0) {
       var b = NObj.Of<NBlock>(swigCPtr); var e = NObj.Of<NEnt>(OdDbEntity.getCPtr(a0));

@@ -10,6 +10,6 @@ namespace Teigha.TD {
     public Teigha.Core.OdGePoint3d center() { return E.Point(10); }
     public double radius() { return E.Num(40); }
     public static Teigha.TD.OdDbCircle cast(Teigha.TD.OdDbObject a0) { return default; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbCircle)); }
   }
 }

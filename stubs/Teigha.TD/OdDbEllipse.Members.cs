@@ -9,6 +9,6 @@ namespace Teigha.TD {
     public Teigha.Core.OdGePoint3d center() { return default; }
     public Teigha.Core.OdGeVector3d majorAxis() { return default; }
     public Teigha.Core.OdGeVector3d minorAxis() { return default; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbEllipse)); }
   }
 }

@@ -15,7 +15,7 @@ namespace Teigha.TD {
     public static Teigha.TD.OdDbEntity cast(Teigha.TD.OdDbObject a0) { return a0 as OdDbEntity; }
     public static Teigha.TD.OdDbEntity cast(Teigha.Core.OdGiDrawable a0) { return a0 as OdDbEntity; }
     public void setMaterial(Teigha.TD.OdDbObjectId a0) { }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbEntity)); }
     public Teigha.TD.OdResBuf xData(string a0) { return default; }
     public Teigha.TD.OdDbObjectId id() { return objectId(); }
     public Teigha.TD.OdDbObjectId blockId() { return ownerId(); }

@@ -10,7 +10,7 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbEntity(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbEntity obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public virtual Teigha.Core.OdRxClass isA() { return default; }
+    public virtual Teigha.Core.OdRxClass isA() { return base.isA(); }
     public virtual Teigha.Core.OdRxObject queryX(Teigha.Core.OdRxClass a0) { return default; }
     public virtual Teigha.Core.OdResult dwgInFields(Teigha.TD.OdDbDwgFiler a0) { return default; }
     public virtual void dwgOutFields(Teigha.TD.OdDbDwgFiler a0) { }
@@ -54,7 +54,6 @@ namespace Teigha.TD {
     public virtual Teigha.Core.OdGiDrawable.DrawableType drawableType() { return default; }
     public void highlight(bool a0) { }
     public void setLinetype(object a0) { }
-    public bool isKindOf(object a0) { return default; }
     public class Visibility {
       public Teigha.Core.Visibility Value;
       public static implicit operator Teigha.Core.Visibility(Visibility v) { return v == null ? Teigha.Core.Visibility.kVisible : v.Value; }

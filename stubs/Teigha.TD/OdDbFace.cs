@@ -9,7 +9,7 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbFace(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbFace obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbFace)); }
     public void getVertexAt(ushort a0, Teigha.Core.OdGePoint3d a1) { }
     public void getVertexAt(int a0, Teigha.Core.OdGePoint3d a1) { }
     public bool isReallyClosing() { return default; }

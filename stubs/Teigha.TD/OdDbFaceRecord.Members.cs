@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbFaceRecord {
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbFaceRecord)); }
     public short getVertexAt(int a0) { return default; }
   }
 }

@@ -8,6 +8,6 @@ namespace Teigha.TD {
   partial class OdDbLine {
     public bool isClosed() { return default; }
     public static Teigha.TD.OdDbLine cast(Teigha.TD.OdDbObject a0) { return default; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbLine)); }
   }
 }

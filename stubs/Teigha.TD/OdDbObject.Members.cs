@@ -10,6 +10,5 @@ namespace Teigha.TD {
     public void erase() { erase(true); }
     public Teigha.TD.OdResBuf xData(string a0) { return default; }
     public Teigha.TD.OdDbObjectId objectId() { return new OdDbObjectId(swigCPtr.Handle, false); }
-    public bool isKindOf(Teigha.Core.OdRxClass a0) { return default; }
   }
 }

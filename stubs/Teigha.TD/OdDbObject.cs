@@ -14,7 +14,7 @@ namespace Teigha.TD {
     public virtual void dwgOutFields(Teigha.TD.OdDbDwgFiler a0) { }
     public virtual Teigha.Core.OdResult dxfInFields(Teigha.TD.OdDbDxfFiler a0) { return default; }
     public virtual void dxfOutFields(Teigha.TD.OdDbDxfFiler a0) { }
-    public virtual Teigha.Core.OdRxClass isA() { return default; }
+    public virtual Teigha.Core.OdRxClass isA() { return base.isA(); }
     public virtual Teigha.Core.OdRxObject queryX(Teigha.Core.OdRxClass a0) { return default; }
     public virtual Teigha.TD.OdDbObject decomposeForSave(Teigha.TD.SaveType a0, Teigha.Core.DwgVersion a1, Teigha.TD.OdDbObjectId a2, out bool a3) { a3 = default; return default; }
     public virtual void applyPartialUndo(Teigha.TD.OdDbDwgFiler a0, Teigha.Core.OdRxClass a1) { }

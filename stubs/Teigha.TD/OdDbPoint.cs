@@ -9,7 +9,7 @@ namespace Teigha.TD {
     private HandleRef swigCPtr;
     public OdDbPoint(IntPtr cPtr, bool cMemoryOwn) : base(cPtr, cMemoryOwn) { swigCPtr = new HandleRef(this, cPtr); }
     public static HandleRef getCPtr(OdDbPoint obj) { return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbPoint)); }
     public Teigha.Core.OdGePoint3d position() { return default; }
   }
 }

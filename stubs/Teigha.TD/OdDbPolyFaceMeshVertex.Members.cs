@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Teigha.TD {
   partial class OdDbPolyFaceMeshVertex {
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbPolyFaceMeshVertex)); }
     public Teigha.Core.OdGePoint3d position() { return default; }
   }
 }

@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbPolyline {
     public static Teigha.TD.OdDbPolyline cast(Teigha.TD.OdDbObject a0) { return default; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbPolyline)); }
   }
 }

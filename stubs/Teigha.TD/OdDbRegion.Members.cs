@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbRegion {
     public void brep(Teigha.Core.OdBrBrep a0) { }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbRegion)); }
   }
 }

@@ -7,6 +7,6 @@ using System.Runtime.InteropServices;
 namespace Teigha.TD {
   partial class OdDbSpline {
     public bool isClosed() { return default; }
-    public static Teigha.Core.OdRxClass desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbSpline)); }
   }
 }

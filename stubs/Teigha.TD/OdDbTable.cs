@@ -16,6 +16,6 @@ namespace Teigha.TD {
     public bool isWriteEnabled() { return default; }
     public void enableBreak(bool a0) { }
     public void downgradeOpen() { }
-    public static object desc() { return default; }
+    public static Teigha.Core.OdRxClass desc() { return Teigha.Core.OdRxClass.Of(typeof(OdDbTable)); }
   }
 }

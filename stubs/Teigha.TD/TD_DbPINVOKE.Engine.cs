@@ -1,8 +1,10 @@
 // Stand-in for the entry points of the Teigha/ODA DWG engine (native, not available here) that the code walks
-// on a drawing: reading and writing a file, the database's tables and dictionaries, and their iterators. They
-// answer from the engine stand-in's objects (DxfEngine.cs); an engine error is left pending for the wrapper.
+// on a drawing: reading and writing a file, the database's tables, dictionaries and system variables, their
+// iterators, and class objects. They answer from the engine stand-in's objects (DxfEngine.cs); an engine error
+// is left pending for the wrapper.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Teigha.Core;
 
@@ -159,6 +161,19 @@ namespace Teigha.TD {
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_1(object a0, object a1) { return OdDbSymbolTable_newIterator__SWIG_2(a0); }
     public static System.IntPtr OdDbBlockTable_newIterator__SWIG_2(object a0) { return OdDbSymbolTable_newIterator__SWIG_2(a0); }
     public static System.IntPtr OdDbBlockTable_add(object a0, object a1) { return OdDbSymbolTable_add(a0, a1); }
+
+    // System variables: the drawing's name and folder are those of the file it was read from.
+    public static IntPtr OdDbDatabase_getSysVar(object a0, object a1) {
+      var file = Db(a0)?.FileName;
+      switch (((string)a1).ToUpperInvariant()) {
+        case "DWGNAME": return new NRb(1, file == null ? "" : Path.GetFileName(file)).Ptr;
+        case "DWGPREFIX": return new NRb(1, file == null ? "" : Path.GetDirectoryName(file) + Path.DirectorySeparatorChar).Ptr;
+      }
+      SWIGPendingException.Set(new OdError(OdResult.eInvalidInput, "Unknown system variable: " + a1));
+      return IntPtr.Zero;
+    }
+
+    public static IntPtr OdDbPolyFaceMesh_desc() { return NClass.Of(typeof(OdDbPolyFaceMesh)).Ptr; }
 
     // Texts and attributes: the text is their group 1.
     public static string OdDbText_textString(object a0) { return NObj.Of<NEnt>(a0)?.Get(1, "") ?? ""; }

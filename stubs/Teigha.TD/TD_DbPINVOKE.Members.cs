@@ -957,7 +957,6 @@ namespace Teigha.TD {
     public static double OdDbDatabase_dimscale(object a0) { return default; }
     public static double OdDbShCylinder_majorRadius(object a0) { return default; }
     public static void OdAsCone_m_dStartAngle_set(object a0, object a1) { }
-    public static System.IntPtr OdDbPolyFaceMesh_desc() { return default; }
     public static void OdDbDatabase_setDimscale(object a0, object a1) { }
     public static double OdDbShCylinder_minorRadius(object a0) { return default; }
     public static System.IntPtr OdDbShTorus_desc() { return default; }
@@ -1475,7 +1474,6 @@ namespace Teigha.TD {
     public static void OdDbHostAppServices_warning1(object a0, object a1, object a2) { }
     public static void OdDbHostAppServices_warningSwigExplicitOdDbHostAppServices(object a0, object a1, object a2, object a3) { }
     public static void OdDbHostAppServices_warning(object a0, object a1, object a2, object a3) { }
-    public static System.IntPtr OdDbDatabase_getSysVar(object a0, object a1) { return default; }
     public static void OdDbHostAppServices_warning2SwigExplicitOdDbHostAppServices(object a0, object a1) { }
     public static void OdDbHostAppServices_warning2(object a0, object a1) { }
     public static void OdDbDatabase_setSysVar(object a0, object a1, object a2) { }
