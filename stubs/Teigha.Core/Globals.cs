@@ -7,8 +7,9 @@ using System.Runtime.InteropServices;
 namespace Teigha.Core {
   public static partial class Globals {
     public static void odActivate(string a0, string a1) { }
-    // The engine's module linker; the stand-in has none of the engine's modules (renderers, exporters,
-    // command sets), so it loads none: loadApp/loadModule give null, as for a module that is not installed.
+    // The engine's module linker; the stand-in has none of the engine's renderers, exporters or command sets:
+    // loadModule gives null, as for a module that is not installed; loadApp gives an empty module only for the
+    // modules that merely register with the engine (OdRxDynamicLinker.Members.cs).
     private static readonly Teigha.Core.OdRxDynamicLinker linker = new Teigha.Core.OdRxDynamicLinker(IntPtr.Zero, false);
     public static Teigha.Core.OdRxDynamicLinker odrxDynamicLinker() { return linker; }
     public static Teigha.Core.RxSystemServicesImpl odrxSystemServices() { return default; }

@@ -10,6 +10,8 @@ using Xunit;
 
 namespace WelveDex.Tests
 {
+    // The Lua interpreter is one per process: its tests run one at a time.
+    [Collection("Lua interpreter")]
     public class DrawingJobsTests
     {
         // Three layers, a block BOLT with the attributes CODE and DESC, two inserts of it.

@@ -14,6 +14,7 @@ using Xunit;
 
 namespace WelveDex.Tests
 {
+    [Collection("Lua interpreter")]
     public class ViewerJobsTests
     {
         // Ribbon profiles: an empty name falls back to Default; only a loaded profile can become current.
