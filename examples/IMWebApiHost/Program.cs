@@ -1,8 +1,9 @@
 // Stands in for IIS: starts the incident manager web API (part 048) as its application start would (logger, data-access
 // hooks, the database, the token cache, the audit log, the licence check and the retention clean-up, routes and filters),
 // with the settings of IMWebApiHost.exe.config, and serves it on 127.0.0.1 through an HttpListener handing each request
-// to Web API's HttpServer. A request's bearer token (issued by the identity provider the settings name) becomes the
-// caller's identity, as IIS's token authentication does; a token it can't accept is answered 401.
+// to Web API's HttpServer. A request's bearer token (issued and signed by the identity provider the settings name, checked
+// against the signing keys its OpenID discovery publishes) becomes the caller's identity, as IIS's token authentication
+// does; a token it can't accept is answered 401.
 // Usage: IMWebApiHost <port>
 using System;
 using System.Configuration;
@@ -17,6 +18,8 @@ using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Routing;
+using Microsoft.IdentityModel.Protocols;
+using Microsoft.IdentityModel.Protocols.OpenIdConnect;
 using Microsoft.IdentityModel.Tokens;
 using VideoOS.IM.Common.Service.Abstractions;
 using VideoOS.IM.Server.Logger;
@@ -37,6 +40,12 @@ using VideoOS.IM.Server.WebApi.App_Start;
 public static class Program
 {
     private static readonly HttpConfiguration _config = new HttpConfiguration();
+
+    // The identity provider's discovery document and signing keys, fetched from the settings' authority (http on 127.0.0.1
+    // here) when first needed and refreshed as a host does.
+    private static readonly ConfigurationManager<OpenIdConnectConfiguration> _identityProvider = new ConfigurationManager<OpenIdConnectConfiguration>(
+        ConfigSettingsService.Instance.AuthorizationServerUri.ToString().TrimEnd('/') + "/.well-known/openid-configuration",
+        new OpenIdConnectConfigurationRetriever(), new HttpDocumentRetriever { RequireHttps = false });
 
     public static int Main(string[] args)
     {
@@ -96,7 +105,7 @@ public static class Program
 
     /// <summary>
     /// The caller of a request with "Authorization: Bearer &lt;token&gt;": the token's claims, when it was issued by the
-    /// identity provider of the settings and has not expired; null when it has no bearer token.
+    /// identity provider of the settings, is signed with one of its keys and has not expired; null when it has no bearer token.
     /// </summary>
     public static ClaimsPrincipal Authenticate(HttpRequestMessage request)
     {
@@ -109,7 +118,7 @@ public static class Program
         {
             ValidIssuer = ConfigSettingsService.Instance.AuthorizationServerUri.ToString(),
             ValidateAudience = false,
-            RequireSignedTokens = false,
+            IssuerSigningKeys = _identityProvider.GetConfigurationAsync().GetAwaiter().GetResult().SigningKeys,
             NameClaimType = "name",
         };
         var handler = new JwtSecurityTokenHandler { MapInboundClaims = false };

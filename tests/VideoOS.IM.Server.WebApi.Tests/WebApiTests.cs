@@ -1,7 +1,9 @@
 using System;
+using System.IdentityModel.Tokens.Jwt;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Text;
 using System.Threading.Tasks;
@@ -9,7 +11,9 @@ using System.Web.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Routing;
 using ManagementServerStandIn;
+using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json.Linq;
+using VideoOS.IdentityServer.Common.Handlers;
 using VideoOS.IM.Server.Logger;
 using VideoOS.IM.Server.Service.ConfigSettings;
 using VideoOS.IM.Server.Service.ExternalAgents;
@@ -71,6 +75,22 @@ public class WebApiTests
             Assert.False((bool)JObject.Parse(await listed.Content.ReadAsStringAsync())["Success"]);
             Assert.Equal(HttpStatusCode.Forbidden, forbidden.StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, unknown.StatusCode);
+        }
+    }
+
+    [Fact]
+    public async Task HostTakesATokenTheIdentityProviderSigned_AndRefusesAnUnsignedOne()
+    {
+        using (var server = new ManagementServer(ConfigSettingsService.Instance.AuthorizationServerUri.Port))
+        {
+            server.AddClient("operator", "operator-secret");
+            server.Start();
+            var issued = await new IdentityServerTokenHandler(new IdentityServerClientSettings(server.Authority, "operator"), "managementserver", "operator-secret").RequestTokenAsync();
+            var unsigned = new JwtSecurityToken(server.Authority.ToString(), null, new[] { new Claim("sub", "operator"), new Claim("name", "operator") }, null, DateTime.UtcNow.AddHours(1));
+            HttpRequestMessage Bearer(string token) => new HttpRequestMessage { Headers = { Authorization = new AuthenticationHeaderValue("Bearer", token) } };
+
+            Assert.Equal("operator", Program.Authenticate(Bearer(issued.RawData)).Identity.Name);
+            Assert.ThrowsAny<SecurityTokenException>(() => Program.Authenticate(Bearer(new JwtSecurityTokenHandler().WriteToken(unsigned))));
         }
     }
 
