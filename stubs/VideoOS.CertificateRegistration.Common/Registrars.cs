@@ -4,11 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
+using System.Text;
 using System.Xml.Linq;
 using VideoOS.Common.EnvironmentServices;
 using VideoOS.Common.EnvironmentServices.Web;
+using VideoOS.IdentityServer.Common;
 using VideoOS.ServerConfigurator.CertificateRegistration;
 using VideoOS.Utilities.Cryptography;
 
@@ -183,9 +185,9 @@ namespace VideoOS.CertificateRegistration.Common
     }
 
     /// <summary>
-    /// Registers the server as a client of the identity provider: a new client secret is made and handed over through
-    /// the secret provider's temporary secret, and the registration is written to the server's configuration.
-    /// The stand-in contacts no identity server (its callers' IIS registrations do, through IdpRegistrationClient).
+    /// Registers the server as a client of the identity provider (through IdpRegistrationClient): the new client secret it
+    /// gives is handed over through the secret provider's temporary secret, and the registration is written to the
+    /// server's configuration.
     /// </summary>
     public abstract partial class ClientEndpointRegistrarBase : WindowsServiceConfiguratorBase, IClientRegistrationV2, IClientCleanup
     {
@@ -219,13 +221,13 @@ namespace VideoOS.CertificateRegistration.Common
         protected virtual Status Execute(NetworkCredential identityServerCredentials, Uri authorizationService)
         {
             var parameters = _parametersHandler.ReadRegistrationParameters(authorizationService);
-            var secret = new byte[32];
-            using (var random = RandomNumberGenerator.Create())
-                random.GetBytes(secret);
-            _secretProvider?.WriteTempSecret(secret, null);
+            RegisterClientResponse response;
+            using (var client = new IdpRegistrationClient(authorizationService))
+                response = RegisterClientWithRetry(() => client.RegisterClient(parameters.ClientId.ToString(), parameters.ClientName, parameters.Scopes.ToArray()), Logger);
+            _secretProvider?.WriteTempSecret(Encoding.UTF8.GetBytes(response.Secret), null);
             if (!_parametersHandler.WriteRegistrationParameters(parameters))
                 return Status.ErrorStatus(StatusCode.FilesAccessError, "The registration could not be written");
-            Logger?.LogInfo($"Client {parameters.ClientId} ({GetAccountUser()}): registration for {authorizationService} written to the configuration, new secret stored locally (no identity server contacted)");
+            Logger?.LogInfo($"Client {parameters.ClientId} ({GetAccountUser()}): registered at {authorizationService}, registration written to the configuration, new secret stored locally");
             return Status.SuccessStatus();
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
+using ManagementServerStandIn;
 using VideoOS.CertificateRegistration.Common;
 using VideoOS.Common.EnvironmentServices;
 using VideoOS.Common.EnvironmentServices.Web;
@@ -117,12 +118,14 @@ namespace VideoOS.EventServer.Registrars.Tests
             var handler = (IRegistrationParametersHandler)Activator.CreateInstance(handlerType, "ServiceEndpoints.xml", files, "Event Server", new List<string> { "managementserver" });
             var registrar = new EventServerClientEndpointRegistrar(handler, new FileSecretProvider(files.Root, "idp.tmp", "idp.sec"), null);
             Assert.True(registrar.Initialize(new Logger()).StatusCode.IsSuccess());
-
-            Assert.True(registrar.RegisterClient(null, new Uri("http://127.0.0.1/idp")).StatusCode.IsSuccess());
-            var clientId = Guid.Parse(files.Config.Element("ClientRegistrationId").Value);
-            Assert.True(registrar.RegisterClient(null, new Uri("http://127.0.0.1/idp")).StatusCode.IsSuccess());
-
-            Assert.Equal(clientId, Guid.Parse(files.Config.Element("ClientRegistrationId").Value));
+            using (var identityProvider = new ManagementServer(0))
+            {
+                identityProvider.Start();
+                Assert.True(registrar.RegisterClient(null, identityProvider.Authority).StatusCode.IsSuccess());
+                var clientId = Guid.Parse(files.Config.Element("ClientRegistrationId").Value);
+                Assert.True(registrar.RegisterClient(null, identityProvider.Authority).StatusCode.IsSuccess());
+                Assert.Equal(clientId, Guid.Parse(files.Config.Element("ClientRegistrationId").Value));
+            }
             Assert.True(File.Exists(Path.Combine(files.Root, "idp.tmp")));
         }
     }

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
+using ManagementServerStandIn;
 using Microsoft.Win32;
 using VideoOS.CertificateRegistration.Common;
 using VideoOS.Common.EnvironmentServices;
 using VideoOS.Common.EnvironmentServices.Web;
+using VideoOS.IdentityServer.Common.Handlers;
 using VideoOS.IM.Server.Registrars.Configuration;
 using VideoOS.IM.Server.Registrars.Identities;
 using VideoOS.IM.Server.Service.OEM;
@@ -139,26 +142,53 @@ namespace VideoOS.IM.Server.Registrars.Tests
             Assert.Equal(StatusCode.DefaultError, refused.SetManagementServer(new Uri("https://127.0.0.1:8443/")).StatusCode);
         }
 
+        private IncidentManagerClientEndpointRegistrar ClientRegistrar(string webConfig, PoolIdentity pool)
+        {
+            File.WriteAllText(webConfig, "<configuration><appSettings><add key=\"AuthorizationServerUri\" value=\"http://localhost/idp\" /></appSettings></configuration>");
+            return Initialized(new IncidentManagerClientEndpointRegistrar(OemResourceService.Instance,
+                new IncidentManagerOpenIdConnectConfiguration(new ConfigurationFileController(webConfig)),
+                new ExeConfigurationRegistrationParametersHandler(webConfig, "Incident Manager Server", new[] { "managementserver" }),
+                new FileSecretProvider(_folder, "idp.tmp", "idp.sec"), "VideoOS IM AppPool", pool));
+        }
+
+        private static string Setting(string webConfig, string key) =>
+            XDocument.Load(webConfig).Descendants("add").Single(e => (string)e.Attribute("key") == key).Attribute("value").Value;
+
         [Fact]
         public void RegisterClient_StoresTheClientAndTheAuthorizationServer_OnlyWhenTheRegistrationSucceeds()
         {
             var webConfig = Path.Combine(_folder, "Web.config");
-            File.WriteAllText(webConfig, "<configuration><appSettings><add key=\"AuthorizationServerUri\" value=\"http://localhost/idp\" /></appSettings></configuration>");
             var pool = new PoolIdentity();
-            var registrar = Initialized(new IncidentManagerClientEndpointRegistrar(OemResourceService.Instance,
-                new IncidentManagerOpenIdConnectConfiguration(new ConfigurationFileController(webConfig)),
-                new ExeConfigurationRegistrationParametersHandler(webConfig, "Incident Manager Server", new[] { "managementserver" }),
-                new FileSecretProvider(_folder, "idp.tmp", "idp.sec"), "VideoOS IM AppPool", pool));
-            string Setting(string key) => XDocument.Load(webConfig).Descendants("add").Single(e => (string)e.Attribute("key") == key).Attribute("value").Value;
+            var registrar = ClientRegistrar(webConfig, pool);
 
-            Assert.Equal(StatusCode.UnexpectedError, registrar.RegisterClient(null, new Uri("https://127.0.0.1:8444/idp/connect")).StatusCode);
-            Assert.Equal("http://localhost/idp", Setting("AuthorizationServerUri"));
+            using (var identityProvider = new ManagementServer(0))
+            {
+                identityProvider.Start();
+                Assert.Equal(StatusCode.UnexpectedError, registrar.RegisterClient(null, identityProvider.Authority).StatusCode);
+                Assert.Equal("http://localhost/idp", Setting(webConfig, "AuthorizationServerUri"));
 
-            pool.Running = true;
-            Assert.True(registrar.RegisterClient(null, new Uri("https://127.0.0.1:8444/idp/connect")).StatusCode.IsSuccess());
-            Assert.Equal("https://127.0.0.1:8444/idp/connect", Setting("AuthorizationServerUri"));
-            Assert.True(Guid.TryParse(Setting("ClientRegistrationId"), out _));
-            Assert.True(File.Exists(Path.Combine(_folder, "idp.tmp")));
+                pool.Running = true;
+                Assert.True(registrar.RegisterClient(null, identityProvider.Authority).StatusCode.IsSuccess());
+                Assert.Equal(identityProvider.Authority.ToString(), Setting(webConfig, "AuthorizationServerUri"));
+                Assert.True(Guid.TryParse(Setting(webConfig, "ClientRegistrationId"), out _));
+                Assert.True(File.Exists(Path.Combine(_folder, "idp.tmp")));
+            }
+        }
+
+        [Fact]
+        public async Task RegisterClient_TheStoredSecretGetsTheClientAServiceToken()
+        {
+            var webConfig = Path.Combine(_folder, "Web.config");
+            using (var identityProvider = new ManagementServer(0))
+            {
+                identityProvider.Start();
+                Assert.True(ClientRegistrar(webConfig, new PoolIdentity { Running = true }).RegisterClient(null, identityProvider.Authority).StatusCode.IsSuccess());
+
+                var clientId = Setting(webConfig, "ClientRegistrationId");
+                var secret = new string(new SecretHandler(new FileSecretProvider(_folder, "idp.tmp", "idp.sec")).ReadSecret());
+                var handler = new IdentityServerTokenHandler(new IdentityServerClientSettings(new Uri(Setting(webConfig, "AuthorizationServerUri")), clientId), "managementserver", secret);
+                Assert.Equal(clientId, (await handler.RequestTokenAsync()).Subject);
+            }
         }
     }
 }

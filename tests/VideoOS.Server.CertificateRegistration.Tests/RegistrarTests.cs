@@ -3,6 +3,7 @@ using System.Configuration;
 using System.IO;
 using System.Net.Http;
 using System.Xml;
+using ManagementServerStandIn;
 using VideoOS.CertificateRegistration.Common;
 using VideoOS.Common.EnvironmentServices;
 using VideoOS.Common.Integration;
@@ -34,21 +35,25 @@ namespace VideoOS.Server.CertificateRegistration.Tests
             return path;
         }
 
-        private static Status RegisterClient(string configPath)
+        private static Status RegisterClient(string configPath, Uri identityProvider)
         {
             var registrar = new ManagementServerClientEndpointRegistrar(new RedirectedFileService(OemResources.Instance.Server.ConfigFilePath, configPath), OemResources.Instance.Server);
-            return registrar.RegisterClient(null, new Uri("http://127.0.0.1:1/IDP"));
+            return registrar.RegisterClient(null, identityProvider);
         }
 
         [Fact]
         public void ClientRegistrationWritesIdAndAuthorizationServerToServerConfig()
         {
             string path = ServerConfig("");
-            RegisterClient(path);
-            var doc = new XmlDocument();
-            doc.Load(path);
-            Assert.True(Guid.TryParse(doc.SelectSingleNode("/server/ClientRegistrationId").InnerText, out _));
-            Assert.Equal("http://127.0.0.1:1/IDP", doc.SelectSingleNode("/server/WebApiConfig/AuthorizationServerUri").InnerText);
+            using (var identityProvider = new ManagementServer(0))
+            {
+                identityProvider.Start();
+                RegisterClient(path, identityProvider.Authority);
+                var doc = new XmlDocument();
+                doc.Load(path);
+                Assert.True(Guid.TryParse(doc.SelectSingleNode("/server/ClientRegistrationId").InnerText, out _));
+                Assert.Equal(identityProvider.Authority.ToString(), doc.SelectSingleNode("/server/WebApiConfig/AuthorizationServerUri").InnerText);
+            }
         }
 
         [Fact]
@@ -56,12 +61,16 @@ namespace VideoOS.Server.CertificateRegistration.Tests
         {
             var id = Guid.NewGuid().ToString();
             string path = ServerConfig(id);
-            RegisterClient(path);
-            Assert.Contains(id, File.ReadAllText(path));
+            using (var identityProvider = new ManagementServer(0))
+            {
+                identityProvider.Start();
+                RegisterClient(path, identityProvider.Authority);
+                Assert.Contains(id, File.ReadAllText(path));
 
-            string bad = ServerConfig("not-a-guid");
-            Assert.Equal(StatusCode.UnexpectedError, RegisterClient(bad).StatusCode);
-            Assert.Contains("not-a-guid", File.ReadAllText(bad));
+                string bad = ServerConfig("not-a-guid");
+                Assert.Equal(StatusCode.UnexpectedError, RegisterClient(bad, identityProvider.Authority).StatusCode);
+                Assert.Contains("not-a-guid", File.ReadAllText(bad));
+            }
         }
 
         [Fact]
