@@ -1,8 +1,11 @@
 using System;
+using System.ComponentModel;
+using System.Configuration.Install;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.ServiceProcess;
 using System.Threading;
 using Xunit;
 
@@ -55,6 +58,21 @@ namespace SELRANO.ExportManager.SystemTray.Tests
                 }
                 File.Delete(log);
             }
+        }
+
+        /// <summary>
+        /// The menu's service version line reads ExportManagerService.exe in the tray's folder (the tray started there, as installed);
+        /// under Mono ContextMenus.Create stops before it at the service status, so the file it reads is checked: the service the tray controls.
+        /// </summary>
+        [Fact]
+        public void TheFileTheServiceVersionIsReadFromIsTheServiceTheTrayControls()
+        {
+            string file = (string)Icon.GetProperty("AssemblyDirectory").GetValue(null) + @"\ExportManagerService.exe";
+            Type installerType = Assembly.LoadFrom(file.Replace('\\', '/')).GetTypes().Single(t => t.IsDefined(typeof(RunInstallerAttribute), false));
+            var installer = (Installer)Activator.CreateInstance(installerType);
+
+            Assert.Contains(installer.Installers.OfType<ServiceInstaller>(), i => i.ServiceName == (string)Icon.GetField("SERVICE_NAME").GetValue(null));
+            Assert.NotEmpty(FileVersionInfo.GetVersionInfo(file).ProductVersion);
         }
     }
 }
