@@ -1,11 +1,13 @@
 // Stands in for the host SDK (VideoOS.Platform.EnvironmentManager): the environment the host gives a plug-in.
 // Keeps options and receivers in memory, writes the log to the console (or a TextWriter) and delivers
-// sent and posted messages in-process to the matching receivers.
+// sent messages in the sender's call and posted messages after the post, in order, to the matching receivers.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using VideoOS.Platform.License;
 using VideoOS.Platform.Messaging;
 
@@ -15,6 +17,8 @@ namespace VideoOS.Platform
     {
         private static EnvironmentManager _instance;
         private readonly Dictionary<object, Tuple<MessageReceiver, MessageFilter>> _receivers = new Dictionary<object, Tuple<MessageReceiver, MessageFilter>>();
+        private readonly BlockingCollection<Action> _posted = new BlockingCollection<Action>();
+        private Thread _delivery;
 
         public static EnvironmentManager Instance
         {
@@ -83,8 +87,31 @@ namespace VideoOS.Platform
         public Collection<object> SendMessage(Message message, FQID destination) => SendMessage(message, destination, null);
         public Collection<object> SendMessage(Message message) => SendMessage(message, null, null);
 
-        /// <summary>Posting is delivery without waiting for answers; here it runs in the caller's thread.</summary>
-        public virtual void PostMessage(Message message, FQID destination, FQID sender) => SendMessage(message, destination, sender);
+        /// <summary>Posting is delivery without waiting for answers: the message is queued and delivered after the post returns,
+        /// one at a time in the order posted, on one delivery thread, as the host delivers messages between its processes.</summary>
+        public virtual void PostMessage(Message message, FQID destination, FQID sender)
+        {
+            lock (_posted)
+            {
+                if (_delivery == null)
+                {
+                    _delivery = new Thread(DeliverPosted) { IsBackground = true, Name = "Posted messages" };
+                    _delivery.Start();
+                }
+            }
+            _posted.Add(() => SendMessage(message, destination, sender));
+        }
+
+        private void DeliverPosted()
+        {
+            foreach (var deliver in _posted.GetConsumingEnumerable())
+            {
+                // A receiver's failure does not reach the poster; it is logged and delivery goes on.
+                try { deliver(); }
+                catch (Exception ex) { ExceptionHandler("PostMessage", ex); }
+            }
+        }
+
         public void PostMessage(Message message, FQID destination) => PostMessage(message, destination, null);
         public void PostMessage(Message message) => PostMessage(message, null, null);
     }

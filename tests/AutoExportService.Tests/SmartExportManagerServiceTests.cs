@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,11 +9,14 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Xml;
 using AutoExportService;
+using SELRANO.EventServer.ExportManager;
+using SELRANO.EventServer.ExportManager.Background;
 using SELRANO.ExportManager.Shared;
 using SELRANO.ExportManager.Shared.Configuration;
 using SELRANO.ExportManager.Shared.Status;
 using VideoOS.Common.Proxy.Server.WCF;
 using VideoOS.Platform;
+using VideoOS.Platform.Admin;
 using VideoOS.Platform.Data;
 using VideoOS.Platform.Messaging;
 using Xunit;
@@ -88,6 +92,43 @@ namespace AutoExportService.Tests
             Assert.Equal("Cam 1", info.SelectSingleNode("ExportJob/Information/Camera/@Name").Value);
             Assert.Equal(new[] { StatusMessage.JobState.Sent }, _running.States.Where(s => s.JobId == otherJob).Select(s => s.JobState).ToArray());
             Assert.False(Directory.Exists(Path.Combine(_running.Root, "exports", "Other")));
+        }
+
+        /// <summary>081 and 072 in one process, as PluginHost runs them: the service's answer to a new job comes after the plug-in has
+        /// recorded the job as sent, so the job is tracked as delivered (not resent every 30 s).</summary>
+        [Fact]
+        public void AJobTheEventServerPlugInSendsIsTrackedAsDeliveredOnceTheServiceAnswers()
+        {
+            var plugin = new ExportManagerDefinition();
+            plugin.Init();
+            var background = (ExportManagerBackgroundPlugin)plugin.BackgroundPlugins.Single();
+            background.Init();
+            var answers = new ConcurrentQueue<ExportJobStatusMessageData>(); // subscribed after the plug-in: seen here once the plug-in has handled it
+            EventHandler onStatus = (s, e) => answers.Enqueue((ExportJobStatusMessageData)s);
+            StatusMessage.Instance(false).ExportJobStatusReceived += onStatus;
+            try
+            {
+                ItemNode node = plugin.ItemNodes.Single();
+                ItemNodeUserControl page = node.ItemManager.GenerateOverviewUserControl();
+                page.Init(null);
+                page.Controls.Find("_TxtName", true).Single().Text = "Gate watch";
+                var servers = (System.Windows.Forms.ComboBox)page.Controls.Find("_CmbServer", true).Single();
+                servers.SelectedItem = servers.Items.Cast<object>().Single(i => i.ToString() == _running.Server.Name);
+                ((System.Windows.Forms.Button)page.Controls.Find("_BtnSave", true).Single()).PerformClick();
+                Item profile = node.ItemManager.GetItems().Single(i => i.Name == "Gate watch");
+
+                plugin.ActionManager.ExecuteAction2(plugin.ActionManager.GetActionDefinitions().Single().Id, new Collection<FQID>(), new Collection<FQID> { profile.FQID }, null);
+
+                Assert.True(SpinWait.SpinUntil(() => answers.Any(a => a.ExportJob?.ExportProfileId == profile.FQID.ObjectId && a.MessageText == "New Job received"), 30000), "no answer");
+                Guid job = answers.First(a => a.MessageText == "New Job received").JobId;
+                var tracked = (ConcurrentDictionary<Guid, ExportJobStatusMessageData>)typeof(ExportManagerBackgroundPlugin).GetField("jobStatusDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(background);
+                Assert.Equal(StatusMessage.JobState.Delivered, tracked[job].JobState);
+            }
+            finally
+            {
+                StatusMessage.Instance(false).ExportJobStatusReceived -= onStatus;
+                background.Close();
+            }
         }
 
         [Fact]

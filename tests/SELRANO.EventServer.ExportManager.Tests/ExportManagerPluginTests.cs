@@ -85,6 +85,11 @@ namespace SELRANO.EventServer.ExportManager.Tests
         {
             var background = (ExportManagerBackgroundPlugin)_plugin.BackgroundPlugins.Single();
             background.Init();
+            // Subscribed after the plug-in: a status seen here has been handled by the plug-in, and the posts before it too (delivered in order).
+            var statuses = new ConcurrentQueue<ExportJobStatusMessageData>();
+            EventHandler onStatus = (s, e) => statuses.Enqueue((ExportJobStatusMessageData)s);
+            StatusMessage.Instance(false).ExportJobStatusReceived += onStatus;
+            bool Handled(Guid jobId, StatusMessage.JobState state) => SpinWait.SpinUntil(() => statuses.Any(s => s.JobId == jobId && s.JobState == state), 10000);
             try
             {
                 var unconfirmed = new NewExportJobMessageData { ExportJobId = Guid.NewGuid(), Description = "late", EndDate = DateTime.Now };
@@ -93,8 +98,13 @@ namespace SELRANO.EventServer.ExportManager.Tests
                     EnvironmentManager.Instance.PostMessage(new VideoOS.Platform.Messaging.Message(StatusMessage.ExportJobStatusMessage,
                         new ExportJobStatusMessageData { JobId = job.ExportJobId, JobState = StatusMessage.JobState.Sent, ChangedDate = DateTime.Now.AddMinutes(-1), ExportJob = job }));
                 StatusMessage.sendExportJobStatusNotification(finished.ExportJobId, Guid.Empty, DateTime.Now, StatusMessage.JobState.Done, "Job is done", finished);
+                Assert.True(Handled(finished.ExportJobId, StatusMessage.JobState.Done));
 
                 typeof(ExportManagerBackgroundPlugin).GetMethod("CheckForOverdueJobsInternal", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(background, null);
+                // Everything the check posted is delivered once a status posted after it is.
+                Guid afterCheck = Guid.NewGuid();
+                StatusMessage.sendExportJobStatusNotification(afterCheck, Guid.Empty, DateTime.Now, StatusMessage.JobState.Done, "After the check", null);
+                Assert.True(Handled(afterCheck, StatusMessage.JobState.Done));
 
                 Assert.True(SpinWait.SpinUntil(() => _jobs.Any(j => j.ExportJobId == unconfirmed.ExportJobId), 10000));
                 Assert.Equal(1, _jobs.Single(j => j.ExportJobId == unconfirmed.ExportJobId).ResendCount);
@@ -102,6 +112,7 @@ namespace SELRANO.EventServer.ExportManager.Tests
             }
             finally
             {
+                StatusMessage.Instance(false).ExportJobStatusReceived -= onStatus;
                 background.Close();
             }
         }

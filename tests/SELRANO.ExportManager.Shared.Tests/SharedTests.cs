@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using SELRANO.ExportManager.Shared;
 using SELRANO.ExportManager.Shared.Configuration;
@@ -73,7 +74,8 @@ namespace SELRANO.ExportManager.Shared.Tests
             var states = new List<StatusMessage.JobState>();
             StatusMessage status = StatusMessage.Instance(false);
             EventHandler onJob = (s, e) => jobs.Add((NewExportJobMessageData)s);
-            EventHandler onStatus = (s, e) => states.Add(((ExportJobStatusMessageData)s).JobState);
+            var statusReceived = new ManualResetEventSlim();
+            EventHandler onStatus = (s, e) => { states.Add(((ExportJobStatusMessageData)s).JobState); statusReceived.Set(); };
             status.ExportJobReceived += onJob;
             status.ExportJobStatusReceived += onStatus;
             try
@@ -82,6 +84,8 @@ namespace SELRANO.ExportManager.Shared.Tests
                 StatusMessage.sendNewExportJobNotification(Guid.NewGuid(), "Gate", Guid.NewGuid(), Guid.NewGuid(), DateTime.Now, DateTime.Now.AddMinutes(-5), DateTime.Now.AddMinutes(5),
                     Guid.Empty, new List<Guid> { camera }, true, false, false, "", true, 2);
 
+                // Posted messages arrive after the post, in the order posted: the job, then its status.
+                Assert.True(statusReceived.Wait(10000));
                 NewExportJobMessageData job = Assert.Single(jobs);
                 Assert.Equal(new[] { camera }, job.CameraList);
                 Assert.Equal(StatusMessage.JobState.Resent, Assert.Single(states));
