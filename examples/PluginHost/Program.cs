@@ -19,7 +19,7 @@ namespace PluginHost
         {
             if (args.Length == 0)
             {
-                Console.WriteLine("usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>] [--logserver <uri>] [--listen <port> --token <token>] [--answer yes|no] [--add \"control=value;...\"] [--edit \"item;control=value;...\"] [--delete <item>] [--trigger <seconds>]");
+                Console.WriteLine("usage: PluginHost <plugin.dll> [--env Service|Administration|SmartClient] [--send <messageId>] [--logserver <uri>] [--listen <port> --token <token>] [--answer yes|no] [--add \"control=value;...\"] [--edit \"item;control=value;...\"] [--delete <item>] [--trigger <seconds>] [--background start] [--event <name>]");
                 return 2;
             }
             var path = Path.GetFullPath(args[0]);
