@@ -84,7 +84,12 @@ namespace VideoOS.Common.Proxy.Server.WCF
             string file = Path.Combine(StorageFolder, customSettingId + ".xml");
             if (!createIfNotExist && !File.Exists(file)) throw new FaultException("No custom setting " + customSettingId);
             Directory.CreateDirectory(StorageFolder);
-            File.WriteAllText(file, data.CustomSettingDataXml);
+            // Written beside the setting and moved over it, so a program reading the setting meanwhile neither makes the
+            // write fail nor finds it truncated.
+            string written = file + "." + Guid.NewGuid().ToString("N") + ".tmp";
+            File.WriteAllText(written, data.CustomSettingDataXml);
+            if (File.Exists(file)) File.Replace(written, file, null);
+            else File.Move(written, file);
         }
 
         private void CheckToken(string token)

@@ -88,7 +88,10 @@ namespace VideoOS.Platform
         public Collection<object> SendMessage(Message message) => SendMessage(message, null, null);
 
         /// <summary>Posting is delivery without waiting for answers: the message is queued and delivered after the post returns,
-        /// one at a time in the order posted, on one delivery thread, as the host delivers messages between its processes.</summary>
+        /// one at a time in the order posted, on one delivery thread, as the host delivers messages between its processes.
+        /// A receiver's answer to a message that another thread posted goes, in the host, to the other process and back through
+        /// the server, so it arrives after what that thread posts next: it is held until that thread posts again or ends, and
+        /// at most for AnswerHold.</summary>
         public virtual void PostMessage(Message message, FQID destination, FQID sender)
         {
             lock (_posted)
@@ -99,16 +102,44 @@ namespace VideoOS.Platform
                     _delivery.Start();
                 }
             }
-            _posted.Add(() => SendMessage(message, destination, sender));
+            Thread poster = Thread.CurrentThread;
+            Action deliver = () => { _cause = poster; SendMessage(message, destination, sender); };
+            lock (_answers)
+            {
+                if (poster == _delivery && _cause != _delivery)
+                {
+                    _answers.Add(Tuple.Create(_cause, DateTime.UtcNow, deliver));
+                    return;
+                }
+                _posted.Add(deliver);
+                Release(a => a.Item1 == poster);
+            }
+        }
+
+        private static readonly TimeSpan AnswerHold = TimeSpan.FromSeconds(2);
+        private readonly List<Tuple<Thread, DateTime, Action>> _answers = new List<Tuple<Thread, DateTime, Action>>();
+        private Thread _cause; // who posted the message being delivered
+
+        private void Release(Func<Tuple<Thread, DateTime, Action>, bool> due)
+        {
+            foreach (var answer in _answers.Where(due).ToList())
+            {
+                _answers.Remove(answer);
+                _posted.Add(answer.Item3);
+            }
         }
 
         private void DeliverPosted()
         {
-            foreach (var deliver in _posted.GetConsumingEnumerable())
+            while (true)
             {
                 // A receiver's failure does not reach the poster; it is logged and delivery goes on.
-                try { deliver(); }
-                catch (Exception ex) { ExceptionHandler("PostMessage", ex); }
+                if (_posted.TryTake(out Action deliver, 100))
+                {
+                    try { deliver(); }
+                    catch (Exception ex) { ExceptionHandler("PostMessage", ex); }
+                }
+                lock (_answers) Release(a => !a.Item1.IsAlive || DateTime.UtcNow - a.Item2 > AnswerHold);
             }
         }
 
