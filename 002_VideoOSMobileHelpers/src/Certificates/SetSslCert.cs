@@ -280,6 +280,7 @@ namespace VideoOS.Mobile.Helpers.Certificates
             HTTPAPI_VERSION HttpApiVersion = new HTTPAPI_VERSION(1, 0);
             uint retVal = (uint)NOERROR;
             HTTP_SERVICE_CONFIG_SSL_SET pConfigInfo = new HTTP_SERVICE_CONFIG_SSL_SET();
+            byte[] hashCopy = null;
 
             //
             // Initialize HTTP APIs.
@@ -346,6 +347,13 @@ namespace VideoOS.Mobile.Helpers.Certificates
                     // The marshalled structure's pSslHash points into pOutputConfigInfo, which is
                     // freed just below.
                     pConfigInfo = (HTTP_SERVICE_CONFIG_SSL_SET)Marshal.PtrToStructure(pOutputConfigInfo, typeof(HTTP_SERVICE_CONFIG_SSL_SET));
+                    if (pConfigInfo.ParamDesc.SslHashLength > 0 &&
+                        pConfigInfo.ParamDesc.pSslHash != IntPtr.Zero)
+                    {
+                        // Copy the memory from the unmanaged memory block into the managed memory block
+                        hashCopy = new byte[pConfigInfo.ParamDesc.SslHashLength];
+                        Marshal.Copy(pConfigInfo.ParamDesc.pSslHash, hashCopy, 0, pConfigInfo.ParamDesc.SslHashLength);
+                    }
                 }
                 // Free the allocated memory.
                 Marshal.FreeCoTaskMem(pOutputConfigInfo);
@@ -363,10 +371,8 @@ namespace VideoOS.Mobile.Helpers.Certificates
                 if (pConfigInfo.ParamDesc.SslHashLength > 0 &&
                     pConfigInfo.ParamDesc.pSslHash != IntPtr.Zero)
                 {
-                    certHash = new byte[pConfigInfo.ParamDesc.SslHashLength];
-
-                    // Copy the memory from the unmanaged memory block into the managed memory block
-                    Marshal.Copy(pConfigInfo.ParamDesc.pSslHash, certHash, 0, pConfigInfo.ParamDesc.SslHashLength);
+                    // The hash was copied into managed memory before the output buffer was freed
+                    certHash = hashCopy;
                 }
             }
             else if (ERROR_CANNOT_FIND_SPECIFIED_FILE == retVal)
