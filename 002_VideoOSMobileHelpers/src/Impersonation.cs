@@ -52,12 +52,12 @@ namespace VideoOS.Mobile.Helpers
                 if (string.IsNullOrEmpty(domain)) // No domain provided, try to figure it out from username (.\, NT AUTHORITY\ or \\)
                 {
                     var usernameAndDomain = ExtractUsernameAndDomain(username);
-                    Init(usernameAndDomain.Item1, usernameAndDomain.Item2, null, logonType);
+                    Init(usernameAndDomain.Item1, usernameAndDomain.Item2, password, logonType);
                 }
                 else // Valid domain provided, use it..
                 {
-                    // Only this path keeps the password; the other paths log on with an empty
-                    // password string.
+                    // Normal accounts keep the password; the well-known account path logs on with an
+                    // empty password string.
                     Init(username, domain, password, logonType);
                 }
             }
