@@ -24,6 +24,8 @@ namespace NetFwTypeLib
         [System.Runtime.InteropServices.DispId(4)]
         NET_FW_SCOPE_ Scope { [System.Runtime.InteropServices.DispId(4)] [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.InteropServices.DispId(4)][param: System.Runtime.InteropServices.In] [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
 
+        void _VtblGap1_2();
+
         /// <summary>
         /// DispId 5 is skipped, so only the members declared here can be reached through this
         /// interface.
