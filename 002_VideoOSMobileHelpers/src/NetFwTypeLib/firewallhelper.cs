@@ -131,6 +131,8 @@ namespace NetFwTypeLib
             set;
         }
 
+        void _VtblGap1_2();
+
         /// <summary> Gets or sets the protocol. </summary>
         ///
         /// <value> The protocol. </value>
@@ -252,6 +254,7 @@ namespace NetFwTypeLib
     [ComImport]
     [System.Runtime.InteropServices.TypeIdentifier]
     [Guid("174a0dda-e9f9-449d-993b-21ab667ca456")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface INetFwProfile
     {
         /// <summary> Gets the globally open ports. </summary>
@@ -260,9 +263,9 @@ namespace NetFwTypeLib
         [System.Runtime.InteropServices.DispId(8)]
         INetFwOpenPorts GloballyOpenPorts
         {
-            // DispId 8 and the slot position must match the native INetFwProfile layout even
-            // though the members between DispIds 1 and 8 are not declared. Within the declared
-            // ones, member order is what the runtime relies on, so this getter has to stay first.
+            // DispId 8 must match the native INetFwProfile member even though the members
+            // between DispIds 1 and 8 are not declared. Calls on this interface go through
+            // IDispatch by DispId, so member order here does not select the native method.
             [System.Runtime.InteropServices.DispId(8)]
             [System.Runtime.CompilerServices.MethodImpl(
               System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
