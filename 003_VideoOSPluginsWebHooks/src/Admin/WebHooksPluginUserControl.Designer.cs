@@ -53,7 +53,7 @@ namespace VideoOS.Plugins.WebHooks.Admin
             this.lblApiVersion.Text = Strings.MC_WebhookItemApiVersionLabel;
             comboBoxApiVersion.Items.Clear();
             comboBoxApiVersion.Items.AddRange(Constants.AllApiVersions);
-            comboBoxApiVersion.SelectedText = Constants.LatestApiVersion;
+            comboBoxApiVersion.SelectedItem = Constants.LatestApiVersion;
             this.lblHttpAddressUsage.Text = Strings.MC_WebhooksHttpUsageLabel;
         }
 
