@@ -121,7 +121,7 @@ namespace VideoOS.IM.Server.Repository.EntityFramework.Context
         /// Checks the runtime type and its base type, so EF change-tracking proxies derived from
         /// RepoIncident are recognised too.
         /// </summary>
-        private static Func<DbEntityEntry, bool> IsRepoIncident = d => d.Entity.GetType().IsAssignableFrom(typeof(RepoIncident)) || d.Entity.GetType().BaseType.IsAssignableFrom(typeof(RepoIncident));
+        private static Func<DbEntityEntry, bool> IsRepoIncident = d => typeof(RepoIncident).IsAssignableFrom(d.Entity.GetType()) || typeof(RepoIncident).IsAssignableFrom(d.Entity.GetType().BaseType);
         private static Func<DbEntityEntry, bool> IsRepoIncidentDeleted = d => IsDeleted(d) && IsRepoIncident(d);
 
         /// <summary>
