@@ -47,7 +47,7 @@ namespace VideoOS.IM.Server.Repository.EntityFramework.Migrations
                 c => new
                     {
                         IncidentSequenceId = c.Long(nullable: false, identity: true),
-                        IncidentId = c.Guid(nullable: false),
+                        IncidentId = c.Long(nullable: false),
                         DraftSequenceId = c.Long(nullable: false),
                         CallerId = c.String(maxLength: 100),
                         CallerName = c.String(maxLength: 200),
