@@ -62,7 +62,7 @@ namespace VideoOS.Installer.Common.Utilities
 
             string revisionNumber = "0";
             if (productVersion.Groups["Revision"].Success)
-                revisionNumber = (productVersion.Groups["Revision"].Value[0] - 'a' + 1).ToString(CultureInfo.InvariantCulture);
+                revisionNumber = (char.ToLowerInvariant(productVersion.Groups["Revision"].Value[0]) - 'a' + 1).ToString(CultureInfo.InvariantCulture);
 
             string configFileVersion = string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}.{3}", productVersion.Groups["Major"].Value, productVersion.Groups["Minor"].Value, buildNumber, revisionNumber);
 
