@@ -41,7 +41,6 @@ namespace VideoOS.Installer.Common.Utilities
             var resultNavigator = resultDoc.CreateNavigator();
 
             var iterator = newFileNavigator.Select("//*");
-            iterator.MoveNext();
             iterator.MoveNext(); // discard root node
 
             while (iterator.MoveNext())
