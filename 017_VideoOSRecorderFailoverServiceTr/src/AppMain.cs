@@ -151,8 +151,8 @@ namespace VideoOS.Recorder.Failover.Service.TrayController
                     {
                         SecurityIdentifier owner = new SecurityIdentifier(argList[0]);
                         WindowsIdentity currentUser = WindowsIdentity.GetCurrent();
-                        // Only the first process with a readable owner is compared; its result is
-                        // returned even if later processes belong to this user.
+                        // Each process with a readable owner is compared until one belongs to
+                        // this user.
                         if (currentUser.User == owner)
                         {
                             return true;
@@ -160,7 +160,7 @@ namespace VideoOS.Recorder.Failover.Service.TrayController
                         else
                         {
                             //Process with same name is running but cannot be owned by same user as current process since its a different owner SID
-                            return false;
+                            continue;
                         }
                     }
                 }
@@ -196,11 +196,10 @@ namespace VideoOS.Recorder.Failover.Service.TrayController
             waitingThread.IsBackground = true;
             waitingThread.Start(this);
 
-            // A missing setting converts to 0, giving port 0 and poll period 0 rather than an
-            // exception.
-            int port = Convert.ToInt32(ConfigurationManager.AppSettings.Get("traycontrollerport"), CultureInfo.InvariantCulture);
+            // A missing setting falls back to port 8990 and a poll period of 500 ms.
+            int port = Convert.ToInt32(ConfigurationManager.AppSettings.Get("traycontrollerport") ?? "8990", CultureInfo.InvariantCulture);
 
-            TimeSpan pollPeriod = TimeSpan.FromMilliseconds(Convert.ToInt32(ConfigurationManager.AppSettings.Get("pollinterval"), CultureInfo.InvariantCulture));
+            TimeSpan pollPeriod = TimeSpan.FromMilliseconds(Convert.ToInt32(ConfigurationManager.AppSettings.Get("pollinterval") ?? "500", CultureInfo.InvariantCulture));
 
             CachedStateFirstInstance = new CachedServiceState();
 
