@@ -382,7 +382,7 @@ namespace VideoOS.Recorder.Failover.Service.TrayController
                 process = new Process();
                 // The helper executable is expected in the same folder as this assembly, with the
                 // verb passed as its only argument.
-                process.StartInfo.FileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + "\\Failover.UACParts.exe";
+                process.StartInfo.FileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Failover.UACParts.exe";
                 process.StartInfo.Arguments = uacArguments;
                 process.Start();
                 if (isSettings)

@@ -507,9 +507,9 @@ namespace VideoOS.Recorder.Service.TrayController
 			try
 			{
 				process = new Process();
-				// CodeBase is a file URI rather than a plain path, unlike Location, which is used
-				// for the Server Configurator path.
-				process.StartInfo.FileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) + "\\Recorder.UACParts.exe";
+				// The helper sits beside this assembly, as the Server Configurator path is also
+				// taken from Location.
+				process.StartInfo.FileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Recorder.UACParts.exe";
 				process.StartInfo.Arguments = uacArguments;
 				process.Start();
 

@@ -369,9 +369,8 @@ namespace VideoOS.Server.Service.TrayController
         internal static void RunUACParts(string commandName)
         {
             Process uacPartsProcess = new Process();
-            // CodeBase is a URI, so the directory taken from it is used with the UACParts
-            // executable name appended.
-            uacPartsProcess.StartInfo.FileName = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase) +
+            // The UACParts executable is expected in the same folder as this assembly.
+            uacPartsProcess.StartInfo.FileName = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) +
                 "\\Server.UACParts.exe";
             uacPartsProcess.StartInfo.Arguments = commandName;
             try
