@@ -91,7 +91,7 @@ namespace PelreTro.Client
 								break;
 						}
 					}
-					else
+					if (this.observedCheckBox == null)
 					{
 						// If not found. Start listen to changes to the parentWindow so when creating the actionbar we can hook the button.
 						Automation.AddStructureChangedEventHandler(this.parentWindowElement, TreeScope.Descendants, OnStructureChanged);
