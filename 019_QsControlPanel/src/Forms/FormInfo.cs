@@ -72,7 +72,7 @@ namespace QsControlPanel.Forms
         /// Each name here needs a matching branch in GetAppPaths to find any paths, and a matching
         /// label in grView_CustomUnboundColumnData to get a platform.
         /// </summary>
-        private List<string> _menageListApplication = new List<string>() { "QsMechInv", "TOP", "DED", "DEDOFFICE", "QsPlot", "QsTopDwgViewer", "HandShake" };
+        private List<string> _menageListApplication = new List<string>() { "COMMON", "QsMechInv", "TOP", "DED", "DEDOFFICE", "QsPlot", "QsTopDwgViewer", "HandShake" };
 
         public string CodeKey
         {
