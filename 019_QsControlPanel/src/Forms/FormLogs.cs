@@ -75,6 +75,7 @@ namespace QsControlPanel.Forms
 
         private static IEnumerable<string> GetLogFilesNames()
         {
+            if (!Directory.Exists(_logFilesFolder)) return new List<string>();
             return Directory.GetFiles(_logFilesFolder, "*.log").ToList();
         }
 
@@ -144,6 +145,7 @@ namespace QsControlPanel.Forms
         {
             // Backups are zip archives with the ".bak" extension, extracted straight into the log
             // folder.
+            if (!Directory.Exists(_logFilesFolder)) return;
             foreach (string file in Directory.GetFiles(_logFilesFolder, "*.bak"))
             {
                 try
@@ -169,6 +171,7 @@ namespace QsControlPanel.Forms
             var pattern = @"^\d*-\d*-\d*-\d*-\d*-\d*";
             Regex rgx = new Regex(pattern);
 
+            if (!Directory.Exists(_logFilesFolder)) return;
             foreach (string file in Directory.GetFiles(_logFilesFolder, "*.log"))
             {
                 var fileParts = Path.GetFileName(file).Split('.');
