@@ -114,7 +114,7 @@ namespace VideoOS.Reporting.Web.Controls
 
             // Convert the byte values into the given unit.
             // Must be done for each usage to display it correctly
-            chartMaxValue = FromBytesToGB(maxValue);
+            chartMaxValue = maxValue;
             // The values in data are overwritten in place, so the caller's list holds converted
             // figures afterwards and a second Refresh with the same list would convert them again.
             switch (Unit)
