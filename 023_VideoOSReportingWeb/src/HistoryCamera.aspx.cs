@@ -29,10 +29,10 @@ namespace VideoOS.Reporting.Web
 			{
 				Response.Redirect(string.Format(CultureInfo.InvariantCulture, "ErrorPage.aspx?Error=MissingParameter{0}",_queryString.Replace("?","&")));
 			}
-			// First throws when no device overview row exists for the id, so an unknown camera
-			// fails here before the recorder null check is reached.
-			var deviceOverview = Database.GetDeviceOverview(deviceId).First(); 
-			serverOverview = Database.RecorderOverview(deviceOverview.RecorderId);
+			// FirstOrDefault yields null when no device overview row exists for the id, so an unknown
+			// camera leaves the recorder null and is handled by the null check below.
+			var deviceOverview = Database.GetDeviceOverview(deviceId).FirstOrDefault(); 
+			serverOverview = deviceOverview == null ? null : Database.RecorderOverview(deviceOverview.RecorderId);
 
 
 			if (serverOverview == null)
