@@ -125,9 +125,9 @@ namespace VideoOS.Reporting.Web
                 // The offset is passed in whole minutes so the history points line up with the
                 // viewer's time zone.
                 var historyDiskUsage = Database.GetHistoryData(selectedScale, data.DiskUsageInstanceId, (int)_offset.TotalMinutes).ToList();
-                // The largest sample picks MB or GB for the chart axis. Max throws if the history
-                // is empty.
-                Unit diskUnit = DataUnitUtility.GetCalculatedUnit(historyDiskUsage.Max((m) => m.Value) / 1000, new[] { Unit.MB, Unit.GB }, 1024f, 1024d).Item2;
+                // The largest sample picks MB or GB for the chart axis. An empty history counts
+                // as zero.
+                Unit diskUnit = DataUnitUtility.GetCalculatedUnit(historyDiskUsage.Select((m) => m.Value).DefaultIfEmpty().Max() / 1000, new[] { Unit.MB, Unit.GB }, 1024f, 1024d).Item2;
                 chartDiskUsage.Unit = diskUnit;
                 // Values are divided by 1,000,000 only after the unit is chosen; the unit choice
                 // above relies on the undivided values, so this step must stay after it.
@@ -180,8 +180,8 @@ namespace VideoOS.Reporting.Web
                 chartDiskUsage.ChartTitle = HttpContext.GetGlobalResourceObject("StorageDiskUsage", "ChartTitle", _culture).ToString();
                 var historyDiskUsage = Database.GetHistoryData(selectedScale, data.DiskUsageInstanceId, (int)_offset.TotalMinutes).ToList();
                 // As for the storage chart: the unit is chosen from the undivided maximum, which
-                // throws on an empty history.
-                Unit diskUnit = DataUnitUtility.GetCalculatedUnit(historyDiskUsage.Max((m) => m.Value) / 1000, new[] { Unit.MB, Unit.GB }, 1024f, 1024d).Item2;
+                // is taken as zero for an empty history.
+                Unit diskUnit = DataUnitUtility.GetCalculatedUnit(historyDiskUsage.Select((m) => m.Value).DefaultIfEmpty().Max() / 1000, new[] { Unit.MB, Unit.GB }, 1024f, 1024d).Item2;
                 chartDiskUsage.Unit = diskUnit;
                 historyDiskUsage.ForEach((v) => { v.Value /= 1000000; });
                 chartDiskUsage.Refresh(selectedScale, historyDiskUsage);
