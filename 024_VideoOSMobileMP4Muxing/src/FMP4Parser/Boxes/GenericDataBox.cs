@@ -176,9 +176,13 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes
                 }
             }
             parameter = Encoding.UTF8.GetString(buffer, (int)(startIndex + readBytes), (int)stringLength);
-            // readBytes moves past the text but not past the zero terminator, while
-            // GetUtf8StringLength counts the terminator as one byte.
+            // readBytes moves past the text and past the zero terminator when one is present,
+            // matching GetUtf8StringLength, which counts the terminator as one byte.
             readBytes += stringLength;
+            if (restInBoxSize - readBytes > 0)
+            {
+                readBytes++;
+            }
         }
 
         /// <summary>
