@@ -162,19 +162,19 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations.SampleEntrie
         public byte ProfileSpace
         {
             get => (byte)(_profileSpaceIdcTear >> 6);
-            set => _profileSpaceIdcTear |= (byte)(value << 6);
+            set => _profileSpaceIdcTear = (byte)((_profileSpaceIdcTear & 0x3F) | (value << 6));
         }
 
         public byte TierFlag
         {
             get => (byte)((_profileSpaceIdcTear >> 5) & 0x01);
-            set => _profileSpaceIdcTear |= (byte)(((value & 0x01)) << 5);
+            set => _profileSpaceIdcTear = (byte)((_profileSpaceIdcTear & 0xDF) | ((value & 0x01) << 5));
         }
 
         public byte ProfileIdc
         {
             get => (byte)(_profileSpaceIdcTear & 0x1F);
-            set => _profileSpaceIdcTear |= (byte)(value & 0x1F);
+            set => _profileSpaceIdcTear = (byte)((_profileSpaceIdcTear & 0xE0) | (value & 0x1F));
         }
 
         public ushort MinSpatialSegmentIdc
@@ -212,26 +212,26 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations.SampleEntrie
         public ConstantFrameRate ConstantFrameRateValue
         {
             get => (ConstantFrameRate)(((_constFpsTempLayersAndLen >> 6) & 0x03));
-            set => _constFpsTempLayersAndLen |= (byte)(((byte)value & 0x03) << 6);
+            set => _constFpsTempLayersAndLen = (byte)((_constFpsTempLayersAndLen & 0x3F) | (((byte)value & 0x03) << 6));
         }
 
         public TemporalLayers NumTemporalLayers
         {
             get => (TemporalLayers)(((_constFpsTempLayersAndLen >> 3) & 0x07));
-            set => _constFpsTempLayersAndLen |= (byte)(((byte)value & 0x07) << 3);
+            set => _constFpsTempLayersAndLen = (byte)((_constFpsTempLayersAndLen & 0xC7) | (((byte)value & 0x07) << 3));
         }
 
         public TemporalIdNested TemporalIdNestedValue
         {
             get => (TemporalIdNested)(((_constFpsTempLayersAndLen >> 2) & 0x01));
-            set => _constFpsTempLayersAndLen |= (byte)(((byte)value & 0x01) << 2);
+            set => _constFpsTempLayersAndLen = (byte)((_constFpsTempLayersAndLen & 0xFB) | (((byte)value & 0x01) << 2));
         }
 
         public NalUnitLenSize LengthSizeMinusOne
         {
             get => (NalUnitLenSize)((_constFpsTempLayersAndLen & 0x03));
             // Stores the length size minus one, so FourBytes (3) means 4-byte length prefixes.
-            set => _constFpsTempLayersAndLen |= (byte)((byte)value & 0x03);
+            set => _constFpsTempLayersAndLen = (byte)((_constFpsTempLayersAndLen & 0xFC) | ((byte)value & 0x03));
         }
 
         private readonly List<NalUnitArray> _nalUnitArrays = new List<NalUnitArray>();

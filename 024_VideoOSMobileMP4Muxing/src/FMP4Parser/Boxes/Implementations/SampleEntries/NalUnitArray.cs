@@ -22,13 +22,13 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations.SampleEntrie
         public ArrayCompleteness ArrayCompletenessValue
         {
             get => (ArrayCompleteness)((_completenessAndUnitType >> 7) & 0x01);
-            set => _completenessAndUnitType |= (byte)((byte)value << 7);
+            set => _completenessAndUnitType = (byte)((_completenessAndUnitType & 0x7F) | ((byte)value << 7));
         }
 
         public byte NalUnitType
         {
             get => (byte)(_completenessAndUnitType & 0x3F);
-            set => _completenessAndUnitType |= (byte)(value & 0x3F);
+            set => _completenessAndUnitType = (byte)((_completenessAndUnitType & 0xC0) | (value & 0x3F));
         }
 
         private readonly List<byte[]> _nalUnitEntries = new List<byte[]>();
