@@ -13,7 +13,7 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations.SampleEntrie
         /// </summary>
         public HevcDecoderConfigurationBox HevcDecoderConfigurationBox
         {
-            get => Children[0] as HevcDecoderConfigurationBox;
+            get => Children.FirstOrDefault() as HevcDecoderConfigurationBox;
             set
             {
                 // If the first child is not a configuration box, the new one is inserted in front
