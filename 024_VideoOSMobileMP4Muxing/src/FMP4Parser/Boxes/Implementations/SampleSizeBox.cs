@@ -7,6 +7,8 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations
     {
         public uint SampleSize;
 
+        private uint _parsedSampleCount;
+
         public override uint DataSize
         {
             get
@@ -33,6 +35,7 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations
             ParseUInt32(buffer, startIndex, restInBoxSize, ref readBytes, ref SampleSize);
             uint count = 0;
             ParseUInt32(buffer, startIndex, restInBoxSize, ref readBytes, ref count);
+            _parsedSampleCount = count;
             if (SampleSize == 0)
             {
                 for (int i = 0; i < count; i++)
@@ -60,7 +63,7 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations
 
         public uint SampleCount
         {
-            get { return (uint) SampleSizes.Count; }
+            get { return SampleSize == 0 ? (uint) SampleSizes.Count : _parsedSampleCount; }
         }
     }
 }
