@@ -59,7 +59,7 @@ namespace VideoOS.Mobile.MP4Muxing.FMP4Parser.Boxes.Implementations
 
         public void FinalizeChanges()
         {
-            SetResetFlag(DataOffset, DataOffsetPresentFlag);
+            SetResetFlag(DataOffset != null, DataOffsetPresentFlag);
             SetResetFlag(FirstSampleFlags != null, FirstSampleFlagsPresentFlag);
             SetResetFlag(_samples.Any(sample => sample.SampleDuration != null), SampleDurationPresentFlag);
             SetResetFlag(_samples.Any(sample => sample.SampleSize != null), SampleSizePresentFlag);
