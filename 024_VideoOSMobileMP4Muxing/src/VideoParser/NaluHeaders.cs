@@ -41,9 +41,10 @@ namespace VideoOS.Mobile.MP4Muxing.VideoParser
                 return false;
             }
 
-            // Holds whenever the first unit ends at most one byte past the second's start,
-            // including when the second starts earlier.
-            return first.End - second.Start <= 1;
+            // Holds whenever the first unit ends within one byte of the second's start,
+            // on either side.
+            var gap = first.End - second.Start;
+            return gap >= -1 && gap <= 1;
         }
 
         public void Add(NaluInfo info)
