@@ -287,10 +287,12 @@ namespace VideoOS.Plugins.StickyNotes.MC.Configuration
             {
                 if (x.Id == viewModel.Id)
                 {
-                    // The incoming object replaces the row but keeps its last-row flag; it is not
-                    // subscribed to IsEnabledHasChanged here.
+                    // The incoming object replaces the row but keeps its last-row flag, and is
+                    // subscribed to IsEnabledHasChanged so enable toggles reach the configuration.
                     var temp = viewModel;
                     temp.IsLastRow = x.IsLastRow;
+                    temp.IsEnabledHasChanged -= OnStickyNotesConfigurationChanged;
+                    temp.IsEnabledHasChanged += OnStickyNotesConfigurationChanged;
                     return temp;
                 }
                 return x;
