@@ -64,11 +64,12 @@ namespace VideoOS.Plugins.StickyNotes.MC.Presentation.ViewModels
         public static string PriorityDownIcon => "/VideoOS.Plugins.StickyNotes.MC;component/Presentation/Resources/Images/PriorityDown.png";
 
         /// <summary>
-        /// The reference comparison is deliberate. Add, remove, reorder and edit all assign a new
-        /// list, so any of them marks the page dirty even when the contents end up unchanged.
-        /// Toggling IsEnabled is caught by HasChanged instead.
+        /// The rows are compared by content and order with the snapshot, so add, remove, reorder
+        /// and edit mark the page dirty only when the contents differ from the baseline.
+        /// Toggling IsEnabled changes the contents as well.
         /// </summary>
-        public override bool HasChanges => ImportanceLevelsSetting.Any(x => x.HasChanged) || ImportanceLevelsSetting != _originalImportanceLevels;
+        public override bool HasChanges => !ImportanceLevelsSetting.Select(x => new { x.Id, x.Name, x.Color, x.IsEnabled })
+                                                                   .SequenceEqual(_originalImportanceLevels.Select(x => new { x.Id, x.Name, x.Color, x.IsEnabled }));
 
         public List<ImportanceLevelViewModel> ImportanceLevelsSetting
         {
@@ -292,7 +293,7 @@ namespace VideoOS.Plugins.StickyNotes.MC.Presentation.ViewModels
         private void OnRemove(object obj)
         {
             // The list is replaced, not changed in place, so that the setter syncs the
-            // configuration and HasChanges sees a new reference.
+            // configuration and HasChanges sees the new contents.
             ImportanceLevelsSetting = ImportanceLevelsSetting.FindAll(x => x.Id != SelectedImportanceLevel.Id);
             SelectedImportanceLevel = null;
             // The removed row may have been the last one, so the flag is set again. The general
