@@ -23,6 +23,7 @@ namespace VideoOS.IXVOTEC.Services.Agents
         [DataMember(Order = 2)] public TimeDuration TimeToLive { get; set; }
     }
 
+    [DataContract(Namespace = "http://videoos.net/2/XProtectCSServerCommand")]
     internal class TimeDuration
     {
         [DataMember(Order = 0)] public long MicroSeconds { get; set; }
