@@ -148,8 +148,8 @@ namespace VideoOS.Recorder.Service.TrayController
                     // GetOwnerSid returns 0 on success and writes the owner SID into the first
                     // slot of the argument array.
                     int ret = Convert.ToInt32(p.InvokeMethod("GetOwnerSid", s), CultureInfo.InvariantCulture);
-                    // Only the first process whose owner can be read decides the result; a match
-                    // owned by another user returns false without checking any further processes.
+                    // Each process whose owner can be read is compared until one belongs to this
+                    // user.
                     if (ret == 0)
                     {
                         SecurityIdentifier sid = new SecurityIdentifier(s[0]);
@@ -157,7 +157,7 @@ namespace VideoOS.Recorder.Service.TrayController
                         if (wi.User == sid)
                             return true; // process found, same user as current user
                         else
-                            return false; // process found, NOT same user as current user
+                            continue; // process found, NOT same user as current user
                     }
                 }
             }
@@ -196,11 +196,12 @@ namespace VideoOS.Recorder.Service.TrayController
 
             try
             {
-                // If either setting is missing or invalid, the exception is swallowed and the
-                // field keeps its initializer; if the port parse fails, the poll interval is not
-                // read at all.
-                _port = Convert.ToInt32(ConfigurationManager.AppSettings.Get("traycontrollerport"));
-                _pollPeriod = TimeSpan.FromMilliseconds(Convert.ToInt32(ConfigurationManager.AppSettings.Get("pollinterval")));
+                // If either setting is missing or invalid, the field keeps its initializer; if the
+                // port parse fails, the poll interval is not read at all.
+                string portSetting = ConfigurationManager.AppSettings.Get("traycontrollerport");
+                if (portSetting != null) _port = Convert.ToInt32(portSetting);
+                string pollSetting = ConfigurationManager.AppSettings.Get("pollinterval");
+                if (pollSetting != null) _pollPeriod = TimeSpan.FromMilliseconds(Convert.ToInt32(pollSetting));
             }
             catch (Exception) { }
 
