@@ -63,6 +63,7 @@ namespace SELRANO.ExportManager.SystemTray
       this.restartItem = new ToolStripMenuItem();
       this.restartItem.Text = "Restart Export Manager Service";
       this.restartItem.Click += RestartService_Click;
+      menu.Items.Add(restartItem);
 
       ts = new ToolStripSeparator();
       menu.Items.Add(ts);
