@@ -95,6 +95,10 @@ namespace SELRANO.ExportManager.SystemTray
       {
         return ServiceControllerStatus.Stopped;
       }
+      catch (System.InvalidOperationException)
+      {
+        return ServiceControllerStatus.Stopped;
+      }
     }
 
     /// <summary>
