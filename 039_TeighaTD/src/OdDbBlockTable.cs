@@ -286,9 +286,9 @@ if (TD_DbPINVOKE.SWIGPendingException.Pending) throw TD_DbPINVOKE.SWIGPendingExc
 }
 
   public OdDbObjectId getModelSpaceId() {
-	// Unlike getAt, this id is wrapped without ownership and is never registered with a
+	// Unlike getAt, this id is owned by the caller's wrapper and is never registered with a
 	// transaction, whether or not one is open.
-	OdDbObjectId rValue = new OdDbObjectId(TD_DbPINVOKE.OdDbBlockTable_getModelSpaceId(swigCPtr), false);
+	OdDbObjectId rValue = new OdDbObjectId(TD_DbPINVOKE.OdDbBlockTable_getModelSpaceId(swigCPtr), true);
 if (TD_DbPINVOKE.SWIGPendingException.Pending) throw TD_DbPINVOKE.SWIGPendingException.Retrieve();
 
 
@@ -296,8 +296,8 @@ if (TD_DbPINVOKE.SWIGPendingException.Pending) throw TD_DbPINVOKE.SWIGPendingExc
     return rValue; }
 
   public OdDbObjectId getPaperSpaceId() {
-	// This is borrowed the same way as the model space id.
-	OdDbObjectId rValue = new OdDbObjectId(TD_DbPINVOKE.OdDbBlockTable_getPaperSpaceId(swigCPtr), false);
+	// This is owned the same way as the model space id.
+	OdDbObjectId rValue = new OdDbObjectId(TD_DbPINVOKE.OdDbBlockTable_getPaperSpaceId(swigCPtr), true);
 if (TD_DbPINVOKE.SWIGPendingException.Pending) throw TD_DbPINVOKE.SWIGPendingException.Retrieve();
 
 
