@@ -62,7 +62,7 @@ public class OdDbShSweep : OdDbShPrimitive {
 
   public override OdRxObject queryX(OdRxClass protocolClass) {
     // The result is typed only as OdRxObject and is not owned by the wrapper.
-    OdRxObject ret = Helpers.odrxCreateObjectInternalUniversal(typeof(OdRxObject),TD_DbPINVOKE.OdDbShSweep_queryX(swigCPtr, OdRxClass.getCPtr(protocolClass)), false);
+    OdRxObject ret = (OdRxObject)Helpers.odrxCreateObjectInternalUniversal(typeof(OdRxObject),TD_DbPINVOKE.OdDbShSweep_queryX(swigCPtr, OdRxClass.getCPtr(protocolClass)), false);
     if (TD_DbPINVOKE.SWIGPendingException.Pending) throw TD_DbPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
