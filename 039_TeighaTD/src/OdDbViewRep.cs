@@ -329,7 +329,7 @@ private object locker = new object();
   }
 
   public void camera(Teigha.Core.OdGePoint3d eye, Teigha.Core.OdGePoint3d target, Teigha.Core.OdGeVector3d upVector) {
-    TD_DbPINVOKE.OdDbViewRep_camera(swigCPtr, Teigha.Core.OdGePoint3d.getCPtr(eye), Teigha.Core.OdGePoint3d.getCPtr(target).Handle, Teigha.Core.OdGeVector3d.getCPtr(upVector));
+    TD_DbPINVOKE.OdDbViewRep_camera(swigCPtr, Teigha.Core.OdGePoint3d.getCPtr(eye), Teigha.Core.OdGePoint3d.getCPtr(target), Teigha.Core.OdGeVector3d.getCPtr(upVector));
     if (TD_DbPINVOKE.SWIGPendingException.Pending) throw TD_DbPINVOKE.SWIGPendingException.Retrieve();
   }
 
