@@ -56,7 +56,7 @@ public class OdDbViewRepSourceMgr : OdDbObject {
   }
 
   public override Teigha.Core.OdRxObject queryX(Teigha.Core.OdRxClass protocolClass) {
-    Teigha.Core.OdRxObject ret = Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(Teigha.Core.OdRxObject), TD_DbPINVOKE.OdDbViewRepSourceMgr_queryX(swigCPtr, Teigha.Core.OdRxClass.getCPtr(protocolClass)), false);
+    Teigha.Core.OdRxObject ret = (Teigha.Core.OdRxObject)Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(Teigha.Core.OdRxObject), TD_DbPINVOKE.OdDbViewRepSourceMgr_queryX(swigCPtr, Teigha.Core.OdRxClass.getCPtr(protocolClass)), false);
     if (TD_DbPINVOKE.SWIGPendingException.Pending) throw TD_DbPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
