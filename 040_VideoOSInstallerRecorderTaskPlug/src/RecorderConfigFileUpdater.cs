@@ -333,7 +333,7 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 {
                     // Parameter keys are read with the indexer, so a missing RECORDERNAME or
                     // MEDIADBPATH throws and fails the whole update.
-                    xPathNavigator.InnerXml = parameters["RECORDERNAME"];
+                    xPathNavigator.SetValue(parameters["RECORDERNAME"]);
                 }
 
                 // Update database path.
@@ -696,7 +696,7 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 xPathNavigator = docNavigator.SelectSingleNode(@"/recorderfailoverconfig/failoverservice/displayname");
                 if (xPathNavigator != null)
                 {
-                    xPathNavigator.InnerXml = parameters["RECORDERNAME"];
+                    xPathNavigator.SetValue(parameters["RECORDERNAME"]);
                 }
 
                 Uri mgmtServerUri = new Uri(parameters["MANAGEMENTSERVERURI"]);
