@@ -100,10 +100,9 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 string companyName = OemResources.Instance.App.CompanyName;
                 string targetFolder = Path.Combine(commonPrograms, companyName);
 
-                // The folder is deleted only when it holds no files, so other products' shortcuts
-                // in the company folder are kept; subfolders are not checked and are deleted along
-                // with it.
-                if (Directory.Exists(targetFolder) && Directory.GetFiles(targetFolder).Length == 0)
+                // The folder is deleted only when it holds no files or subfolders, so other
+                // products' shortcuts in the company folder are kept.
+                if (Directory.Exists(targetFolder) && Directory.GetFileSystemEntries(targetFolder).Length == 0)
                 {
                     Directory.Delete(targetFolder, true);
                 }
