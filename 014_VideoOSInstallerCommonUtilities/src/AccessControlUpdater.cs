@@ -64,14 +64,18 @@ namespace VideoOS.Installer.Common.Utilities
 
                 SecurityIdentifier sid = null;
 
-                // Any service account name other than "localsystem" (case ignored) maps to Network
-                // Service, so a misspelled name fails silently rather than throwing.
+                // Any service account name other than "localsystem" or "localservice" (case ignored)
+                // maps to Network Service, so a misspelled name fails silently rather than throwing.
                 if (!userAccount)
                 {
                     //no UPN provided, use service account
                     if (accountValue.Equals("localsystem", StringComparison.OrdinalIgnoreCase))
                     {
                         sid = new SecurityIdentifier(WellKnownSidType.LocalSystemSid, null);
+                    }
+                    else if (accountValue.Equals("localservice", StringComparison.OrdinalIgnoreCase))
+                    {
+                        sid = new SecurityIdentifier(WellKnownSidType.LocalServiceSid, null);
                     }
                     else
                     {
@@ -144,6 +148,10 @@ namespace VideoOS.Installer.Common.Utilities
                     if (accountValue.Equals("localsystem", StringComparison.OrdinalIgnoreCase))
                     {
                         sid = new SecurityIdentifier(WellKnownSidType.LocalSystemSid, null);
+                    }
+                    else if (accountValue.Equals("localservice", StringComparison.OrdinalIgnoreCase))
+                    {
+                        sid = new SecurityIdentifier(WellKnownSidType.LocalServiceSid, null);
                     }
                     else
                     {

@@ -152,7 +152,7 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 string networkServiceAccount = new SecurityIdentifier(WellKnownSidType.NetworkServiceSid, null).Translate(typeof(NTAccount)).Value;
                 string localServiceAccount = new SecurityIdentifier(WellKnownSidType.LocalServiceSid, null).Translate(typeof(NTAccount)).Value;
 
-                // LocalService matches neither branch, so BUILTINACCOUNTNAME is left unset for it.
+                // Each built-in account gets its own BUILTINACCOUNTNAME value.
                 if (parameters["SERVICEACCOUNT"].Equals(networkServiceAccount, StringComparison.OrdinalIgnoreCase))
                 {
                     parameters["BUILTINACCOUNTNAME"] = "networkservice";
@@ -160,6 +160,10 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 else if (parameters["SERVICEACCOUNT"].Equals(localSystemAccount, StringComparison.OrdinalIgnoreCase))
                 {
                     parameters["BUILTINACCOUNTNAME"] = "localsystem";
+                }
+                else if (parameters["SERVICEACCOUNT"].Equals(localServiceAccount, StringComparison.OrdinalIgnoreCase))
+                {
+                    parameters["BUILTINACCOUNTNAME"] = "localservice";
                 }
             }
             // A defined user account
