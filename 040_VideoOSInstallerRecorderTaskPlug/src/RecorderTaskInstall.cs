@@ -66,9 +66,9 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 _parameters = new List<IPackageParameter>(installParameters);
             }
 
-            // ToDictionary throws on a duplicate Target, so the package list must not repeat a
-            // key; if no parameters were ever supplied this stays null and DoRun rejects the run.
-            _installParameters = _parameters?.ToDictionary(item => item.Target, item => item.Value);
+            // A duplicate Target keeps its last value; if no parameters were ever supplied this
+            // stays null and DoRun rejects the run.
+            _installParameters = _parameters?.GroupBy(item => item.Target).ToDictionary(group => group.Key, group => group.Last().Value);
         }
 
         public void Uninstall(string fileName, List<IPackageParameter> installParameters)

@@ -59,9 +59,9 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 _parameters = new List<IPackageParameter>(installParameters);
             }
 
-            // ToDictionary throws on a duplicate Target; the key lookup in DoRun throws if no
-            // parameters were supplied or ISFAILOVER is missing.
-            _installParameters = _parameters?.ToDictionary(item => item.Target, item => item.Value);
+            // A duplicate Target keeps its last value; DoRun treats missing parameters or a
+            // missing ISFAILOVER as not failover.
+            _installParameters = _parameters?.GroupBy(item => item.Target).ToDictionary(group => group.Key, group => group.Last().Value);
         }
 
         protected override void DoRun()
@@ -71,7 +71,8 @@ namespace VideoOS.Installer.RecorderTaskPlugin
             if (!PluginUtilities.Instance.IsRecorderInstalledInHWMM())
             {
                 // Check for failover
-                string isFailoverString = _installParameters["ISFAILOVER"];
+                string isFailoverString = null;
+                _installParameters?.TryGetValue("ISFAILOVER", out isFailoverString);
                 bool isFailover = isFailoverString != null && string.Equals(isFailoverString, bool.TrueString, StringComparison.OrdinalIgnoreCase);
 
                 LogManager.Write("RecorderTaskUninstall DoRun(): Recorder task uninstallation started");
@@ -97,7 +98,7 @@ namespace VideoOS.Installer.RecorderTaskPlugin
                 // Removes application settings from service configuration
                 if (versionWithOldEncryptionImplementation)
                 {
-                    RecorderConfiguration.RemoveWebApiServiceConfiguration(_installParameters);
+                    RecorderConfiguration.RemoveWebApiServiceConfiguration(_installParameters ?? new Dictionary<string, string>());
                 }
 
                 RecorderConfiguration.RemoveFirewallRule();
