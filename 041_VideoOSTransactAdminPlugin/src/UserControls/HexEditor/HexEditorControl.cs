@@ -634,9 +634,9 @@ namespace VideoOS.Transact.AdminPlugin.UserControls.HexEditor
                 }
 
                 // The loop index is advanced inside the body as well as by the loop header, so
-                // after each block i points one past what was drawn and the header's i++ skips one
-                // more character. For example, a slice of 5 plain characters at index 0 leaves i
-                // at 5, and the header moves it to 6.
+                // after each block i points at the last character drawn and the header's i++ moves
+                // to the next one. For example, a slice of 5 plain characters at index 0 leaves i
+                // at 4, and the header moves it to 5.
                 for (int i = 0; i < this.DataString.Length; i++)
                 {
                     ////non filtered data?
@@ -687,6 +687,8 @@ namespace VideoOS.Transact.AdminPlugin.UserControls.HexEditor
                             memoryGraphics.DrawLine(Pens.Black, 0, y + this._lineHeight, this.Width, y + this._lineHeight);
                             isStarted = false;
                         }
+
+                        i--;
                     }
                     else
                     {
@@ -696,8 +698,8 @@ namespace VideoOS.Transact.AdminPlugin.UserControls.HexEditor
                         this.DrawFilter(memoryGraphics, filter, ref x, ref y, isStarted);
 
                         // Skips the characters covered by the filter. Combined with the loop's own
-                        // i++, the next character after the filter is not visited.
-                        i += filter.Length;
+                        // i++, the next character after the filter is visited next.
+                        i += filter.Length - 1;
 
                         currFilter++;
 
