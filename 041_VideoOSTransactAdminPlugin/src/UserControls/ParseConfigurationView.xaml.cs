@@ -377,7 +377,7 @@ namespace VideoOS.Transact.AdminPlugin.UserControls
                             stream.Read(data, 0, length);
                             // The whole file is decoded as one block and stored as a single raw
                             // chunk after any data kept by AskOverwriteData.
-                            _sampleBox.DataString = _viewModel.Encoding.GetString(data);
+                            _sampleBox.DataString += _viewModel.Encoding.GetString(data);
                             _previewBox.DataString = _sampleBox.DataString;
                             _rawData.Add(data);
                         }
