@@ -46,9 +46,9 @@ namespace VideoOS.Transact.AdminPlugin.Wizard
             AddOwnerToModalWindow(this);
 
             ShowDialog();
-            // Always true, whether the wizard was completed or cancelled; the outcome is read from
-            // the handler's WizardResult.
-            return true;
+            // True only when the wizard was completed; the outcome is also kept in the handler's
+            // WizardResult.
+            return _wizardHandler.WizardResult == WizardResult.Completed;
         }
         #endregion
         #region -- Private methods --
@@ -179,10 +179,8 @@ namespace VideoOS.Transact.AdminPlugin.Wizard
                 {
                     var newPage = _wizardHandler.WizardPages[_wizardHandler.WizardPages.IndexOf(currentPage) - 1];
 
-                    // The loop condition tests currentPage's index, which does not change inside
-                    // the loop, so it does not stop at the first page. If every earlier page is
-                    // skippable, the index becomes -1 and indexing throws.
-                    while (_wizardHandler.SkipPageInBackwardNavigation(newPage) && _wizardHandler.WizardPages.IndexOf(currentPage) > 0)
+                    // The loop stops at the first page, so it is shown even if it is skippable.
+                    while (_wizardHandler.SkipPageInBackwardNavigation(newPage) && _wizardHandler.WizardPages.IndexOf(newPage) > 0)
                     {
                         newPage = _wizardHandler.WizardPages[_wizardHandler.WizardPages.IndexOf(newPage) - 1];
                     }
