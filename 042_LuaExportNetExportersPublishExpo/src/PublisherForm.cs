@@ -129,6 +129,7 @@ namespace LuaExportNet.Exporters.PublishExporter
                         // instruction rather than its result.
                         field.ShowCodes = true;
                         string fieldCode = doc.GetText(field.CodeRange);
+                        field.ShowCodes = false;
 
                         if (IsDocVariable(fieldCode, "LOL"))
                         {
