@@ -144,10 +144,9 @@ namespace EventServerDbUpdate
                                 // which is why it is read after the using block.
                                 if (int.Parse(parameters[5].Value.ToString(), CultureInfo.InvariantCulture) != 0)
                                 {
-                                    // A nonzero result rolls back and returns without throwing, so
-                                    // the caller gets no error and no version stamp.
-                                    databaseTransaction.Rollback();
-                                    return;
+                                    // A nonzero result throws, so the transaction is rolled back
+                                    // and no version is stamped.
+                                    throw new Exception("Configuration could not be saved");
                                 }
                                 _sqlExecuteHelper.SetVersion(_version, databaseConnection, databaseTransaction);
                                 databaseTransaction.Commit();
