@@ -152,10 +152,10 @@ namespace EventServerDbUpdate.SqlHelpers
                 string statement;
                 if (pos != -1)
                 {
-                    // Drops the character before pos; with "\r\nGO" that removes the preceding
-                    // "\r". Example: "A\r\nGO\r\nB" yields "A" and leaves "\nB"... then the
+                    // Drops the character before pos only when it is "\r"; with "\r\nGO" that removes
+                    // the preceding "\r". Example: "A\r\nGO\r\nB" yields "A" and leaves "\nB"... then the
                     // leading "\r\n" check on the rest applies.
-                    statement = rest.Substring(0, pos - 1);
+                    statement = rest.Substring(0, pos > 0 && rest[pos - 1] == '\r' ? pos - 1 : pos);
                     if (statement.StartsWith("\r\n", StringComparison.Ordinal))
                     {
                         statement = statement.Substring(2);
@@ -241,6 +241,7 @@ namespace EventServerDbUpdate.SqlHelpers
         private static DatabaseCommand CreateSqlCommand(string createStatement, DatabaseConnection sqlConnection, DatabaseTransaction transaction)
         {
             DatabaseCommand command = sqlConnection.CreateCommand(createStatement);
+            command.Transaction = transaction;
             command.CommandType = CommandType.Text;
             command.CommandTimeout = 0;
             return command;
@@ -259,6 +260,7 @@ namespace EventServerDbUpdate.SqlHelpers
         {
             using (DatabaseCommand command = sqlConnection.CreateCommand("[Central].[Version_Update]"))
             {
+                command.Transaction = transaction;
                 command.CommandType = CommandType.StoredProcedure;
                 DatabaseParameter[] parameters = { new DatabaseParameter("@version", SqlDbType.VarChar, 30) {Value = version.ToString()} };
 
