@@ -38,7 +38,8 @@ namespace QualenixLib
                     // A type-load failure hides its causes in LoaderExceptions rather than
                     // InnerException, so each one is expanded separately.
                     foreach (var loaderException in loadEx.LoaderExceptions)
-                        ParseExceptionChain(loaderException, ref errors);
+                        if (loaderException != null)
+                            ParseExceptionChain(loaderException, ref errors);
                 }
 
                 if (ex.InnerException == null)
