@@ -17,5 +17,6 @@ namespace Teigha.Core {
     public double endAng() { return default; }
     public Teigha.Core.OdGePoint3d center() { return default; }
     public double radius() { return default; }
+    public Teigha.Core.OdGePoint3d evalPoint(double param) { return default; }
   }
 }

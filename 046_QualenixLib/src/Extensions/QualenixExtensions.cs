@@ -167,7 +167,7 @@ namespace QualenixLib.Extensions
                             double midAngle = startAngle + (endAngle - startAngle) * 0.5;
 
                             // Calculate point on the arc
-                            OdGePoint3d pt = Polar(arc.center(), midAngle, arc.radius());
+                            OdGePoint3d pt = arc.evalPoint(midAngle);
 
                             list.Add(pt);
                         }
@@ -551,6 +551,7 @@ namespace QualenixLib.Extensions
                     catch (Exception ex)
                     {
                         System.Diagnostics.Trace.WriteLine(ex.Message);
+                        allTableRecordsIds.Remove(id);
                         continue;
                     }
 
@@ -561,11 +562,12 @@ namespace QualenixLib.Extensions
                     catch (Exception ex)
                     {
                         System.Diagnostics.Trace.WriteLine(ex.Message);
+                        allTableRecordsIds.Remove(id);
                         continue;
                     }
 
-                    // Only ids that were erased leave the candidate list; ones that failed to open
-                    // or erase stay and are offered to the next purge.
+                    // Erased ids leave the candidate list; ones that failed to open or erase are
+                    // removed as well, so the next purge does not offer them again.
                     allTableRecordsIds.Remove(id);
                 }
             } while (purged.Count != 0);
