@@ -99,8 +99,7 @@ namespace QualenixLib.Utils
         }
 
         /// <summary>
-        /// Returns null for snap modes that have no OsnapMode equivalent. Parallel is among them,
-        /// even though the reverse mapping sends kOsModePar to Parallel.
+        /// Returns null for snap modes that have no OsnapMode equivalent.
         /// </summary>
         public static OsnapMode? SnapModeToOsnapMode(SnapMode mode)
         {
@@ -139,10 +138,12 @@ namespace QualenixLib.Utils
                 case SnapMode.Intersection:
                     return OsnapMode.kOsModeIntersec;
 
+                case SnapMode.Parallel:
+                    return OsnapMode.kOsModePar;
+
                 case SnapMode.None:
                 case SnapMode.Quick:
                 case SnapMode.Extension:
-                case SnapMode.Parallel:
                     return null;
 
                 default:
