@@ -82,12 +82,12 @@ namespace TopDistNet.Form
             var sb = new StringBuilder(Txtrichprefix);
             int cursore = rtbComposition.SelectionStart;
             int selection = rtbComposition.SelectionLength;
-            String resultString = rtbComposition.Text;
-            foreach (Match match in _regex.Matches(rtbComposition.Text))
+            String resultString = EscapeRtf(rtbComposition.Text);
+            foreach (Match match in _regex.Matches(resultString))
             {
                 if (match.Success)
                 {
-                    // The text is plain text wrapped in RTF, so each bracketed token is simply
+                    // The text is escaped plain text wrapped in RTF, so each bracketed token is simply
                     // surrounded by the blue and normal color tags.
                     resultString = resultString.Replace(match.Value, Txttagblu + match.Value + Txttagnormal);
                 }
@@ -100,6 +100,11 @@ namespace TopDistNet.Form
             rtbComposition.Rtf = sb.ToString();
             rtbComposition.SelectionStart = cursore;
             rtbComposition.SelectionLength = selection;
+        }
+
+        private static string EscapeRtf(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("{", "\\{").Replace("}", "\\}").Replace("\n", "\\par\r\n");
         }
 
         private void SetCaretAtEnd()
@@ -115,10 +120,10 @@ namespace TopDistNet.Form
             var pos = rtbComposition.SelectionStart;
             if (pos > 0 && pos <= text.Length && rtbComposition.Text[pos - 1] != ' ')
             {
-                // Assigning Text raises TextChanged and resets the caret, so the caret is moved to
-                // the end afterwards.
+                // Assigning Text raises TextChanged and resets the caret, so the caret is put back
+                // just after the inserted space.
                 rtbComposition.Text = rtbComposition.Text.Insert(pos, " ");
-                SetCaretAtEnd();
+                rtbComposition.Select(pos + 1, 0);
             }
         }
 
