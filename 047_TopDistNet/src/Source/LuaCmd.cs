@@ -270,9 +270,10 @@ namespace TopDistNet.Source {
 			string name;
 			getTableStr(pos, "name", out name);
 			double width = 70.0;
-			// A missing width overwrites the 70 default with 0, because the out value is reset on
+			// A missing width keeps the 70 default, restored because the out value is reset on
 			// failure.
-			getTableDbl(pos, "width", out width);
+			if (!getTableDbl(pos, "width", out width))
+				width = 70.0;
 			double tmp = 0;
 			// An explicit align overrides the alignment derived from isnumber.
 			if (getTableDbl(pos, "align", out tmp))
