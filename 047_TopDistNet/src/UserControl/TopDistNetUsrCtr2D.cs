@@ -304,10 +304,10 @@ namespace TopDistNet.UserControl
             var col = listaView.Columns.AddField( PreviewColName );
             col.SortIndex = PreviewIdx;
             col.VisibleIndex = PreviewIdx;
-            col.UnboundType = DevExpress.Data.UnboundColumnType.Decimal;
+            col.UnboundType = DevExpress.Data.UnboundColumnType.Object;
             col.AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
-            col.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Numeric;
-            col.DisplayFormat.FormatString = "c";
+            col.DisplayFormat.FormatType = DevExpress.Utils.FormatType.None;
+            col.DisplayFormat.FormatString = "";
             col.Width = 200;
             col.ShowButtonMode = DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum.ShowAlways;
             SetPreviewColRepoItem();
@@ -865,7 +865,7 @@ namespace TopDistNet.UserControl
         private static void InitListSelSet( GridView list, out List<int> sels)
         {
             var tmp = list.GetSelectedRows();
-            sels = tmp.ToList<int>();
+            sels = tmp.Select( h => list.GetDataSourceRowIndex( h ) ).ToList<int>();
         }
 
         /// <summary>
@@ -933,15 +933,15 @@ namespace TopDistNet.UserControl
         private LuaTable BuildMenuFromEvent(GridViewMenu menu, bool doDefault = false)
         {
             var tmpMenu = new LuaTable();
+            int baseTop = ApiLua.lua_gettop();
             ApiLua.lua_getglobal( "LuaStartEvent" );
             ApiLua.lua_pushstring( "TopDistPrepareContextMenu" );
             tmpMenu.Push();
-            // top is taken after tmpMenu is pushed, so it indexes the pushed table. lua_call pops
-            // the function and both arguments, however, and the loop below then reads
-            // lua_gettable(top) at a slot that no longer holds tmpMenu.
-            int top = ApiLua.lua_gettop();
+            // lua_call pops the function and both arguments, so tmpMenu is pushed again after the
+            // call and top indexes that slot for the loop below.
 
             ApiLua.lua_call( 2, 0 );
+            int top = tmpMenu.Push();
 
             int n = tmpMenu.GetN();
 
@@ -979,6 +979,7 @@ namespace TopDistNet.UserControl
                     ApiLua.lua_pop( 1 );
                 }
             }
+            ApiLua.lua_settop( baseTop );
             return tmpMenu;
         }
 
@@ -1033,7 +1034,7 @@ namespace TopDistNet.UserControl
             int mIdx = 0;
             if ( listaView.IsDataRow( rIdx) )
             {
-                mIdx = rIdx;
+                mIdx = listaView.GetDataSourceRowIndex( rIdx );
             }
             // The dialog is closed before onActivate runs, so the Lua code acts with the panel
             // already hidden.
@@ -1211,7 +1212,7 @@ namespace TopDistNet.UserControl
                 {
                     if ( dlg.ShowAttribPanel )
                     {
-                        var selection = listaView.GetSelectedRows().ToList();
+                        var selection = listaView.GetSelectedRows().Select( h => listaView.GetDataSourceRowIndex( h ) ).ToList();
                         if(selection.Count == 0)
                         {
                             dlg.clear();
@@ -1333,7 +1334,7 @@ namespace TopDistNet.UserControl
 
             GridDataRowInfo di = info.RowInfo as GridDataRowInfo;
             FillRowTabLuaTable( di, ref rowtab );
-            return LuaPreviewEvent( info.RowHandle, colidx, rowtab );
+            return LuaPreviewEvent( listaView.GetDataSourceRowIndex( info.RowHandle ), colidx, rowtab );
         }
 
         private void repoItemEdit_ButtonClick( object sender, ButtonPressedEventArgs e )
