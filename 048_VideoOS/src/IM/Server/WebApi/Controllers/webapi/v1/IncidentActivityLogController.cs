@@ -53,9 +53,9 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
             value.NullCheck();
             DtoIncidentActivityLogResponse response = await DataAccessLayer.GetIncidentActivityLogDAL().CreateAsync(value, cancellationToken);
             // The audit entry is written only after a successful create whose returned description
-            // contains the exact, case-sensitive text "ReportPrinted"; a null description would
-            // throw here.
-            if (response != null && response.Success && response.Value != null && response.Value.Description.Contains("ReportPrinted"))
+            // contains the exact, case-sensitive text "ReportPrinted"; a null description writes
+            // no entry.
+            if (response != null && response.Success && response.Value != null && response.Value.Description != null && response.Value.Description.Contains("ReportPrinted"))
             {
                 // Runs after the log row is stored, so a failure while auditing surfaces as an
                 // error even though the entry already exists.
