@@ -108,7 +108,8 @@ namespace WelveDex.Forms
       /// </summary>
       public void ExecuteCommand(string sCmd, bool bEcho)
       {
-         var cmdContext = cmdCtx(sCmd);
+         var eio = ExStringIO.create(sCmd);
+         var cmdContext = ExDbCommandContext.createObject(eio, _tdDatabase);
          var reactor = new CmdReactor(cmdContext);
          try
          {
@@ -125,9 +126,8 @@ namespace WelveDex.Forms
             }
             else
             {
-               // The loop only checks end of file on this stream. Commands are read through
-               // cmdContext.userIO(), which is built from the same string in cmdCtx.
-               var eio = ExStringIO.create(sCmd);
+               // The loop checks end of file on the same stream that cmdContext.userIO() reads
+               // commands from.
                while (!eio.isEof())
                {
                   try
@@ -698,7 +698,7 @@ namespace WelveDex.Forms
             // differ from what the profile set. _ctrPartsTree is null when the parts structure
             // panel is off.
             this.ckStrutPart.Checked = dpStruttPart.Visibility != DockVisibility.Hidden;
-            this.ckStrutPartFind.Checked = _ctrPartsTree.IsFindPanelVisible();
+            this.ckStrutPartFind.Checked = _ctrPartsTree != null && _ctrPartsTree.IsFindPanelVisible();
             this.ckAttributi.Checked = this.dpAttrib.Visibility != DockVisibility.Hidden;
             this.ckConsole.Checked = this.dpConsole.Visibility != DockVisibility.Hidden;
             this.ckLayers.Checked = this.dpLayers.Visibility != DockVisibility.Hidden;
