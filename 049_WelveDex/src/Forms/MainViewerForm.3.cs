@@ -422,10 +422,10 @@ namespace WelveDex.Forms
         _defaultPropsOrigValues = new Dictionary<string, object>();
         foreach (System.Configuration.SettingsProperty setting in settings)
         {
-          // The converted value is computed but the cache keeps the raw DefaultValue, so later
-          // lookups compare and return the unconverted setting default.
+          // The cache keeps the converted default, so later lookups compare and return typed
+          // values.
           var defVal = GetDefaultValue(setting);
-          _defaultPropsOrigValues.Add(setting.Name, setting.DefaultValue);
+          _defaultPropsOrigValues.Add(setting.Name, defVal);
         }
       }
       foreach (var item in props)
