@@ -481,27 +481,27 @@ namespace WelveDex.Forms
 
 				// File
 				Properties.Settings.Default.RemoveHiddenGeometries = (bool)prop["RemoveHiddenGeometries"];
-				Properties.Settings.Default.TurnOffLayer = (bool)properties["TurnOffLayer"];
+				Properties.Settings.Default.TurnOffLayer = (bool)prop["TurnOffLayer"];
 
 				// Opening
-				Properties.Settings.Default.UpdateTitleblockOnOpen = (bool)properties["UpdateTitleblockOnOpen"];
-				Properties.Settings.Default.RemoveSpotlightOnOpen = (bool)properties["RemoveSpotlightOnOpen"];
-				Properties.Settings.Default.ZoomExtentsOnOpen = (bool)properties["ZoomExtentsOnOpen"];
-				Properties.Settings.Default.ZoomToZero = (bool)properties["ZoomToZero"];
-				Properties.Settings.Default.PartialLoad = (bool)properties["PartialLoad"];
+				Properties.Settings.Default.UpdateTitleblockOnOpen = (bool)prop["UpdateTitleblockOnOpen"];
+				Properties.Settings.Default.RemoveSpotlightOnOpen = (bool)prop["RemoveSpotlightOnOpen"];
+				Properties.Settings.Default.ZoomExtentsOnOpen = (bool)prop["ZoomExtentsOnOpen"];
+				Properties.Settings.Default.ZoomToZero = (bool)prop["ZoomToZero"];
+				Properties.Settings.Default.PartialLoad = (bool)prop["PartialLoad"];
 				// There may be no part manager yet, so the live session is only updated when one
 				// exists. The saved setting still takes effect later.
 				if (null != _prtman)
 					_prtman.DwgSessionPartialLoad = Properties.Settings.Default.PartialLoad;
 
 				// TOP
-				Properties.Settings.Default.TopEnvPath = (string)properties["TopEnvPath"];
-				PosAttr = (string)properties["PosAttr"];
+				Properties.Settings.Default.TopEnvPath = (string)prop["TopEnvPath"];
+				PosAttr = (string)prop["PosAttr"];
 				Properties.Settings.Default.PosAttr = PosAttr;
 
 				// Cad Config
-				int idx = lvCadConfig.IndexOf((string)properties["CadConfigTarget"]);
-				string cadConfigPath = (string)properties["CadConfigPath"];
+				int idx = lvCadConfig.IndexOf((string)prop["CadConfigTarget"]);
+				string cadConfigPath = (string)prop["CadConfigPath"];
 				if(idx != -1)
 				{
 					// se la directory è cambiata o il percorso visualizzato non corrisponde al settato, aggiorna gli stili di stampa
@@ -524,19 +524,19 @@ namespace WelveDex.Forms
 				}
 				// Stores the target by casting the list position to the enum.
 				Properties.Settings.Default.CadConfigTarget = (Constants.CadConfigTarget)idx;
-				Properties.Settings.Default.CadConfigPath = (string)properties["CadConfigPath"];
+				Properties.Settings.Default.CadConfigPath = (string)prop["CadConfigPath"];
 
 				// File part
-				Properties.Settings.Default.ReadPartPrt = (bool)properties["ReadPartPrt"];
-				Properties.Settings.Default.SavePartPrt = (bool)properties["SavePartPrt"];
-				Properties.Settings.Default.SavePartDwg = (bool)properties["SavePartDwg"];
+				Properties.Settings.Default.ReadPartPrt = (bool)prop["ReadPartPrt"];
+				Properties.Settings.Default.SavePartPrt = (bool)prop["SavePartPrt"];
+				Properties.Settings.Default.SavePartDwg = (bool)prop["SavePartDwg"];
 				// The toolbar toggle buttons are kept in step with the saved part-file flags.
 				btReadPartPRT.Down = Properties.Settings.Default.ReadPartPrt;
 				btSavePartPRT.Down = Properties.Settings.Default.SavePartPrt;
 				btSavePartDWG.Down = Properties.Settings.Default.SavePartDwg;
 
 				// UI
-				int ucsIcon = Convert.ToInt32(properties["UcsIcon"]);
+				int ucsIcon = Convert.ToInt32(prop["UcsIcon"]);
 				// Clamped to 0..2, so 5 becomes 2 and -1 becomes 0, before the value is saved and
 				// sent to the view.
 				ucsIcon = ucsIcon < 0 ? 0 : ucsIcon > 2 ? 2 : ucsIcon;
@@ -544,13 +544,13 @@ namespace WelveDex.Forms
 				// Applied to the active drawing immediately after saving, using the clamped value.
 				ActiveDwgForm.SetUcsIcon(Properties.Settings.Default.UcsIcon);
 
-				Properties.Settings.Default.ViewWidget = (bool)properties["ViewWidget"];
+				Properties.Settings.Default.ViewWidget = (bool)prop["ViewWidget"];
 				ActiveDwgForm.SetViewWidget(Properties.Settings.Default.ViewWidget);
 
-				Properties.Settings.Default.UnderMouseCheck = (bool)properties["UnderMouseCheck"];
+				Properties.Settings.Default.UnderMouseCheck = (bool)prop["UnderMouseCheck"];
 				ActiveDwgForm.UpdateUnderMouseCheck();
 
-				double mwsf = Convert.ToDouble(properties["MouseWheelScaleFactor"]);
+				double mwsf = Convert.ToDouble(prop["MouseWheelScaleFactor"]);
 				// Clamped to the 0..1 range stated in the description, so 1.5 becomes 1 and -0.2
 				// becomes 0.
 				if (mwsf > 1) mwsf = 1;
@@ -560,46 +560,46 @@ namespace WelveDex.Forms
 				// drawing.
 				ActiveDwgForm.MouseWheelScaleFactor = mwsf; // Aggiorna direttamente
 
-				int mDecimal = Convert.ToInt32(properties["MeasureDecimal"]);
+				int mDecimal = Convert.ToInt32(prop["MeasureDecimal"]);
 				// Only negatives are corrected, to 0. There is no upper bound here.
 				if (mDecimal < 0) mDecimal = 0;
 				Properties.Settings.Default.MeasureDecimal = mDecimal;
 
 				// Spotlight
 				Constants.OverrulesModes oldOverrules = Properties.Settings.Default.OverrulesMode;
-				int idx3 = lv.IndexOf((string)properties["OverrulesMode"]);
+				int idx3 = lv.IndexOf((string)prop["OverrulesMode"]);
 				Constants.OverrulesModes newOverrules = (Constants.OverrulesModes)idx3;
 				Properties.Settings.Default.OverrulesMode = newOverrules;
-				Properties.Settings.Default.TurnOffSpotlightOnPrint = (bool)properties["TurnOffSpotlightOnPrint"];
+				Properties.Settings.Default.TurnOffSpotlightOnPrint = (bool)prop["TurnOffSpotlightOnPrint"];
 
 				// Set when the fading level or the colour mode changed. It is only passed on when
 				// the overrules mode itself also changed.
 				bool updateFadingColor = false;
-				idx3 = lvFading.IndexOf((string)properties["OverrulesFadingLevel"]);
+				idx3 = lvFading.IndexOf((string)prop["OverrulesFadingLevel"]);
 				Constants.OverrulesFadingLevel OFL = (Constants.OverrulesFadingLevel)idx3;
 				if (Properties.Settings.Default.OverrulesFadingLevel != OFL)
 					updateFadingColor = true;
 				Properties.Settings.Default.OverrulesFadingLevel = OFL;
-				Properties.Settings.Default.OverrulesOnAnnotation = (bool)properties["OverrulesOnAnnotation"];
+				Properties.Settings.Default.OverrulesOnAnnotation = (bool)prop["OverrulesOnAnnotation"];
 
 				// This reverse lookup is valid only while lvColorMode follows the
 				// SpotlightColorMode enum order.
-				idx3 = lvColorMode.IndexOf((string)properties["SpotlightColorMode"]);
+				idx3 = lvColorMode.IndexOf((string)prop["SpotlightColorMode"]);
 				Constants.SpotlightColorMode SCM = (Constants.SpotlightColorMode)idx3;
 				if (Properties.Settings.Default.SpotlightColorMode != SCM)
 					updateFadingColor = true;
 				Properties.Settings.Default.SpotlightColorMode = SCM;
 
-				Properties.Settings.Default.SpotlightColorChildren = (Color)properties["SpotlightColorChildren"];
-				Properties.Settings.Default.SpotlightColorParent = (Color)properties["SpotlightColorParent"];
+				Properties.Settings.Default.SpotlightColorChildren = (Color)prop["SpotlightColorChildren"];
+				Properties.Settings.Default.SpotlightColorParent = (Color)prop["SpotlightColorParent"];
 
-				Properties.Settings.Default.OverrulesTransparencyLevel = Convert.ToInt32(properties["OverrulesTransparencyLevel"]);
+				Properties.Settings.Default.OverrulesTransparencyLevel = Convert.ToInt32(prop["OverrulesTransparencyLevel"]);
 
 				// Snap
-				Properties.Settings.Default.Osmode = Convert.ToInt32(properties["Osmode"]);
-				Properties.Settings.Default.Aperture = Convert.ToInt32(properties["Aperture"]);
-				Properties.Settings.Default.AutoSnapSize = Convert.ToInt32(properties["AutoSnapSize"]);
-				Properties.Settings.Default.AutoSnapColor = (Color)properties["AutoSnapColor"];
+				Properties.Settings.Default.Osmode = Convert.ToInt32(prop["Osmode"]);
+				Properties.Settings.Default.Aperture = Convert.ToInt32(prop["Aperture"]);
+				Properties.Settings.Default.AutoSnapSize = Convert.ToInt32(prop["AutoSnapSize"]);
+				Properties.Settings.Default.AutoSnapColor = (Color)prop["AutoSnapColor"];
 
                 // plugin di pubblicazione
                 Properties.Settings.Default.PubDxfVersion = (string)prop["PubDxfVersion"];
@@ -620,10 +620,10 @@ namespace WelveDex.Forms
 					CadService.SpotLightUpdate(null, null, false);
 
 				// TooltipValue
-				int idx1 = lvTooltip.IndexOf((string)properties["TooltipValue"]);
+				int idx1 = lvTooltip.IndexOf((string)prop["TooltipValue"]);
 				Constants.TooltipValue TV = (Constants.TooltipValue)idx1;
 				Properties.Settings.Default.TooltipValue = TV;
-				Properties.Settings.Default.TooltipMask = (string)properties["TooltipMask"];
+				Properties.Settings.Default.TooltipMask = (string)prop["TooltipMask"];
 			}
 		}
     }
