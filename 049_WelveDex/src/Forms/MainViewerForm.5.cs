@@ -111,15 +111,18 @@ namespace WelveDex.Forms
 
                 _spotlightService.Terminate();
                 _spotlightService.Dispose();
+                _spotlightService = null;
             }
 
             // Views are deleted before the part manager and database are disposed, because the
             // views draw from that database.
             ActiveDwgForm?.DeleteViews();
             _prtman?.Dispose();
+            _prtman = null;
 
             if (_tdDatabase != null)
                 _tdDatabase.Dispose();
+            _tdDatabase = null;
 
             _dwgFileName = string.Empty;
         }
