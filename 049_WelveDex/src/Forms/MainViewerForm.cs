@@ -456,9 +456,9 @@ namespace WelveDex.Forms
                             // a message without a '|' throws inside this handler.
                             var newFile = commands[1];
                             // The comparison ignores case, so the same path with different casing
-                            // does not reload; _dwgFileName and ActiveDwgForm must already be set,
-                            // so a drawing has to be open before this command arrives.
-                            if (!_dwgFileName.ToLower().Equals(newFile.ToLower()))
+                            // does not reload; when no drawing is open yet, the file is opened
+                            // directly.
+                            if (_dwgFileName == null || !_dwgFileName.ToLower().Equals(newFile.ToLower()))
                             {
                                 // A request that arrives while interaction is disabled, for
                                 // example during another load, is dropped rather than queued.
