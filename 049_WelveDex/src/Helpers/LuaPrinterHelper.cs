@@ -48,7 +48,7 @@ namespace WelveDex.Helpers
 		private static void PrintMulti(int ipBegin, int ipEnd)
 		{
 			// Lua arguments are 1-based. A space goes before every value but the first, so
-			// print(1, "a") writes "1 a". Only userdata and unknown types end the line.
+			// print(1, "a") writes "1 a". Of the values, only userdata and unknown types end the line.
 			for (int ip = ipBegin; ip <= ipEnd; ++ip)
 			{
 				if (ip > 1)
@@ -62,6 +62,7 @@ namespace WelveDex.Helpers
 			// Top index equals the number of arguments passed to print.
 			int ntop = ApiLua.lua_gettop();
 			PrintMulti(1, ntop);
+			Console.WriteLine();
 			// Zero means print returns no values to Lua.
 			return 0;
 		}
