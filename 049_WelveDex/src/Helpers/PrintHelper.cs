@@ -292,9 +292,9 @@ namespace WelveDex.Helpers
                 // changes, and the unchanged chain is still written back.
                 if (pRb != null)
                     pRb = pRb.next();
-                // The scan runs to the end of the chain, so every later record with the same code
-                // is set, including records in subclasses that follow, such as AcDbLayout.
-                for (; pRb != null; pRb = pRb.next())
+                // The scan stops at the next subclass marker, so records in subclasses that
+                // follow, such as AcDbLayout, are left alone.
+                for (; pRb != null && pRb.restype() != 100; pRb = pRb.next())
                 {
                     var draggingType = pRb.restype();
                     if ((int)dxfcode != draggingType)
@@ -414,7 +414,7 @@ namespace WelveDex.Helpers
         /// <summary>
         /// This resets every plot-setting field after the AcDbPlotSettings marker to fixed values.
         /// It uses the same chain walk and write-back as SetPrintParameter, but without filtering
-        /// by code, so fields with these codes in later subclasses are reset as well.
+        /// by code, and it also stops at the next subclass marker.
         /// </summary>
         internal static OdResult SetPrintDefault(OdDbDatabase pDb)
         {
@@ -437,7 +437,7 @@ namespace WelveDex.Helpers
                 }
                 if (pRb != null)
                     pRb = pRb.next();
-                for (; pRb != null; pRb = pRb.next())
+                for (; pRb != null && pRb.restype() != 100; pRb = pRb.next())
                 {
                     var draggingType = pRb.restype();
                     switch (draggingType)
@@ -573,7 +573,7 @@ namespace WelveDex.Helpers
             {
                 var res = psv.plotStyleSheetList(pPlotStyleSheetNames);
                 if (res == OdResult.eOk)
-                    result["_PlotStyleSheetList"] = pPlotStyleSheetNames.Aggregate((current, next) => current + ", " + next);
+                    result["_PlotStyleSheetList"] = string.Join(", ", pPlotStyleSheetNames);
                 else
                     result["_PlotStyleSheetList"] = string.Format("Error: {0}", res);
             }
