@@ -34,6 +34,7 @@ namespace WelveDex.Overlays
         {
             _pCache = null;
             _modelToEye = OdGeMatrix3d.kIdentity;
+            _viewWidgetCenter = new OdGePoint3d();
         }
 
         public event EventHandler<MouseWidgetEventArgs> MouseEnterEvent;
