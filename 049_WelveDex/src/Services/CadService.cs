@@ -107,7 +107,7 @@ namespace WelveDex.Services
                         pRecord.Dispose();
                         if (recName.ToLowerInvariant() == refName)
                         {
-                            ret = pBlk;
+                            ret = (OdDbBlockReference)pBlk.objectId().safeOpenObject();
                             break;
                         }
                     }
@@ -323,7 +323,7 @@ namespace WelveDex.Services
                         // Layer names are compared in lower case, so a frame layer matches its
                         // entity's layer regardless of case.
                         if (refLayer.Contains(pEnt.layer().ToLowerInvariant()))
-                            lst.Add((OdDbBlockReference) pEnt);
+                            lst.Add((OdDbBlockReference) pEnt.objectId().safeOpenObject());
                     }
                 }
 
@@ -377,7 +377,7 @@ namespace WelveDex.Services
                     {
                         if (!pEnt.isKindOf(BlockReferenceDesc))
                             continue;
-                        lst.Add((OdDbBlockReference) pEnt);
+                        lst.Add((OdDbBlockReference) ei.safeOpenObject());
                     }
                 }
             }
