@@ -211,6 +211,7 @@ namespace WelveDex.Services {
                 paramStruct.setVersion(selectedFormat.Version);
                 pageData.sLayout = "model";
                 pageDataArray.Add(pageData);
+                paramStruct.setPageData(pageDataArray);
 
                 // 0.5 halves every exported lineweight relative to the exporter's unscaled output.
                 paramStruct.setLineweightScale(0.5);
@@ -372,6 +373,7 @@ namespace WelveDex.Services {
         /// </summary>
         public void ExportDwfLuaDed(string filePath, LuaTable printInfo, CadPoint pWinMin, CadPoint pWinMax) {
             _cadService.Database.startTransaction();
+            try {
 
             OdDbObjectId idLayout = _cadService.Database.currentLayoutId();
             OdDbLayout pLayout = (OdDbLayout)idLayout.safeOpenObject(OpenMode.kForWrite);
@@ -582,6 +584,7 @@ namespace WelveDex.Services {
                             }
                         }
 
+                        _activeLayout = pLayout;
                         PrintService.UpdatePrintDocumentFromLayout(pNewSettings, pd, false);
 
                         // Print runs only when the resolved printer name is valid. Otherwise the
@@ -591,7 +594,9 @@ namespace WelveDex.Services {
                     }
                 }
             }
-            _cadService.Database.endTransaction();
+            } finally {
+                _cadService.Database.endTransaction();
+            }
         }
 
         /// <summary>
@@ -687,9 +692,9 @@ namespace WelveDex.Services {
             // MarginBounds is in hundredths of an inch, and 0.254 converts it to millimetres. For
             // example, 100 becomes 25.4 mm. The paper margins are in millimetres as well.
             double vpLeft = ev.MarginBounds.Left * 0.254 + leftMargin;
-            double vpRight = ev.MarginBounds.Width * 0.254 - leftMargin - rightMargin;
+            double vpRight = ev.MarginBounds.Right * 0.254 - rightMargin;
             double vpTop = ev.MarginBounds.Top * 0.254 + topMargin;
-            double vpHeight = ev.MarginBounds.Height * 0.254 - topMargin - bottomMargin;
+            double vpHeight = ev.MarginBounds.Bottom * 0.254 - bottomMargin;
 
             bool vpIsMaximazed = (_plotType == OdDbPlotSettings.PlotType.kDisplay ||
                                   _plotType == OdDbPlotSettings.PlotType.kLayout);

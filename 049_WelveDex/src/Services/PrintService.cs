@@ -592,13 +592,12 @@ namespace WelveDex.Services
             }
 
             // MarginBounds is in hundredths of an inch and 0.254 turns it into millimetres, so 100
-            // becomes 25.4 mm. left and top are offsets with the layout margins added. right and
-            // bottom hold the printable width and height with both margins taken off, and only the
-            // spans right - left and bottom - top are used as the printable size.
+            // becomes 25.4 mm. left, right, top and bottom are the edges of the printable area
+            // with the layout margins taken off, so right - left and bottom - top are its size.
             double left = ev.MarginBounds.Left * 0.254 + dMarginLeft;
-            double right = ev.MarginBounds.Width * 0.254 - dMarginLeft - dMarginRight;
+            double right = ev.MarginBounds.Right * 0.254 - dMarginRight;
             double top = ev.MarginBounds.Top * 0.254 + dMarginTop;
-            double bottom = ev.MarginBounds.Height * 0.254 - dMarginTop - dMarginBottom;
+            double bottom = ev.MarginBounds.Bottom * 0.254 - dMarginBottom;
 
             bool useScaleToFit = plotType == OdDbPlotSettings.PlotType.kDisplay ||
                                  plotType == OdDbPlotSettings.PlotType.kLayout;
