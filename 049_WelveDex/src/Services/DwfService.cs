@@ -668,7 +668,7 @@ namespace WelveDex.Services {
                     Swap(ref topMargin, ref rightMargin);
                     Swap(ref bottomMargin, ref leftMargin);
                     Swap(ref bottomMargin, ref topMargin);
-                    vportDisplayOrigin = new OdGePoint2d(vportDisplayOrigin.y, vportDisplayOrigin.y);
+                    vportDisplayOrigin = new OdGePoint2d(vportDisplayOrigin.y, vportDisplayOrigin.x);
                     break;
                 case OdDbPlotSettings.PlotRotation.kDegreesNone:
                     break;

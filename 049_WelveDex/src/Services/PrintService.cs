@@ -571,7 +571,7 @@ namespace WelveDex.Services
                     Swap(ref dMarginTop, ref dMarginRight);
                     Swap(ref dMarginLeft, ref dMarginBottom);
                     Swap(ref dMarginBottom, ref dMarginTop);
-                    plotOrigin = new OdGePoint2d(plotOrigin.y, plotOrigin.y);
+                    plotOrigin = new OdGePoint2d(plotOrigin.y, plotOrigin.x);
                     break;
                 case OdDbPlotSettings.PlotRotation.k0degrees:
                     break;
