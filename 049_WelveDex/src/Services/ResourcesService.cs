@@ -137,7 +137,9 @@ namespace WelveDex.Services
                     {
                         // The stream is copied into memory before decoding so the image does not
                         // depend on the zip entry stream.
-                        using (MemoryStream mem = new MemoryStream())
+                        // GDI+ reads from this stream for as long as the image is in use, so it
+                        // stays open.
+                        MemoryStream mem = new MemoryStream();
                         {
                             var buffer = new byte[4096]; // 4K is optimum
                             Stream zipStream = zf.GetInputStream(zipEntry);
