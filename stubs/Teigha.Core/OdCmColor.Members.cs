@@ -11,5 +11,6 @@ namespace Teigha.Core {
     public bool isByLayer() { return default; }
     public bool isByBlock() { return default; }
     public void setColorIndex(int a0) { }
+    public Teigha.Core.OdCmEntityColor entityColor() { return default; }
   }
 }

@@ -9,6 +9,7 @@ namespace Teigha.TD {
   partial class OdDbObject {
     public void erase() { erase(true); }
     public Teigha.TD.OdResBuf xData(string a0) { return default; }
+    public virtual void copyFrom(Teigha.Core.OdRxObject a0) { }
     public Teigha.TD.OdDbObjectId objectId() { return new OdDbObjectId(swigCPtr.Handle, false); }
   }
 }

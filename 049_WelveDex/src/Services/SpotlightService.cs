@@ -424,9 +424,9 @@ namespace WelveDex.Services
             else if (curcol.isByBlock())
             {
                 var idOwn = asEnt.ownerId();
-                // An entity owned directly by the model-space layout has no block to inherit
+                // An entity owned directly by the model-space block has no block to inherit
                 // ByBlock colour from, so it is drawn with index 7.
-                var idLay = _modelSpace.getLayoutId();
+                var idLay = _modelSpace.objectId();
                 if (idLay.IsEqual(idOwn))
                 {
                     curcol.setColorIndex(7); //Black white
@@ -442,9 +442,9 @@ namespace WelveDex.Services
                 }
             }
 
-            // col and curcol are the same object, so the faded RGB overwrites curcol itself. The
-            // cache key is that same instance, which now holds the faded value.
-            var col = curcol;
+            // col is a separate instance that receives the faded RGB, so curcol keeps the
+            // original value and serves as the cache key.
+            var col = new OdCmColor();
             OdCmColor newcol;
             var found = _colorsMapDictionary.TryGetValue(curcol, out newcol);
 
@@ -707,7 +707,10 @@ namespace WelveDex.Services
 
 
             if (clonedEnt != null)
+            {
+                clonedEnt.copyFrom(pEnt);
                 return clonedEnt;
+            }
 
             // These entity types can't be recoloured through draw traits alone, so a private clone
             // is recoloured and drawn in place of the original.
@@ -842,7 +845,7 @@ namespace WelveDex.Services
                             QsSetColorIndex(cloned, typeClonedEnt, _paintColor);
                     }
                     else if (IsEntityToColorOrColorAnnotations(pEnt))
-                        wd.subEntityTraits().setColor(_paintColor.colorIndex());
+                        wd.subEntityTraits().setTrueColor(_paintColor.entityColor());
 
                     // Entities drawn after this one that are not top level are nested inside it,
                     // for example block contents. They reuse _paintColor while _keepColor stays
@@ -857,7 +860,7 @@ namespace WelveDex.Services
                 if (cloned == null)
                 {
                     if (IsEntityToColorOrColorAnnotations(pEnt))
-                        wd.subEntityTraits().setColor(_paintColor.colorIndex());
+                        wd.subEntityTraits().setTrueColor(_paintColor.entityColor());
                 }
                 else
                 {
