@@ -245,7 +245,7 @@ namespace WelveDex.Services
                     }
 
                     // A font name without a known extension gets ".shx". For textures, only the
-                    // directory part is kept, and a bare name becomes empty.
+                    // file name part is kept, and a bare name stays as it is.
                     if (hint != FindFileHint.kTextureMapFile && ext != ".SHX" && ext != ".PAT" && ext != ".TTF" &&
                         ext != ".TTC")
                         name += ".shx";
@@ -253,7 +253,7 @@ namespace WelveDex.Services
                     {
                         name = name.Replace("/", "\\");
                         var find = name.LastIndexOf("\\", StringComparison.Ordinal);
-                        name = find == -1 ? string.Empty : name.Substring(0, find);
+                        name = find == -1 ? name : name.Substring(find + 1);
                     }
 
                     // The value 0 is tested directly, not Custom; only kFontFile under that value
@@ -304,14 +304,14 @@ namespace WelveDex.Services
                             ? GetRegAcadFromProfile()
                             : GetRegAvemapsTexture();
                         // Walks a semicolon-separated search path. A segment after the last
-                        // semicolon is never tried, so "C:\a;C:\b" checks only C:\a.
+                        // semicolon is tried too, so "C:\a;C:\b" checks C:\a and C:\b.
                         while (found.Length > 0)
                         {
                             var find2 = found.IndexOf(";", StringComparison.Ordinal);
                             if (-1 == find2)
                             {
-                                found = string.Empty;
-                                break;
+                                find2 = found.Length;
+                                found += ";";
                             }
 
                             var test = string.Format("{0}\\{1}",
