@@ -149,6 +149,8 @@ namespace WelveDex.Snap
                     // zero, so nothing is snapped.
                     if (GetTangentPointsAtCircle(circle.center(), circle.radius(), transformedStartPoint2, out tan1, out tan2) == 0)
                         break;
+                    tan1.z = center.z;
+                    tan2.z = center.z;
                     res = new OdGePoint3d[] { tan1, tan2 };
 
                     break;
