@@ -12,7 +12,7 @@ namespace WelveDex.Snap
 {
     /// <summary>
     /// Snap points for OdDbEllipse entities; math runs in a local frame where the centre is the
-    /// origin and the start point lies on the +X axis.
+    /// origin and the major axis lies on the +X axis.
     /// </summary>
     class EllipseGripPoints : GripPoints
     {
@@ -295,15 +295,15 @@ namespace WelveDex.Snap
             if (ent == null)
                 return (OdResult)ErrorStatus.eNotApplicable;
 
-            // v moves the centre to the origin, and angle is the direction of the start point,
+            // v moves the centre to the origin, and angle is the direction of the major axis,
             // used to rotate the ellipse onto the X axis.
             List<OdGePoint3d> ellipsePoints = new List<OdGePoint3d>() { ent.center() };
             OdGePoint3d entCenter = ent.center().Clone();
             OdGeVector3d v = new OdGePoint3d(0, 0, 0) - entCenter;
             OdGePoint3d testPt = new OdGePoint3d(0, 0, 0);
             ent.getStartPoint(testPt);
-            double x = testPt.x - entCenter.x;
-            double y = testPt.y - entCenter.y;
+            double x = ent.majorAxis().x;
+            double y = ent.majorAxis().y;
             double angle = Math.Atan2(y, x);
             OdResult result = (OdResult)ErrorStatus.eOk;
 
