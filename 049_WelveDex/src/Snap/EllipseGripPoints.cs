@@ -124,9 +124,10 @@ namespace WelveDex.Snap
 
 
         /// <summary>
-        /// Walks a distance parameter in steps of 0.1 until the point (a*x1/(dist+a),
-        /// b*y1/(dist+b)) crosses the ellipse, from the side opposite the input point; resX and
-        /// resY stay 0 if no crossing occurs in the loop.
+        /// Walks a distance parameter in steps of 0.1, scaled by e0 when that exceeds one, until the
+        /// point (a*x1/(dist+a), b*y1/(dist+b)) crosses the ellipse, from the side opposite the
+        /// input point, then halves between the last two steps; resX and resY stay 0 if no
+        /// crossing occurs in the loop.
         /// </summary>
         private void MinMaxDistancePointEllipse(double e0, double e1, double x1, double y1, bool isMax, out double resX, out double resY)
         {
@@ -144,7 +145,7 @@ namespace WelveDex.Snap
 
             OdGePoint3d centrPoint = new OdGePoint3d(0, 0, 0);
             OdGePoint3d pickPoint = new OdGePoint3d(x1, y1, 0);
-            double step = isMax ? -0.1 : 0.1;
+            double step = (isMax ? -0.1 : 0.1) * Math.Max(1.0, e0);
 
             double dist = Math.Abs(centrPoint.distanceTo(pickPoint));
             dist += isMax ? e0 - step : -(e0 + step);
@@ -157,7 +158,8 @@ namespace WelveDex.Snap
             }
             
 
-            for (int i = 0; i < 1000000; i++)
+            int i;
+            for (i = 0; i < 1000000; i++)
             {
                 double xp = a * x1 / (dist + a);
                 double yp = b * y1 / (dist + b);
@@ -186,6 +188,27 @@ namespace WelveDex.Snap
                 }
                 
                 dist += step;
+            }
+
+            if (i > 0 && i < 1000000)
+            {
+                double lower = dist - step;
+                for (int k = 0; k < 100; k++)
+                {
+                    double mid = (lower + dist) / 2;
+                    if (mid == lower || mid == dist) break;
+                    double xp = a * x1 / (mid + a);
+                    double yp = b * y1 / (mid + b);
+                    double q1q = xp * xp / a + yp * yp / b - 1;
+                    if (res < 0 ? q1q >= 0 : q1q <= 0)
+                    {
+                        dist = mid;
+                        resX = xp;
+                        resY = yp;
+                    }
+                    else
+                        lower = mid;
+                }
             }
         }
 

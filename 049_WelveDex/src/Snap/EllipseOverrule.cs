@@ -14,7 +14,7 @@ namespace WelveDex.Snap
 
     /// <summary>
     /// Snap points for ellipses and elliptical arcs, worked in a frame centred on the ellipse and
-    /// rotated so its start direction lies along X.
+    /// rotated so its major axis lies along X.
     /// </summary>
     public class EllipseOverrule : Overrule
     {
@@ -137,7 +137,8 @@ namespace WelveDex.Snap
         }
 
         /// <summary>
-        /// Marches a parameter in steps of 0.1 until the projected point crosses the ellipse,
+        /// Marches a parameter in steps of 0.1, scaled by the larger semi-axis when that exceeds one,
+        /// until the projected point crosses the ellipse, then halves between the last two steps,
         /// giving a far or near foot point. Up to a million iterations are allowed, and resX/resY
         /// stay zero if there is no crossing.
         /// </summary>
@@ -155,7 +156,7 @@ namespace WelveDex.Snap
             
             OdGePoint3d center1 = new OdGePoint3d(0,0,0);
             OdGePoint3d point1 = new OdGePoint3d(x1, y1, 0);
-            double step1 = (isMax ? -0.1 : +0.1);
+            double step1 = (isMax ? -0.1 : +0.1) * Math.Max(1.0, e0);
             double length1 = Math.Abs(center1.distanceTo(point1));
             length1 += (isMax ? e0 - step1 : -(e0 + step1));
 
@@ -163,7 +164,8 @@ namespace WelveDex.Snap
                 length1 = -length1;
             }
 
-            for (int i = 0; i < 1000000; i++) 
+            int i;
+            for (i = 0; i < 1000000; i++) 
             {
                 double gX = e0s*x1/(length1 + e0s);
                 double gY = e1s*y1/(length1 + e1s);
@@ -187,6 +189,29 @@ namespace WelveDex.Snap
                 }
 
                 length1 += step1;
+            }
+
+            // The scaled step is coarse, so the crossing found is narrowed by halving between the
+            // last two parameters.
+            if (i > 0 && i < 1000000)
+            {
+                double lower1 = length1 - step1;
+                for (int k = 0; k < 100; k++)
+                {
+                    double mid1 = (lower1 + length1) / 2;
+                    if (mid1 == lower1 || mid1 == length1) break;
+                    double gX = e0s*x1/(mid1 + e0s);
+                    double gY = e1s*y1/(mid1 + e1s);
+                    double value = gX*gX/e0s + gY*gY/e1s - 1;
+                    if (energy < 0 ? value >= 0 : value <= 0)
+                    {
+                        length1 = mid1;
+                        resX = gX;
+                        resY = gY;
+                    }
+                    else
+                        lower1 = mid1;
+                }
             }
         }
 
@@ -299,9 +324,9 @@ namespace WelveDex.Snap
             OdGePoint3d pointStart = new OdGePoint3d(0, 0, 0);
             ellipse.getStartPoint(pointStart);
 
-            var dX = pointStart.x - center.x;
-            var dY = pointStart.y - center.y;
-            // The frame is rotated by the angle of the start point. The perpendicular and tangent
+            var dX = ellipse.majorAxis().x;
+            var dY = ellipse.majorAxis().y;
+            // The frame is rotated by the angle of the major axis. The perpendicular and tangent
             // math assumes this lines the axes up with X and Y.
             var angle = Math.Atan2(dY, dX);
             
