@@ -134,14 +134,14 @@ namespace WelveDex.Snap
         }
 
         /// <summary>
-        /// Takes the id of a block table record and checks whether the record's owner is the model
-        /// space.
+        /// Takes the id of a block table record or of an entity and checks whether the record
+        /// itself, or the entity's owner, is the model space.
         /// </summary>
         protected bool IsInModelSpace(OdDbObjectId pSubjectId)
         {
-            using (var blckTblRecord = (OdDbBlockTableRecord)pSubjectId.safeOpenObject(OpenMode.kForRead))
+            using (var subject = pSubjectId.safeOpenObject(OpenMode.kForRead))
             {
-                OdDbObjectId blockId = blckTblRecord.ownerId();
+                OdDbObjectId blockId = subject.isKindOf(OdDbBlockTableRecord.desc()) ? pSubjectId : OdDbEntity.cast(subject).ownerId();
                 bool isInModelSpace = false;
                 if (blockId.isValid())
                 {
