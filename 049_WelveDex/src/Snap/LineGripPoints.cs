@@ -61,9 +61,12 @@ namespace WelveDex.Snap
                     break;
                 case OsnapMode.kOsModeNear:
                     OdGeLineSeg3d pl = new OdGeLineSeg3d(tempPoints.First(), tempPoints.Last());
+                    OdGePoint3d nearPick = pickPoint.Clone();
+                    if (SystemHelper.BlkInsertionMatrix != null)
+                        nearPick = nearPick.transformBy(SystemHelper.BlkInsertionMatrix.inverse());
                     // Nearest point is the projection of the pick point onto the line, in the
                     // line's own coordinates.
-                    OdGePoint3d pt = PerpLinePoint(pl, pickPoint);
+                    OdGePoint3d pt = PerpLinePoint(pl, nearPick);
                     snapPoints.Add(pt);
                     break;
             }
