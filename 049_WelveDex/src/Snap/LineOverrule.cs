@@ -73,7 +73,9 @@ namespace WelveDex.Snap
                 case OsnapMode.kOsModeNear:
                     OdGeLineSeg3d lSeg = new OdGeLineSeg3d(endPoints.First(), endPoints.Last());
                     // Nearest uses the foot of the pick point, which can fall outside the segment.
-                    OdGePoint3d lPoint = PerpLinePoint(lSeg, pickPoint);
+                    OdGePoint3d nearPick = pickPoint;
+                    if (SystemHelper.BlkInsertionMatrix != null) nearPick = pickPoint.Clone().transformBy(SystemHelper.BlkInsertionMatrix.inverse());
+                    OdGePoint3d lPoint = PerpLinePoint(lSeg, nearPick);
                     result = new OdGePoint3d[] { lPoint };
 
                     break;
