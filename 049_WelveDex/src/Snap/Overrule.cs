@@ -18,15 +18,24 @@ namespace WelveDex.Snap
         public override OdResult getOsnapPoints(OdDbEntity pSubject, OsnapMode osnapMode, IntPtr gsSelectionMark, OdGePoint3d pickPoint, OdGePoint3d lastPoint, OdGeMatrix3d xWorldToEye, OdGePoint3dArray snapPoints)
         {
             var pts = GetSnapPoints(pSubject, osnapMode, gsSelectionMark, pickPoint, lastPoint, xWorldToEye, snapPoints);
-            foreach(OdGePoint3d item in pts)
-                snapPoints.Add(item);
+            if (!ReferenceEquals(pts, snapPoints))
+                foreach(OdGePoint3d item in pts.ToList())
+                    snapPoints.Add(item);
 
             return OdResult.eOk;
         }
 
         public override OdResult getOsnapPoints(OdDbEntity pSubject, OsnapMode osnapMode, IntPtr gsSelectionMark, OdGePoint3d pickPoint, OdGePoint3d lastPoint, OdGeMatrix3d xWorldToEye, OdGePoint3dArray snapPoints, OdGeMatrix3d insertionMat)
         {
+            int first = snapPoints.Count;
             var pts = GetSnapPoints(pSubject, osnapMode, gsSelectionMark, pickPoint, lastPoint, xWorldToEye, snapPoints);
+            // Points the base call put into snapPoints itself are mapped in place.
+            if (ReferenceEquals(pts, snapPoints))
+            {
+                for (int i = first; i < snapPoints.Count; i++)
+                    snapPoints[i] = snapPoints[i].transformBy(insertionMat);
+                return OdResult.eOk;
+            }
             foreach (OdGePoint3d point in pts)
             {
                 // In the block-insertion overload, points are computed in block space and mapped
@@ -40,8 +49,8 @@ namespace WelveDex.Snap
 
         protected virtual IEnumerable<OdGePoint3d> GetSnapPoints(OdDbEntity pSubject, OsnapMode osnapMode, IntPtr gsSelectionMark, OdGePoint3d pickPoint, OdGePoint3d lastPoint, OdGeMatrix3d xWorldToEye, OdGePoint3dArray snapPoints)
         {
-            // The base call fills snapPoints itself, so the same array is returned; the overriding
-            // callers then add those points to it again.
+            // The base call fills snapPoints itself, so the same array is returned; the callers
+            // do not add those points to it again.
             var res = base.getOsnapPoints(pSubject, osnapMode, gsSelectionMark, pickPoint, lastPoint, xWorldToEye, snapPoints);
 
             if (res == OdResult.eInvalidInput)
@@ -236,9 +245,9 @@ namespace WelveDex.Snap
             if (IsOnLine(startPoint, endPoint, pt))
             {
                 bool bX;
-                // The bounds are ordered by absolute value, not by signed value. With start.x = -5
+                // The bounds are ordered by signed value. With start.x = -5
                 // and end.x = 2, the range checked is -5.1..2.1.
-                if (Math.Abs(startPoint.x) <= Math.Abs(endPoint.x))
+                if (startPoint.x <= endPoint.x)
                     bX = (startPoint.x - SelectionTolerance) <= pt.x && pt.x <= (endPoint.x + SelectionTolerance);
                 else
                     bX = (endPoint.x - SelectionTolerance) <= pt.x && pt.x <= (startPoint.x + SelectionTolerance);
@@ -247,7 +256,7 @@ namespace WelveDex.Snap
                     return false;
 
                 bool bY;
-                if (Math.Abs(startPoint.y) <= Math.Abs(endPoint.y))
+                if (startPoint.y <= endPoint.y)
                     bY = (startPoint.y - SelectionTolerance) <= pt.y && pt.y <= (endPoint.y + SelectionTolerance);
                 else
                     bY = (endPoint.y - SelectionTolerance) <= pt.y && pt.y <= (startPoint.y + SelectionTolerance);
