@@ -43,8 +43,8 @@ namespace WelveDex.Snap
             switch (osnapMode)
             {
                 // Other modes fall through with an empty result.
-                case OsnapMode.OsMode_End:
-                case OsnapMode.OsMode_Node:
+                case OsnapMode.kOsModeEnd:
+                case OsnapMode.kOsModeNode:
                     res = pointList;
                     break;
             }
