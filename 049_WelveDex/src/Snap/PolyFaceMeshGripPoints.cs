@@ -74,17 +74,19 @@ namespace WelveDex.Snap
 
                     // Face record indices are 1-based, hence the "- 1" below; index 3 reads
                     // vertexList[2].
-                    var vertexIndex1 = pFaceRecord.getVertexAt(0);
+                    var vertexIndex1 = Math.Abs(pFaceRecord.getVertexAt(0));
 
-                    var vertexIndex2 = pFaceRecord.getVertexAt(1);
+                    var vertexIndex2 = Math.Abs(pFaceRecord.getVertexAt(1));
 
-                    var vertexIndex3 = pFaceRecord.getVertexAt(2);
+                    var vertexIndex3 = Math.Abs(pFaceRecord.getVertexAt(2));
 
-                    var vertexIndex4 = pFaceRecord.getVertexAt(3);
+                    var vertexIndex4 = pFaceRecord.getVertexAt(3) == 0 ? vertexIndex1 : Math.Abs(pFaceRecord.getVertexAt(3));
 
-                    // Each face gives four edges in a fixed order: 1-2, 2-3, 3-4, 4-1. A face
-                    // whose indices reach past the vertices seen so far adds nothing.
-                    if (vertexList.Count() > vertexIndex1 && vertexList.Count() >= vertexIndex2 &&
+                    // Each face gives four edges in a fixed order: 1-2, 2-3, 3-4, 4-1; a triangle
+                    // gives 1-2, 2-3, 3-1. A face whose indices reach past the vertices seen so
+                    // far adds nothing.
+                    if (vertexIndex1 > 0 && vertexIndex2 > 0 && vertexIndex3 > 0 &&
+                        vertexList.Count() >= vertexIndex1 && vertexList.Count() >= vertexIndex2 &&
                         vertexList.Count() >= vertexIndex3 && vertexList.Count() >= vertexIndex4)
                     {
                         var vertex1 = vertexList[vertexIndex1 - 1];
@@ -142,19 +144,22 @@ namespace WelveDex.Snap
                             }
                         }
 
-                        vertex1 = vertexList[vertexIndex4 - 1];
-                        vertex2 = vertexList[vertexIndex1 - 1];
-                        midPoint = new OdGePoint3d((vertex1.x + vertex2.x) / 2, (vertex1.y + vertex2.y) / 2, (vertex1.z + vertex2.z) / 2);
-                        segMentList.Add(midPoint);
-
-                        if (osnapPoint != null)
+                        if (vertexIndex4 != vertexIndex1)
                         {
-                            OdGeLineSeg3d seg = new OdGeLineSeg3d(vertex1, vertex2);
-                            var tempdistance = PerpLinePoint(seg, pickPoint).distanceTo(pickPoint);
-                            if (tempdistance < minVal)
+                            vertex1 = vertexList[vertexIndex4 - 1];
+                            vertex2 = vertexList[vertexIndex1 - 1];
+                            midPoint = new OdGePoint3d((vertex1.x + vertex2.x) / 2, (vertex1.y + vertex2.y) / 2, (vertex1.z + vertex2.z) / 2);
+                            segMentList.Add(midPoint);
+
+                            if (osnapPoint != null)
                             {
-                                perpPoint = PerpLinePoint(seg, osnapPoint);
-                                minVal = tempdistance;
+                                OdGeLineSeg3d seg = new OdGeLineSeg3d(vertex1, vertex2);
+                                var tempdistance = PerpLinePoint(seg, pickPoint).distanceTo(pickPoint);
+                                if (tempdistance < minVal)
+                                {
+                                    perpPoint = PerpLinePoint(seg, osnapPoint);
+                                    minVal = tempdistance;
+                                }
                             }
                         }
                     }
