@@ -85,16 +85,21 @@ namespace WelveDex.Snap
                     var pFaceRecord = (OdDbFaceRecord)pVertex;
 
                     // Indices are 1-based: index n reads vertexList[n - 1].
-                    var vertexIndex1 = pFaceRecord.getVertexAt(0);
+                    var vertexIndex1 = System.Math.Abs(pFaceRecord.getVertexAt(0));
 
-                    var vertexIndex2 = pFaceRecord.getVertexAt(1);
+                    var vertexIndex2 = System.Math.Abs(pFaceRecord.getVertexAt(1));
 
-                    var vertexIndex3 = pFaceRecord.getVertexAt(2);
+                    var vertexIndex3 = System.Math.Abs(pFaceRecord.getVertexAt(2));
 
-                    var vertexIndex4 = pFaceRecord.getVertexAt(3);
+                    var vertexIndex4 = System.Math.Abs(pFaceRecord.getVertexAt(3));
+
+                    var isTriangle = vertexIndex4 == 0;
+                    if (isTriangle)
+                        vertexIndex4 = vertexIndex1;
 
                     // Faces whose indices reach past the collected vertices are skipped. Each kept
-                    // face yields edges 1-2, 2-3, 3-4 and 4-1 in that order.
+                    // face yields edges 1-2, 2-3, 3-4 and 4-1 in that order; a triangle yields
+                    // edges 1-2, 2-3 and 3-1.
                     if (vertexList.Count() > vertexIndex1 && vertexList.Count() >= vertexIndex2 &&
                         vertexList.Count() >= vertexIndex3 && vertexList.Count() >= vertexIndex4)
                     {
@@ -152,19 +157,22 @@ namespace WelveDex.Snap
                             }
                         }
 
-                        vertex1 = vertexList[vertexIndex4 - 1];
-                        vertex2 = vertexList[vertexIndex1 - 1];
-                        midPoint = new OdGePoint3d((vertex1.x + vertex2.x) / 2, (vertex1.y + vertex2.y) / 2, (vertex1.z + vertex2.z) / 2);
-                        segMentList.Add(midPoint);
-
-                        if (osnapPoint != null)
+                        if (!isTriangle)
                         {
-                            OdGeLineSeg3d seg = new OdGeLineSeg3d(vertex1, vertex2);
-                            var tempdistance = PerpLinePoint(seg, pickPoint).distanceTo(pickPoint);
-                            if (tempdistance < minVal)
+                            vertex1 = vertexList[vertexIndex4 - 1];
+                            vertex2 = vertexList[vertexIndex1 - 1];
+                            midPoint = new OdGePoint3d((vertex1.x + vertex2.x) / 2, (vertex1.y + vertex2.y) / 2, (vertex1.z + vertex2.z) / 2);
+                            segMentList.Add(midPoint);
+
+                            if (osnapPoint != null)
                             {
-                                perpPoint = PerpLinePoint(seg, osnapPoint);
-                                minVal = tempdistance;
+                                OdGeLineSeg3d seg = new OdGeLineSeg3d(vertex1, vertex2);
+                                var tempdistance = PerpLinePoint(seg, pickPoint).distanceTo(pickPoint);
+                                if (tempdistance < minVal)
+                                {
+                                    perpPoint = PerpLinePoint(seg, osnapPoint);
+                                    minVal = tempdistance;
+                                }
                             }
                         }
                     }
