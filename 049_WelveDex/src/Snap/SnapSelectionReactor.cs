@@ -266,7 +266,7 @@ namespace WelveDex.Snap
         }
 
         /// <summary>
-        /// This walks from the drawable up to the root and post-multiplies the transform of each
+        /// This walks from the drawable up to the root and pre-multiplies the transform of each
         /// block reference it finds. The result is the nested insertion transform, taken from the
         /// innermost reference outward. idBlockRef ends up holding the outermost block reference
         /// that was found.
@@ -280,9 +280,9 @@ namespace WelveDex.Snap
             {
                 if (blkRef != null)
                 {
-                    // The transform is post-multiplied, so the inner reference's transform is
+                    // The transform is pre-multiplied, so the inner reference's transform is
                     // applied to points first, followed by those of the outer references.
-                    matrix = matrix.postMultBy(blkRef.blockTransform());
+                    matrix = matrix.preMultBy(blkRef.blockTransform());
                     //this z is blockId from OdGiDrawableDesc, so it is OdDbBlockReference idm
                     idBlockRef = entityPersistId;
                 }
