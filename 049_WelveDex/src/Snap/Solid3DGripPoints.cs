@@ -104,7 +104,8 @@ namespace WelveDex.Snap
             OdGePoint3dArray odGePoint3dArray = new OdGePoint3dArray();
             // Points are gathered in block space and then mapped through the insertion matrix so
             // the caller receives them in world space.
-            OdResult osnapPoints = getOsnapPoints(pEntity, osnapMode, gsSelectionMark, pickPoint, lastPoint, xWorldToEye, odGePoint3dArray);
+            OdGePoint3d blockPickPoint = pickPoint.Clone().transformBy(insert.inverse());
+            OdResult osnapPoints = getOsnapPoints(pEntity, osnapMode, gsSelectionMark, blockPickPoint, lastPoint, xWorldToEye, odGePoint3dArray);
             foreach (OdGePoint3d odGePoint3d in odGePoint3dArray)
             {
                 snapPoints.Add(odGePoint3d.transformBy(insert));
