@@ -84,9 +84,11 @@ namespace WelveDex.UserControls {
 						for (var k = 0; k < parts.Count; k++) {
 							var curPart = parts[k];
 							var allattr = curPart.GetAllAttr();
+							var seenNames = new HashSet<string>();
 							foreach (var attr in allattr) {
 								AttributeItem attitem;
 								var name = attr.Name;
+								seenNames.Add(name);
 								var startswithdot = !ShowHiddenAttributes && name.StartsWith(".");
 								if (startswithdot)
 									continue;
@@ -124,6 +126,10 @@ namespace WelveDex.UserControls {
 									Attributes.Add(attitem);
 								}
 							}
+							if (k > 0)
+								foreach (var item in Attributes)
+									if (!seenNames.Contains(item.Name))
+										item.Value = "<DIV>";
 						}
 					}
 				}
@@ -136,6 +142,7 @@ namespace WelveDex.UserControls {
           var curAttr = Definitions[i] as LuaTable;
 		      if (curAttr == null) continue;
 		      var attrName = curAttr["name"] as string;
+		      if (attrName != null && !ShowHiddenAttributes && attrName.StartsWith(".")) continue;
 		      var curValue = string.Empty;
 		      if (_selectedParts != null) {
 		        var j = 0;
