@@ -194,15 +194,22 @@ namespace WelveDex.UserControls {
   }
   internal class TextBoxTraceListener : TraceListener {
     private readonly ConsoleControl _console;
+    private readonly TextWriter _writer;
 
     public TextBoxTraceListener(ConsoleControl console) {
       _console = console;
     }
+    public TextBoxTraceListener(ConsoleControl console, TextWriter writer) {
+      _console = console;
+      _writer = writer;
+    }
     public override void Write(string msg) {
-      _console.Write(msg);
+      if (_writer != null) _writer.Write(msg);
+      else _console.Write(msg);
     }
     public override void WriteLine(string msg) {
-      _console.Write(msg + Environment.NewLine);
+      if (_writer != null) _writer.Write(msg + Environment.NewLine);
+      else _console.Write(msg + Environment.NewLine);
     }
   }
   /// <summary>
@@ -218,7 +225,7 @@ namespace WelveDex.UserControls {
     public TextBoxStreamWriter(ConsoleControl console) {
       _console = console;
       _output = console.Controls.OfType<MemoEdit>().FirstOrDefault();
-      _listener = new TextBoxTraceListener(console);
+      _listener = new TextBoxTraceListener(console, this);
       _buffer = new StringBuilder();
     }
     public void DebugSubscribe() {
@@ -232,7 +239,6 @@ namespace WelveDex.UserControls {
 
     public override void Flush() {
       if (_output == null || _output.IsDisposed) return;
-      _buffer.Replace("%", "%%");
       var txt = _output.Text;
       // The prompt is removed and appended again after the new output, so output never follows the
       // prompt.
