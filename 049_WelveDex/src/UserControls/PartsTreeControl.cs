@@ -232,9 +232,9 @@ namespace WelveDex.UserControls
       var colR = int.Parse(labelProps.Substring(0, 3));
       var colG = int.Parse(labelProps.Substring(3, 3));
       var colB = int.Parse(labelProps.Substring(6, 3));
-      // Alpha is set to 0 here, so the colour never equals Color.Black and the caller always
-      // assigns it as ForeColor.
-      textColor = Color.FromArgb(0, colR, colG, colB);
+      // The colour is built from plain RGB values, so it never equals the named Color.Black and
+      // the caller always assigns it as ForeColor.
+      textColor = Color.FromArgb(colR, colG, colB);
       var isBold = int.Parse(labelProps.Substring(9, 1)) == 1;
       var isItalic = int.Parse(labelProps.Substring(10, 1)) == 1;
       var isUnderline = int.Parse(labelProps.Substring(11, 1)) == 1;
