@@ -41,14 +41,8 @@ namespace WelveDex.Various {
                 if (inputRow.Contains("=")) {
                     var first = inputRow.Substring(0, 1);
                     if (first != "-" && first != "/") {
-                        if (File.Exists(inputRow)) {
-                            parameterRow = new string[] { inputRow };
-                        } else {
-                            var dirInfo = Path.GetDirectoryName(inputRow);
-                            if (Directory.Exists(dirInfo)) {
-                                parameterRow = new string[] { inputRow };
-                            }
-                        }
+                        // A token that does not start with a dash or slash is never a key.
+                        parameterRow = new string[] { inputRow };
                     }
                 }
                 switch (parameterRow.Length) {
