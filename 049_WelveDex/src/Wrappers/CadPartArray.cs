@@ -307,12 +307,12 @@ namespace WelveDex.Wrappers
                     //performing after-skip second type loop
                     CadPartWrapper.Push(prt);
                     var param = ApiLua.lua_tonetobj(-1);
-                    // Any non-nil return value counts as a match, including false.
+                    // A first return value other than nil or false counts as a match.
                     var callret = cb.Call(param);
                     // Restores the stack height so pushed arguments and callback results do not
                     // pile up across iterations.
                     ApiLua.lua_settop(obcount);
-                    if (callret != null)
+                    if (callret != null && callret.Length > 0 && callret[0] != null && !false.Equals(callret[0]))
                     {
                         CadPartWrapper.Push(prt);
                         return 1;
