@@ -343,7 +343,7 @@ namespace WelveDex.Wrappers
         }
 
         /// <summary>
-        /// Reads the ".lck" attribute as an integer and pushes true when it is 0. int.Parse throws
+        /// Reads the ".lck" attribute as an integer and pushes true when it is not 0. int.Parse throws
         /// if the attribute is missing or not numeric.
         /// </summary>
         public static int isLocked_wrap ( CadPart p )
@@ -353,7 +353,7 @@ namespace WelveDex.Wrappers
             {
                 string attrStr = part.GetAttr ( ".lck" );
                 int locked = int.Parse ( attrStr );
-                ApiLua.lua_pushbool ( locked == 0 );
+                ApiLua.lua_pushbool ( locked != 0 );
                 return 1;
             }
             else return 0;
@@ -607,7 +607,7 @@ namespace WelveDex.Wrappers
             // these steps matters for the traversal.
             foreach ( var child in root.DepthFirstTopDownTraversal () )
             {
-                if ( withChildren )
+                if ( withChildren && child != root )
                 {
                     var e = new ActionPartEventArgs ( child , PartAction.Delete , PartEventSource.Lua );
                     var sys = SystemHelper.MainForm ();
