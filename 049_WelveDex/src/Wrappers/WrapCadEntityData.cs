@@ -79,43 +79,43 @@ namespace WelveDex.Wrappers
                     case Teigha.TD.OdDxfCode.Type.String:
                     case Teigha.TD.OdDxfCode.Type.LayerName:
                         GalriZa.ApiLua.lua_pushstring(o.getString());
-                        i = 1;
+                        i++;
                         break;
                         case Teigha.TD.OdDxfCode.Type.Bool:
                         GalriZa.ApiLua.lua_pushbool(o.getBool());
-                        i = 1;
+                        i++;
                         break;
                     case Teigha.TD.OdDxfCode.Type.Integer8:
                         GalriZa.ApiLua.lua_pushnumber(o.getInt8());
-                        i = 1;
+                        i++;
                         break;
                     case Teigha.TD.OdDxfCode.Type.Integer16:
                         GalriZa.ApiLua.lua_pushnumber(o.getInt16());
-                        i = 1;
+                        i++;
                         break;
                     case Teigha.TD.OdDxfCode.Type.Integer32:
                         GalriZa.ApiLua.lua_pushnumber(o.getInt32());
-                        i = 1;
+                        i++;
                         break;
                         case Teigha.TD.OdDxfCode.Type.Double:
                         GalriZa.ApiLua.lua_pushnumber(o.getDouble());
-                        i = 1;
+                        i++;
                         break;
                         // Angles are returned as the raw double, the same as Double.
                         case Teigha.TD.OdDxfCode.Type.Angle:
                         GalriZa.ApiLua.lua_pushnumber(o.getDouble());
-                        i = 1;
+                        i++;
                         break;
                         case Teigha.TD.OdDxfCode.Type.Point:
                         Teigha.Core.OdGePoint3d p = o.getPoint3d();
                         var i1 = new CadPoint(p.x, p.y, p.z);
                         CadPointWrapper.Push(i1);
-                        i = 1;
+                        i++;
                         break;
                     // Binary data is not passed to Lua, only this placeholder text.
                     case Teigha.TD.OdDxfCode.Type.BinaryChunk:
                         GalriZa.ApiLua.lua_pushstring("<Binary Data>");
-                        i = 1;
+                        i++;
                         break;
                         // All handle and id kinds are returned as the handle's string form.
                         case Teigha.TD.OdDxfCode.Type.Handle:
@@ -125,12 +125,12 @@ namespace WelveDex.Wrappers
                         case Teigha.TD.OdDxfCode.Type.SoftOwnershipId:
                         case Teigha.TD.OdDxfCode.Type.HardOwnershipId:
                         GalriZa.ApiLua.lua_pushstring(o.getHandle().ToString());
-                        i = 1;
+                        i++;
                         break;
                     // Types not handled above still count as a match and push nil.
                     default:
                         GalriZa.ApiLua.lua_pushnil();
-                        i = 1;
+                        i++;
                         break;
                 }
             }
