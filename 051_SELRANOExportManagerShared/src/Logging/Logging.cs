@@ -90,6 +90,7 @@ namespace SELRANO.ExportManager.Shared.Logging
         private bool _DebugMode = true;
         private int _KeepLogFilesForDays = 14;
         private bool isClientLogging;
+        private int retryDepth;
 
         DateTime currentDateTime;
         /// <summary>
@@ -134,10 +135,21 @@ namespace SELRANO.ExportManager.Shared.Logging
                     }
                     catch (Exception ex)
                     {
-                        // Retries by calling itself; the lock is reentrant, but a failure that
-                        // keeps repeating recurses until the stack overflows.
-                        printOut(ex.Message + " try again...", true);
-                        printOut(toPrint, isLog);
+                        // Retries by calling itself once; the lock is reentrant, and a failure that
+                        // keeps repeating is dropped after that single retry.
+                        if (retryDepth < 1)
+                        {
+                            retryDepth++;
+                            try
+                            {
+                                printOut(ex.Message + " try again...", true);
+                                printOut(toPrint, isLog);
+                            }
+                            finally
+                            {
+                                retryDepth--;
+                            }
+                        }
                     }
                 }
             }
