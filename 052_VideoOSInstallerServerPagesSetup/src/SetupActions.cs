@@ -343,10 +343,10 @@ namespace VideoOS.Installer.ServerPagesSetupPlugin
 
                 string sqlServerName = new SqlConnectionStringBuilder(g["SQL_CONNECTION_STRING_MS"]).DataSource;
                 // A remote server that keeps its data has its compliance checked against the
-                // stored connection string, not the one selected on the page.
+                // connection selected on the page.
                 if (g["SQL-KEEP-DATA"] == "yes" && g["SQL-CREATE-DATABASE"] == "no" && !IsAddressThisMachine(sqlServerName) && DatabaseComplianceCheck.NeedsDatabaseComplianceCheck)
                 {
-                    DatabaseComplianceCheck.DoDatabaseComplianceCheck(new SqlConnectionManager(new SqlConnectionInMemoryStorage(InstallerConnectionStringHelper.GetConnectionString(SqlConnectionServerType.ManagementServer, new RegistrySqlConnectionStorage()))));
+                    DatabaseComplianceCheck.DoDatabaseComplianceCheck(new SqlConnectionManager(new SqlConnectionInMemoryStorage(g["SQL_CONNECTION_STRING_MS"])));
                 }
 
                 if (g["SQL-KEEP-DATA"] == "yes" && g["SQL-CREATE-DATABASE"] == "no")
