@@ -13,7 +13,7 @@ namespace VideoOS.IM.Server.Service.OidcTokens
     /// </summary>
     public sealed class S2STokenService : IS2STokenService
     {
-        private static TokenCache _tokenCache = null;
+        private static volatile TokenCache _tokenCache = null;
         private static readonly object _locker = new object();
 
         private static readonly Lazy<IS2STokenService> LazyInstance = new Lazy<IS2STokenService>(() => new S2STokenService());
@@ -49,10 +49,11 @@ namespace VideoOS.IM.Server.Service.OidcTokens
                             var s2SClientSettings = new IdentityServerClientSettings(ConfigSettingsService.Instance.AuthorizationServerUri, ConfigSettingsService.Instance.ClientRegistrationId.ToString(), "client_credentials");
                             var idpClientHandler = new IdentityServerTokenHandler(s2SClientSettings, "managementserver", s);
 
-                            _tokenCache = new TokenCache(idpClientHandler);
+                            var tokenCache = new TokenCache(idpClientHandler);
                             // The cache is started only after it is built and before it is
                             // published for readers, inside the lock.
-                            _tokenCache.Start();
+                            tokenCache.Start();
+                            _tokenCache = tokenCache;
                         }
                     }
                 }

@@ -25,7 +25,7 @@ namespace VideoOS.Reporting.Web.Plugin.Business
         private const string AdapterReceivedCounterName = "Bytes Received/sec";
         private const string AdapterBandwidthCounterName = "Current Bandwidth";
 
-        private static TokenCache _tokenCache = null;
+        private static volatile TokenCache _tokenCache = null;
         private static readonly object _locker = new object();
         private static LiveDataCache<string, AdapterResultHost> _liveDataAdapterHostCache = new LiveDataCache<string, AdapterResultHost>();
 
@@ -52,10 +52,11 @@ namespace VideoOS.Reporting.Web.Plugin.Business
                                 // This cache fetches client-credentials tokens for the
                                 // "datacollector" scope, using the client registration id and the
                                 // secret read above.
-                                _tokenCache = new TokenCache(new IdentityServerTokenHandler(new IdentityServerClientSettings(ConfigSettings.AuthorizationServerUri, ConfigSettings.ClientRegistrationId.ToString(), "client_credentials"), "datacollector", secret));
-                                // Start is called before the field is returned, so no caller gets
-                                // a cache that has not been started.
-                                _tokenCache.Start();
+                                var tokenCache = new TokenCache(new IdentityServerTokenHandler(new IdentityServerClientSettings(ConfigSettings.AuthorizationServerUri, ConfigSettings.ClientRegistrationId.ToString(), "client_credentials"), "datacollector", secret));
+                                // The cache is started before it is published in the field, so no
+                                // caller gets a cache that has not been started.
+                                tokenCache.Start();
+                                _tokenCache = tokenCache;
                             }
                         }
                     }

@@ -18,7 +18,7 @@ namespace VideoOS.Reporting.Web.Plugin.Business
     /// </summary>
     public static class ReportSecurity
     {
-        private static TokenCache _tokenCache = null;
+        private static volatile TokenCache _tokenCache = null;
         private static readonly object _locker = new object();
 
         /// <summary>
@@ -39,8 +39,9 @@ namespace VideoOS.Reporting.Web.Plugin.Business
                             {
                                 secretHandler.EnsureUserEncryptedSecret();
                                 var secret = new string(secretHandler.ReadSecret());
-                                _tokenCache = new TokenCache(new IdentityServerTokenHandler(new IdentityServerClientSettings(ConfigSettings.AuthorizationServerUri, ConfigSettings.ClientRegistrationId.ToString(), "client_credentials"), "managementserver", secret));
-                                _tokenCache.Start();
+                                var tokenCache = new TokenCache(new IdentityServerTokenHandler(new IdentityServerClientSettings(ConfigSettings.AuthorizationServerUri, ConfigSettings.ClientRegistrationId.ToString(), "client_credentials"), "managementserver", secret));
+                                tokenCache.Start();
+                                _tokenCache = tokenCache;
                             }
                         }
                     }
