@@ -240,8 +240,7 @@ namespace VideoOS.IM.Server.Service.RetentionTimes
             // Defaults to one pass per day.
             _interval = interval ?? TimeSpan.FromDays(1);
 
-            // Returns the whole loop task, which completes only after a stop request, or faults if
-            // a pass throws.
+            // Returns the whole loop task, which completes only after a stop request.
             return Task.Run(DeleteIncidentsBasedOnRetentionTimeBackgroundAsync);
         }
 
@@ -264,19 +263,26 @@ namespace VideoOS.IM.Server.Service.RetentionTimes
             // One pass per interval: new DAL, fetch, shift dates, delete, then wait.
             while (!_isStopped.IsCancellationRequested)
             {
-                // A new DAL is fetched before each pass instead of reusing one connection across
-                // the long waits.
-                EstablishNewConnectionWithDb();
+                try
+                {
+                    // A new DAL is fetched before each pass instead of reusing one connection across
+                    // the long waits.
+                    EstablishNewConnectionWithDb();
 
-                var incidentsToBeDeleted = await GetIncidentsIdToBeDeletedAsync();
+                    var incidentsToBeDeleted = await GetIncidentsIdToBeDeletedAsync();
 
-                // Distinct ids are passed on; an empty set still triggers the delete call.
-                await _dDtoDAL.GetIncidentDAL().DeleteRangeAsync(incidentsToBeDeleted.ToHashSet(), _isStopped.Token);
+                    // Distinct ids are passed on; an empty set still triggers the delete call.
+                    await _dDtoDAL.GetIncidentDAL().DeleteRangeAsync(incidentsToBeDeleted.ToHashSet(), _isStopped.Token);
+                }
+                catch (Exception)
+                {
+                    // A failed pass is skipped; the next one runs after the interval.
+                }
 
                 await Task.Delay(_interval);
             }
 
-            // Reached only when the loop ends cleanly; if a pass throws, the flag stays true.
+            // Reached when the loop ends after a stop request; a failed pass does not end it.
             IsIncidentRetentionTimeRunning = false;
         }
 
