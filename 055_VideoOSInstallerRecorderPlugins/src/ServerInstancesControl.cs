@@ -492,9 +492,10 @@ namespace VideoOS.Installer.RecorderPlugins
                 return;
             }
 
-            // The indexer returns null if there is no "recorderconfig" root. Then the second
-            // lookup throws a NullReferenceException, which nothing here catches.
-            var recorderconfig = configDocument["recorderconfig"]["recorder"];
+            // The indexer returns null if there is no "recorderconfig" root. Then recorderconfig
+            // is null as well and no addresses are read.
+            var recorderconfigRoot = configDocument["recorderconfig"];
+            var recorderconfig = recorderconfigRoot != null ? recorderconfigRoot["recorder"] : null;
             //ipv4addresses
             if (recorderconfig != null)
             {
