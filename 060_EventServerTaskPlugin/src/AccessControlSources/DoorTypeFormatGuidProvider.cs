@@ -28,7 +28,7 @@ namespace EventServerTaskPlugin.AccessControlSources
         /// </summary>
         public bool IsSpecialFormat(Guid id)
         {
-            var acElement = _accessControlSystemManager.GetAccessControlElement(id) as AccessControlOperationableInstance;
+            var acElement = _accessControlSystemManager?.GetAccessControlElement(id) as AccessControlOperationableInstance;
 
             if (acElement == null)
             {
