@@ -78,6 +78,7 @@ namespace EventServerTaskPlugin.AccessControlSources
             List<KeyValuePair<string, string>> keyValuePairs = configurationDocuments.FirstOrDefault()?.ToList();
             keyValuePairs.NullCheck(nameof(keyValuePairs));
 
+            Directory.CreateDirectory(_configDataDirectoryPath);
             foreach (var keyValuePair in keyValuePairs)
             {
                 var filePath = Path.Combine(_configDataDirectoryPath, keyValuePair.Key);
