@@ -36,7 +36,7 @@ namespace EventServerTaskPlugin
             {
                 // Replacements run in dictionary order over the growing result, so a replacement
                 // value that contains a later key would be replaced again.
-                result = Regex.Replace(result, Regex.Escape(keyValuePair.Key), keyValuePair.Value, RegexOptions.IgnoreCase);
+                result = Regex.Replace(result, Regex.Escape(keyValuePair.Key), keyValuePair.Value.Replace("$", "$$"), RegexOptions.IgnoreCase);
             }
             return result;
         }
