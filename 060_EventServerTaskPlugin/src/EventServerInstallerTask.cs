@@ -230,6 +230,10 @@ namespace EventServerTaskPlugin
                     Message = DefaultMessage;
                     NotifyObservers();
 
+                    // A null version before the upgrade means no database existed, which is
+                    // treated as a fresh installation.
+                    var isFreshInstallation = GetCurrentDbVersion() == null;
+
                     // The database upgrade runs first so the version read below reflects the
                     // upgraded schema.
                     _databaseConfigurator.Execute();
@@ -242,9 +246,6 @@ namespace EventServerTaskPlugin
                     // update AC credentials storage mode
                     var currentDbVersion = GetCurrentDbVersion();
                     var accessControlCredentialsProvider = GetAccessControlCredentialsProvider(currentDbVersion);
-                    // A null current version means no database existed, which is treated as a
-                    // fresh installation.
-                    var isFreshInstallation = currentDbVersion == null;
                     var accessControlCredentialsMigrationProvider = GetAccessControlCredentialsMigrationProvider(isFreshInstallation, accessControlCredentialsProvider);
 
                     if (accessControlCredentialsMigrationProvider.IsMigrationRequired)
