@@ -105,13 +105,15 @@ namespace EventServerTaskPlugin
             var xmlDocument = new XmlDocument();
             xmlDocument.Load(ResourceFilePath);
 
-            oemResourcePackage = new OemResourcePackage(xmlDocument);
-            // An invalid signature aborts loading, but oemResourcePackage is already assigned, so
-            // later lookups still read from the rejected package.
-            if (!oemResourcePackage.ValidateSignature())
+            var package = new OemResourcePackage(xmlDocument);
+            // An invalid signature aborts loading before oemResourcePackage is assigned, so
+            // later lookups never read from the rejected package.
+            if (!package.ValidateSignature())
             {
                 throw new SecurityException("The OEM resource file is signed with an invalid signature.");
             }
+
+            oemResourcePackage = package;
         }
 
         /// <summary>
