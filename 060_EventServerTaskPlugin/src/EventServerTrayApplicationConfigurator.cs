@@ -100,9 +100,9 @@ namespace EventServerTaskPlugin
                 var folderName = EventServerOemResources.CompanyNameShort;
                 var startMenuDir = Path.Combine(programsDir, folderName);
 
-                // The folder is deleted only when it holds no files, leaving other products'
+                // The folder is deleted only when it holds no files or subfolders, leaving other products'
                 // shortcuts under the same company folder in place.
-                if (Directory.Exists(startMenuDir) && Directory.GetFiles(startMenuDir).Count() == 0)
+                if (Directory.Exists(startMenuDir) && Directory.GetFileSystemEntries(startMenuDir).Count() == 0)
                 {
                     Directory.Delete(startMenuDir, true);
                 }
