@@ -81,11 +81,18 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
         }
 
         /// <summary>
-        /// Moves on whether the work succeeded, failed or threw. Any exception is left in e.Error
-        /// and is not looked at here.
+        /// Moves on when the work completed. If it threw, the error is shown, Cancel is made
+        /// visible again and the page does not advance.
         /// </summary>
         void addThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Wizard.CancelButton.Visible = true;
+                MessageHelper.ShowInstallerMessageBox(Resources.HardwareAddHeader, e.Error.Message, InstallerMessageBoxIcon.Error);
+                return;
+            }
+
             Wizard.MoveToNextPage();
         }
 
