@@ -30,6 +30,7 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
         /// </summary>
         private List<string> _addedUsers = new List<string>();
         private List<string> _failedUsers = new List<string>();
+        private ICollection<string> _roles;
 
         /// <summary>
         /// Construct the wizard
@@ -89,6 +90,7 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
 
             // Depends on _viewModel set by ReloadResources in the constructor; a later culture
             // reload replaces it and the roles must be loaded again.
+            _roles = roles;
             _viewModel.LoadRoles(roles);
         }
 
@@ -176,9 +178,18 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
         public override void ReloadResources(CultureInfo culture)
         {
             base.ReloadResources(culture);
-            // Builds a new view model so the UI picks up strings in the new culture; added users
-            // and loaded roles are lost.
+            // Builds a new view model so the UI picks up strings in the new culture; the loaded
+            // roles and the added users are carried over to it.
+            UserPageViewModel previous = _viewModel;
             ReloadResources();
+            if (_roles != null)
+            {
+                _viewModel.LoadRoles(_roles);
+            }
+            foreach (IAddedUsersHelper addedUser in previous.AddedUsers)
+            {
+                _viewModel.AddedUsers.Add(addedUser);
+            }
         }
 
         private void ReloadResources()
