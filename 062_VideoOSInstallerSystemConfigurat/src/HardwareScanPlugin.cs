@@ -206,8 +206,12 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
                 // catch, so one such device fails the whole scan.
                 string driverPath = child.Properties.First(f => f.Key.Equals("HardwareDriverPath", StringComparison.OrdinalIgnoreCase)).Value;
                 var matchingDriver = hardwareDriverFolderChildren.FirstOrDefault(o => o.Path == driverPath);
-                // When no driver matches the path, matchingDriver is null and dereferencing it
-                // throws.
+                // When no driver matches the path, matchingDriver is null and the device is
+                // skipped.
+                if (matchingDriver == null)
+                {
+                    continue;
+                }
                 var cameraConfiguration = ConfigItemToCameraConfiguration(child, matchingDriver.DisplayName);
                 if (cameraConfiguration != null)
                 {
