@@ -35,7 +35,7 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
         /// </summary>
         public bool RecorderOnline()
         {
-            // Assigned before the try so the finally block always has a channel to unregister,
+            // Assigned before the try so the finally block always has a channel to check,
             // even if the configured channel below is never created.
             TcpClientChannel tcpClientChannel = new TcpClientChannel();
             try
@@ -110,7 +110,8 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
             }
             finally
             {
-                ChannelServices.UnregisterChannel(tcpClientChannel);
+                if (Array.IndexOf(ChannelServices.RegisteredChannels, tcpClientChannel) >= 0)
+                    ChannelServices.UnregisterChannel(tcpClientChannel);
             }
         }
         /// <summary>
