@@ -179,7 +179,8 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
                         _cancelTokenSource = new CancellationTokenSource();
                         scanPlugin.ProgressChanged += ScanPlugin_ProgressChanged;
                         // Needs at least three credential entries (indexes 0 to 2). Fewer throws
-                        // ArgumentOutOfRangeException, which the general catch logs and swallows.
+                        // ArgumentOutOfRangeException, which the general catch logs and reports as a
+                        // Generic scan error.
                         results = scanPlugin.DoHardwareScan(useDefaultCredentials, userInformation[0].UserName, userInformation[0].Password.ConvertToUnsecureString(), userInformation[1].UserName, userInformation[1].Password.ConvertToUnsecureString(), userInformation[2].UserName, userInformation[2].Password.ConvertToUnsecureString(), useHttpsScan, cfgApi, _cancelTokenSource.Token);
                         LogManager.Write(FormattableString.Invariant($"Scanning Hardware ended, found {HardwareConfigurations.GetFromXml(results.Result).Count} Cameras"));
                         scanPlugin.ProgressChanged -= ScanPlugin_ProgressChanged;
@@ -204,6 +205,8 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
                 catch (Exception ex)
                 {
                     LogManager.Write(ex);
+                    _foundCamerasXml = "<CameraConfigurations></CameraConfigurations>";
+                    _scanErrorNumber = ScanErrorCode.Generic.ToString();
                 }
             }
 
