@@ -36,10 +36,9 @@ namespace VideoOS.Tools.DBUpdate
             // pattern are left in the list untouched.
             if (files != null && files.Count > 0)
             {
-                // Seeded with currentVersion so a script numbered exactly the current version also
-                // trips the duplicate check on the first match. Throws ArgumentNullException from
-                // CompareVersions if currentVersion is null and a file matches.
-                string scriptVersion = currentVersion; 
+                // Holds the previous matching script version; null until the first match, so the
+                // duplicate check only compares neighbouring scripts.
+                string scriptVersion = null; 
                 for (int i = 0; i < files.Count; i++)
                 {
                     // The pattern is matched against the filtered name, so a path or resource
@@ -54,7 +53,7 @@ namespace VideoOS.Tools.DBUpdate
                         string completeVersion = string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}", match.Groups[1].Value, match.Groups[2].Value, match.Groups[3].Value);
 
                         // Same script number?  Should never really happen as developers should ensure no scripts with same version
-                        if (CompareVersions(completeVersion, scriptVersion) == 0)
+                        if (scriptVersion != null && CompareVersions(completeVersion, scriptVersion) == 0)
                         {
                             // Two scripts with the same major.minor.script cannot be ordered
                             // reliably, so the whole query fails rather than running one of them.
