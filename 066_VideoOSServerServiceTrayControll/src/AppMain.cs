@@ -187,8 +187,8 @@ namespace VideoOS.Server.Service.TrayController
                 // Any missing or invalid setting throws and leaves the remaining fields at their
                 // defaults of 6473 and 500 ms; if the port parses but the interval fails, the new
                 // port is kept.
-                _port = Convert.ToInt32(ConfigurationManager.AppSettings.Get(@"traycontrollerport"));
-                _pollPeriod = new TimeSpan(0, 0, 0, 0, Convert.ToInt32(ConfigurationManager.AppSettings.Get(@"pollinterval")));
+                _port = Int32.Parse(ConfigurationManager.AppSettings.Get(@"traycontrollerport"));
+                _pollPeriod = new TimeSpan(0, 0, 0, 0, Int32.Parse(ConfigurationManager.AppSettings.Get(@"pollinterval")));
             }
             catch (Exception)
             {
