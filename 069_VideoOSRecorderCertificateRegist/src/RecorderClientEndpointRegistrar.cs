@@ -160,9 +160,9 @@ namespace VideoOS.Recorder.CertificateRegistration
                     throw new ArgumentNullException(nameof(parameters));
                 }
 
-                // This ignores the injected file service and resources and always writes the
-                // default recorder configuration.
-                var recorderConfigSettings = new RecorderConfigSettings(new FileService(), OemResources.Instance.Recorder)
+                // This uses the injected file service and resources to write the recorder
+                // configuration.
+                var recorderConfigSettings = new RecorderConfigSettings(_fileService, _oemRecorderResources)
                 {
                     AuthorizationServerAddress = parameters.AuthorizationServerAddress.AbsoluteUri,
                     ClientRegistrationId = parameters.ClientId.ToString()
