@@ -667,7 +667,7 @@ namespace WinPropNet
         {
 
             var col = e.Column.AbsoluteIndex;
-            var row = e.RowHandle;
+            var row = gridView1.GetDataSourceRowIndex(e.RowHandle);
 
             if (row < 0 && gridView1.IsNewItemRow(row))
             {
@@ -1364,7 +1364,7 @@ namespace WinPropNet
                 if (e.RowHandle >= 0)
                 {
                     int row = gridView1.GetDataSourceRowIndex(e.RowHandle);
-                    string val = gridView1.GetRowCellValue(row, e.Column).ToString();
+                    string val = gridView1.GetRowCellValue(e.RowHandle, e.Column).ToString();
                     SetRowEditing(row, val);
                     setUsrCtrButtonEnabled(true);
                 }
@@ -1506,7 +1506,7 @@ namespace WinPropNet
 
             // Returns 1 for OK and 0 otherwise. The user form properties are saved whichever way
             // the dialog closed.
-            var ret = (Parent as XtraForm).ShowDialog() == DialogResult.OK;
+            var ret = (Parent as System.Windows.Forms.Form).ShowDialog() == DialogResult.OK;
 
             #region salvataggio impostazioni
             WinPropCommand.SaveUsersFormProps(this);
@@ -1661,6 +1661,7 @@ namespace WinPropNet
             else
                 AddNewRow(param["prompt"].ToString(), value);
             tag["control"] = param;
+            param["preVal"] = tag["preVal"];
             if (param["class"] != null)
             {
                 tag["class"] = param["class"];
@@ -1946,7 +1947,7 @@ namespace WinPropNet
                 if (r != null && _tags[i] != null && _tags[i] != null)
                 {
                     Dictionary<string, object> tag = _tags[i];
-                    if (tag.ContainsKey("class") && (tag["class"] as string).Equals(nClass))
+                    if (tag.ContainsKey("class") && string.Equals(tag["class"]?.ToString(), nClass))
                     {
                         cnt += 1;
                         list[cnt] = r;
