@@ -997,6 +997,14 @@ namespace AutoExportService
 			serviceIsRunning = true;
 
 			Thread.Sleep(10000);
+			while (processingServer == null && serviceIsRunning)
+			{
+				Thread.Sleep(2000);
+			}
+			if (processingServer == null)
+			{
+				return;
+			}
 			createExportDirectoryIfNotExists(processingServer.ExportPath);
 
 			// check for retain days and size
