@@ -29,10 +29,21 @@ namespace VideoOS.IO.Drivers.DriverFrameworkProcess.Utility
         {
             try
             {
-            // Any exception while listing definition files or reading one of them is logged and
-            // yields an empty result, so a single bad file hides plugins from all the others.
+            // An exception while listing definition files is logged and yields an empty result;
+            // an exception while reading one file is logged and only that file is skipped.
             return _defReader.GetDefFiles(folderPath)
-                .SelectMany(defFile => FindPluginsInDefFile(defFile)).ToArray();
+                .SelectMany(defFile =>
+                {
+                    try
+                    {
+                        return FindPluginsInDefFile(defFile);
+                    }
+                    catch (Exception e)
+                    {
+                        _errorLogger.Log(e);
+                        return new DriverPluginInfo[0];
+                    }
+                }).ToArray();
             }
             catch (Exception e)
             {
