@@ -32,6 +32,10 @@ namespace VideoOS.Plugins.Common.MC.Configuration
                 {
                     _pageViewModel = CreateViewModel();
                     _pageViewModel.ConfigurationChangedByUser += OnConfigurationChangedByUser;
+                    if (_pageControl != null)
+                    {
+                        _pageControl.DataContext = _pageViewModel;
+                    }
                 }
                 return _pageViewModel;
             }
@@ -42,8 +46,8 @@ namespace VideoOS.Plugins.Common.MC.Configuration
         {
             get
             {
-                // The control is created once and keeps the first view model as its DataContext,
-                // even after Close drops that view model and a later access makes a new one.
+                // The control is created once; its DataContext follows the current view model,
+                // including one made after Close drops the previous view model.
                 if (_pageControl == null)
                 {
                     _pageControl = CreateControl();
@@ -97,17 +101,16 @@ namespace VideoOS.Plugins.Common.MC.Configuration
         /// <inheritdoc/>
         public void Clear()
         {
-            // Uses the field directly, so it throws if no view model has been created yet or if
+            // Goes through PageViewModel, so a view model is created if none exists yet or if
             // Close has run.
-            _pageViewModel.Clear();
+            PageViewModel.Clear();
         }
 
         /// <inheritdoc/>
         public void FillPageControl()
         {
-            // Like Clear, this needs a view model to exist, for example one created through
-            // PageControl or Save.
-            _pageViewModel.Fill();
+            // Like Clear, this creates a view model through PageViewModel when none exists.
+            PageViewModel.Fill();
         }
 
         /// <summary>
