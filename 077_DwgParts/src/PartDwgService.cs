@@ -1028,8 +1028,8 @@ namespace DwgParts
                 // This is the key bytes plus the value bytes plus two separators.
                 int lenNecessary = lenW + lenVal + 2;
 
-                // Stop when run out of space
-                if (indbuf + lenNecessary > Chunk.MaxSize)
+                // Stop when run out of space, counting the two padding bytes added below
+                if (indbuf + lenNecessary + 2 > Chunk.MaxSize)
                 {
                     break;
                 }
