@@ -472,6 +472,7 @@ namespace DwgParts
             Boolean result = false;
             if (_dwgDb != null)
                 _dwgDb.Dispose();
+            _dwgDb = null;
             if (File.Exists(DwgFilePath))
             {
                 try
@@ -497,6 +498,7 @@ namespace DwgParts
         {
             if (_dwgDb != null)
                 _dwgDb.Dispose();
+            _dwgDb = null;
             if (!File.Exists(DwgFilePath))
             {
                 throw new FileNotFoundException(
@@ -507,6 +509,8 @@ namespace DwgParts
             // Read the Dwg to Memory
             try
             {
+                _cLayer = null;
+                _activePart = null;
                 if ((_dwgDb = GetDwgdb(password)) != null)
                     result = PartDwgService.PrtLoadFromDwg(_dwgDb, out _top);
                 else
@@ -527,6 +531,7 @@ namespace DwgParts
         {
             if (_dwgDb != null)
                 _dwgDb.Dispose();
+            _dwgDb = null;
             Int32 result  = 0;
             if (!File.Exists(DwgFilePath))
                 throw new FileNotFoundException(String.Format("File {0} does not exist", DwgFilePath), DwgFilePath);
