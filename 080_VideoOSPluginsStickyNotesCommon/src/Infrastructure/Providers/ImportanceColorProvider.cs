@@ -32,6 +32,13 @@ namespace VideoOS.Plugins.StickyNotes.Common.Infrastructure.Providers
             _auxiliar3Color = (SolidColorBrush)converter.ConvertFrom("#ED74DA");
             _auxiliar4Color = (SolidColorBrush)converter.ConvertFrom("#96DFFF");
             _auxiliar5Color = (SolidColorBrush)converter.ConvertFrom("#B8DA58");
+            _generalColor.Freeze();
+            _warningColor.Freeze();
+            _auxiliar1Color.Freeze();
+            _auxiliar2Color.Freeze();
+            _auxiliar3Color.Freeze();
+            _auxiliar4Color.Freeze();
+            _auxiliar5Color.Freeze();
         }
 
         /// <summary>
