@@ -186,7 +186,7 @@ namespace SELRANO.EventServer.ExportManager.Background
         // Specify target environment: Needed for background plugins that shall run in Event Server
         public override List<EnvironmentType> TargetEnvironments
         {
-            get { return new List<EnvironmentType> { EnvironmentType.ManagementServer}; }
+            get { return new List<EnvironmentType> { EnvironmentType.Service}; }
         }
 
 
