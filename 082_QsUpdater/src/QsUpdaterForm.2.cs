@@ -576,7 +576,7 @@ namespace QsUpdater
                 HtfToDwnl htf = _htfToDwnl[ind];
                 string downloadedFile = string.Empty;
 
-                if (!alreadyDownloaded.ContainsKey(htf.AppName) && !htf.Installed)
+                if (!alreadyDownloaded.ContainsKey(htf.AppName + "\\" + htf.AppVer + "." + htf.Hvd) && !htf.Installed)
                 {
                     htf.Downloading = true;
                     gridView1.GridControl.BeginInvoke((MethodInvoker)delegate { gridView1.RefreshData(); });
@@ -611,7 +611,7 @@ namespace QsUpdater
                         htf.Downloading = false;
                         htf.Downloaded = true;
                         gridView1.GridControl.BeginInvoke((MethodInvoker)delegate { gridView1.RefreshData(); });
-                        alreadyDownloaded[htf.AppName] = downloadedFile;
+                        alreadyDownloaded[htf.AppName + "\\" + htf.AppVer + "." + htf.Hvd] = downloadedFile;
                     }
                     else
                     {
