@@ -974,10 +974,9 @@ namespace QsUpdater
                     return;
 
                 
-                // This is an ordinal-style string compare, not a numeric one: "12.10.0" sorts
-                // before "12.9.0". A newer online version is only recognised when its text sorts
-                // higher.
-                notifyNeedUpdate |= string.Compare(_lastVerServer, _lastVerServerOnLine, StringComparison.InvariantCultureIgnoreCase) == -1;
+                // Versions are compared part by part as numbers, so "12.10.0" is newer than
+                // "12.9.0"; text that does not parse as a version is compared as a string.
+                notifyNeedUpdate |= CompareVersions(_lastVerServer, _lastVerServerOnLine) < 0;
                 // Hotfixes are looked at only when no full update is pending, so at most one kind
                 // of notice is raised.
                 if (!notifyNeedUpdate)
