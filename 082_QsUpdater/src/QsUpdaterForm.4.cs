@@ -150,12 +150,20 @@ namespace QsUpdater
         {
             foreach (var htfItem in _htfToDwnl)
             {
-                if (!string.IsNullOrEmpty(htfItem.AppVer) && string.Compare(htfItem.AppVer, _lastVerClient, StringComparison.InvariantCultureIgnoreCase) == -1)
+                if (!string.IsNullOrEmpty(htfItem.AppVer) && CompareVersions(htfItem.AppVer, _lastVerClient) < 0)
                 {
                     return true;
                 }
             }
             return false;
+        }
+
+        private static int CompareVersions(string a, string b)
+        {
+            Version va, vb;
+            if (Version.TryParse(a, out va) && Version.TryParse(b, out vb))
+                return va.CompareTo(vb);
+            return string.Compare(a, b, StringComparison.InvariantCultureIgnoreCase);
         }
 
         #endregion
@@ -450,7 +458,7 @@ namespace QsUpdater
                             DownloadFile(pathToCheck, null, localServerFile, hd);
                             hd.HotfixVer = hd.Hvd;
                             hd.Downloading = false;
-                            hd.Installed = true;
+                            hd.Installed = string.IsNullOrEmpty(hd.Error);
 
                             if (!string.IsNullOrEmpty(hd.Error))
                             {
@@ -549,7 +557,7 @@ namespace QsUpdater
         private void backgroundWorkerCheckServer_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             pctUpdateServer.Visible = true;
-            if (string.Compare(_lastVerServer, _lastVerServerOnLine, StringComparison.InvariantCultureIgnoreCase) == -1)
+            if (CompareVersions(_lastVerServer, _lastVerServerOnLine) < 0)
             {
           
                 string fullName = string.Format("{0}{1}.{2}", "update", _lastVerServerOnLine, "exe");
@@ -628,6 +636,7 @@ namespace QsUpdater
                 if (fi.Length == 0)
                 {
                     _exceptionServer = Properties.Resources.Downloadincorsodaaltrapostazione;
+                    return;
                 }
                 else
                 {
@@ -637,13 +646,16 @@ namespace QsUpdater
 
             var fileLocalExits = File.Exists(localFileTxt);
 
+            if (File.Exists(localFileTxtTemp))
+            {
+                _exceptionServer = Properties.Resources.Downloadincorsodaaltrapostazione;
+                return;
+            }
+
             try
             {
                 if (!Directory.Exists(serverPath))
                     Directory.CreateDirectory(serverPath);
-
-                if (File.Exists(localFileTxtTemp))
-                    throw new Exception(Properties.Resources.Downloadincorsodaaltrapostazione);
 
                 if (fileLocalExits)
                     File.Copy(localFileTxt, localFileTxtTemp, true);
@@ -682,8 +694,10 @@ namespace QsUpdater
 
             _lastVerServer = _lastVerServerOnLine;
             tsLabelServer.Caption = Properties.Resources.Aggiornamentoscaricatoconsuccesso;
-            backgroundWorkerCheckServer.RunWorkerAsync();
-            backgroundWorkerCheck.RunWorkerAsync();
+            if (!backgroundWorkerCheckServer.IsBusy)
+                backgroundWorkerCheckServer.RunWorkerAsync();
+            if (!backgroundWorkerCheck.IsBusy)
+                backgroundWorkerCheck.RunWorkerAsync();
 
         }
 
