@@ -77,7 +77,7 @@ namespace VideoOS.EventServer.Registrars
                 settings.SetClientRegistrationId(parameters.ClientId);
                 settings.SaveSettings();
             }
-            // Always reports success; save errors are only logged through LogSettingsError.
+            // A save error is logged through LogSettingsError and thrown, so the registration fails.
             return true;
         }
 

@@ -69,7 +69,7 @@ namespace VideoOS.EventServer.Registrars
                 serviceConfigurationSettings.UpdateServerEndpoint(encryptionEnabled, thumbprint);
                 serviceConfigurationSettings.SaveSettings();
             }
-            catch (System.Xml.XmlException)
+            catch (Exception e) when (e is System.Xml.XmlException || e is IOException || e is UnauthorizedAccessException)
             {
                 string error = $"An error occurred while updating Event Server services 'SecureCommunicationEnabled' value.";
                 return LoggedStatus(ServerConfigurator.CertificateRegistration.Status.ErrorStatus(), error, nameof(ModifyConfiguration));

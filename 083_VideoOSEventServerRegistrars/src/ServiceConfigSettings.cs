@@ -121,6 +121,7 @@ namespace VideoOS.EventServer.Registrars
                 catch (Exception e)
                 {
                     _logAction.Invoke(e.Message, nameof(SaveSettings), e);
+                    throw;
                 }
             }
         }
