@@ -204,7 +204,7 @@ namespace VideoOS.GatewayService.WebSocketProxy
 
         /// <summary>
         /// This is async void because it is an event handler. Exceptions other than cancellation
-        /// that escape HandleAndValidateSecret are not caught here.
+        /// that escape HandleAndValidateSecret are logged here.
         /// </summary>
         private async void FileSystemWatcher_Changed(object sender, FileSystemEventArgs e)
         {
@@ -217,6 +217,10 @@ namespace VideoOS.GatewayService.WebSocketProxy
             catch (OperationCanceledException)
             {
                 // Normal if we are shutting down.
+            }
+            catch (Exception ex)
+            {
+                _logger.LogError($"Failed to reload temp secret: {ex}");
             }
             finally
             {
