@@ -192,9 +192,9 @@ namespace CalbeviaExportDriver.Exporter
 			}catch(Exception){
 				
 			}
-			// StartExport gets startTime converted straight to UTC but the end from the stored
-			// local-time copy, so both ends reach the SDK as UTC.
-			isStarted = dbExportClient.StartExport(startTime.ToUniversalTime(), _endTime.ToUniversalTime());
+			// StartExport gets both ends from the stored local-time copies, so both ends reach
+			// the SDK as UTC.
+			isStarted = dbExportClient.StartExport(_startTime.ToUniversalTime(), _endTime.ToUniversalTime());
 
 			if(isStarted)
 			{
