@@ -216,9 +216,9 @@ namespace SSCMRegister
 					} 
     			}
 	
-				// No verb was given. An installed copy is preferred and is passed the args.xml
-				// that sits beside this executable. This process waits for it, so the exit order
-				// is kept.
+				// No verb was given. An installed copy is preferred and is passed the args file
+				// named with -i, or else the args.xml that sits beside this executable. This
+				// process waits for it, so the exit order is kept.
 				if (cnt==0)
 				{
 					cnt++;
@@ -241,7 +241,8 @@ namespace SSCMRegister
 						string startupPath = Application.StartupPath;
 						if (File.Exists(SSCMLocation))
 						{
-							string paramBuilder = string.Format(@"-i ""{0}\args.xml"" installcomponent", startupPath);
+							string argsPath = (argsfile == "args.xml") ? Path.Combine(startupPath, argsfile) : Path.GetFullPath(argsfile);
+							string paramBuilder = string.Format(@"-i ""{0}"" installcomponent", argsPath);
 							System.Diagnostics.Process process = System.Diagnostics.Process.Start(SSCMLocation, paramBuilder);
 							process.WaitForExit();
 						}
