@@ -99,7 +99,7 @@ namespace VideoOS.Plugins.StickyNotes.SC.Infrastructure
         /// </summary>
         public IStickyNote GetByDevice(Guid deviceId)
         {
-            return GetAll().FirstOrDefault(x => x.DeviceId == deviceId);
+            return GetAll()?.FirstOrDefault(x => x.DeviceId == deviceId);
         }
 
         public bool Create(IStickyNote item)
