@@ -13,7 +13,7 @@ namespace VideoOS.Plugins.StickyNotes.SC.Presentation.Resources.Converters
         private const int FalseMaxWidth = 160;
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
-            (bool)value ? TrueMaxWidth : FalseMaxWidth;
+            (bool)value ? (double)TrueMaxWidth : (double)FalseMaxWidth;
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) =>
             (double)value == int.MaxValue;
