@@ -41,9 +41,9 @@ namespace VideoOS.Plugins.AdaptiveView.Client
 
             // register listener for configuration changed
             // -> check if cameras were changed, reload if true and save config
-            if (EnvironmentManager.Instance.SmartClientInOfflineMode)
+            if (!EnvironmentManager.Instance.SmartClientInOfflineMode)
             {
-                // The handler is registered only in offline mode; the returned receiver object is
+                // The handler is registered only in online mode; the returned receiver object is
                 // never kept, so it is never unregistered.
                 var message = EnvironmentManager.Instance.RegisterReceiver(ConfigurationChangedHandler, new MessageIdFilter(MessageId.System.SystemConfigurationChangedIndication));
             }
@@ -95,11 +95,12 @@ namespace VideoOS.Plugins.AdaptiveView.Client
         [NotNull]
         private static IEnumerable<Item> GetCameras(int howMany)
         {
-            // Each First() throws InvalidOperationException if a level has no children, e.g. a
-            // system with no cameras, so GetCameras assumes at least one server and one group.
-            var serverTop = Configuration.Instance.GetItemsByKind(Kind.Camera, ItemHierarchy.SystemDefined).First();
-            var serverLevel = serverTop.GetChildren().First();
-            var serverSubLevel = serverLevel.GetChildren().First();
+            // If a level has no children, e.g. a system with no cameras, no cameras are returned.
+            var serverTop = Configuration.Instance.GetItemsByKind(Kind.Camera, ItemHierarchy.SystemDefined).FirstOrDefault();
+            var serverLevel = serverTop?.GetChildren().FirstOrDefault();
+            var serverSubLevel = serverLevel?.GetChildren().FirstOrDefault();
+            if (serverSubLevel == null)
+                return Enumerable.Empty<Item>();
             // Take yields fewer than howMany when fewer cameras exist; the result is lazy until
             // the caller calls ToList.
             var serverSubLevelEntries = serverSubLevel.GetChildren().Take(howMany);
