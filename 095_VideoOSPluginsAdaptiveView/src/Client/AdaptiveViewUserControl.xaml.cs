@@ -127,6 +127,7 @@ namespace VideoOS.Plugins.AdaptiveView.Client
             _itemsInMemory.AddRange(PreloadAllItems(_viewItemManager.ConfigItems));
             _itemsInDisplay.AddRange(_itemsInMemory);
             UpdateView();
+            _forceRefresh = true;
 
             //rebuild sequences
             _sequenceManager.BuildSequences(_viewItemManager.ConfigItems, _currentPlaybackTime);
