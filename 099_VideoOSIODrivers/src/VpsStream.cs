@@ -538,7 +538,11 @@ namespace VideoOS.IO.Drivers
                 return;
             }
             //Only pass on actual metadata. There are updates to the metadataconfiguration send as metadata(?) which we simply discard (notably new replication events)
-            var dp = _dataPipes.FirstOrDefault(d => d.Key != MEDIADATA_DATAPIPE_INDEX);
+            KeyValuePair<int, DataPipe> dp;
+            lock (_vpsLock)
+            {
+                dp = _dataPipes.FirstOrDefault(d => d.Key != MEDIADATA_DATAPIPE_INDEX);
+            }
             if (dp.Value != null)
             {
                 PutDataToPipe(metadata.TimeStamp, dp.Value, metadata.Data);
@@ -552,10 +556,15 @@ namespace VideoOS.IO.Drivers
             }
             // Video returned by the service goes only to the pipe registered under
             // MEDIADATA_DATAPIPE_INDEX (-1).
-            if (media.Payload != null && media.Payload.Length > 0 && _dataPipes.ContainsKey(MEDIADATA_DATAPIPE_INDEX))
+            DataPipe mediaPipe;
+            lock (_vpsLock)
+            {
+                _dataPipes.TryGetValue(MEDIADATA_DATAPIPE_INDEX, out mediaPipe);
+            }
+            if (media.Payload != null && media.Payload.Length > 0 && mediaPipe != null)
             {
                 var data = new ReadOnlySharedBuffer(media.Payload, media.Payload.Length);
-                _dataPipes[MEDIADATA_DATAPIPE_INDEX].PutData(data);
+                mediaPipe.PutData(data);
             }
         }
 
@@ -575,7 +584,7 @@ namespace VideoOS.IO.Drivers
             // still in progress waits up to 10 s for the old thread to finish.
             lock (_vpsLock)
             {
-                if (_cancelVpsThread != null && _cancelVpsThread.IsCancellationRequested && _vpsThread != null && _vpsThread.IsAlive)
+                if (_cancelVpsThread != null && _cancelVpsThread.IsCancellationRequested && _vpsThread != null)
                 {
                     _vpsThreadStopped.WaitOne(10000); // Wait in case VPS is currently stopping
                 }
@@ -737,6 +746,10 @@ namespace VideoOS.IO.Drivers
             foreach (var key in _dataPipes.Keys.ToList())
             {
                 StopVpsLiveStream(key);
+            }
+            while (_vpsStreamCounter > 0)
+            {
+                StopVpsLiveStream(MEDIADATA_DATAPIPE_INDEX);
             }
 
             _vpsThreadStopped.Dispose();
