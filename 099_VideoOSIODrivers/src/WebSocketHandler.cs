@@ -468,7 +468,7 @@ namespace VideoOS.IO.Drivers
                     {
                         // Nothing left to send, so wait for new messages or the idle timeout
                         _continueSendMessagesEvent.Reset();
-                        _continueSendMessagesEvent.WaitOne(idleTimeout);
+                        await Task.Run(() => _continueSendMessagesEvent.WaitOne(idleTimeout));
                     }
                 }
             }
