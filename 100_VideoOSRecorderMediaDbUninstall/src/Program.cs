@@ -199,9 +199,9 @@ namespace VideoOS.Recorder.MediaDbUninstall
                         {
                             sb.AppendLine(string.Format("Could not create mediadatabase client: {0}", ex.ToString()));
 
-                            // Adds 2 only while the flags are below 2, so 0 becomes 2 and 1
-                            // becomes 3. A later instance cannot add 2 again.
-                            if (errorFlags < 2)
+                            // Adds 2 only while flag 2 is not set, so 0 becomes 2, 1 becomes 3
+                            // and 8 becomes 10. A later instance cannot add 2 again.
+                            if ((errorFlags & 2) == 0)
                             {
                                 errorFlags = errorFlags + 2;
                             }
