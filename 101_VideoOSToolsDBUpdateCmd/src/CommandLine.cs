@@ -18,8 +18,10 @@ namespace VideoOS.Tools.DBUpdateCmd
                 Initialize();
                 RunCommand(args);
             }
-            catch 
+            catch (Exception e)
             {
+                Console.WriteLine(e.Message);
+                Environment.ExitCode = (int)ExitCode.Failure;
             }
         }
 
