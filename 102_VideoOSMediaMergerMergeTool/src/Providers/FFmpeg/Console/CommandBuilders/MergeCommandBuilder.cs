@@ -20,7 +20,7 @@ internal class MergeCommandBuilder : CommandBuilder
                 return "mp4"; // .MP4 file could also use matroska, but requires vp8 instead of av1
 
             default:
-            case MediaFormat.WEBM:
+            case MediaFormat.MKV:
                 return "matroska"; // matroska has better support for YUV 4:4:4
 
         }
