@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Threading.Tasks;
 
 using VideoOS.MediaMerger.MergeTool.Exceptions;
 
@@ -13,6 +14,8 @@ internal abstract class ProcessSynchronous : ProcessBase
 {
     private const int SynchronousProcessWaitTime = 300_000; // milliseconds
 
+    private Task<string> _standardOutputTask;
+
     protected ProcessSynchronous()
         : base()
     { }
@@ -22,6 +25,7 @@ internal abstract class ProcessSynchronous : ProcessBase
         lock (_processLock)
         {
             base.CreateProcess(command, arguments);
+            _standardOutputTask = null;
 
             // Only standard output is redirected, so ReadStandardOutput can return it after the
             // run.
@@ -34,6 +38,7 @@ internal abstract class ProcessSynchronous : ProcessBase
         lock (_processLock)
         {
             _process.Start();
+            _standardOutputTask = _process.StandardOutput.ReadToEndAsync();
         }
 
         try
@@ -70,6 +75,11 @@ internal abstract class ProcessSynchronous : ProcessBase
         lock (_processLock)
         {
             // If the process is already gone the result is "", not an exception.
+            if (_standardOutputTask != null)
+            {
+                return _standardOutputTask.GetAwaiter().GetResult() ?? "";
+            }
+
             return _process?.StandardOutput.ReadToEnd() ?? "";
         }
     }
