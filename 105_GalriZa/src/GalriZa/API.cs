@@ -4,6 +4,7 @@ namespace GalriZa
 {
     using System;
     using System.Collections;
+    using System.Collections.Concurrent;
     using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.ComponentModel;
@@ -20,6 +21,18 @@ namespace GalriZa
     /// </summary>
     public abstract class LuaRefBase : IDisposable
     {
+        // Slots released by the finalizer wait here until the thread that owns the state frees them.
+        private static readonly ConcurrentQueue<int> _pendingUnrefs = new ConcurrentQueue<int>();
+
+        private static unsafe void DrainPendingUnrefs()
+        {
+            int theref;
+            while (Module1.GlobLua != null && _pendingUnrefs.TryDequeue(out theref))
+            {
+                Module1.lua_unref(Module1.GlobLua, theref);
+            }
+        }
+
         internal int _reference;
         internal bool _disposed;
 
@@ -62,6 +75,7 @@ namespace GalriZa
                     if ((num = this._reference) != 0)
                     {
                         Debug.WriteLine("QSQS Destroying LuaRefBase: " + num);
+                        DrainPendingUnrefs();
                         Module1.lua_unref(Module1.GlobLua, this._reference);
                         // Zeroing the slot keeps the finalizer, and any later Dispose, from
                         // unreffing the same slot twice.
@@ -73,7 +87,8 @@ namespace GalriZa
         }
 
         /// <summary>
-        /// Finalizer path. It frees the slot like DestroyReference but leaves _disposed untouched.
+        /// Finalizer path. It queues the slot for the owning thread to free and leaves _disposed
+        /// untouched.
         /// </summary>
         private void ReleaseReference()
         {
@@ -84,7 +99,7 @@ namespace GalriZa
                     int theref;
                     if ((theref = this._reference) != 0)
                     {
-                        Module1.lua_unref(Module1.GlobLua, theref);
+                        _pendingUnrefs.Enqueue(theref);
                         this._reference = 0;
                     }
                 }
@@ -102,6 +117,7 @@ namespace GalriZa
         /// </summary>
         public virtual int Push()
         {
+            DrainPendingUnrefs();
             unsafe
             {
                 int reference;
@@ -124,8 +140,8 @@ namespace GalriZa
         }
 
         /// <summary>
-        /// disposing is true from Dispose() and false from the finalizer. Both paths unref the
-        /// slot; only the explicit path marks the object as disposed.
+        /// disposing is true from Dispose() and false from the finalizer. Both paths release the
+        /// slot (the finalizer through the pending queue); only the explicit path marks the object as disposed.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -153,6 +169,18 @@ namespace GalriZa
     /// </summary>
     public abstract class LuaRefWrapper : IDisposable
     {
+        // Slots released by the finalizer wait here until the thread that owns the state frees them.
+        private static readonly ConcurrentQueue<int> _pendingUnrefs = new ConcurrentQueue<int>();
+
+        private static unsafe void DrainPendingUnrefs()
+        {
+            int theref;
+            while (Module1.GlobLua != null && _pendingUnrefs.TryDequeue(out theref))
+            {
+                Module1.lua_unref(Module1.GlobLua, theref);
+            }
+        }
+
         internal int _reference;
         internal bool _disposed;
 
@@ -183,6 +211,7 @@ namespace GalriZa
                     if ((num = this._reference) != 0)
                     {
                         Debug.WriteLine("QS Destroying LuaRefWrapper: " + num);
+                        DrainPendingUnrefs();
                         Module1.lua_unref(Module1.GlobLua, this._reference);
                         this._reference = 0;
                         this._disposed = true;
@@ -200,7 +229,7 @@ namespace GalriZa
                     int theref;
                     if ((theref = this._reference) != 0)
                     {
-                        Module1.lua_unref(Module1.GlobLua, theref);
+                        _pendingUnrefs.Enqueue(theref);
                         this._reference = 0;
                     }
                 }
@@ -215,6 +244,7 @@ namespace GalriZa
 
         public int Push()
         {
+            DrainPendingUnrefs();
             unsafe
             {
                 int reference;
@@ -1204,11 +1234,12 @@ namespace GalriZa
 
             private void ReleaseStack()
             {
-                this.ResetLuaStack(this.itop);
+                // The finalizer thread must not touch the shared state, and itop may be stale by
+                // now, so an undisposed enumerator leaves the stack to its owner.
             }
 
             /// <summary>
-            /// Both paths only reset the stack to itop, which drops the table pushed at
+            /// Only the explicit path resets the stack to itop, which drops the table pushed at
             /// construction.
             /// </summary>
             [HandleProcessCorruptedStateExceptions]
@@ -1254,8 +1285,14 @@ namespace GalriZa
         {
             unsafe
             {
+                int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
                 Module1.lua_getref(Module1.GlobLua, this._reference);
-                return Module1.lua_tag(Module1.GlobLua, 1);
+                int tag = Module1.lua_tag(Module1.GlobLua, -1);
+                if (Module1.GlobLua != null)
+                {
+                    Module1.lua_settop(Module1.GlobLua, top);
+                }
+                return tag;
             }
         }
 
@@ -1270,7 +1307,7 @@ namespace GalriZa
                 int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
                 string v = null;
                 Module1.lua_getref(Module1.GlobLua, this._reference);
-                int num3 = Module1.lua_tag(Module1.GlobLua, 1);
+                int num3 = Module1.lua_tag(Module1.GlobLua, -1);
                 ApiLua.lua_getglobal("TAGS");
                 if (Module1.lua_type(Module1.GlobLua, -1) == 4)
                 {
