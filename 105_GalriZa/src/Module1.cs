@@ -724,7 +724,8 @@ internal partial class Module1
 		LuaFunction result = null;
 		if (lua_type(GlobLua, idx) == 5)
 		{
-			result = new LuaFunction(lua_ref(GlobLua, idx));
+			lua_pushvalue(GlobLua, idx);
+			result = new LuaFunction(lua_ref(GlobLua, 1));
 		}
 		return result;
 	}
@@ -2079,6 +2080,8 @@ internal partial class Module1
 		switch (typeCode)
 		{
 		case TypeCode.SByte:
+			result = (ulong)(sbyte)val;
+			break;
 		case TypeCode.Byte:
 			result = (byte)val;
 			break;
@@ -2144,6 +2147,8 @@ internal partial class Module1
 		switch (typeCode)
 		{
 		case TypeCode.SByte:
+			result = (sbyte)val;
+			break;
 		case TypeCode.Byte:
 			result = (byte)(uint)val;
 			break;
@@ -3607,11 +3612,15 @@ internal partial class Module1
 					catch (TargetInvocationException)
 					{
 						// When a call fails, property members are retried through
-						// InvokeComProperty. For other members the exception is dropped, and no
-						// return value is pushed.
+						// InvokeComProperty. For other members the exception is passed on and
+						// reported as a Lua error.
 						if (IsPropertyFuncDesc(mInfo))
 						{
 							obj = InvokeComProperty(oTarget, mInfo, inArgs);
+						}
+						else
+						{
+							throw;
 						}
 					}
 				}
