@@ -76,9 +76,9 @@ namespace VideoOS.Plugins.Blurring.SC.Presentation.Views
         private void SetTimerString()
         {
             var value = "-";
-            // Reached from the MinValue branch before any timer exists would make _timer null
+            // Reached from the MinValue branch before any timer exists, _timer is still null
             // here.
-            if (_timer.IsEnabled && time > TimeSpan.Zero)
+            if (_timer != null && _timer.IsEnabled && time > TimeSpan.Zero)
             {
                 var format = time.TotalHours >= 1
                     ? @"hh\:mm\:ss"
