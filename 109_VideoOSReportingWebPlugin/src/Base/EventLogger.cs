@@ -59,9 +59,14 @@ namespace VideoOS.Reporting.Web.Plugin.Base
                 message = message + Environment.NewLine + "Stack trace: " + Environment.NewLine + string.Join(Environment.NewLine, logEvent.StackTrace.ToArray());
             }
 
-            // LogType is cast straight to EventLogEntryType, so its numeric values must line up
-            // with that enum; the event id is the error number.
-            EventLog.WriteEntry(Source, message, (EventLogEntryType)logEvent.LogType, logEvent.ErrorNumber);
+            // LogType is cast to EventLogEntryType; values with no matching entry type
+            // are written as Information. The event id is the error number.
+            EventLogEntryType entryType = (EventLogEntryType)logEvent.LogType;
+            if (!Enum.IsDefined(typeof(EventLogEntryType), entryType))
+            {
+                entryType = EventLogEntryType.Information;
+            }
+            EventLog.WriteEntry(Source, message, entryType, logEvent.ErrorNumber);
         }
     }
 }
