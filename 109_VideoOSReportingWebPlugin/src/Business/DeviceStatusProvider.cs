@@ -343,9 +343,18 @@ namespace VideoOS.Reporting.Web.Plugin.Business
         /// </summary>
         internal static void ClearAllCache()
         {
-            DeviceStatusCacheByRecorderDic.Clear();
-            DeviceStatusCacheByDevGroupDic.Clear();
-            DeviceStatusCacheByDeviceDic.Clear();
+            lock (DeviceStatusCacheByRecorderDic)
+            {
+                DeviceStatusCacheByRecorderDic.Clear();
+            }
+            lock (DeviceStatusCacheByDevGroupDic)
+            {
+                DeviceStatusCacheByDevGroupDic.Clear();
+            }
+            lock (DeviceStatusCacheByDeviceDic)
+            {
+                DeviceStatusCacheByDeviceDic.Clear();
+            }
         }
     }
 }
