@@ -78,8 +78,10 @@ namespace VideoOS.Reporting.Web.Plugin.Tests
             var result = RecorderStatusService.GetDeviceStatus("token", new[] { Camera(ok, uri), Camera(failing, uri), Camera(disabled, uri), Camera(elsewhere, "http://127.0.0.1:1/") }, log)
                 .ToDictionary(s => s.DeviceId);
 
-            Assert.Equal((ErrorState.StatusOk, "Door", 1.5f, Unit.KB, 1536L, 0d), (result[ok].ErrorState, result[ok].DeviceName, result[ok].UsedSpace, result[ok].UsedSpaceUnit, result[ok].UsedSpaceInBytesRaw, result[ok].KbpsValue));
-            Assert.Equal((ErrorState.StatusError, 6d, VideoFormat.VideoFormatH264, 25d, VideoFormat.VideoFormatUnknown, 10d),
+            Assert.Equal((ErrorState.StatusOk, "Door", 1.5f, Unit.KB, 1536L, 6d), (result[ok].ErrorState, result[ok].DeviceName, result[ok].UsedSpace, result[ok].UsedSpaceUnit, result[ok].UsedSpaceInBytesRaw, result[ok].KbpsValue));
+            Assert.Equal((ErrorState.StatusOk, 6d, VideoFormat.VideoFormatH264, 25d, VideoFormat.VideoFormatUnknown, 10d),
+                (result[ok].ErrorState, result[ok].KbpsValue, result[ok].DefaultLiveStreamFormat, result[ok].DefaultLiveStreamFpsValue, result[ok].RecordingStreamFormat, result[ok].RecordingStreamFpsValue));
+            Assert.Equal((ErrorState.StatusError, 0d, VideoFormat.VideoFormatUnknown, 0d, VideoFormat.VideoFormatUnknown, 0d),
                 (result[failing].ErrorState, result[failing].KbpsValue, result[failing].DefaultLiveStreamFormat, result[failing].DefaultLiveStreamFpsValue, result[failing].RecordingStreamFormat, result[failing].RecordingStreamFpsValue));
             Assert.Equal(ErrorState.StatusDisabled, result[disabled].ErrorState);
             Assert.Equal(ErrorState.StatusUnknown, result[elsewhere].ErrorState);

@@ -158,9 +158,9 @@ namespace VideoOS.Reporting.Web.Plugin.Communication
                                 }
                             }
 
-                            // Rate, fps and format are set only when the device is enabled and
-                            // started but not in the OK state. Otherwise they keep their defaults.
-                            if (eachStatus.ErrorState != ErrorState.StatusOk && eachStatus.Enabled && eachStatus.Started)
+                            // Rate, fps and format are set only when the device is enabled,
+                            // started and in the OK state. Otherwise they keep their defaults.
+                            if (eachStatus.ErrorState == ErrorState.StatusOk && eachStatus.Enabled && eachStatus.Started)
                             {
                                 eachStatus.KbpsValue = (bps / 1024); //server returns bits, convert to Kb
                                 eachStatus.DefaultLiveStreamFormat = format;
