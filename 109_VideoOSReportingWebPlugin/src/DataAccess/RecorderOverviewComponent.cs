@@ -236,9 +236,9 @@ namespace VideoOS.Reporting.Web.Plugin.DataAccess
                 item.MaxRetain = MaxRetain.GetInt32(reader);
                 item.DiskUsageInstanceId = InstanceId.GetInt32(reader, true, 0);
                 // Decimal division keeps the fraction before the cast truncates it: 512 MB used of
-                // 1 GB gives 50. A storage size of 0 makes SizeRaw 0 and this throws
-                // DivideByZeroException.
-                item.UsedPercent = (int)(usedRaw / (decimal)item.SizeRaw * 100);
+                // 1 GB gives 50. A storage size of 0 makes SizeRaw 0 and the percentage is
+                // reported as 0.
+                item.UsedPercent = item.SizeRaw == 0 ? 0 : (int)(usedRaw / (decimal)item.SizeRaw * 100);
                 return item;
             }
         }
@@ -285,14 +285,14 @@ namespace VideoOS.Reporting.Web.Plugin.DataAccess
                 {
                     PrepareStoredProcedure("reporting_web_recording_server_web_address");
                     BindGuidType("@recorder_id", recorderId);
-                    // A row from the reader is only checked for existence; the address itself
-                    // comes from a second execution through ExecuteScalar. Null is returned when
-                    // the recorder has no row.
-                    if (!ExecuteReader().Read())
+                    // The address comes from a single execution through ExecuteScalar. Null is
+                    // returned when the recorder has no row.
+                    var address = ExecuteScalar();
+                    if (address == null)
                     {
                         return null;
                     }
-                    return (string)ExecuteScalar();
+                    return (string)address;
                 });
             }
             catch (DatabaseException ex)
