@@ -492,7 +492,7 @@ namespace VideoOS.IM.Server.RepositoryModel.Model.Implementations.Incident
             entries.Add(new LocalizableDescriptionWrapper(Constants.Translations.TranslationPrefix + $"NewDescription", 
                 new List<LocalizableDescriptionParameter>
                 {
-                    new LocalizableDescriptionParameter("Description", Description.GetType(), Description.Truncate(100, true)),
+                    new LocalizableDescriptionParameter("Description", typeof(string), Description?.Truncate(100, true) ?? string.Empty),
                 }, null));
 
             if (Type != null)
@@ -546,7 +546,7 @@ namespace VideoOS.IM.Server.RepositoryModel.Model.Implementations.Incident
                 entries.Add(new LocalizableDescriptionWrapper(Constants.Translations.TranslationPrefix + $"NewDescription",
                     new List<LocalizableDescriptionParameter>
                     {
-                        new LocalizableDescriptionParameter("Description", Description.GetType(), Description.Truncate(100, true)),
+                        new LocalizableDescriptionParameter("Description", typeof(string), Description?.Truncate(100, true) ?? string.Empty),
                     }, null));
             }
 
