@@ -188,8 +188,8 @@ namespace TopNet.Controls
                 obj = def["visible"];
                 if (obj != null)
                 {
-                    // Any non-nil value, including false, makes the column visible.
-                    visible=true;
+                    // Any non-nil value other than false makes the column visible.
+                    visible = !(obj is bool) || (bool)obj;
                 }
 
                 int olvWidth= 100;
