@@ -249,6 +249,7 @@ namespace TopNet
 				if (prt.Equals(this))
 				{
 					parent.RemoveChild(prt);
+					_parent = null;
 					return;
 				}
 			}
