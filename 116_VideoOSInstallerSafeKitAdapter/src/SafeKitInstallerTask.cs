@@ -147,6 +147,8 @@ namespace VideoOS.Installer.SafeKitAdapter
 
                 Process process = new Process { StartInfo = startInfo };
                 process.Start();                                
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
             }
             catch (Exception ex)
             {
