@@ -612,7 +612,7 @@ namespace VideoOS.SCH.Services.DataAccess.Memory
                             {
                                 Message message = _messages[id];
 
-                                bmsgData.Clear();
+                                bmsgData = new Dictionary<string, VbdCustom.MessageData>();
                                 foreach (MessageData msgItem in message.Data.Values)
                                 {
                                     msgSize += msgItem.Key.Length;
@@ -825,22 +825,30 @@ namespace VideoOS.SCH.Services.DataAccess.Memory
             totalMsgCount = 0;
             latestMsgCreateTime = DateTime.MinValue;
 
-            foreach (Session session in _sessions.Values)
+            _dbLock.WaitOne();
+            try
             {
-                totalMsgCount += session.MessageIDs.Count;
-
-                foreach (int msgID in session.MessageIDs)
+                foreach (Session session in _sessions.Values)
                 {
-                    // The indexer throws KeyNotFoundException if a session references an ID that
-                    // is not in _messages.
-                    if (_messages[msgID].Created > latestMsgCreateTime)
+                    totalMsgCount += session.MessageIDs.Count;
+
+                    foreach (int msgID in session.MessageIDs)
                     {
-                        latestMsgCreateTime = _messages[msgID].Created;
+                        // The indexer throws KeyNotFoundException if a session references an ID that
+                        // is not in _messages.
+                        if (_messages[msgID].Created > latestMsgCreateTime)
+                        {
+                            latestMsgCreateTime = _messages[msgID].Created;
+                        }
                     }
                 }
-            }
 
-            return true;
+                return true;
+            }
+            finally
+            {
+                _dbLock.ReleaseMutex();
+            }
         }
 
         /// <summary>
@@ -851,26 +859,34 @@ namespace VideoOS.SCH.Services.DataAccess.Memory
         {
             List<VbdCustom.SessionMsgInfo> sessionMsgInfoList = new List<VbdCustom.SessionMsgInfo>();
 
-            DateTime latestMsgTime;
-            foreach (Session session in _sessions.Values)
+            _dbLock.WaitOne();
+            try
             {
-                // A session with an empty queue is reported with DateTime.MinValue as its latest
-                // message time.
-                latestMsgTime = DateTime.MinValue;
-                foreach (int msgID in session.MessageIDs)
+                DateTime latestMsgTime;
+                foreach (Session session in _sessions.Values)
                 {
-                    // The same rule applies here: a queued ID with no stored message throws
-                    // KeyNotFoundException.
-                    if (_messages[msgID].Created > latestMsgTime)
+                    // A session with an empty queue is reported with DateTime.MinValue as its latest
+                    // message time.
+                    latestMsgTime = DateTime.MinValue;
+                    foreach (int msgID in session.MessageIDs)
                     {
-                        latestMsgTime = _messages[msgID].Created;
+                        // The same rule applies here: a queued ID with no stored message throws
+                        // KeyNotFoundException.
+                        if (_messages[msgID].Created > latestMsgTime)
+                        {
+                            latestMsgTime = _messages[msgID].Created;
+                        }
                     }
+
+                    sessionMsgInfoList.Add(new VbdCustom.SessionMsgInfo(session.ID, session.MessageIDs.Count, latestMsgTime));
                 }
 
-                sessionMsgInfoList.Add(new VbdCustom.SessionMsgInfo(session.ID, session.MessageIDs.Count, latestMsgTime));
+                return sessionMsgInfoList;
             }
-
-            return sessionMsgInfoList;
+            finally
+            {
+                _dbLock.ReleaseMutex();
+            }
         }
 
         #endregion
