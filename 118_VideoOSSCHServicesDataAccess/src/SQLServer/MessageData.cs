@@ -150,7 +150,8 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
 						sSql += "FROM SessionMsgs AS sm INNER JOIN ";
 						sSql += "Messages AS m ON sm.MsgID = m.MsgID LEFT OUTER JOIN ";
 						sSql += "MessageData AS md ON m.MsgID = md.MsgID ";
-						sSql += "WHERE (sm.SessionID = @SessionID)";
+						sSql += "WHERE (sm.SessionID = @SessionID) ";
+						sSql += "ORDER BY m.MsgID";
 						using( DatabaseCommand cmd = dbConn.CreateCommand( sSql ) )
 						{
 							cmd.AddParameter( new DatabaseParameter( "@SessionID", sessionID ) );
@@ -162,7 +163,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
 									// Rows arrive one per data entry, or one row with null data
 									// for a message without data. A change of MsgID marks the
 									// start of the next message. This relies on rows of one
-									// message being adjacent; the query has no ORDER BY.
+									// message being adjacent; the query orders by MsgID.
 									if( msg == null || msg.ID != rdr.GetInt32( 0 ) )
 									{
 										if( msg != null )
