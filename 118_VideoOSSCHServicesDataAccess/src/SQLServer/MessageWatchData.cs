@@ -553,6 +553,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
                 {
                     sqlCmd += "WHERE mw.MsgTypeName = @MsgTypeName";
                 }
+                sqlCmd += " ORDER BY mw.SessionID, mw.MsgTypeName";
                 using (DatabaseCommand command = conn.CreateCommand(sqlCmd))
                 {
                     if ( messageTypeName != null )
