@@ -99,7 +99,7 @@ namespace TorteLor.Utils
                 if (!this._directoryAlreadyChecked)
                 {
                     string folder = Path.GetDirectoryName(this.FullLogFileName);
-                    if (folder != null)
+                    if (!string.IsNullOrEmpty(folder))
                     {
                         Directory.CreateDirectory(folder);
                         this._directoryAlreadyChecked = true;

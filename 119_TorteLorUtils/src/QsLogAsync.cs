@@ -238,7 +238,7 @@ namespace TorteLor.Utils
 
         /// <summary>
         /// Starts the timer immediately, so the log directory is created during construction. A
-        /// path with no directory part throws from here.
+        /// root path, which has no directory part, throws from here.
         /// </summary>
         internal QsLogAsync(string logFfn, LogFileTypeEnum logType, string logName, bool timeStamp, bool messageType, bool appDomainName, bool category)
         {
@@ -300,8 +300,8 @@ namespace TorteLor.Utils
 
 
         /// <summary>
-        /// Throws when FullLogFileName has no directory part, for example a root path. An empty or
-        /// relative folder is otherwise created as given.
+        /// Throws when FullLogFileName has no directory part, for example a root path. A bare file
+        /// name needs no folder; a relative folder is otherwise created as given.
         /// </summary>
         void EnsureTargetDirectory()
         {
@@ -311,7 +311,7 @@ namespace TorteLor.Utils
                 throw new DirectoryNotFoundException("Target logging directory not defined.");
 
 
-            if (!Directory.Exists(folder))
+            if (folder.Length != 0 && !Directory.Exists(folder))
                 Directory.CreateDirectory(folder);
         }
 
