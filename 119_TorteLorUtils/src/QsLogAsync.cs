@@ -317,15 +317,14 @@ namespace TorteLor.Utils
 
         /// <summary>
         /// Swaps the queue out under the lock and writes outside it, so Write calls never wait on
-        /// disk I/O. If the append fails, the swapped text is lost, since the buffer was already
-        /// cleared. The exception also escapes the timer callback, and the finally block still
-        /// re-arms it.
+        /// disk I/O. If the append fails, the swapped text is put back at the front of the queue
+        /// and written on a later flush, and the finally block still re-arms the timer.
         /// </summary>
         private void Tick(object state)
         {
+            string currentText = null;
             try
             {
-                string currentText;
 
                 lock (_logQueue)
                 {
@@ -345,12 +344,30 @@ namespace TorteLor.Utils
                 File.AppendAllText(this.FullLogFileName, currentText);
                 
             }
+            catch
+            {
+                // The batch goes back in front of newer entries and is written on a later flush.
+                if (!string.IsNullOrEmpty(currentText))
+                    lock (_logQueue)
+                    {
+                        _logQueue.Insert(0, currentText);
+                    }
+            }
             finally
             {
                 // Re-arming happens only after the write finishes, so two flushes of the same
                 // instance never overlap.
                 if (_listening)
-                    _logTimer.Change(BatchInterval, Timeout.Infinite);
+                {
+                    try
+                    {
+                        _logTimer.Change(BatchInterval, Timeout.Infinite);
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        // ShutDown disposed the timer after the check above.
+                    }
+                }
             }
 
         }
@@ -361,6 +378,7 @@ namespace TorteLor.Utils
         /// </summary>
         private void ScriviMessaggio(StringBuilder sb, LogMessageTypeEnum messageType, string message, string category)
         {
+            int entryStart = sb.Length;
             sb.Append("-");
 
             if (this.PutTimeStamp)
@@ -399,13 +417,12 @@ namespace TorteLor.Utils
                 sb.Append(": ");
 
 
-            // sb.Length here is the prefix width of this entry only when sb holds just this entry.
-            // In Write, sb is the shared queue, so the width also counts earlier unflushed
-            // entries. "\r\n" is replaced before "\n" and "\r", so one line break yields one
-            // placeholder, not two.
-            string messageToAdd = message.Replace("\r\n", "§" + new string(' ', sb.Length));
-            messageToAdd = messageToAdd.Replace("\n", "§" + new string(' ', sb.Length));
-            messageToAdd = messageToAdd.Replace("\r", "§" + new string(' ', sb.Length));
+            // sb.Length - entryStart is the prefix width of this entry, even when sb already holds
+            // earlier unflushed entries. "\r\n" is replaced before "\n" and "\r", so one line
+            // break yields one placeholder, not two.
+            string messageToAdd = message.Replace("\r\n", "§" + new string(' ', sb.Length - entryStart));
+            messageToAdd = messageToAdd.Replace("\n", "§" + new string(' ', sb.Length - entryStart));
+            messageToAdd = messageToAdd.Replace("\r", "§" + new string(' ', sb.Length - entryStart));
             // The placeholders become CRLF, giving lines such as CRLF followed by N spaces. With
             // timestamp, type and category "IO", N = 1+20+14+2+2+3 = 42.
             messageToAdd = messageToAdd.Replace("§", "\r\n");
