@@ -282,9 +282,9 @@ namespace TorteLor.Utils
                     {
                         foreach (Object pair in arr)
                         {
-                            string[] keyValue = ((string)pair).Split('=');
-                            // An entry with no '=' throws IndexOutOfRangeException; the part after
-                            // a second '=' is dropped.
+                            string[] keyValue = ((string)pair).Split(new char[] { '=' }, 2);
+                            // An entry with no '=' throws IndexOutOfRangeException; the value keeps
+                            // any further '='.
                             TopBomIniHelper.AttributeQs att = new TopBomIniHelper.AttributeQs(keyValue[0], keyValue[1]);
                             dist.addAttribute(att);
                         }
@@ -298,11 +298,11 @@ namespace TorteLor.Utils
             public Dictionary<string, string> getAllFilters()
             {
                 Dictionary<string, string> filtri = new Dictionary<string, string>();
-                // The section is read again on every pass, and a missing section gives null, which
-                // throws here.
-                for (int i = 0; i <= mINI.ReadSection("luafilters").Count - 1; i++)
+                // The section is read again on every pass; a missing or empty section gives no
+                // filters.
+                for (int i = 0; i <= (mINI.ReadSection("luafilters") ?? new System.Collections.ArrayList()).Count - 1; i++)
                 {
-                    string[] pair = ((string)mINI.ReadSection("luafilters")[i]).Split('=');
+                    string[] pair = ((string)mINI.ReadSection("luafilters")[i]).Split(new char[] { '=' }, 2);
 
                     // A duplicate filter name throws ArgumentException.
                     filtri.Add(pair[0], pair[1]);
@@ -374,7 +374,7 @@ namespace TorteLor.Utils
                 {
                     foreach (Object str in temp)
                     {
-                        string[] attr = ((string)str).Split('=');
+                        string[] attr = ((string)str).Split(new char[] { '=' }, 2);
                         string key = attr[0];
                         string val = attr[1];
                         dist.addAttribute(new TopBomIniHelper.AttributeQs(key, val));
@@ -389,7 +389,7 @@ namespace TorteLor.Utils
             /// </summary>
             public void addFilters(string section)
             {
-                string[] pair = section.Split('=');
+                string[] pair = section.Split(new char[] { '=' }, 2);
                 System.Text.StringBuilder filter = new System.Text.StringBuilder(pair[0]);
                 filter.Replace("_", " ");
                 // A duplicate name after the replacement throws ArgumentException.
@@ -783,8 +783,8 @@ namespace TorteLor.Utils
                         {
                             // Items with an inner space are quoted so the comma list can be read
                             // back by buildAttribute.
-                            Val[i] = Val[i].Insert(0, "\"");
-                            Val[i] = Val[i].Insert(Val[i].Length, "\"");
+                            builder.Append("\"" + Val[i] + "\"");
+                            continue;
                         }
                     }
                     builder.Append(Val[i].Trim());
