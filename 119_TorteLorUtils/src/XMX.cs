@@ -15,10 +15,10 @@ namespace TorteLor.Utils
         private string _filename;
         private string _path;
         /// <summary>
-        /// Static, so every instance shares one table: each constructor replaces it and each Load
-        /// clears it for all instances.
+        /// Per instance, so each table belongs to its own file: each Load clears only this
+        /// instance's table.
         /// </summary>
-        private static Dictionary<int, string> _messages;
+        private Dictionary<int, string> _messages;
         private string _error;
 
         private const string _xmxDefaultFileName = "messages.xmx";
@@ -129,7 +129,15 @@ namespace TorteLor.Utils
             string temp = "";
             // The key is the unsigned checksum reinterpreted as int, the same cast the file keys
             // must use; values above int.MaxValue become negative keys.
-            uint nRetKey = CheckSum(strMessage);
+            uint nRetKey;
+            try
+            {
+                nRetKey = CheckSum(strMessage);
+            }
+            catch (OverflowException)
+            {
+                return strMessage;
+            }
 
             if (_messages.ContainsKey((int)nRetKey) == false)
             {
