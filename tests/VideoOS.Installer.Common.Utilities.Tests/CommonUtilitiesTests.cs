@@ -58,6 +58,22 @@ namespace VideoOS.Installer.Common.Utilities.Tests
         }
 
         [Fact]
+        public void UpdateXmlFilesCarriesTheOldValuesOfTheFirstElementUnderTheRoot()
+        {
+            string oldFile = Write("old.xml", "<config><server port='80' host='old'>mine</server><version>1.0</version></config>");
+            string newFile = Write("new.xml", "<config><server port='8080' host='new'>default</server><version>2.0</version></config>");
+            string output = Path.Combine(_folder, "out.xml");
+
+            XmlUpdater.UpdateXmlFiles(oldFile, newFile, output, new EmptyRules());
+
+            var result = new XmlDocument();
+            result.Load(output);
+            Assert.Equal("80", result.SelectSingleNode("/config/server/@port").Value);
+            Assert.Equal("old", result.SelectSingleNode("/config/server/@host").Value);
+            Assert.Equal("mine", result.SelectSingleNode("/config/server").InnerText);
+        }
+
+        [Fact]
         public void ConfigFileVersionIsMajorMinorAndRevisionLetter()
         {
             string file = Write("config.xml", "<config><version>1.0</version></config>");
