@@ -65,6 +65,20 @@ namespace VideoOS.Plugins.StickyNotes.SC.Tests
         }
 
         [Fact]
+        public void AdminPageIsDirtyOnlyWhileItsLevelsDifferFromTheStoredOnes()
+        {
+            Configuration.Instance = new Configuration();
+            var page = AdminPage();
+            Assert.False(page.HasChanges);
+
+            var warning = page.ImportanceLevelsSetting[1];
+            page.UpdateImportanceLevel(new ImportanceLevelViewModel(warning.Id, "Urgent", warning.Color, warning.IsEnabled));
+            Assert.True(page.HasChanges);
+            Assert.True(page.Save());
+            Assert.False(page.HasChanges);
+        }
+
+        [Fact]
         public void StoredLevelsWithoutGeneralGetItBackFirst()
         {
             Configuration.Instance = new Configuration();
