@@ -48,6 +48,38 @@ public class RecorderTaskTests
     }
 
     [Fact]
+    public void RecorderNameWithAnAmpersandIsWrittenAsText()
+    {
+        string file = OemResources.Instance.Recorder.ConfigFilePath;
+        Assert.False(File.Exists(file), "a recording server is installed on this machine");
+        var parameters = new Dictionary<string, string>
+        {
+            { "ISFAILOVER", "False" }, { "RECORDERNAME", "Lobby & Gate" }, { "MEDIADBPATH", "/tmp/recorder-test-media" }, { "NUMBEROFINSTANCES", "1" },
+            { "ACCOUNTTYPE", "true" }, { "ACCOUNTNAME", "svc-rec" }, { "IPV4ADDRESS", "127.0.0.1;" }, { "IPV6ADDRESS", "::1;" },
+            { "MANAGEMENTSERVERURI", "http://127.0.0.1/" }, { "STORAGERETENTIONTIME", "7" }
+        };
+        RecorderConfigFileUpdater.InitializeInstallerIds(parameters);
+        try
+        {
+            try
+            {
+                RecorderConfigFileUpdater.UpgradeRecorderXmlFile(parameters, OemResources.Instance);
+            }
+            catch (RecorderConfigFileUpdaterFailException e) when (!(e.InnerException is XmlException))
+            {
+                // Windows file ACLs: the file is written before its access control is set.
+            }
+            var doc = new XmlDocument();
+            doc.Load(file);
+            Assert.Equal("Lobby & Gate", doc.SelectSingleNode("/recorderconfig/recorder/displayname").InnerText);
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Fact]
     public void RegistrationIsSkippedOfflineAndFailsWithoutAServer()
     {
         var parameters = new Dictionary<string, string> { { "MANAGEMENTSERVERURI", "http://127.0.0.1:1/" }, { "IDPADDRESS", "http://127.0.0.1:1/IDP" } };
