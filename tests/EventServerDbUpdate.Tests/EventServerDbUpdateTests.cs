@@ -47,6 +47,14 @@ namespace EventServerDbUpdate.Tests
         }
 
         [Fact]
+        public void ParseSqlScript_KeepsTheWholeBatch_WhenLinesEndInLineFeedsOnly()
+        {
+            var batches = new SqlExecuteHelper(Parameters()).ParseSqlScript("CREATE TABLE [Central].[Note] (Id int)\nGO\nSELECT 1");
+
+            Assert.Equal("CREATE TABLE [Central].[Note] (Id int)", batches[0]);
+        }
+
+        [Fact]
         public void ExternallyManagedDatabase_RefusesMaster_AndMissingConnectionStringIsRejected()
         {
             Assert.Throws<InvalidOperationException>(() => new SqlExecuteHelper(Parameters(true)).GetSqlConnectionMaster());
