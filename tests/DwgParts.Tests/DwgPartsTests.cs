@@ -78,6 +78,36 @@ namespace DwgParts.Tests
             }
         }
 
+        // Attributes that fill the part's 2550-byte attribute space (ten 255-byte chunks) up to its end.
+        [Fact]
+        public void PartsWithAttributesFillingTheirSpaceAreSavedAndReadBack()
+        {
+            string dxf = Dxf(Drawing);
+            try
+            {
+                using (var manager = new QualenixManager())
+                {
+                    PartManager parts = manager.PartManager(dxf);
+                    parts.Read();
+                    parts.TopPrt.SetAttr("CODE", "F-100");
+                    // Each stored attribute takes its key and value, two separators and two padding bytes.
+                    int used = parts.TopPrt.GetAllAttr().Where(a => !string.IsNullOrEmpty(a.Value)).Sum(a => a.Name.Length + a.Value.Length + 4);
+                    parts.TopPrt.SetAttr("NOTE", new string('x', 2550 - used - "NOTE".Length - 2));
+                    Assert.True(parts.SaveToDwg(dxf, true, false, false));
+                }
+                using (var manager = new QualenixManager())
+                {
+                    PartManager parts = manager.PartManager(dxf);
+                    Assert.Equal(1, parts.Read());
+                    Assert.Equal("F-100", parts.TopPrt.GetAttr("CODE"));
+                }
+            }
+            finally
+            {
+                File.Delete(dxf);
+            }
+        }
+
         [Fact]
         public void AFileTheEngineCannotReadEndsInItsError()
         {
