@@ -24,6 +24,19 @@ namespace QualenixLib.Tests
             Assert.Equal(0.6f, b, 3);
         }
 
+        // The runtime leaves a null loader exception for each type that did load.
+        [Fact]
+        public void ExceptionChainSkipsTheNullLoaderExceptionsOfTypesThatLoaded()
+        {
+            var loader = new ReflectionTypeLoadException(new[] { typeof(string), null }, new Exception[] { null, new Exception("loader failed") }, "types");
+
+            var errors = new List<string>();
+            ExceptionsHelper.ParseExceptionChain(loader, ref errors);
+            Assert.Equal(2, errors.Count);
+            Assert.StartsWith("types", errors[0]);
+            Assert.Equal("loader failed", errors[1]);
+        }
+
         [Fact]
         public void ExceptionChainListsInnerAndLoaderExceptionsThenTheStack()
         {
