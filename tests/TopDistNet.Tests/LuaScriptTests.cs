@@ -55,5 +55,36 @@ TopBomDlg{ partList = { 'telaio' } }";
             Assert.Equal(15, ApiLua.lua_tonumber(-1));
             ApiLua.lua_pop(1);
         }
+
+        // A column added without a width gets the default 70 (90 with the grid's padding).
+        [Fact]
+        public void ColumnWithoutWidthTakesTheDefaultWidth()
+        {
+            Initialization.Initialize();
+            int[] widths = null;
+            EventHandler answerDialog = null;
+            answerDialog = (s, e) =>
+            {
+                var dlg = Application.OpenForms.OfType<TopDistNetDlg>().FirstOrDefault();
+                if (dlg == null) return;
+                Application.Idle -= answerDialog;
+                var view = (GridView)((GridControl)dlg.Controls.Find("listaCtr", true).Single()).MainView;
+                widths = new[] { "Codice", "Descrizione" }
+                    .Select(c => view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Single(col => col.Caption == c).Width).ToArray();
+                dlg.Close();
+            };
+            Application.Idle += answerDialog;
+
+            Assert.Equal(0, ApiLua.lua_dostring(@"
+TOPDIST.lol = { { rowid = 1, 'VITE-M6', 'Vite M6x20' } }
+function TOPDIST.onInitDialog()
+  TOPDIST.setListSize(getn(TOPDIST.lol))
+  TOPDIST.addColumn{ idx = 0, name = 'Id', hidden = 1 }
+  TOPDIST.addColumn{ idx = 1, name = 'Codice' }
+  TOPDIST.addColumn{ idx = 2, name = 'Descrizione', width = 150 }
+end
+TopBomDlg{ partList = { 'telaio' } }"));
+            Assert.Equal(new[] { 90, 170 }, widths);
+        }
     }
 }
