@@ -6,6 +6,7 @@ using DwgParts;
 using GalriZa;
 using WelveDex.Forms;
 using WelveDex.Services;
+using WelveDex.Wrappers;
 using Xunit;
 
 namespace WelveDex.Tests
@@ -81,6 +82,22 @@ namespace WelveDex.Tests
                 LuaService.ExecuteLua("inserts = 0 foreach_block('*', function(e) inserts = inserts + 1 end)");
                 ApiLua.lua_getglobal("inserts");
                 Assert.Equal(2, ApiLua.lua_tonumber(-1));
+            });
+        }
+
+        // Lua parts:findFirst(f) answers the first part for which f answers neither nil nor false.
+        [Fact]
+        public void LuaFindFirstSkipsPartsThePredicateRejects()
+        {
+            WithDrawing((dxf, cad) =>
+            {
+                var parts = new CadPartArray(new[] { new CadPart(new TopNet.Part("A"), cad), new CadPart(new TopNet.Part("B"), cad) }, cad.Database);
+                CadPartArrayWrapper.Push(parts);
+                ApiLua.lua_setglobal("parts");
+                Assert.Equal(0, ApiLua.lua_dostring("tested = 0 found = parts:findFirst(function(p) tested = tested + 1 if tested == 2 then return 1 end end):getName()"));
+                ApiLua.lua_getglobal("found");
+                Assert.Equal("B", ApiLua.lua_tostring(-1));
+                ApiLua.lua_pop(1);
             });
         }
 
