@@ -82,5 +82,25 @@ namespace WelveDex.Tests
             Assert.Equal(7, ApiLua.lua_tonumber(-1));
             ApiLua.lua_settop(top);
         }
+
+        // Lua print: each call ends its own line, as Lua's print does.
+        [Fact]
+        public void LuaPrintEndsEachCallsLine()
+        {
+            var form = (MainViewerForm)FormatterServices.GetUninitializedObject(typeof(MainViewerForm));
+            new LuaService().Initialize(form);
+            var output = new StringWriter();
+            var previous = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                LuaService.ExecuteLua("print(\"first\") print(2, \"second\")");
+            }
+            finally
+            {
+                Console.SetOut(previous);
+            }
+            Assert.Contains("first" + Environment.NewLine + "2 second" + Environment.NewLine, output.ToString());
+        }
     }
 }
