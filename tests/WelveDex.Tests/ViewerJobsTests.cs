@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -101,6 +103,26 @@ namespace WelveDex.Tests
                 Console.SetOut(previous);
             }
             Assert.Contains("first" + Environment.NewLine + "2 second" + Environment.NewLine, output.ToString());
+        }
+
+        // Options dialog, Reset: the defaults it puts back are typed values, as the OK button reads them.
+        [Fact]
+        public void OptionDefaultsAreTypedValues()
+        {
+            var form = (MainViewerForm)FormatterServices.GetUninitializedObject(typeof(MainViewerForm));
+            var current = new Dictionary<string, object>
+            {
+                { "ZoomExtentsOnOpen", false }, { "Aperture", 3 }, { "MouseWheelScaleFactor", 0.1 },
+                { "AutoSnapColor", Color.Blue }
+            };
+            var defaults = (Dictionary<string, object>)typeof(MainViewerForm)
+                .GetMethod("DefaultPropertiesValues", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { current });
+
+            Assert.Equal(true, defaults["ZoomExtentsOnOpen"]);
+            Assert.Equal(10, defaults["Aperture"]);
+            Assert.Equal(0.5, defaults["MouseWheelScaleFactor"]);
+            Assert.Equal(Color.Yellow, defaults["AutoSnapColor"]);
         }
     }
 }
