@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using Teigha.Core;
+using Teigha.TD;
 using WelveDex.Snap;
 using Xunit;
 
@@ -20,6 +23,30 @@ namespace WelveDex.Tests
             Assert.Equal(-498.94, x, 1);
             Assert.Equal(-19.54, y, 1);
             Assert.True(Math.Abs(x * x / 250000 + y * y / 90000 - 1) < 1e-6);
+        }
+
+        // An overrule whose points come from the engine's own call, which fills the given array and
+        // hands that same array back (Overrule.GetSnapPoints).
+        private class EngineFilledOverrule : Overrule
+        {
+            protected override IEnumerable<OdGePoint3d> GetSnapPoints(OdDbEntity pSubject, OsnapMode osnapMode, IntPtr gsSelectionMark, OdGePoint3d pickPoint, OdGePoint3d lastPoint, OdGeMatrix3d xWorldToEye, OdGePoint3dArray snapPoints)
+            {
+                snapPoints.Add(new OdGePoint3d(10, 20, 0));
+                return snapPoints;
+            }
+        }
+
+        [Fact]
+        public void SnapPointsFilledByTheEngineAreGivenOnce()
+        {
+            var snapPoints = new OdGePoint3dArray();
+            var result = new EngineFilledOverrule().getOsnapPoints(null, OsnapMode.kOsModeEnd, IntPtr.Zero,
+                new OdGePoint3d(0, 0, 0), new OdGePoint3d(0, 0, 0), null, snapPoints);
+
+            Assert.Equal(OdResult.eOk, result);
+            var point = Assert.Single(snapPoints);
+            Assert.Equal(10, point.x);
+            Assert.Equal(20, point.y);
         }
     }
 }
