@@ -4,10 +4,14 @@ using System.IO;
 using System.Threading.Tasks;
 using VideoOS.IM.Common.Dto.DtoModels.Implementations.Incident;
 using VideoOS.IM.Common.Dto.DtoModels.Implementations.IncidentSequence;
+using VideoOS.IM.Common.Service.Abstractions;
 using VideoOS.IM.Server.Logger;
+using VideoOS.IM.Server.Service;
 using VideoOS.IM.Server.Repository.EntityFramework.Setup;
 using VideoOS.IM.Server.Service.DALImplementation;
+using VideoOS.IM.Server.Service.RetentionTimes;
 using VideoOS.IM.Server.Service.RetentionTimes.Decorators;
+using VideoOS.IM.Server.Service.Time;
 using Xunit;
 
 // SQL Server does not run here: the data-access jobs run to the connection, to 127.0.0.1.
@@ -52,5 +56,23 @@ public class ServiceTests
     {
         var error = Record.Exception(() => new InitializeRepository().Initialize(ConnectionString));
         Assert.NotNull(error);
+    }
+
+    [Fact]
+    public async Task RetentionCleanup_KeepsRunningPastAFailedPassUntilStopped()
+    {
+        GlobalWebApiAppDALInstanceSelector.GetDtoDALImplementationForBackground = () => new DtoLocalServiceDAL(ConnectionString);
+        var dal = (ADtoDAL)GlobalWebApiAppDALInstanceSelector.GetDtoDALImplementationForBackground();
+        dal.RefreshGlobalSettingsManager();
+        var service = (IncidentRetentionTimeCleanupService)IncidentRetentionTimeCleanupService.Instance;
+        service.InitApplyIncidentRetentionAfter(new RetentionTimeIncidentDecorator(), new UtcLocalTimeProvider(), dal.GlobalSettingsManager);
+
+        // Every pass fails at the database; the loop goes on until it is stopped.
+        var run = service.StartApplyingRetentionTimeCleanupAsync(TimeSpan.FromMilliseconds(50));
+        await Task.Delay(1000);
+        service.StopApplyingRetentionTimeCleanup();
+        await run;
+
+        Assert.False(service.IsIncidentRetentionTimeRunning);
     }
 }
