@@ -54,6 +54,16 @@ namespace VideoOS.Tools.DBUpdateCmd.Tests
         }
 
         [Fact]
+        public void ScriptNumberedAsTheCurrentVersionIsDroppedAndANewDatabaseGetsAll()
+        {
+            Write("2.0.1.First.sql", "-- TARGET: Surveillance\nGO\n");
+            Write("2.0.2.Second.sql", "-- TARGET: Surveillance\nGO\n");
+
+            Assert.Equal(new[] { "2.0.2.Second.sql" }, _tools.QueryScripts(_folder, "2.0.1", null).Select(Path.GetFileName));
+            Assert.Equal(new[] { "2.0.1.First.sql", "2.0.2.Second.sql" }, _tools.QueryScripts(_folder, null, null).Select(Path.GetFileName));
+        }
+
+        [Fact]
         public void ScriptWithoutTargetHeaderIsRefused()
         {
             string path = Write("2.0.2.NoHeader.sql", "SELECT 1\nGO\n");
