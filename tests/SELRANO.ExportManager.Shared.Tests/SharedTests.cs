@@ -112,6 +112,28 @@ namespace SELRANO.ExportManager.Shared.Tests
         }
 
         [Fact]
+        public void ALogLineThatCannotBeWrittenIsDroppedAfterOneRetry()
+        {
+            Logging.Logging.Initialize(Logging.Logging.LogEnvironment.WPFClient, true);
+            Logging.Logging log = Logging.Logging.getLoggingInstance();
+            // A folder under the day's log file name makes every write of that day fail.
+            string blocked = Path.Combine(log.LogDirectory, DateTime.Now.ToString("yyyyMMdd") + "_log.txt");
+            bool existed = File.Exists(blocked);
+            string kept = blocked + ".kept";
+            if (existed) File.Move(blocked, kept);
+            Directory.CreateDirectory(blocked);
+            try
+            {
+                log.printOut("Export started", false);
+            }
+            finally
+            {
+                Directory.Delete(blocked);
+                if (existed) File.Move(kept, blocked);
+            }
+        }
+
+        [Fact]
         public void ExportFolderNamesLoseCharactersWindowsCannotHold()
         {
             Assert.Equal("Gate_1_ North", DirectoryNameHelper.MakeValidFileName(" Gate/1: North. ", '_', true));
