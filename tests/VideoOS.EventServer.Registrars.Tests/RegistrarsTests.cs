@@ -39,7 +39,9 @@ namespace VideoOS.EventServer.Registrars.Tests
             public readonly string Root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             public string Map(string path) => Path.Combine(Root, Path.GetFileName(path));
             public bool Exists(string path) => _files.Exists(Map(path));
-            public Stream Open(string path, FileMode mode, FileAccess access) { Directory.CreateDirectory(Root); return _files.Open(Map(path), mode, access); }
+            /// <summary>Set to refuse every write, as a locked file does.</summary>
+            public bool Locked;
+            public Stream Open(string path, FileMode mode, FileAccess access) { if (Locked && access != FileAccess.Read) throw new IOException("The file is locked."); Directory.CreateDirectory(Root); return _files.Open(Map(path), mode, access); }
             public Stream Open(string path, FileMode mode, FileAccess access, FileShare share) => _files.Open(Map(path), mode, access, share);
             public string ReadAllText(string path) => _files.ReadAllText(Map(path));
             public void WriteAllText(string path, string contents) { Directory.CreateDirectory(Root); _files.WriteAllText(Map(path), contents); }
@@ -108,6 +110,23 @@ namespace VideoOS.EventServer.Registrars.Tests
             Assert.Equal("AB12", config.Element("CertificateHash").Value);
             Assert.Equal("true", config.Element("CertificateEnabled").Value);
             Assert.Equal("CD34", config.Element("ServerEndpointsCertificateHash").Value);
+        }
+
+        [Fact]
+        public void EndpointRegistrars_ReportAnError_WhenTheConfigurationCannotBeWritten()
+        {
+            var files = new TempFiles();
+            var factory = new HttpSysSettingsFactory(Guid.NewGuid(), 22331, "Event Server");
+            var endpoint = new ServerEndpointRegistrar(files, factory);
+            endpoint.Initialize(new Logger());
+            Assert.True(endpoint.RegisterEndpoint(true, "AB12").StatusCode.IsSuccess());
+
+            files.Locked = true;
+            Assert.False(endpoint.RegisterEndpoint(true, "EF56").StatusCode.IsSuccess());
+            var events = new EventsAndStatusServerEndpointRegistrar(files, factory);
+            events.Initialize(new Logger());
+            Assert.False(events.RegisterEndpoint(true, "CD34").StatusCode.IsSuccess());
+            Assert.Equal("AB12", files.Config.Element("CertificateHash").Value);
         }
 
         [Fact]
