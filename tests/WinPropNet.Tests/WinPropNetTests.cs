@@ -31,5 +31,24 @@ namespace WinPropNet.Tests
             Assert.Equal(expected, grid.start(null));
             Assert.Equal(((Form)grid.Parent).Width, Registry.GetValue(key, "W", null));
         }
+
+        /// <summary>start() also shows the grid modally when a plain form hosts it.</summary>
+        [Fact]
+        public void Start_ShowsAPlainFormThatHostsTheGrid()
+        {
+            var host = new Form { Text = "Properties" };
+            var grid = new WinPropDEUsrCtr();
+            host.Controls.Add(grid);
+            EventHandler answerDialog = null;
+            answerDialog = (s, e) =>
+            {
+                if (!host.Visible) return;
+                Application.Idle -= answerDialog;
+                host.DialogResult = DialogResult.OK;
+            };
+            Application.Idle += answerDialog;
+
+            Assert.Equal(1, grid.start(null));
+        }
     }
 }
