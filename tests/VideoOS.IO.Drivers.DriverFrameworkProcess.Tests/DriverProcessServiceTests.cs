@@ -154,4 +154,22 @@ public class PluginLoaderTests
         Assert.Single(loader.FindPlugins(testAssembly));
         Directory.Delete(folder, true);
     }
+
+    [Fact]
+    public void AnUnreadableDefinitionFileHidesOnlyItsOwnDrivers()
+    {
+        var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        File.WriteAllLines(Path.Combine(folder, "drivers.def"), new[] { typeof(TestDriver).Assembly.Location });
+        // A definition file left as a link to a driver package that was removed.
+        using (var ln = System.Diagnostics.Process.Start("ln", "-s \"" + Path.Combine(folder, "removed", "gone.def") + "\" \"" + Path.Combine(folder, "gone.def") + "\""))
+            ln.WaitForExit();
+        var errors = new Errors();
+        var loader = new PluginLoader(new PluginDefinitionFileReader(), new PluginDllReader(errors), errors);
+
+        var found = loader.LoadFromFolder(folder);
+
+        Assert.Equal("Test driver", Assert.Single(found).DriverDefinition.DriverInfo.Name);
+        Assert.IsType<FileNotFoundException>(Assert.Single(errors.Logged));
+        Directory.Delete(folder, true);
+    }
 }
