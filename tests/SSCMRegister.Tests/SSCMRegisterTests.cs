@@ -104,6 +104,15 @@ namespace SSCMRegister.Tests
         }
 
         [Fact]
+        public void WithoutAVerbTheInstalledCopyInstallsTheArgsFileNamedWithI()
+        {
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "SSC*"))
+                File.Copy(file, Path.Combine(manager, Path.GetFileName(file)));
+            Assert.Equal(0, Run("-i", WriteArgs("named.xml", "3.0")).Item1);
+            Assert.Equal("3.0 (64-bit)", (string)Manifest.Element("element").Attribute("version"));
+        }
+
+        [Fact]
         public void RemoveComponentFindsThePlatformFromTheInstallerPathAndRemoveGroupTakesAll()
         {
             Run("-i", WriteArgs("a.xml", "2.0"), "installcomponent");
