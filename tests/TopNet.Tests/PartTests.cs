@@ -48,6 +48,20 @@ namespace TopNet.Tests
         }
 
         [Fact]
+        public void RemovedPartIsATopAndCanBeAttachedAgain()
+        {
+            Part root = Tree(out Part a, out Part b);
+
+            a.Remove();
+            Assert.True(a.IsTop());
+            Assert.Equal(0, a.GetLev());
+
+            a.Parent = b;
+            Assert.Equal("b1,a", Names(b.Children));
+            Assert.Equal(2, a.GetLev());
+        }
+
+        [Fact]
         public void ComputedAttributesComeBeforeStoredOnes()
         {
             Part root = Tree(out Part a, out Part b);
