@@ -3,6 +3,7 @@ using System.Linq;
 using VideoOS.IM.Common.GlobalDefinitions.Enums.Filtering;
 using VideoOS.IM.Common.GlobalDefinitions.Enums.Sorting;
 using VideoOS.IM.Server.RepositoryModel.CommonCode;
+using VideoOS.IM.Server.RepositoryModel.Model.Implementations.Incident;
 using VideoOS.IM.Server.RepositoryModel.Model.Implementations.IncidentComment;
 using VideoOS.IM.Server.RepositoryModel.RepoRequestObjectModels.Paging;
 using Xunit;
@@ -41,5 +42,19 @@ public class RepositoryModelTests
         Assert.Equal(2, changed.GetLoggingParameters(null).Count());
         Assert.Equal("Incident Comment", GlobalFunctionsScopeOfAccess.GetClassTitleFromClassName(typeof(RepoIncidentComment).ToString()));
         Assert.Equal("Unknown type", GlobalFunctionsScopeOfAccess.GetClassTitleFromClassName("RepoIncidentComment"));
+    }
+
+    [Fact]
+    public void IncidentLogging_AnIncidentWithoutDescriptionIsLogged()
+    {
+        var incident = new RepoIncident { Id = 1 };
+
+        var entries = incident.GetChildEntries().ToList();
+        Assert.Single(entries);
+        Assert.Equal("Description", entries[0].Parameters[0].Name);
+
+        var described = new RepoIncident { Id = 1, Description = "Door forced open" };
+        Assert.Single(incident.GetChildEntries(described));
+        Assert.Equal("Door forced open", described.GetChildEntries(incident).Single().Parameters[0].Value);
     }
 }
