@@ -157,6 +157,29 @@ namespace TorteLor.Utils.Tests
         }
 
         [Fact]
+        public void ValuesWithAnEqualsSignSurviveLoadAndSave()
+        {
+            string path = TestFolders.NewFile("TopBom.ini");
+            File.WriteAllText(path,
+                "[bom.idx]\r\nbom1=Distinta base\r\n" +
+                "[bom1]\r\ncolumns=pos,qty\r\nfilter=$qty=1\r\n" +
+                "[luafilters]\r\nsolo_uno=return prt.qty==1\r\n", Encoding.ASCII);
+            TopBomIniHelper.ManagementINI ini = new TopBomIniHelper.ManagementINI(path);
+            TopBomIniHelper.BomQs bom = new TopBomIniHelper.BomQs(ini);
+
+            Assert.Equal(new[] { "$qty=1" }, bom.getAllDistinte()[0].getAttributeValsByName("filter"));
+            Assert.Equal("return prt.qty==1", bom.getAllFilters()["solo_uno"]);
+
+            bom.setDistinte(bom.getAllDistinte());
+            bom.setFilters(bom.getAllFilters());
+            bom.writeFileINI(bom);
+
+            TopBomIniHelper.BomQs reread = new TopBomIniHelper.BomQs(ini);
+            Assert.Equal(new[] { "$qty=1" }, reread.getAllDistinte()[0].getAttributeValsByName("filter"));
+            Assert.Equal("return prt.qty==1", reread.getAllFilters()["solo_uno"]);
+        }
+
+        [Fact]
         public void DuplicateBillNamesAreFoundIgnoringCaseButNotAgainstItself()
         {
             TopBomIniHelper.BomQs bom = new TopBomIniHelper.BomQs(new TopBomIniHelper.ManagementINI(WriteTopBom()));
