@@ -191,25 +191,7 @@ namespace WelveDex.Snap
             }
 
             if (i > 0 && i < 1000000)
-            {
-                double lower = dist - step;
-                for (int k = 0; k < 100; k++)
-                {
-                    double mid = (lower + dist) / 2;
-                    if (mid == lower || mid == dist) break;
-                    double xp = a * x1 / (mid + a);
-                    double yp = b * y1 / (mid + b);
-                    double q1q = xp * xp / a + yp * yp / b - 1;
-                    if (res < 0 ? q1q >= 0 : q1q <= 0)
-                    {
-                        dist = mid;
-                        resX = xp;
-                        resY = yp;
-                    }
-                    else
-                        lower = mid;
-                }
-            }
+                EllipseOverrule.NarrowCrossing(a, b, x1, y1, res < 0, dist - step, dist, ref resX, ref resY);
         }
 
         /// <summary>

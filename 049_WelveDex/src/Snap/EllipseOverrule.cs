@@ -194,24 +194,31 @@ namespace WelveDex.Snap
             // The scaled step is coarse, so the crossing found is narrowed by halving between the
             // last two parameters.
             if (i > 0 && i < 1000000)
+                NarrowCrossing(e0s, e1s, x1, y1, energy < 0, length1 - step1, length1, ref resX, ref resY);
+        }
+
+        /// <summary>
+        /// Halves between a parameter before the crossing (lower) and one at or past it (upper),
+        /// keeping in resX/resY the last point found at or past the ellipse; inside tells that the
+        /// march came from inside it.
+        /// </summary>
+        internal static void NarrowCrossing(double e0s, double e1s, double x1, double y1, bool inside, double lower, double upper, ref double resX, ref double resY)
+        {
+            for (int k = 0; k < 100; k++)
             {
-                double lower1 = length1 - step1;
-                for (int k = 0; k < 100; k++)
+                double mid = (lower + upper) / 2;
+                if (mid == lower || mid == upper) break;
+                double gX = e0s*x1/(mid + e0s);
+                double gY = e1s*y1/(mid + e1s);
+                double value = gX*gX/e0s + gY*gY/e1s - 1;
+                if (inside ? value >= 0 : value <= 0)
                 {
-                    double mid1 = (lower1 + length1) / 2;
-                    if (mid1 == lower1 || mid1 == length1) break;
-                    double gX = e0s*x1/(mid1 + e0s);
-                    double gY = e1s*y1/(mid1 + e1s);
-                    double value = gX*gX/e0s + gY*gY/e1s - 1;
-                    if (energy < 0 ? value >= 0 : value <= 0)
-                    {
-                        length1 = mid1;
-                        resX = gX;
-                        resY = gY;
-                    }
-                    else
-                        lower1 = mid1;
+                    upper = mid;
+                    resX = gX;
+                    resY = gY;
                 }
+                else
+                    lower = mid;
             }
         }
 
