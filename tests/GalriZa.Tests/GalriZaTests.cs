@@ -3,6 +3,9 @@ using System.IO;
 using GalriZa;
 using Xunit;
 
+// The interpreter is one state, entered from one thread at a time, as in the scripted host.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GalriZa.Tests
 {
     public class GalriZaTests
