@@ -395,7 +395,7 @@ namespace EventServerSQLSelectWizardPage
             catch (DatabaseException ex)
             {
                 log.LogWrite(ex.Message, TraceEventType.Warning);
-                ShowDatabasesUnableToAcquireItem(queryId);
+                WizardPage.BeginInvoke((MethodInvoker)(() => ShowDatabasesUnableToAcquireItem(queryId)));
             }
             catch (Exception ex)
             {
