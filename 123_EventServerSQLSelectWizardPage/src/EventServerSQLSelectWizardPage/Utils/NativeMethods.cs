@@ -148,7 +148,7 @@ namespace EventServerSQLSelectWizardPage.Utils
                 sid.ToString());
         }
 
-        [DllImport("kernel32.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("kernel32.dll", CallingConvention = CallingConvention.Winapi)]
         [return: MarshalAsAttribute(UnmanagedType.Bool)]
         internal static extern bool IsWow64Process(IntPtr hProcess, out bool Wow64Process);
 
