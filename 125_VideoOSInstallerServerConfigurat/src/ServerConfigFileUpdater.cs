@@ -67,12 +67,12 @@ namespace VideoOS.Installer.ServerConfiguratorPlugin
                 LogManager.Write(string.Format(CultureInfo.InvariantCulture, "CreateUpdateConfigFile(): File {0} exists, starting ServerConfig.xml upgrade", installedConfigPath));
                 try
                 {
-                    // These two working files must not be present already, because File.Copy below
-                    // does not overwrite.
+                    // These two working files may remain from an earlier attempt, so File.Copy below
+                    // overwrites.
                     var tmpConfigpath = Path.Combine(installDataFolder, "NewServerConfig.xml");
                     var resultConfigpath = Path.Combine(installDataFolder, "result.xml");
 
-                    File.Copy(newConfigFilePath, tmpConfigpath);
+                    File.Copy(newConfigFilePath, tmpConfigpath, true);
 
 
                     // Creates a new instance for VersionRule chain of which the last successor is EmptyRules that ends the chain. 
