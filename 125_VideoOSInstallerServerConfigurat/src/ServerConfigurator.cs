@@ -261,10 +261,17 @@ namespace VideoOS.Installer.ServerConfiguratorPlugin
                 // instance, as returned by the parameterless builder.
                 WaitForSqlServer(sqlBuilder.ConnectionString);
                 var clrEnableDone = false;
-                // ClrEnable is retried with no limit and no delay until it reports success. If it
-                // never succeeds, the installer hangs here.
-                while (!clrEnableDone)
+                // ClrEnable is retried up to 10 times, 3 seconds apart, like the wait above. If it
+                // never succeeds, the install stops with an error.
+                var clrEnableTries = 10;
+                while (!clrEnableDone && clrEnableTries-- > 0)
+                {
                     clrEnableDone = DatabaseCommon.ClrEnable(sqlBuilder.DataSource);
+                    if (!clrEnableDone && clrEnableTries > 0)
+                        Thread.Sleep(TimeSpan.FromSeconds(3));
+                }
+                if (!clrEnableDone)
+                    throw new ServerConfiguratorFailedException("Could not enable CLR on the SQL server.");
             }
             // Connection strings are persisted before the config file and the IDP settings are
             // written, so that steps read from storage can find them.
