@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using VideoOS.Common.Integration;
 using VideoOS.Installer.Common;
 using VideoOS.Installer.Interfaces;
@@ -32,6 +33,28 @@ namespace VideoOS.Installer.ServerConfiguratorPlugin.Tests
             var parameters = Parameters(("INSTALLLOCATION", Path.GetTempPath()), ("SQL-KEEP-DATA", "yes"));
             new ConfigurationTaskInstall().Install("Server.msi", parameters);
             Assert.Equal("9000", parameters.Single(p => p.Target == "WEBAPIPORT").Value);
+        }
+
+        [Fact]
+        public void UpgradeGoesOnWhenAnEarlierAttemptLeftItsWorkingFile()
+        {
+            var dataFolder = OemResources.Instance.Server.CommonApplicationDataFolder;
+            Directory.CreateDirectory(dataFolder);
+            File.WriteAllText(OemResources.Instance.Server.ConfigFilePath, "<server><version>13.2.0.0</version><ServerPort>8080</ServerPort></server>");
+            var workingFile = Path.Combine(dataFolder, "NewServerConfig.xml");
+            File.WriteAllText(workingFile, "<server />");
+            var cs = "Data Source=127.0.0.1;Initial Catalog=Surveillance;Integrated Security=True";
+            var configurator = new ServerConfigurator(Parameters(("INSTALLLOCATION", Path.GetTempPath()), ("SQL-KEEP-DATA", "yes"), ("IS_EXTERNALLY_MANAGED", "true"),
+                ("WebSiteId", "1"), ("MANAGEMENTAPPNAME", "http://localhost/"), ("USERACCOUNT", "false"), ("SQL_CONNECTION_STRING_MS", cs), ("SQL_CONNECTION_STRING_IDP", cs),
+                ("SQL_CONNECTION_STRING_IM", cs), ("SQL_CONNECTION_STRING_ES", cs), ("SQL_CONNECTION_STRING_LOG", cs)), true);
+
+            // Under Mono the run stops after the upgrade, at the file's access control list.
+            Record.Exception(() => typeof(ServerConfigurator).GetMethod("RunInstall", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(configurator, new object[] { false, false }));
+
+            string upgraded = File.ReadAllText(OemResources.Instance.Server.ConfigFilePath);
+            File.Delete(OemResources.Instance.Server.ConfigFilePath);
+            Assert.False(File.Exists(workingFile));
+            Assert.Contains("<WebApiConfig>", upgraded);
         }
 
         [Fact]
