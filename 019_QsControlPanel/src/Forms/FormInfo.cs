@@ -191,121 +191,121 @@ namespace QsControlPanel.Forms
             }
             for (int i = 0; i < qsKeys.Count; i++)
             {
-                string text = qsKeys[i].ToString();
-                string empty = string.Empty;
+                string keyName = qsKeys[i].ToString();
+                string installPath = string.Empty;
                 // QsMechInv collects three key families, QsMech{v}_Inv, _Solid and _Se. The
                 // StartsWith checks ignore case, so any suffix after these prefixes also matches.
-                if (appname.Equals("QsMechInv", StringComparison.InvariantCultureIgnoreCase) && (text.StartsWith(string.Format("QsMech{0}_Inv", _version), StringComparison.InvariantCultureIgnoreCase) || text.StartsWith(string.Format("QsMech{0}_Solid", _version), StringComparison.InvariantCultureIgnoreCase) || text.StartsWith(string.Format("QsMech{0}_Se", _version), StringComparison.InvariantCultureIgnoreCase)))
+                if (appname.Equals("QsMechInv", StringComparison.InvariantCultureIgnoreCase) && (keyName.StartsWith(string.Format("QsMech{0}_Inv", _version), StringComparison.InvariantCultureIgnoreCase) || keyName.StartsWith(string.Format("QsMech{0}_Solid", _version), StringComparison.InvariantCultureIgnoreCase) || keyName.StartsWith(string.Format("QsMech{0}_Se", _version), StringComparison.InvariantCultureIgnoreCase)))
                 {
-                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + text + "\\Application\\", false);
+                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + keyName + "\\Application\\", false);
                     if (registryKey != null)
                     {
-                        foreach (string text2 in registryKey.GetValueNames())
+                        foreach (string valueName in registryKey.GetValueNames())
                         {
-                            if (text2.StartsWith("Path", StringComparison.InvariantCultureIgnoreCase))
+                            if (valueName.StartsWith("Path", StringComparison.InvariantCultureIgnoreCase))
                             {
                                 // GetValue is given "" as its default, so a missing value becomes
                                 // an empty string and is skipped by the next check.
-                                empty = registryKey.GetValue(text2, "").ToString();
+                                installPath = registryKey.GetValue(valueName, "").ToString();
                                 // A folder is listed only when the value is non-empty and the
                                 // folder holds hotfix.ini. The Contains check drops a path that is
                                 // already in this application's list; it compares case-sensitively
                                 // and does not look across applications.
-                                if (!string.IsNullOrEmpty(empty) && File.Exists(empty + "\\hotfix.ini") && !list.Contains(empty))
+                                if (!string.IsNullOrEmpty(installPath) && File.Exists(installPath + "\\hotfix.ini") && !list.Contains(installPath))
                                 {
-                                    list.Add(empty);
+                                    list.Add(installPath);
                                 }
                             }
                         }
                     }
                 }
-                if (appname.Equals("DED", StringComparison.InvariantCultureIgnoreCase) && text.Equals("DedPlus", StringComparison.InvariantCultureIgnoreCase))
+                if (appname.Equals("DED", StringComparison.InvariantCultureIgnoreCase) && keyName.Equals("DedPlus", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // DedPlus keeps its install path one level down, under a version subkey; a
                     // _version of 24 opens "DedPlus\24.0\".
-                    RegistryKey registryKey2 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + text + string.Format("\\{0}.0\\", _version), false);
-                    if (registryKey2 != null)
+                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + keyName + string.Format("\\{0}.0\\", _version), false);
+                    if (registryKey != null)
                     {
-                        foreach (string text3 in registryKey2.GetValueNames())
+                        foreach (string valueName in registryKey.GetValueNames())
                         {
-                            if (text3.StartsWith("InstallPath", StringComparison.InvariantCultureIgnoreCase))
+                            if (valueName.StartsWith("InstallPath", StringComparison.InvariantCultureIgnoreCase))
                             {
-                                empty = registryKey2.GetValue(text3, "").ToString();
-                                if (!string.IsNullOrEmpty(empty) && File.Exists(empty + "\\hotfix.ini") && !list.Contains(empty))
+                                installPath = registryKey.GetValue(valueName, "").ToString();
+                                if (!string.IsNullOrEmpty(installPath) && File.Exists(installPath + "\\hotfix.ini") && !list.Contains(installPath))
                                 {
-                                    list.Add(empty);
+                                    list.Add(installPath);
                                 }
                             }
                         }
                     }
                 }
-                if (appname.Equals("DEDOFFICE", StringComparison.InvariantCultureIgnoreCase) && text.StartsWith(string.Format("DedOffice{0} Plus", _version), StringComparison.InvariantCultureIgnoreCase))
+                if (appname.Equals("DEDOFFICE", StringComparison.InvariantCultureIgnoreCase) && keyName.StartsWith(string.Format("DedOffice{0} Plus", _version), StringComparison.InvariantCultureIgnoreCase))
                 {
-                    RegistryKey registryKey3 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + text + "\\Setup\\", false);
-                    if (registryKey3 != null)
+                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + keyName + "\\Setup\\", false);
+                    if (registryKey != null)
                     {
-                        foreach (string text4 in registryKey3.GetValueNames())
+                        foreach (string valueName in registryKey.GetValueNames())
                         {
-                            if (text4.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
+                            if (valueName.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
                             {
-                                empty = registryKey3.GetValue(text4, "").ToString();
-                                if (!string.IsNullOrEmpty(empty) && File.Exists(empty + "\\hotfix.ini") && !list.Contains(empty))
+                                installPath = registryKey.GetValue(valueName, "").ToString();
+                                if (!string.IsNullOrEmpty(installPath) && File.Exists(installPath + "\\hotfix.ini") && !list.Contains(installPath))
                                 {
-                                    list.Add(empty);
+                                    list.Add(installPath);
                                 }
                             }
                         }
                     }
                 }
-                if (appname.Equals("QsPlot", StringComparison.InvariantCultureIgnoreCase) && text.StartsWith(string.Format("QsPlot{0}", _version), StringComparison.InvariantCultureIgnoreCase))
+                if (appname.Equals("QsPlot", StringComparison.InvariantCultureIgnoreCase) && keyName.StartsWith(string.Format("QsPlot{0}", _version), StringComparison.InvariantCultureIgnoreCase))
                 {
-                    RegistryKey registryKey4 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + text, false);
-                    if (registryKey4 != null)
+                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + keyName, false);
+                    if (registryKey != null)
                     {
-                        foreach (string text5 in registryKey4.GetValueNames())
+                        foreach (string valueName in registryKey.GetValueNames())
                         {
-                            if (text5.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
+                            if (valueName.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
                             {
-                                empty = registryKey4.GetValue(text5, "").ToString();
-                                if (!string.IsNullOrEmpty(empty) && File.Exists(empty + "\\hotfix.ini") && !list.Contains(empty))
+                                installPath = registryKey.GetValue(valueName, "").ToString();
+                                if (!string.IsNullOrEmpty(installPath) && File.Exists(installPath + "\\hotfix.ini") && !list.Contains(installPath))
                                 {
-                                    list.Add(empty);
+                                    list.Add(installPath);
                                 }
                             }
                         }
                     }
                 }
-                if (appname.Equals("QsTopDwgViewer", StringComparison.InvariantCultureIgnoreCase) && text.StartsWith(string.Format("QsTopDwgViewer{0}", _version), StringComparison.InvariantCultureIgnoreCase))
+                if (appname.Equals("QsTopDwgViewer", StringComparison.InvariantCultureIgnoreCase) && keyName.StartsWith(string.Format("QsTopDwgViewer{0}", _version), StringComparison.InvariantCultureIgnoreCase))
                 {
-                    RegistryKey registryKey5 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + text, false);
-                    if (registryKey5 != null)
+                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + keyName, false);
+                    if (registryKey != null)
                     {
-                        foreach (string text6 in registryKey5.GetValueNames())
+                        foreach (string valueName in registryKey.GetValueNames())
                         {
-                            if (text6.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
+                            if (valueName.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
                             {
-                                empty = registryKey5.GetValue(text6, "").ToString();
-                                if (!string.IsNullOrEmpty(empty) && File.Exists(empty + "\\hotfix.ini") && !list.Contains(empty))
+                                installPath = registryKey.GetValue(valueName, "").ToString();
+                                if (!string.IsNullOrEmpty(installPath) && File.Exists(installPath + "\\hotfix.ini") && !list.Contains(installPath))
                                 {
-                                    list.Add(empty);
+                                    list.Add(installPath);
                                 }
                             }
                         }
                     }
                 }
-                if (appname.Equals("HandShake", StringComparison.InvariantCultureIgnoreCase) && text.StartsWith(string.Format("HandShake{0}", _version), StringComparison.InvariantCultureIgnoreCase))
+                if (appname.Equals("HandShake", StringComparison.InvariantCultureIgnoreCase) && keyName.StartsWith(string.Format("HandShake{0}", _version), StringComparison.InvariantCultureIgnoreCase))
                 {
-                    RegistryKey registryKey6 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + text, false);
-                    if (registryKey6 != null)
+                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + keyName, false);
+                    if (registryKey != null)
                     {
-                        foreach (string text7 in registryKey6.GetValueNames())
+                        foreach (string valueName in registryKey.GetValueNames())
                         {
-                            if (text7.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
+                            if (valueName.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
                             {
-                                empty = registryKey6.GetValue(text7, "").ToString();
-                                if (!string.IsNullOrEmpty(empty) && File.Exists(empty + "\\hotfix.ini") && !list.Contains(empty))
+                                installPath = registryKey.GetValue(valueName, "").ToString();
+                                if (!string.IsNullOrEmpty(installPath) && File.Exists(installPath + "\\hotfix.ini") && !list.Contains(installPath))
                                 {
-                                    list.Add(empty);
+                                    list.Add(installPath);
                                 }
                             }
                         }
@@ -314,19 +314,19 @@ namespace QsControlPanel.Forms
                 // TOP takes every QsMech{v} key except the _Inv and _Solid families, which belong
                 // to QsMechInv. With a _version of 24, "QsMech24" matches here and "QsMech24_Inv"
                 // does not.
-                if (appname.Equals("TOP", StringComparison.InvariantCultureIgnoreCase) && text.StartsWith(string.Format("QsMech{0}", _version), StringComparison.InvariantCultureIgnoreCase) && !text.StartsWith(string.Format("QsMech{0}_Inv", _version), StringComparison.InvariantCultureIgnoreCase) && !text.StartsWith(string.Format("QsMech{0}_Solid", _version), StringComparison.InvariantCultureIgnoreCase))
+                if (appname.Equals("TOP", StringComparison.InvariantCultureIgnoreCase) && keyName.StartsWith(string.Format("QsMech{0}", _version), StringComparison.InvariantCultureIgnoreCase) && !keyName.StartsWith(string.Format("QsMech{0}_Inv", _version), StringComparison.InvariantCultureIgnoreCase) && !keyName.StartsWith(string.Format("QsMech{0}_Solid", _version), StringComparison.InvariantCultureIgnoreCase))
                 {
-                    RegistryKey registryKey7 = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + text, false);
-                    if (registryKey7 != null)
+                    RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\TorteLor\\" + keyName, false);
+                    if (registryKey != null)
                     {
-                        foreach (string text8 in registryKey7.GetValueNames())
+                        foreach (string valueName in registryKey.GetValueNames())
                         {
-                            if (text8.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
+                            if (valueName.StartsWith("InstallDir", StringComparison.InvariantCultureIgnoreCase))
                             {
-                                empty = registryKey7.GetValue(text8, "").ToString();
-                                if (!string.IsNullOrEmpty(empty) && File.Exists(empty + "\\hotfix.ini") && !list.Contains(empty))
+                                installPath = registryKey.GetValue(valueName, "").ToString();
+                                if (!string.IsNullOrEmpty(installPath) && File.Exists(installPath + "\\hotfix.ini") && !list.Contains(installPath))
                                 {
-                                    list.Add(empty);
+                                    list.Add(installPath);
                                 }
                             }
                         }
