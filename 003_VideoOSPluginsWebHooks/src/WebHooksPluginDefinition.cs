@@ -103,8 +103,7 @@ namespace VideoOS.Plugins.WebHooks
             get
             {
                 // No security actions are exposed, so a new empty list is returned on every read.
-                List<SecurityAction> actions = new List<SecurityAction>();
-                return actions;
+                return new List<SecurityAction>();
             }
             // Assignments are ignored; the list is always empty.
             set { }

@@ -62,8 +62,7 @@ namespace VideoOS.Verticals.Healthcare.MC
                     return String.Empty;
                 }
                 Assembly a = Assembly.GetExecutingAssembly();
-                string productVersion = a.GetName().Version.ToString();
-                return productVersion;
+                return a.GetName().Version.ToString();
             }
         }
 

@@ -21,8 +21,7 @@ namespace VideoOS.Plugins.WebHooks.Background.WebhookBody.v1
             };
             // Serialized with default settings, so property names appear as declared, for example
             // "Event" and "Site".
-            var json = JsonConvert.SerializeObject(body);
-            return json;
+            return JsonConvert.SerializeObject(body);
         }
 
 
