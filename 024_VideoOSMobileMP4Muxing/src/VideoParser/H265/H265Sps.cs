@@ -135,7 +135,7 @@ namespace VideoOS.Mobile.MP4Muxing.VideoParser.H265
             profileParams.ProfileSpace = (byte)parser.ReadBits(2);
             profileParams.TierFlag = (byte)parser.ReadBits(1);
             profileParams.ProfileIdc = (byte)parser.ReadBits(5);
-            profileParams.ProfileCompatibilityFlags = (uint)parser.ReadBits(32);
+            profileParams.ProfileCompatibilityFlags = parser.ReadBits(32);
 
             byte indicatorFlags = (byte)parser.ReadBits(8);
             profileParams.ConstraintsFlags = indicatorFlags;
