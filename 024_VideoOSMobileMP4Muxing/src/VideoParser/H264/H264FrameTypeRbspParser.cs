@@ -47,10 +47,10 @@ namespace VideoOS.Mobile.MP4Muxing.VideoParser.H264
             {
                 var nalHeader = parser.ReadNalUnit();
                 // Type 5 is an IDR slice, so the slice header is not read.
-                if (nalHeader.NalUnitType == 5)
+                if (nalHeader.NalUnitType == (byte)H264NaluType.Idr)
                     return FrameType.I;
 
-                if (nalHeader.NalUnitType == 1 || nalHeader.NalUnitType == 2)
+                if (nalHeader.NalUnitType == (byte)H264NaluType.NonIdr || nalHeader.NalUnitType == (byte)H264NaluType.DataPortionA)
                 {
                     // Only non-IDR slices (type 1) and partition A (type 2) carry a slice header
                     // here. Any other type, or a short buffer, gives Unknown.
