@@ -98,12 +98,12 @@ namespace VideoOS.Installer.Common.Utilities
 
         internal static string GetClientTokenTimeout(XmlDocument doc)
         {
-            string version;
-            XmlNode versionNode = doc.DocumentElement.SelectSingleNode("//server/tokentimeout/client");
-            if (versionNode != null)
-                version = versionNode.InnerText;
-            else version = "240";
-            return version;
+            string tokenTimeout;
+            XmlNode tokenTimeoutNode = doc.DocumentElement.SelectSingleNode("//server/tokentimeout/client");
+            if (tokenTimeoutNode != null)
+                tokenTimeout = tokenTimeoutNode.InnerText;
+            else tokenTimeout = "240";
+            return tokenTimeout;
         }
 
         public static void SetAuthorizationServerAddress(string configFilePath, string nodePath, string authorizationServerAddress)
@@ -142,9 +142,9 @@ namespace VideoOS.Installer.Common.Utilities
 
         public static string GetClientRegistrationId(XmlDocument doc, string nodePath)
         {
-            var versionNode = doc.DocumentElement.SelectSingleNode(nodePath);
-            if (versionNode != null && !string.IsNullOrEmpty(versionNode.InnerText))
-                return versionNode.InnerText;
+            var registrationIdNode = doc.DocumentElement.SelectSingleNode(nodePath);
+            if (registrationIdNode != null && !string.IsNullOrEmpty(registrationIdNode.InnerText))
+                return registrationIdNode.InnerText;
 
             // A missing or empty node yields a new random GUID each call. Callers must persist it
             // to keep the id stable.
