@@ -38,7 +38,7 @@ namespace VideoOS.Plugins.StickyNotes.MC.Infrastructure
         /// </summary>
         protected override PluginConfiguration CreatePluginConfiguration(Item item)
         {
-            return new StickyNotesConfiguration((Item)item);
+            return new StickyNotesConfiguration(item);
         }
         #endregion
     }
