@@ -96,7 +96,7 @@ namespace VideoOS.Mobile.Server.Utilities
             try
             {
                 if (_mainThread != null)
-                    ((IControl)_mainThread).Stop();
+                    _mainThread.Stop();
                 Log.Info("Server", "Service is stopping");
                 _running = false;
             }
