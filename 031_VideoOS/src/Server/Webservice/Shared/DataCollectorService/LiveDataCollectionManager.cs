@@ -173,11 +173,10 @@ namespace VideoOS.Server.Webservice.Shared.DataCollectorService
         {
             // Every call blocks on the token refresh, so a failed refresh throws from the RPC
             // method before anything is sent.
-            var header = new Metadata
+            return new Metadata
             {
                 { "Authorization", $"Bearer {TokenCache.RefreshToken().GetAwaiter().GetResult().RawData}" }
             };
-            return header;
         }
 
         protected override LiveDataCollectionClient CreateClientObject(Binding binding, EndpointAddress remoteAddress)
