@@ -18,9 +18,9 @@ namespace VideoOS.Plugins.Blurring.MC.Presentation.Resources.Converters
                 return (int)value;
             }
             // A non-string value other than int makes this cast throw.
-            int.TryParse((string)value, out var num);
+            int.TryParse((string)value, out var result);
 
-            return num;
+            return result;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
