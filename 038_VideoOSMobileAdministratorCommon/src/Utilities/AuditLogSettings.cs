@@ -124,9 +124,8 @@ namespace VideoOS.Mobile.Administrator.Common.Utilities
                     {
                         try
                         {
-                            var map = mapping;
                             builder.Append(mapping.ReadableName).Append(SEPARATOR_TYPE);
-                            builder.Append(MappingHelper.GetIndexedValue(map, settings, i)).Append(Environment.NewLine);
+                            builder.Append(MappingHelper.GetIndexedValue(mapping, settings, i)).Append(Environment.NewLine);
                         }
                         catch (Exception){}
                     }
