@@ -39,7 +39,6 @@ namespace EventServerDbUpdate
                     // Even though the below changes could be done with a single SQL statement
                     // ServerGroupMembership table must be updated 1 by 1 because some collisions
                     // might exist between the MD5 Guid list and the SHA1 one.
-                    // See [RFC-19795][U4UT1]FIODEP ES-B.2.3 EventServerInstaller Migrate Database utility implementation.
                     // i.e.: [Succeeded] MD5 -> SHA1 (U / U)
                     //       [Succeeded] SHA1 -> MD5 (I / U)
                     //       - Existing (to be migrated) row with SHA1 Guid becomes MD5 Guid (if SHA1 doesn't already belong to an existent different Md5 value)
