@@ -811,7 +811,7 @@ namespace VideoOS.Transact.AdminPlugin.UserControls.HexEditor
                     // Inflating by a negative amount shrinks the box vertically so that it is
                     // roughly square. For example, with a width of 9 and a height of 14, (9-14)/2
                     // = -2 trims 2 pixels from the top and from the bottom.
-                    r.Inflate(0, (int)((this._charWidth - this._lineHeight) / 2));
+                    r.Inflate(0, (this._charWidth - this._lineHeight) / 2);
                     DrawRoundRect(g, Pens.DarkCyan, r.Left, r.Top, r.Width - 1, r.Height, 2);
 
                     r = new RectangleF(x - 1, y, this._charWidth, this._lineHeight);
