@@ -81,9 +81,7 @@ namespace EventServerDbUpdate
             if (b == 0)
                 return null; // hr = GetLastError() if = 6 ERROR_INVALID_HANDLE - the function wasn't successful
 
-            string name = sb.ToString();
-
-            return name;
+            return sb.ToString();
         }
 
         // <summary>
@@ -103,9 +101,7 @@ namespace EventServerDbUpdate
             if (b == false)
                 return null; // Error in the call
 
-            string name = sb.ToString();
-
-            return name;
+            return sb.ToString();
         }
     }
 }
