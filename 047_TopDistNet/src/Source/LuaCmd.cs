@@ -332,8 +332,7 @@ namespace TopDistNet.Source {
 		/// <returns></returns>
 		static int GetEnableStateDlgControl() {
 			if (ApiLua.lua_isnumber(1)) {
-				int code = (int)ApiLua.lua_tonumber(1);
-				return code;
+				return (int)ApiLua.lua_tonumber(1);
 			}
 			return 0;
 		}
