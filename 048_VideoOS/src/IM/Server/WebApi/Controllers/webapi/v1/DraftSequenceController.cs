@@ -54,9 +54,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 dtoPagingJson = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
 
-            var dtoResponse = await DataAccessLayer.GetDraftSequenceDAL().GetListAsync(dtoPagingJson, cancellationToken);
-
-            return dtoResponse;
+            return await DataAccessLayer.GetDraftSequenceDAL().GetListAsync(dtoPagingJson, cancellationToken);
         }
 
         /// <summary> 
@@ -70,9 +68,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         [CheckPermission("GENERIC_READ", "76DE2B27-DE9C-4F46-865A-E7445D47E70E")]
         public async Task<DtoDraftSequenceResponse> GetAsync(long id, CancellationToken cancellationToken)
         {
-            var dtoResponse = await DataAccessLayer.GetDraftSequenceDAL().GetAsync(id, cancellationToken);
-        
-            return dtoResponse;
+            return await DataAccessLayer.GetDraftSequenceDAL().GetAsync(id, cancellationToken);
         }
     
         /// <summary> 
@@ -89,9 +85,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
             // A missing or unparseable body arrives as null and is rejected here.
             value.NullCheck();
 
-            var dtoResponse = await DataAccessLayer.GetDraftSequenceDAL().CreateAsync(value, cancellationToken);
-
-            return dtoResponse;
+            return await DataAccessLayer.GetDraftSequenceDAL().CreateAsync(value, cancellationToken);
         }
 
         /// <summary> 
@@ -115,9 +109,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 value.Id = id;
             }
 
-            var dtoResponse = await DataAccessLayer.GetDraftSequenceDAL().UpdateAsync(value, cancellationToken);
-        
-            return dtoResponse;
+            return await DataAccessLayer.GetDraftSequenceDAL().UpdateAsync(value, cancellationToken);
         }
 
         /// <summary> 
@@ -131,9 +123,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         [CheckPermission("GENERIC_WRITE", "76DE2B27-DE9C-4F46-865A-E7445D47E70E")]
         public async Task<DtoDraftSequenceResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
-            var dtoResponse = await DataAccessLayer.GetDraftSequenceDAL().DeleteAsync(id, cancellationToken);
-        
-            return dtoResponse;
+            return await DataAccessLayer.GetDraftSequenceDAL().DeleteAsync(id, cancellationToken);
         }
 
         /// <summary> 
@@ -152,9 +142,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         
             // Duplicates are removed before deletion, e.g. ids [3, 3, 5] become {3, 5}, so each
             // entry is deleted at most once.
-            var dtoResponse = await DataAccessLayer.GetDraftSequenceDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
-        
-            return dtoResponse;
+            return await DataAccessLayer.GetDraftSequenceDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
         }
     }
 }

@@ -49,16 +49,14 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 inPaging = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
 
-            var result = await DataAccessLayer.GetDynamicalDataTypesAndOptionsDAL().GetListAsync(inPaging, cancellationToken);
-            return result;
+            return await DataAccessLayer.GetDynamicalDataTypesAndOptionsDAL().GetListAsync(inPaging, cancellationToken);
 
         }
 
         [CheckPermission("GENERIC_READ", "77FA1106-FA1D-4C52-A945-B6F87F89DEEC")]
         public async Task<DtoDynamicalDataTypesAndOptionsResponse> GetAsync(long id)
         {
-            var result = await DataAccessLayer.GetDynamicalDataTypesAndOptionsDAL().GetAsync(id);
-            return result;
+            return await DataAccessLayer.GetDynamicalDataTypesAndOptionsDAL().GetAsync(id);
         }
         
         [CheckPermission("GENERIC_WRITE", "77FA1106-FA1D-4C52-A945-B6F87F89DEEC")]

@@ -36,15 +36,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
             {
                 paging = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
-            DtoIncidentActivityLogListResponse response = await DataAccessLayer.GetIncidentActivityLogDAL().GetListAsync(paging, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentActivityLogDAL().GetListAsync(paging, cancellationToken);
         }
 
         [CheckPermission("GENERIC_READ", "FBFB0321-AB7E-416D-8B8D-A558D24166FB")]
         public async Task<DtoIncidentActivityLogResponse> GetAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentActivityLogResponse response = await DataAccessLayer.GetIncidentActivityLogDAL().GetAsync(id, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentActivityLogDAL().GetAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "FBFB0321-AB7E-416D-8B8D-A558D24166FB")]

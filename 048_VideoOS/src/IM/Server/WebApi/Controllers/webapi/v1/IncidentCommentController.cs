@@ -38,15 +38,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 // Deserialization throws on malformed JSON before the data layer is reached.
                 paging = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
-            DtoIncidentEvidenceListResponse response = await DataAccessLayer.GetIncidentCommentDAL().GetListAsync(paging, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentCommentDAL().GetListAsync(paging, cancellationToken);
         }
 
         [CheckPermission("GENERIC_READ", "567A4819-A38C-4E17-A982-45C780485C13")]
         public async Task<DtoIncidentCommentResponse> GetAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentCommentResponse response = await DataAccessLayer.GetIncidentCommentDAL().GetAsync(id, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentCommentDAL().GetAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "567A4819-A38C-4E17-A982-45C780485C13")]
@@ -54,8 +52,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         {
             // Stops a missing body before the create call.
             value.NullCheck();
-            DtoIncidentCommentResponse response = await DataAccessLayer.GetIncidentCommentDAL().CreateAsync(value, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentCommentDAL().CreateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "567A4819-A38C-4E17-A982-45C780485C13")]
@@ -68,15 +65,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
             {
                 value.Id = id;
             }
-            DtoIncidentCommentResponse response = await DataAccessLayer.GetIncidentCommentDAL().UpdateAsync(value, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentCommentDAL().UpdateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "567A4819-A38C-4E17-A982-45C780485C13")]
         public async Task<DtoIncidentCommentResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentCommentResponse response = await DataAccessLayer.GetIncidentCommentDAL().DeleteAsync(id, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentCommentDAL().DeleteAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "567A4819-A38C-4E17-A982-45C780485C13")]
@@ -86,8 +81,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
             // itself.
             ids.NullCheck();
             // The set drops repeated ids, so the data layer sees each comment id at most once.
-            DtoIncidentEvidenceListResponse response = await DataAccessLayer.GetIncidentCommentDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentCommentDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
         }
     }
 }

@@ -40,15 +40,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 // "null" also yields a null paging.
                 paging = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
-            DtoIncidentSequenceListResponse response = await DataAccessLayer.GetIncidentSequenceDAL().GetListAsync(paging, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentSequenceDAL().GetListAsync(paging, cancellationToken);
         }
 
         [CheckPermission("GENERIC_READ", "77F8F2A9-9DE8-4048-8D63-26BF44DCCED1")]
         public async Task<DtoIncidentSequenceResponse> GetAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentSequenceResponse response = await DataAccessLayer.GetIncidentSequenceDAL().GetAsync(id, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentSequenceDAL().GetAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "77F8F2A9-9DE8-4048-8D63-26BF44DCCED1")]
@@ -56,8 +54,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         {
             // Rejects a missing body before the create is attempted.
             value.NullCheck();
-            DtoIncidentSequenceResponse response = await DataAccessLayer.GetIncidentSequenceDAL().CreateAsync(value, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentSequenceDAL().CreateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "77F8F2A9-9DE8-4048-8D63-26BF44DCCED1")]
@@ -70,15 +67,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
             {
                 value.Id = id;
             }
-            DtoIncidentSequenceResponse response = await DataAccessLayer.GetIncidentSequenceDAL().UpdateAsync(value, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentSequenceDAL().UpdateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "77F8F2A9-9DE8-4048-8D63-26BF44DCCED1")]
         public async Task<DtoIncidentSequenceResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentSequenceResponse response = await DataAccessLayer.GetIncidentSequenceDAL().DeleteAsync(id, cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentSequenceDAL().DeleteAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "77F8F2A9-9DE8-4048-8D63-26BF44DCCED1")]
@@ -89,8 +84,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
             ids.NullCheck();
             // Duplicate ids collapse in the set, so asking to delete 5, 5 and 7 passes two ids,
             // not three.
-            DtoIncidentSequenceListResponse response = await DataAccessLayer.GetIncidentSequenceDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
-            return response;
+            return await DataAccessLayer.GetIncidentSequenceDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
         }
     }
 }

@@ -41,16 +41,12 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 inPaging = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
 
-            DtoGlobalSettingsListResponse result = await DataAccessLayer.GetGlobalSettingsDAL().GetListAsync(inPaging, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetGlobalSettingsDAL().GetListAsync(inPaging, cancellationToken);
         }
 
         public async Task<DtoGlobalSettingsResponse> GetAsync(long id, CancellationToken cancellationToken)
         {
-            DtoGlobalSettingsResponse result = await DataAccessLayer.GetGlobalSettingsDAL().GetAsync(id, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetGlobalSettingsDAL().GetAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "77FA1106-FA1D-4C52-A945-B6F87F89DEEC")]
@@ -58,9 +54,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         {
             value.NullCheck(nameof(value));
 
-            DtoGlobalSettingsResponse result = await DataAccessLayer.GetGlobalSettingsDAL().CreateAsync(value, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetGlobalSettingsDAL().CreateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "77FA1106-FA1D-4C52-A945-B6F87F89DEEC")]
@@ -85,9 +79,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         [CheckPermission("GENERIC_WRITE", "77FA1106-FA1D-4C52-A945-B6F87F89DEEC")]
         public async Task<DtoGlobalSettingsResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
-            DtoGlobalSettingsResponse result = await DataAccessLayer.GetGlobalSettingsDAL().DeleteAsync(id, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetGlobalSettingsDAL().DeleteAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "77FA1106-FA1D-4C52-A945-B6F87F89DEEC")]
@@ -95,9 +87,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         {
             ids.NullCheck(nameof(ids));
 
-            DtoGlobalSettingsListResponse result = await DataAccessLayer.GetGlobalSettingsDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetGlobalSettingsDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
         }
     }
 }
@@ -140,17 +130,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 inPaging = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
 
-            DtoIncidentListResponse result = await DataAccessLayer.GetIncidentDAL().GetListAsync(inPaging, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentDAL().GetListAsync(inPaging, cancellationToken);
         }
 
         [CheckPermission("GENERIC_READ", "743C1A10-C864-4F9F-8A56-57F31E42D1DB")]
         public async Task<DtoIncidentResponse> GetAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentResponse result = await DataAccessLayer.GetIncidentDAL().GetAsync(id, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentDAL().GetAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "743C1A10-C864-4F9F-8A56-57F31E42D1DB")]
@@ -175,9 +161,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
 
             if (value.Id != id) value.Id = id;
 
-            DtoIncidentResponse result = await DataAccessLayer.GetIncidentDAL().UpdateAsync(value, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentDAL().UpdateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "743C1A10-C864-4F9F-8A56-57F31E42D1DB")]
@@ -249,17 +233,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
                 inPaging = JsonConvert.DeserializeObject<DtoPaging>(inPagingJson);
             }
 
-            DtoIncidentCallListResponse result = await DataAccessLayer.GetIncidentCallDAL().GetListAsync(inPaging, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentCallDAL().GetListAsync(inPaging, cancellationToken);
         }
 
         [CheckPermission("GENERIC_READ", "32979A29-2887-4FF5-B568-3876967F1730")]
         public async Task<DtoIncidentCallResponse> GetAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentCallResponse result = await DataAccessLayer.GetIncidentCallDAL().GetAsync(id, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentCallDAL().GetAsync(id, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "32979A29-2887-4FF5-B568-3876967F1730")]
@@ -267,9 +247,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         {
             value.NullCheck(nameof(value));
 
-            DtoIncidentCallResponse result = await DataAccessLayer.GetIncidentCallDAL().CreateAsync(value, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentCallDAL().CreateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "32979A29-2887-4FF5-B568-3876967F1730")]
@@ -279,17 +257,13 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
 
             if (value.Id != id) value.Id = id;
 
-            DtoIncidentCallResponse result = await DataAccessLayer.GetIncidentCallDAL().UpdateAsync(value, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentCallDAL().UpdateAsync(value, cancellationToken);
         }
 
         [CheckPermission("GENERIC_WRITE", "32979A29-2887-4FF5-B568-3876967F1730")]
         public async Task<DtoIncidentCallResponse> DeleteAsync(long id, CancellationToken cancellationToken)
         {
-            DtoIncidentCallResponse result = await DataAccessLayer.GetIncidentCallDAL().DeleteAsync(id, cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentCallDAL().DeleteAsync(id, cancellationToken);
         }
         
         [CheckPermission("GENERIC_WRITE", "32979A29-2887-4FF5-B568-3876967F1730")]
@@ -297,9 +271,7 @@ namespace VideoOS.IM.Server.WebApi.Controllers.webapi.v1
         {
             ids.NullCheck(nameof(ids));
 
-            DtoIncidentCallListResponse result = await DataAccessLayer.GetIncidentCallDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
-
-            return result;
+            return await DataAccessLayer.GetIncidentCallDAL().DeleteRangeAsync(ids.ToHashSet(), cancellationToken);
         }
     }
 }
