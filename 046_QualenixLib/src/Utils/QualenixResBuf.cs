@@ -103,82 +103,82 @@ namespace QualenixLib.Utils
         {
             // Values already in the 5001..5010 range pass through, so calling this twice is
             // harmless.
-            if (rtype >= 5001 && rtype <= 5010)
+            if (rtype >= AdsDxfCodes.RTREAL && rtype <= AdsDxfCodes.RTLONG)
                 return rtype;
 
             // 5020 is not inside the passthrough range, so it is folded into 5005 here.
-            if (rtype == -4 || rtype == 5020)
-                rtype = 5005;
+            if (rtype == -4 || rtype == AdsDxfCodes.RTDXF0)
+                rtype = AdsDxfCodes.RTSTR;
             else if (rtype == -3)
-                rtype = 5003;
+                rtype = AdsDxfCodes.RTSHORT;
             else if (rtype == -2 || rtype == -1)
-                rtype = 5006;  // Hard/SoftPointerId
+                rtype = AdsDxfCodes.RTENAME;  // Hard/SoftPointerId
             else if (rtype >= 0 && rtype <= 5)
-                rtype = 5005; // String.
+                rtype = AdsDxfCodes.RTSTR; // String.
             else if (rtype >= 6 && rtype <= 9)
-                rtype = 5005; // String.
+                rtype = AdsDxfCodes.RTSTR; // String.
             else if (rtype >= 10 && rtype <= 17)
-                rtype = 5009;
+                rtype = AdsDxfCodes.RT3DPOINT;
             else if (rtype >= 38 && rtype <= 59)
-                rtype = 5001; // Real... adjTolerance
+                rtype = AdsDxfCodes.RTREAL; // Real... adjTolerance
             else if (rtype >= 60 && rtype <= 79)
-                rtype = 5003; // int16... chamferedge flag
+                rtype = AdsDxfCodes.RTSHORT; // int16... chamferedge flag
             else if (rtype >= 90 && rtype <= 99)
-                rtype = 5010;
+                rtype = AdsDxfCodes.RTLONG;
             else if (rtype == 100 || rtype == 102)
-                rtype = 5005; // name
+                rtype = AdsDxfCodes.RTSTR; // name
             else if (rtype == 105)
-                rtype = 5005; // string/id
+                rtype = AdsDxfCodes.RTSTR; // string/id
             else if (rtype >= 110 && rtype <= 139)
-                rtype = 5001;
+                rtype = AdsDxfCodes.RTREAL;
             else if (rtype >= 140 && rtype <= 149)
-                rtype = 5001;
+                rtype = AdsDxfCodes.RTREAL;
             else if (rtype >= 170 && rtype <= 179)
-                rtype = 5003;
+                rtype = AdsDxfCodes.RTSHORT;
             else if (rtype >= 210 && rtype <= 219)
-                rtype = 5009;
+                rtype = AdsDxfCodes.RT3DPOINT;
             else if (rtype >= 220 && rtype <= 239)
-                rtype = 5003;
+                rtype = AdsDxfCodes.RTSHORT;
             else if (rtype >= 270 && rtype <= 289)
-                rtype = 5003;
+                rtype = AdsDxfCodes.RTSHORT;
             else if (rtype >= 290 && rtype <= 299)
-                rtype = 5003;
+                rtype = AdsDxfCodes.RTSHORT;
             else if (rtype >= 300 && rtype <= 309)
-                rtype = 5005; // name
+                rtype = AdsDxfCodes.RTSTR; // name
             else if (rtype >= 310 && rtype <= 319)
                 rtype = 5049; // BinaryChunk
             else if (rtype >= 320 && rtype <= 369)
-                rtype = 5006; // Handle
+                rtype = AdsDxfCodes.RTENAME; // Handle
             else if (rtype >= 370 && rtype <= 389)
-                rtype = 5003;
+                rtype = AdsDxfCodes.RTSHORT;
             else if (rtype >= 390 && rtype <= 399)
-                rtype = 5006; // Soft/HardPointerId
+                rtype = AdsDxfCodes.RTENAME; // Soft/HardPointerId
             else if (rtype >= 400 && rtype <= 409)
-                rtype = 5003;
+                rtype = AdsDxfCodes.RTSHORT;
             else if (rtype >= 410 && rtype <= 419)
-                rtype = 5005; // name
+                rtype = AdsDxfCodes.RTSTR; // name
             else if (rtype >= 420 && rtype <= 429)
-                rtype = 5010; // int32
+                rtype = AdsDxfCodes.RTLONG; // int32
             else if (rtype >= 430 && rtype <= 439)
-                rtype = 5005; // string/name
+                rtype = AdsDxfCodes.RTSTR; // string/name
             else if (rtype >= 440 && rtype <= 449)
-                rtype = 5010; // int
+                rtype = AdsDxfCodes.RTLONG; // int
             else if (rtype >= 450 && rtype <= 459)
-                rtype = 5010;
+                rtype = AdsDxfCodes.RTLONG;
             else if (rtype >= 460 && rtype <= 469)
-                rtype = 5001; // Real
+                rtype = AdsDxfCodes.RTREAL; // Real
             else if (rtype >= 470 && rtype <= 479)
-                rtype = 5005; // name
+                rtype = AdsDxfCodes.RTSTR; // name
             else if (rtype >= 999 && rtype <= 999)
-                rtype = 5005; // comment
+                rtype = AdsDxfCodes.RTSTR; // comment
             else if (rtype >= 1000 && rtype <= 1009)
-                rtype = 5005; // string
+                rtype = AdsDxfCodes.RTSTR; // string
             else if (rtype >= 1010 && rtype <= 1059)
-                rtype = 5001; // Real
+                rtype = AdsDxfCodes.RTREAL; // Real
             else if (rtype >= 1060 && rtype <= 1070)
-                rtype = 5003; // int16... odt_UInt16 & odt_Int16
+                rtype = AdsDxfCodes.RTSHORT; // int16... odt_UInt16 & odt_Int16
             else if (rtype == 1071)
-                rtype = 5010; // int32
+                rtype = AdsDxfCodes.RTLONG; // int32
             else
                 throw new Exception($"Flib/DxfToType: type {rtype} unknown");
             // Any code not listed, such as 18..37 or 1072 and above, throws instead of guessing a
@@ -196,61 +196,61 @@ namespace QualenixLib.Utils
             OdResBuf.ValueType? odatype = null;
             switch (acadtype)
             {
-                case 5000:
+                case AdsDxfCodes.RTNONE:
                     odatype = OdResBuf.ValueType.kRtNone;
                     break;
-                case 5001:
+                case AdsDxfCodes.RTREAL:
                     odatype = OdResBuf.ValueType.kRtDouble;
                     break;
-                case 5002:
+                case AdsDxfCodes.RTPOINT:
                     odatype = OdResBuf.ValueType.kRtPoint2d;
                     break;
-                case 5003:
+                case AdsDxfCodes.RTSHORT:
                     odatype = OdResBuf.ValueType.kRtInt16;
                     break;
-                case 5004:
+                case AdsDxfCodes.RTANG:
                     odatype = OdResBuf.ValueType.kRtAngle;
                     break;
-                case 5005:
+                case AdsDxfCodes.RTSTR:
                     odatype = OdResBuf.ValueType.kRtString;
                     break;
-                case 5006:
+                case AdsDxfCodes.RTENAME:
                     odatype = OdResBuf.ValueType.kRtEntName;
                     break;
-                case 5007:
+                case AdsDxfCodes.RTPICKS:
                     odatype = OdResBuf.ValueType.kRtPickSet;
                     break;
-                case 5008:
+                case AdsDxfCodes.RTORINT:
                     odatype = OdResBuf.ValueType.kRtOrient;
                     break;
-                case 5009:
+                case AdsDxfCodes.RT3DPOINT:
                     odatype = OdResBuf.ValueType.kRtPoint3d;
                     break;
-                case 5010:
+                case AdsDxfCodes.RTLONG:
                     odatype = OdResBuf.ValueType.kRtInt32;
                     break;
-                case 5014:
+                case AdsDxfCodes.RTVOID:
                     odatype = OdResBuf.ValueType.kRtVoid;
                     break;
-                case 5016:
+                case AdsDxfCodes.RTLB:
                     odatype = OdResBuf.ValueType.kRtListBeg;
                     break;
-                case 5017:
+                case AdsDxfCodes.RTLE:
                     odatype = OdResBuf.ValueType.kRtListEnd;
                     break;
-                case 5018:
+                case AdsDxfCodes.RTDOTE:
                     odatype = OdResBuf.ValueType.kRtDote;
                     break;
-                case 5019:
+                case AdsDxfCodes.RTNIL:
                     odatype = OdResBuf.ValueType.kRtNil;
                     break;
-                case 5020:
+                case AdsDxfCodes.RTDXF0:
                     odatype = OdResBuf.ValueType.kRtDxf0;
                     break;
-                case 5021:
+                case AdsDxfCodes.RTT:
                     odatype = OdResBuf.ValueType.kRtT;
                     break;
-                case 5023:
+                case AdsDxfCodes.RTRESBUF:
                     odatype = OdResBuf.ValueType.kRtResBuf;
                     break;
                 case 5024:
@@ -262,7 +262,7 @@ namespace QualenixLib.Utils
                 case 5026:
                     break;
 
-                case 5027:
+                case AdsDxfCodes.RTMODELESS:
                     break;
             }
 
