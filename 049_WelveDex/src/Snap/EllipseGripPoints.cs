@@ -100,16 +100,16 @@ namespace WelveDex.Snap
             }
             else
             {
-                double num = e0 * xp;
-                double num2 = e0 * e0 - e1 * e1;
+                double numer0 = e0 * xp;
+                double denom0 = e0 * e0 - e1 * e1;
                 // On the X axis, a point with e0*xp below e0^2-e1^2 projects to an interior point
                 // of the arc; beyond that the vertex (e0, 0) is nearest. For e0 = 4, e1 = 2 the
                 // threshold is xp < 3.
-                if (num < num2)
+                if (numer0 < denom0)
                 {
-                    double num3 = num / num2;
-                    xr = e0 * num3;
-                    yr = e1 * Math.Sqrt(1.0 - num3 * num3);
+                    double xde0 = numer0 / denom0;
+                    xr = e0 * xde0;
+                    yr = e1 * Math.Sqrt(1.0 - xde0 * xde0);
                     result = Math.Sqrt((xr - xp) * (xr - xp) + yr * yr);
                 }
                 else
