@@ -46,7 +46,7 @@ namespace WelveDex.Helpers
                 : value * accuracy;
 
             // get the whole number part
-            var whole = (int)System.Math.Floor((double)value);
+            var whole = (int)System.Math.Floor(value);
             value -= whole;
 
             if (value < err)

@@ -206,7 +206,7 @@ namespace WelveDex.Services
             // Transparency is a percentage where 0 is opaque; alpha runs the other way, 255
             // opaque. Example: 30 gives 70 * 2.55 = 178.5, truncated to 178.
             var toSet = 100 - transparency;
-            var ia = (double) (2.55 * toSet);
+            var ia = 2.55 * toSet;
             _trans.setAlpha((byte) ia);
             _lastTransparencyFactor = transparency;
         }

@@ -85,7 +85,7 @@ namespace WelveDex.Snap
                 TotalZ += item.z;
             }
             if (n > 0)
-                GravityCenter = new OdGePoint3d(TotalX / (double)n, TotalY / (double)n, TotalZ / (double)n);
+                GravityCenter = new OdGePoint3d(TotalX / n, TotalY / n, TotalZ / n);
 
             return GravityCenter;
         }

@@ -84,9 +84,8 @@ namespace WelveDex.Snap
         {
             _snapModes.Clear();
             var values = Enum.GetValues(typeof(QualenixLib.Utils.SnapMode)).Cast<QualenixLib.Utils.SnapMode>().Distinct();
-            foreach (var value in values)
+            foreach (var snapMode in values)
             {
-                var snapMode = (QualenixLib.Utils.SnapMode)value;
                 // CIR2P3P is skipped on purpose. Modes with no Teigha equivalent, where the
                 // conversion returns null, are left out as well.
                 if (snapMode == QualenixLib.Utils.SnapMode.CIR2P3P) continue;
