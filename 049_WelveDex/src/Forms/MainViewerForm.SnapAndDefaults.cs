@@ -200,7 +200,7 @@ namespace WelveDex.Forms
         {
           var checkStatus = false;
           // Mode value 0 checks the Off item and fading level 0 checks the maximum item.
-          if (om == 0 && mtItm == bciOff)
+          if (om == OverrulesModes.Disable && mtItm == bciOff)
             checkStatus = true;
           else if (om == OverrulesModes.Spotlight)
           {
