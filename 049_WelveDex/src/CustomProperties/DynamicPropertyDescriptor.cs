@@ -35,9 +35,7 @@ namespace WelveDex.CustomProperties
 
         public static PropertyAttributes CreateDefaultAttributes(string propertyName)
         {
-            var propAttributes = new PropertyAttributes(propertyName);
-
-            return propAttributes;
+            return new PropertyAttributes(propertyName);
         }
 
         public override Type ComponentType => typeof(PropertiesCollector);

@@ -94,8 +94,7 @@ namespace WelveDex.CustomProperties
         /// </summary>
         public object Clone()
         {
-            var obj = MemberwiseClone();
-            return obj;
+            return MemberwiseClone();
         }
         public bool IsValid { get; set; }
         #endregion

@@ -388,8 +388,7 @@ namespace WelveDex.Forms
           }
 
           TypeConverter converter = TypeDescriptor.GetConverter(setting.PropertyType);
-          var result = converter.ConvertFromString(defVal);
-          return result;
+          return converter.ConvertFromString(defVal);
         }
         catch (Exception ex)
         {
@@ -400,8 +399,7 @@ namespace WelveDex.Forms
           {
             var strChannels = defVal.Split(',');
             var channels = strChannels.Select(item => int.Parse(item)).ToArray();
-            var col = Color.FromArgb(channels[0], channels[1], channels[2]);
-            return col;
+            return Color.FromArgb(channels[0], channels[1], channels[2]);
           }
         }
       }

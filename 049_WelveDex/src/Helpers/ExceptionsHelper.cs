@@ -45,8 +45,7 @@ namespace WelveDex.Helpers
 			// Only the outermost stack trace is appended. It is null for an exception that was
 			// never thrown.
 			errors.Add(ex.StackTrace);
-			var msg = string.Join(Environment.NewLine, errors.ToArray());
-			return msg;
+			return string.Join(Environment.NewLine, errors.ToArray());
 		}
 	}
 }

@@ -24,8 +24,7 @@ namespace WelveDex.Helpers
 			{
 				// Folder of the assembly holding this code, not the current working directory.
 				var appCodeBase = Assembly.GetExecutingAssembly().Location;
-				var appPath = Path.GetDirectoryName(appCodeBase);
-				return appPath;
+				return Path.GetDirectoryName(appCodeBase);
 			}
 		}
 

@@ -208,14 +208,12 @@ namespace WelveDex.Services
         public Image GetImage(string name)
         {
             // Null when the name is missing or the stored object is not an Image.
-            var outp = GetResource(name) as Image;
-            return outp;
+            return GetResource(name) as Image;
         }
 
         public Icon GetIcon(string name)
         {
-            var outp = GetResource(name) as Icon;
-            return outp;
+            return GetResource(name) as Icon;
         }
 
         public bool HasResource(string name)

@@ -891,8 +891,7 @@ namespace WelveDex.Services
         public override bool worldDraw(OdGiDrawable pSubject, OdGiWorldDraw wd)
         {
             var asEntToRedraw = PrepareForRedraw(pSubject, wd);
-            var res = base.worldDraw(asEntToRedraw ?? pSubject, wd);
-            return res;            
+            return base.worldDraw(asEntToRedraw ?? pSubject, wd);
         }
 
         public override void viewportDraw(OdGiDrawable pSubject, OdGiViewportDraw wd)

@@ -205,8 +205,7 @@ namespace WelveDex.Snap
 
             double a1 = a * a;
             double b1 = b * b;
-            double res = xp1 / a1 + yp1 / b1 - 1;
-            return res;
+            return xp1 / a1 + yp1 / b1 - 1;
         }
 
         private void PerpEllipse(double a, double b, double xp, double yp, out List<OdGePoint3d> res) //получение прямой перпендикулярной эллипсу проходящей через xp, yp

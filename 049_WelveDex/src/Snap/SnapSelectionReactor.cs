@@ -144,8 +144,7 @@ namespace WelveDex.Snap
             var assembly = type.Assembly;
             // The search is limited to the assembly that declares the type. The result includes
             // the type itself, because IsAssignableFrom is true for identical types.
-            var result = assembly.GetTypes().Where(t => type.IsAssignableFrom(t));
-            return result;
+            return assembly.GetTypes().Where(t => type.IsAssignableFrom(t));
         }
 
         private void ParseException(OdError exception, OdDbEntity objetTeigha)

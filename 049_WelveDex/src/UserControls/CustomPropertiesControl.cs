@@ -175,8 +175,7 @@ namespace WelveDex.UserControls
                 return null;
             // Names match ignoring case, so "Title" and "TITLE" find the same attributes; with
             // duplicates the first one wins.
-            var attr = dataSource.FirstOrDefault(pa => pa.Name.Equals(propName, StringComparison.InvariantCultureIgnoreCase));
-            return attr;
+            return dataSource.FirstOrDefault(pa => pa.Name.Equals(propName, StringComparison.InvariantCultureIgnoreCase));
         }
 
 

@@ -161,8 +161,7 @@ namespace WelveDex.UserControls {
             //--- applichiamo la trasformazione inversa (delle coordinate) - passando da coordinate VCS a coordinate WCS
             //--- la trasformazione restituisce una matrice da coordinate WCS in coordinate VCS. Noi cerchiamo la trasformazione
             //--- opposta che viene calcolata con il metodo inverse()
-            OdGePoint3d p3 = p2.transformBy(view.viewingMatrix().inverse());
-            return p3;
+            return p2.transformBy(view.viewingMatrix().inverse());
         }
 
         /// <summary>

@@ -187,8 +187,7 @@ namespace WelveDex.UserControls
         return false;
       // Only the exact strings "s" and "1" count as true; comparison is ordinal, so "S" or "true"
       // read as false.
-      var isCommercial = (string.CompareOrdinal(attr, "s") == 0) || (string.CompareOrdinal(attr, "1") == 0);
-      return isCommercial;
+      return (string.CompareOrdinal(attr, "s") == 0) || (string.CompareOrdinal(attr, "1") == 0);
     }
 
     private static bool IsLocked(Part prt)
@@ -197,8 +196,7 @@ namespace WelveDex.UserControls
       if (string.IsNullOrEmpty(attr))
         return false;
       // Same rule as the commercial flag: only "s" or "1" mark a part as locked.
-      var isLocked = (string.CompareOrdinal(attr, "s") == 0) || (string.CompareOrdinal(attr, "1") == 0);
-      return isLocked;
+      return (string.CompareOrdinal(attr, "s") == 0) || (string.CompareOrdinal(attr, "1") == 0);
     }
 
     private static bool IsLockedParent(Part prt)
@@ -293,8 +291,7 @@ namespace WelveDex.UserControls
       var parentPrt = prt.Parent;
       var parentNode = GetNodeFromPart(parentPrt);
 
-      var node = PartCreatedInternal(prt, parentNode);
-      return node;
+      return PartCreatedInternal(prt, parentNode);
     }
 
     internal TreeListNode PartCreatedInternal(Part prt, TreeListNode parentNode)

@@ -5,8 +5,7 @@ namespace WelveDex.Various {
     class AutoCADThumb : IThumbnailExtractor {
         public Image ExtractThumbnail(string autocadfile) {
             // The reader's bitmap is returned as is, with no check or conversion.
-            Bitmap bitmap = AcadThumbnailReader.GetThumbnail(autocadfile);
-            return bitmap;
+            return AcadThumbnailReader.GetThumbnail(autocadfile);
         }
     }
 }

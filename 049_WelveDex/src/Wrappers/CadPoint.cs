@@ -98,8 +98,7 @@ namespace WelveDex.Wrappers
         {
             double dx = pt2.X - X;
             double dy = pt2.Y - Y;
-            double dist = Math.Sqrt(dx * dx + dy * dy);
-            return dist;
+            return Math.Sqrt(dx * dx + dy * dy);
         }
 
         public CadPoint MidTo(CadPoint pt2)
@@ -107,8 +106,7 @@ namespace WelveDex.Wrappers
             double mX = (pt2.X + this.X) * 0.5;
             double mY = (pt2.Y + this.Y) * 0.5;
             double mZ = (pt2.Z + this.Z) * 0.5;
-            var newPt = new CadPoint(mX, mY, mZ);
-            return newPt;
+            return new CadPoint(mX, mY, mZ);
         }
         #endregion
     }

@@ -77,8 +77,7 @@ namespace WelveDex.Wrappers {
         public CadEntity Item(int idx) {
             if (idx < 0 || idx >= Count)
                 return null;
-            CadEntity ce = new CadEntity(_ids[idx]);
-            return ce;
+            return new CadEntity(_ids[idx]);
         }
 
         /// <summary>
