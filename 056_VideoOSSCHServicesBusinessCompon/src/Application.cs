@@ -19,7 +19,7 @@ namespace VideoOS.SCH.Services.Business.Components
         {
             /// <summary>
             /// No features 0
-            /// Note: Missing in the original specification [CORE-147]. Added. Try to keep it in order.
+            /// Note: Missing in the original specification. Added. Try to keep it in order.
             /// </summary>
             NoPermissionFeature = 0,
             /// <summary>
