@@ -452,7 +452,7 @@ namespace VideoOS.Installer.ServerPagesSetupPlugin
 
             // The comparison relies on the numeric order of the database type values: a higher
             // installed value than the SKU's means a downgrade.
-            if ((int)dbInstalledType > (int)dbTypeToInstall)
+            if (dbInstalledType > dbTypeToInstall)
             {
                 string licPath = null;
                 VideoOS.Common.Interfaces.Licensing.ILicenseDocument licenseDoc = null;

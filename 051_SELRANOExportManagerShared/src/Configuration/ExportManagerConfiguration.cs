@@ -238,7 +238,7 @@ namespace SELRANO.ExportManager.Shared.Configuration
                 if (key.UserName.Equals(nc.UserName) && key.Password.Equals(nc.Password))
                 {
                     LoginInfo cachedLi = loginsCache[key] as LoginInfo;
-                    DateTime expirationDate = cachedLi.RegistrationTime.AddMilliseconds((double)(cachedLi.TimeToLive.MicroSeconds / 1000));
+                    DateTime expirationDate = cachedLi.RegistrationTime.AddMilliseconds(cachedLi.TimeToLive.MicroSeconds / 1000);
                     DateTime currentTime = DateTime.UtcNow;
 
                     if (expirationDate > currentTime)
