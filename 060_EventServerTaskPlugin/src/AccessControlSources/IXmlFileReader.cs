@@ -7,8 +7,7 @@ namespace EventServerTaskPlugin.AccessControlSources
     /// <summary>
     /// Extracts plugin ids with their system ids from a configuration document.
     /// </summary>
-    internal interface IXmlFileReader
+    internal partial interface IXmlFileReader
     {
-        IEnumerable<KeyValuePair<Guid, IEnumerable<Guid>>> ReadAccessControlSystemXml(XDocument xmlFile);
     }
 }

@@ -4,7 +4,7 @@ using System.Xml.Linq;
 
 namespace EventServerTaskPlugin.AccessControlSources
 {
-    public interface IXmlFileReader
+    partial interface IXmlFileReader
     {
         /// <summary>
         /// Reads each system Guid with its child Guids from the given XML.
