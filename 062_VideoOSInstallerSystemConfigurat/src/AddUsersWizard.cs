@@ -44,7 +44,7 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
             _elementHost = new System.Windows.Forms.Integration.ElementHost();
             _elementHost.Dock = System.Windows.Forms.DockStyle.Fill;
             WizardPage.Controls.Add(_elementHost);
-            _elementHost.Child = (System.Windows.UIElement)_wpfControl; // sets the WPF content control as the content of the ElementHost
+            _elementHost.Child = _wpfControl; // sets the WPF content control as the content of the ElementHost
 
             ReloadResources();
         }

@@ -58,25 +58,25 @@ namespace VideoOS.Installer.SystemConfigurationPlugin
         /// </summary>
         internal static string GetValue<T>(T value) 
         {
-            if ((object)value is DateTime)
+            if (value is DateTime)
             {
                 // Each branch calls the typed overload below, so the formatting rules stay in one
                 // place.
                 return GetValue(Convert.ToDateTime(value, CultureInfo.InvariantCulture));
             }
-            else if ((object)value is Guid)
+            else if (value is Guid)
             {
                 return GetValue((Guid)Convert.ChangeType(value, typeof(Guid), CultureInfo.InvariantCulture));
             }            
-            else if ((object)value is long)
+            else if (value is long)
             {
-                return GetValue(Convert.ToInt64((object)value, CultureInfo.InvariantCulture));
+                return GetValue(Convert.ToInt64(value, CultureInfo.InvariantCulture));
             }
-            else if ((object)value is Boolean)
+            else if (value is Boolean)
             {
                 return GetValue(Convert.ToBoolean(value, CultureInfo.InvariantCulture));
             }
-            else if ((object)value is Double)
+            else if (value is Double)
             {
                 return GetValue(Convert.ToDouble(value, CultureInfo.InvariantCulture));
             }
