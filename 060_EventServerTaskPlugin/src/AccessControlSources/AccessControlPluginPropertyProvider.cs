@@ -20,8 +20,7 @@ namespace EventServerTaskPlugin.AccessControlSources
             // Matching on the value type name is exact and case sensitive.
             var passwordPropertyDefinitions = propertyDefinitions.Where(pd => pd.ValueType == "PasswordStringType");
             // A HashSet drops repeated keys; no password properties gives an empty set, not null.
-            var passwordPropertyDefinitionsNames = new HashSet<string>(passwordPropertyDefinitions.Select(pd => pd.Key));
-            return passwordPropertyDefinitionsNames;
+            return new HashSet<string>(passwordPropertyDefinitions.Select(pd => pd.Key));
         }
     }
 }
