@@ -3,7 +3,7 @@ namespace EventServerSQLSelectWizardPage_Test
     /// <summary>
     /// Empty placeholder test class.
     /// </summary>
-    public class EventServerSQLSelectWizardPage_Test
+    public partial class EventServerSQLSelectWizardPage_Test
     {
     }
 }

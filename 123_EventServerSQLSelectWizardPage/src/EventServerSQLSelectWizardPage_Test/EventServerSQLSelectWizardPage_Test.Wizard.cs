@@ -20,7 +20,7 @@ namespace EventServerSQLSelectWizardPage_Test
     /// No test methods are defined yet.
     /// </summary>
     [TestClass]
-    public class EventServerSQLSelectWizardPage_Test
+    public partial class EventServerSQLSelectWizardPage_Test
     {
     }
 }
