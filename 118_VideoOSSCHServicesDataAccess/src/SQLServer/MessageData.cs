@@ -112,7 +112,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
 								}
 								catch( DatabaseException de )
 								{
-									ServiceContext.Current.AddErrAndLog( -206009, "Referential integrity error: DatabaseException occurred during SessionMsgs insert.", de, LogType.ExceptionError );
+									ServiceContext.Current.AddErrAndLog( (int)AppDataError.RefIntegrErrBadSessRefInSessionMsg, "Referential integrity error: DatabaseException occurred during SessionMsgs insert.", de, LogType.ExceptionError );
 								}
 							}
 						}
@@ -433,7 +433,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
 					}
 				}
 				// Note: COUNT() and MAX() functions always return 1 row, so this should never execute
-				ServiceContext.Current.AddErrAndLog( -206010, "Select COUNT() and MAX() from session messages did not return any row.", LogType.ExceptionError );
+				ServiceContext.Current.AddErrAndLog( (int)AppDataError.SQLSingleRowReturnFailed, "Select COUNT() and MAX() from session messages did not return any row.", LogType.ExceptionError );
 				totalMsgCount = 0;
 				latestMsgCreateTime = DateTime.MinValue;
 				return false;

@@ -267,7 +267,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
                                 // A duplicate is logged and left out of the insert rather than
                                 // stopping the call; the other expressions are still inserted and
                                 // counted.
-                                ServiceContext.Current.AddErrAndLog(-206005, "Invalid MatchExpression; duplicate expressions are not allowed when creating a MatchExpression.", LogType.Critical);
+                                ServiceContext.Current.AddErrAndLog((int)AppDataError.UniqueKeyCheckFailed, "Invalid MatchExpression; duplicate expressions are not allowed when creating a MatchExpression.", LogType.Critical);
                             }
                             else
                             {

@@ -334,7 +334,7 @@ namespace VideoOS.SCH.Services.DataAccess.SQLServer
             // the caller gets no exception.
             if (sessionIDs == null)
             {
-                ServiceContext.Current.AddErrAndLog(-200004, "Invalid session ID array; null reference not allowed in SetSessionExpireTime().", LogType.SERVICE_LOG);
+                ServiceContext.Current.AddErrAndLog((int)GeneralError.NullArgumentNotAllowed, "Invalid session ID array; null reference not allowed in SetSessionExpireTime().", LogType.SERVICE_LOG);
                 return;
             }
 
