@@ -252,24 +252,24 @@ namespace EventServerSQLSelectWizardPage
                 string SQLInstances = string.Empty;
                 IntPtr ODBC_Hdl_Env = IntPtr.Zero;
                 IntPtr ODBC_Hdl_Con = IntPtr.Zero;
-                StringBuilder SQLBrowseInC = new StringBuilder("DRIVER=SQL SERVER");
-                StringBuilder SQLBrowseOutC = new StringBuilder(1024);
+                StringBuilder SQLBrowseInC = new StringBuilder(NativeMethods.SQL_DRIVER_STR);
+                StringBuilder SQLBrowseOutC = new StringBuilder(NativeMethods.DEFAULT_RESULT_SIZE);
                 short StrLen = (short)SQLBrowseInC.Length;
                 short SQLBrowseStrLen = 0;
 
                 try
                 {
-                    if (NativeMethods.SQL_SUCCESS == NativeMethods.SQLAllocHandle(1, ODBC_Hdl_Env, out ODBC_Hdl_Env)
-                    && NativeMethods.SQL_SUCCESS == NativeMethods.SQLSetEnvAttr(ODBC_Hdl_Env, 200, (IntPtr)3, 0)
-                    && NativeMethods.SQL_SUCCESS == NativeMethods.SQLAllocHandle(2, ODBC_Hdl_Env, out ODBC_Hdl_Con)
-                    && 99 == NativeMethods.SQLBrowseConnect(ODBC_Hdl_Con, SQLBrowseInC, StrLen, SQLBrowseOutC, 1024, out SQLBrowseStrLen))
+                    if (NativeMethods.SQL_SUCCESS == NativeMethods.SQLAllocHandle(NativeMethods.SQL_HANDLE_ENV, ODBC_Hdl_Env, out ODBC_Hdl_Env)
+                    && NativeMethods.SQL_SUCCESS == NativeMethods.SQLSetEnvAttr(ODBC_Hdl_Env, NativeMethods.SQL_ATTR_ODBC_VERSION, (IntPtr)NativeMethods.SQL_OV_ODBC3, 0)
+                    && NativeMethods.SQL_SUCCESS == NativeMethods.SQLAllocHandle(NativeMethods.SQL_HANDLE_DBC, ODBC_Hdl_Env, out ODBC_Hdl_Con)
+                    && NativeMethods.SQL_NEED_DATA == NativeMethods.SQLBrowseConnect(ODBC_Hdl_Con, SQLBrowseInC, StrLen, SQLBrowseOutC, NativeMethods.DEFAULT_RESULT_SIZE, out SQLBrowseStrLen))
                     {
                         // The first call uses a 1024-character buffer; if the reported length is
                         // larger, the buffer grows and the call is repeated with that length.
-                        if (1024 < SQLBrowseStrLen)
+                        if (NativeMethods.DEFAULT_RESULT_SIZE < SQLBrowseStrLen)
                         {
                             SQLBrowseOutC.Capacity = SQLBrowseStrLen;
-                            if (99 != NativeMethods.SQLBrowseConnect(ODBC_Hdl_Con, SQLBrowseInC, StrLen, SQLBrowseOutC, SQLBrowseStrLen, out SQLBrowseStrLen))
+                            if (NativeMethods.SQL_NEED_DATA != NativeMethods.SQLBrowseConnect(ODBC_Hdl_Con, SQLBrowseInC, StrLen, SQLBrowseOutC, SQLBrowseStrLen, out SQLBrowseStrLen))
                             {
                                 throw new Exception(Resources.EventServerSQLSelectWizardPage.UnableToAquireServers);
                             }
@@ -303,9 +303,9 @@ namespace EventServerSQLSelectWizardPage
                     // Handles are freed connection first, then environment, whether or not the
                     // attempt succeeded.
                     if (ODBC_Hdl_Con != IntPtr.Zero)
-                        NativeMethods.SQLFreeHandle(2, ODBC_Hdl_Con);
+                        NativeMethods.SQLFreeHandle(NativeMethods.SQL_HANDLE_DBC, ODBC_Hdl_Con);
                     if (ODBC_Hdl_Env != IntPtr.Zero)
-                        NativeMethods.SQLFreeHandle(1, ODBC_Hdl_Env);
+                        NativeMethods.SQLFreeHandle(NativeMethods.SQL_HANDLE_ENV, ODBC_Hdl_Env);
                 }
                 if (SQLInstances.Length > 0)
                     servers = new HashSet<string>(servers.Concat(new HashSet<string>(SQLInstances.Split(','))));
