@@ -22,12 +22,12 @@ namespace b
 		[SecuritySafeCritical]
 		internal void AddHandler(EventHandler handler)
 		{
-			bool flag = false;
+			bool lockTaken = false;
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				RuntimeHelpers.PrepareConstrainedRegions();
-				Monitor.Enter(ModuleUninitializer.@lock, ref flag);
+				Monitor.Enter(ModuleUninitializer.@lock, ref lockTaken);
 				// Prepares the handler ahead of time so it can be invoked inside a constrained
 				// region during unload.
 				RuntimeHelpers.PrepareDelegate(handler);
@@ -35,7 +35,7 @@ namespace b
 			}
 			finally
 			{
-				if (flag)
+				if (lockTaken)
 				{
 					Monitor.Exit(ModuleUninitializer.@lock);
 				}
@@ -72,12 +72,12 @@ namespace b
 		[SecurityCritical]
 		private void SingletonDomainUnload(object source, EventArgs arguments)
 		{
-			bool flag = false;
+			bool lockTaken = false;
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				RuntimeHelpers.PrepareConstrainedRegions();
-				Monitor.Enter(ModuleUninitializer.@lock, ref flag);
+				Monitor.Enter(ModuleUninitializer.@lock, ref lockTaken);
 				IEnumerator enumerator = GetEnumerator();
 				try
 				{
@@ -88,8 +88,7 @@ namespace b
 				}
 				finally
 				{
-					IEnumerator enumerator2 = enumerator;
-					IDisposable disposable = enumerator2 as IDisposable;
+					IDisposable disposable = enumerator as IDisposable;
 					if (disposable != null)
 					{
 						disposable.Dispose();
@@ -98,7 +97,7 @@ namespace b
 			}
 			finally
 			{
-				if (flag)
+				if (lockTaken)
 				{
 					Monitor.Exit(ModuleUninitializer.@lock);
 				}
