@@ -5,7 +5,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Security;
 using System.Threading;
 
-namespace b
+namespace CppRuntime
 {
 	/// <summary>
 	/// A process-wide stack of EventHandler callbacks that run when the AppDomain unloads or the

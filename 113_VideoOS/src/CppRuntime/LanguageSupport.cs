@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace b
+namespace CppRuntime
 {
 	/// <summary>
 	/// Opaque native value. Only its 8-byte size is fixed here, and its fields are not read.
