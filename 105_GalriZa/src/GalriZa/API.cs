@@ -71,10 +71,10 @@ namespace GalriZa
             {
                 if (Module1.GlobLua != null)
                 {
-                    int num;
-                    if ((num = this._reference) != 0)
+                    int reference;
+                    if ((reference = this._reference) != 0)
                     {
-                        Debug.WriteLine("QSQS Destroying LuaRefBase: " + num);
+                        Debug.WriteLine("QSQS Destroying LuaRefBase: " + reference);
                         DrainPendingUnrefs();
                         Module1.lua_unref(Module1.GlobLua, this._reference);
                         // Zeroing the slot keeps the finalizer, and any later Dispose, from
@@ -129,8 +129,7 @@ namespace GalriZa
                 {
                     return 0;
                 }
-                int num2 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
-                return num2;
+                return (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             }
         }
 
@@ -207,10 +206,10 @@ namespace GalriZa
             {
                 if (Module1.GlobLua != null)
                 {
-                    int num;
-                    if ((num = this._reference) != 0)
+                    int reference;
+                    if ((reference = this._reference) != 0)
                     {
-                        Debug.WriteLine("QS Destroying LuaRefWrapper: " + num);
+                        Debug.WriteLine("QS Destroying LuaRefWrapper: " + reference);
                         DrainPendingUnrefs();
                         Module1.lua_unref(Module1.GlobLua, this._reference);
                         this._reference = 0;
@@ -256,8 +255,7 @@ namespace GalriZa
                 {
                     return 0;
                 }
-                int num2 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
-                return num2;
+                return (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             }
         }
 
@@ -309,7 +307,7 @@ namespace GalriZa
         {
             unsafe
             {
-                int num2 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+                int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
                 int theref = this._reference;
                 if (Module1.lua_getref(Module1.GlobLua, theref) == 0)
                 {
@@ -318,7 +316,7 @@ namespace GalriZa
                 int v = Module1.lua_tag(Module1.GlobLua, -1);
                 if (Module1.GlobLua != null)
                 {
-                    Module1.lua_settop(Module1.GlobLua, num2);
+                    Module1.lua_settop(Module1.GlobLua, top);
                 }
                 return v;
             }
@@ -393,15 +391,15 @@ namespace GalriZa
         /// </summary>
         public LuaFunction(TipoFunzioneLua function)
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 this._luanativefunction = function;
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -491,7 +489,7 @@ namespace GalriZa
         /// </summary>
         public unsafe LuaTable()
         {
-            bool flag = false;
+            bool constructed = false;
             try
             {
                 int itop = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
@@ -502,17 +500,16 @@ namespace GalriZa
                 Module1.lua_pushvalue(Module1.GlobLua, tmp);
                 // The second argument 1 asks for a locked reference, so the table stays alive
                 // while this object holds the slot.
-                int num3 = Module1.lua_ref(Module1.GlobLua, 1);
-                this._reference = num3;
+                this._reference = Module1.lua_ref(Module1.GlobLua, 1);
                 if (Module1.GlobLua != null)
                 {
                     Module1.lua_settop(Module1.GlobLua, itop);
                 }
-                flag = true;
+                constructed = true;
             }
             finally
             {
-                if (!flag)
+                if (!constructed)
                 {
                     base.Dispose(true);
                 }
@@ -582,7 +579,7 @@ namespace GalriZa
         /// </summary>
         public unsafe void Insert(object val)
         {
-            int num = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_getref(Module1.GlobLua, this._reference);
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             ApiLua.lua_getglobal("tinsert");
@@ -592,7 +589,7 @@ namespace GalriZa
             Module1.lua_call(Module1.GlobLua, 2, 0);
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
         }
 
@@ -601,7 +598,7 @@ namespace GalriZa
         /// </summary>
         public unsafe void InsertAt(object val, int pos)
         {
-            int num = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_getref(Module1.GlobLua, this._reference);
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             ApiLua.lua_getglobal("tinsert");
@@ -611,7 +608,7 @@ namespace GalriZa
             Module1.lua_call(Module1.GlobLua, 3, 0);
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
         }
 
@@ -622,7 +619,7 @@ namespace GalriZa
         public unsafe object Remove()
         {
             lua_State* llptr;
-            int num = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_getref(Module1.GlobLua, this._reference);
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             ApiLua.lua_getglobal("tremove");
@@ -633,7 +630,7 @@ namespace GalriZa
             object v = Module1.ReadObject(llptr, -1);
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
             return v;
         }
@@ -645,7 +642,7 @@ namespace GalriZa
         public unsafe object RemoveAt(int pos)
         {
             lua_State* llptr;
-            int num = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_getref(Module1.GlobLua, this._reference);
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             ApiLua.lua_getglobal("tremove");
@@ -657,7 +654,7 @@ namespace GalriZa
             object v = Module1.ReadObject(llptr, -1);
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
             return v;
         }
@@ -667,15 +664,15 @@ namespace GalriZa
         /// </summary>
         public unsafe int GetN()
         {
-            int num = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_getref(Module1.GlobLua, this._reference);
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
-            int num3 = Module1.lua_getn(Module1.GlobLua, cindex);
+            int n = Module1.lua_getn(Module1.GlobLua, cindex);
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
-            return num3;
+            return n;
         }
 
         /// <summary>
@@ -770,14 +767,14 @@ namespace GalriZa
         /// </summary>
         public unsafe ValueType IsEmpty()
         {
-            int num = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_getref(Module1.GlobLua, this._reference);
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_pushnil(Module1.GlobLua);
             ValueType type = Module1.lua_next(Module1.GlobLua, cindex) == 0;
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
             return type;
         }
@@ -795,20 +792,20 @@ namespace GalriZa
         {
             Module1.lua_newtable(Module1.GlobLua);
             int index = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
-            int num3 = 0;
+            int i = 0;
             if (0 < arr.Length)
             {
                 do
                 {
-                    object obj2 = arr[num3];
-                    Module1.lua_pushnumber(Module1.GlobLua, (double) (num3 + 1));
+                    object element = arr[i];
+                    Module1.lua_pushnumber(Module1.GlobLua, (double) (i + 1));
                     lua_State* llptr = Module1.GlobLua;
                     Module1.GetOrCreateManager(llptr);
-                    Module1.PushObject(llptr, obj2, null, false);
+                    Module1.PushObject(llptr, element, null, false);
                     Module1.lua_settable(Module1.GlobLua, index);
-                    num3++;
+                    i++;
                 }
-                while (num3 < arr.Length);
+                while (i < arr.Length);
             }
         }
 
@@ -823,11 +820,10 @@ namespace GalriZa
         /// </summary>
         public unsafe ListDictionary AsListDictionary()
         {
-            int num2;
             lua_State* llptr;
             lua_State* llptr2;
             ListDictionary dictionary = new ListDictionary();
-            int num = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             this.Push();
             Module1.lua_pushnil(Module1.GlobLua);
             // The table sits at -2 under the nil start key. On later passes it sits under the key
@@ -845,13 +841,12 @@ namespace GalriZa
                 {
                     // settop(-2) pops only the value and keeps the key, which lua_next needs to
                     // advance.
-                    num2 = -2;
-                    Module1.lua_settop(Module1.GlobLua, num2);
+                    Module1.lua_settop(Module1.GlobLua, -2);
                 }
             }
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
             return dictionary;
         }
@@ -862,54 +857,50 @@ namespace GalriZa
         /// </summary>
         public unsafe Hashtable AsHashtable()
         {
-            object obj2;
+            object key;
             lua_State* llptr;
             lua_State* llptr2;
-            int num;
             Hashtable hashtable = new Hashtable();
-            int num2 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
-            object obj3;
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            object val;
             // Push returns the absolute index, which stays valid while keys and values are pushed
             // above it.
-            int num3 = this.Push();
+            int tableIndex = this.Push();
             Module1.lua_pushnil(Module1.GlobLua);
-            while (Module1.lua_next(Module1.GlobLua, num3) != 0)
+            while (Module1.lua_next(Module1.GlobLua, tableIndex) != 0)
             {
                 llptr = Module1.GlobLua;
                 Module1.GetOrCreateManager(llptr);
-                obj2 = Module1.ReadObject(llptr, -2);
+                key = Module1.ReadObject(llptr, -2);
                 llptr2 = Module1.GlobLua;
                 Module1.GetOrCreateManager(llptr2);
-                obj3 = Module1.ReadObject(llptr2, -1);
-                if (obj2 == null)
+                val = Module1.ReadObject(llptr2, -1);
+                if (key == null)
                 {
                     if (Module1.GlobLua != null)
                     {
-                        num = -2;
-                        Module1.lua_settop(Module1.GlobLua, num);
+                        Module1.lua_settop(Module1.GlobLua, -2);
                     }
                 }
-                else if ((obj2.GetType() == typeof(string)) && (obj2.ToString() == "n"))
+                else if ((key.GetType() == typeof(string)) && (key.ToString() == "n"))
                 {
                     if (Module1.GlobLua != null)
                     {
-                        num = -2;
-                        Module1.lua_settop(Module1.GlobLua, num);
+                        Module1.lua_settop(Module1.GlobLua, -2);
                     }
                 }
                 else
                 {
-                    hashtable[obj2] = obj3;
+                    hashtable[key] = val;
                     if (Module1.GlobLua != null)
                     {
-                        num = -2;
-                        Module1.lua_settop(Module1.GlobLua, num);
+                        Module1.lua_settop(Module1.GlobLua, -2);
                     }
                 }
             }
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num2);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
             return hashtable;
         }
@@ -920,14 +911,13 @@ namespace GalriZa
         /// </summary>
         public unsafe object[] AsArray()
         {
-            int num;
-            int num2 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             this.Push();
             int tmp = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
-            int num6 = Module1.lua_getn(Module1.GlobLua, tmp);
-            object[] objArray2 = new object[num6];
+            int n = Module1.lua_getn(Module1.GlobLua, tmp);
+            object[] array = new object[n];
             int index = 1;
-            if (1 <= num6)
+            if (1 <= n)
             {
                 do
                 {
@@ -936,24 +926,23 @@ namespace GalriZa
                     Module1.lua_type(Module1.GlobLua, -1);
                     lua_State* llptr = Module1.GlobLua;
                     Module1.GetOrCreateManager(llptr);
-                    object obj3 = Module1.ReadObject(llptr, -1);
+                    object value = Module1.ReadObject(llptr, -1);
                     // The Lua index is 1-based and the array index is 0-based, so index 1 goes to
                     // slot 0.
-                    objArray2[index - 1] = obj3;
+                    array[index - 1] = value;
                     if (Module1.GlobLua != null)
                     {
-                        num = -2;
-                        Module1.lua_settop(Module1.GlobLua, num);
+                        Module1.lua_settop(Module1.GlobLua, -2);
                     }
                     index++;
                 }
-                while (index <= num6);
+                while (index <= n);
             }
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num2);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
-            return objArray2;
+            return array;
         }
 
         /// <summary>
@@ -961,15 +950,14 @@ namespace GalriZa
         /// </summary>
         public unsafe List<object> AsList()
         {
-            int num;
             lua_State* llptr;
-            int num3 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             this.Push();
             int tmp = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
-            int num8 = Module1.lua_getn(Module1.GlobLua, tmp);
-            List<object> list2 = new List<object>();
+            int n = Module1.lua_getn(Module1.GlobLua, tmp);
+            List<object> list = new List<object>();
             int index = 1;
-            if (1 <= num8)
+            if (1 <= n)
             {
                 do
                 {
@@ -978,22 +966,21 @@ namespace GalriZa
                     Module1.lua_type(Module1.GlobLua, -1);
                     llptr = Module1.GlobLua;
                     Module1.GetOrCreateManager(llptr);
-                    object obj3 = Module1.ReadObject(llptr, -1);
-                    list2.Add(obj3);
+                    object value = Module1.ReadObject(llptr, -1);
+                    list.Add(value);
                     if (Module1.GlobLua != null)
                     {
-                        num = -2;
-                        Module1.lua_settop(Module1.GlobLua, num);
+                        Module1.lua_settop(Module1.GlobLua, -2);
                     }
                     index++;
                 }
-                while (index <= num8);
+                while (index <= n);
             }
             if (Module1.GlobLua != null)
             {
-                Module1.lua_settop(Module1.GlobLua, num3);
+                Module1.lua_settop(Module1.GlobLua, top);
             }
-            return list2;
+            return list;
         }
 
         /// <summary>
@@ -1028,29 +1015,26 @@ namespace GalriZa
         {
             get
             {
-                int num;
-                int num2 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+                int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
                 Module1.lua_getref(Module1.GlobLua, this._reference);
                 Module1.PushObjectAutoCast(key);
                 Module1.lua_gettable(Module1.GlobLua, -2);
                 Module1.lua_type(Module1.GlobLua, -1);
                 lua_State* llptr = Module1.GlobLua;
                 Module1.GetOrCreateManager(llptr);
-                object obj3 = Module1.ReadObject(llptr, -1);
+                object value = Module1.ReadObject(llptr, -1);
                 if (Module1.GlobLua != null)
                 {
-                    num = num2;
-                    Module1.lua_settop(Module1.GlobLua, num);
+                    Module1.lua_settop(Module1.GlobLua, top);
                 }
-                return obj3;
+                return value;
             }
             set
             {
-                int num;
                 // The old value is read before writing so the change notification can be decided
                 // afterwards.
                 object objA = this[key];
-                int num3 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+                int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
                 Module1.lua_getref(Module1.GlobLua, this._reference);
                 Module1.PushObjectAutoCast(key);
                 Module1.PushObjectAutoCast(value);
@@ -1058,8 +1042,7 @@ namespace GalriZa
                 Module1.lua_settable(Module1.GlobLua, -3);
                 if (Module1.GlobLua != null)
                 {
-                    num = num3;
-                    Module1.lua_settop(Module1.GlobLua, num);
+                    Module1.lua_settop(Module1.GlobLua, top);
                 }
                 // The event fires unless both values are null or they are the same reference.
                 // key.ToString() becomes the property name, so a null key throws here, after the
@@ -1129,13 +1112,12 @@ namespace GalriZa
                 Module1.lua_type(Module1.GlobLua, -1);
                 lua_State* llptr = Module1.GlobLua;
                 Module1.GetOrCreateManager(llptr);
-                object obj2 = Module1.ReadObject(llptr, -1);
+                object value = Module1.ReadObject(llptr, -1);
                 if (Module1.GlobLua != null)
                 {
-                    int num = -2;
-                    Module1.lua_settop(Module1.GlobLua, num);
+                    Module1.lua_settop(Module1.GlobLua, -2);
                 }
-                return obj2;
+                return value;
             }
 
             /// <summary>
@@ -1171,7 +1153,7 @@ namespace GalriZa
             {
                 get
                 {
-                    object obj3;
+                    object value;
                     try
                     {
                         return this.RetrieveValue(this.iter_idx, this.itab);
@@ -1179,9 +1161,9 @@ namespace GalriZa
                     catch (IndexOutOfRangeException exception)
                     {
                         this.ReturnErrorFeedback(exception);
-                        obj3 = null;
+                        value = null;
                     }
-                    return obj3;
+                    return value;
                 }
             }
 
@@ -1189,7 +1171,7 @@ namespace GalriZa
             {
                 get
                 {
-                    object obj3;
+                    object value;
                     try
                     {
                         return this.RetrieveValue(this.iter_idx, this.itab);
@@ -1197,9 +1179,9 @@ namespace GalriZa
                     catch (IndexOutOfRangeException exception)
                     {
                         this.ReturnErrorFeedback(exception);
-                        obj3 = null;
+                        value = null;
                     }
-                    return obj3;
+                    return value;
                 }
             }
 
@@ -1307,11 +1289,11 @@ namespace GalriZa
                 int top = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
                 string v = null;
                 Module1.lua_getref(Module1.GlobLua, this._reference);
-                int num3 = Module1.lua_tag(Module1.GlobLua, -1);
+                int tag = Module1.lua_tag(Module1.GlobLua, -1);
                 ApiLua.lua_getglobal("TAGS");
                 if (Module1.lua_type(Module1.GlobLua, -1) == 4)
                 {
-                    Module1.lua_pushnumber(Module1.GlobLua, (double) num3);
+                    Module1.lua_pushnumber(Module1.GlobLua, (double) tag);
                     Module1.lua_gettable(Module1.GlobLua, -2);
                     Module1.lua_type(Module1.GlobLua, -1);
                     if (Module1.lua_isstring(Module1.GlobLua, -1) != 0)
@@ -1333,13 +1315,13 @@ namespace GalriZa
         /// </summary>
         public unsafe object[] Call(string methodname, object[] args, Type[] returnTypes)
         {
-            int num;
+            int i;
             int count;
-            int num4;
+            int argCount;
             Module1.lua_getref(Module1.GlobLua, this._reference);
-            // num3 is the stack position of the pushed userdata. PopResults collects the results
+            // userdataIndex is the stack position of the pushed userdata. PopResults collects the results
             // from there.
-            int num3 = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
+            int userdataIndex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             if (!ApiLua.lua_getmethod(-1, methodname))
             {
                 Console.WriteLine("Error retrieving userdata method {0}.", methodname);
@@ -1348,29 +1330,29 @@ namespace GalriZa
                 return null;
             }
 
-            num4 = 0;
+            argCount = 0;
             if (args != null)
             {
                 count = args.Length;
-                num4 = count;
-                num = 0;
+                argCount = count;
+                i = 0;
                 if (0 < count)
                 {
                     do
                     {
-                        Module1.PushObjectAutoCast(args[num]);
-                        num++;
+                        Module1.PushObjectAutoCast(args[i]);
+                        i++;
                     }
-                    while(num < args.Length);
+                    while(i < args.Length);
                 }
             }
             // -1 keeps every result the method returns. A non-zero status is only logged, and
             // PopResults still runs.
-            if (0 != Module1.lua_call(Module1.GlobLua, num4 + 1, -1))
+            if (0 != Module1.lua_call(Module1.GlobLua, argCount + 1, -1))
             {
                 Console.WriteLine("Error calling userdata method {0}.", methodname);
             }
-            return Module1.PopResults(num3, returnTypes);
+            return Module1.PopResults(userdataIndex, returnTypes);
         }
 
         [HandleProcessCorruptedStateExceptions]
