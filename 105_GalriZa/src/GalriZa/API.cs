@@ -603,7 +603,7 @@ namespace GalriZa
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             ApiLua.lua_getglobal("tinsert");
             Module1.lua_pushvalue(Module1.GlobLua, cindex);
-            Module1.lua_pushnumber(Module1.GlobLua, (double) pos);
+            Module1.lua_pushnumber(Module1.GlobLua, pos);
             Module1.PushObjectAutoCast(val);
             Module1.lua_call(Module1.GlobLua, 3, 0);
             if (Module1.GlobLua != null)
@@ -647,7 +647,7 @@ namespace GalriZa
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             ApiLua.lua_getglobal("tremove");
             Module1.lua_pushvalue(Module1.GlobLua, cindex);
-            Module1.lua_pushnumber(Module1.GlobLua, (double) pos);
+            Module1.lua_pushnumber(Module1.GlobLua, pos);
             Module1.lua_call(Module1.GlobLua, 2, 1);
             llptr = Module1.GlobLua;
             Module1.GetOrCreateManager(llptr);
@@ -798,7 +798,7 @@ namespace GalriZa
                 do
                 {
                     object element = arr[i];
-                    Module1.lua_pushnumber(Module1.GlobLua, (double) (i + 1));
+                    Module1.lua_pushnumber(Module1.GlobLua, i + 1);
                     lua_State* llptr = Module1.GlobLua;
                     Module1.GetOrCreateManager(llptr);
                     Module1.PushObject(llptr, element, null, false);
@@ -921,7 +921,7 @@ namespace GalriZa
             {
                 do
                 {
-                    Module1.lua_pushnumber(Module1.GlobLua, (double) index);
+                    Module1.lua_pushnumber(Module1.GlobLua, index);
                     Module1.lua_gettable(Module1.GlobLua, tmp);
                     Module1.lua_type(Module1.GlobLua, -1);
                     lua_State* llptr = Module1.GlobLua;
@@ -961,7 +961,7 @@ namespace GalriZa
             {
                 do
                 {
-                    Module1.lua_pushnumber(Module1.GlobLua, (double) index);
+                    Module1.lua_pushnumber(Module1.GlobLua, index);
                     Module1.lua_gettable(Module1.GlobLua, tmp);
                     Module1.lua_type(Module1.GlobLua, -1);
                     llptr = Module1.GlobLua;
@@ -1107,7 +1107,7 @@ namespace GalriZa
             /// </summary>
             private unsafe object RetrieveValue(int cindex, int itab)
             {
-                Module1.lua_pushnumber(Module1.GlobLua, (double) (cindex + 1));
+                Module1.lua_pushnumber(Module1.GlobLua, cindex + 1);
                 Module1.lua_gettable(Module1.GlobLua, itab);
                 Module1.lua_type(Module1.GlobLua, -1);
                 lua_State* llptr = Module1.GlobLua;
@@ -1293,7 +1293,7 @@ namespace GalriZa
                 ApiLua.lua_getglobal("TAGS");
                 if (Module1.lua_type(Module1.GlobLua, -1) == 4)
                 {
-                    Module1.lua_pushnumber(Module1.GlobLua, (double) tag);
+                    Module1.lua_pushnumber(Module1.GlobLua, tag);
                     Module1.lua_gettable(Module1.GlobLua, -2);
                     Module1.lua_type(Module1.GlobLua, -1);
                     if (Module1.lua_isstring(Module1.GlobLua, -1) != 0)

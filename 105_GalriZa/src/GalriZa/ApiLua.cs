@@ -272,7 +272,7 @@ public static unsafe int lua_tointeger(int n)
 
 public static unsafe double lua_tonumber(int n)
 {
-    return (double)Module1.lua_tonumber(Module1.GlobLua, n);
+    return Module1.lua_tonumber(Module1.GlobLua, n);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
