@@ -51,29 +51,29 @@ namespace CppRuntime
         /// </summary>
         public override string ToString()
         {
-            string str;
-            string str2;
+            string innerText;
+            string nestedText;
             if (base.InnerException == null)
             {
-                str = string.Empty;
+                innerText = string.Empty;
             }
             else
             {
-                str = base.InnerException.ToString();
+                innerText = base.InnerException.ToString();
             }
             if (this.NestedException == null)
             {
-                str2 = string.Empty;
+                nestedText = string.Empty;
             }
             else
             {
-                str2 = this.NestedException.ToString();
+                nestedText = this.NestedException.ToString();
             }
 
             string v0 = GetType().ToString();
             string v1 = (Message == null ? string.Empty: Message);
-            string v2 = (str == null ? string.Empty : str);
-            string v3 = (str2 == null ? string.Empty : str2);
+            string v2 = (innerText == null ? string.Empty : innerText);
+            string v3 = (nestedText == null ? string.Empty : nestedText);
 
             // Arguments fill the placeholders in formatString: type, message, primary, then
             // nested.
