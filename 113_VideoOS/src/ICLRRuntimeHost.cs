@@ -8,5 +8,5 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct ICLRRuntimeHost
 {
-	private long cu;
+	private long _data;
 }

@@ -8,5 +8,5 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct ICorRuntimeHost
 {
-	private long cv;
+	private long _data;
 }

@@ -8,5 +8,5 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct _EXCEPTION_POINTERS
 {
-	private long cw;
+	private long _data;
 }

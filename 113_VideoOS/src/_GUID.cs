@@ -9,5 +9,5 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct _GUID
 {
-	private int co;
+	private int _data;
 }

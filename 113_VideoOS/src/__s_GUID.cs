@@ -9,5 +9,5 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct __s_GUID
 {
-	private int ct;
+	private int _data;
 }

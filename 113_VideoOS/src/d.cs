@@ -8,5 +8,5 @@ using System.Runtime.InteropServices;
 [NativeCppClass]
 internal struct d
 {
-	private long cs;
+	private long _data;
 }

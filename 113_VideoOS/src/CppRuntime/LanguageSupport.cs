@@ -10,6 +10,6 @@ namespace CppRuntime
 	[NativeCppClass]
 	internal struct LanguageSupport
 	{
-		private long cr;
+		private long _data;
 	}
 }
