@@ -30,7 +30,7 @@ namespace VideoOS.Plugins.Blurring.SC.Presentation.ViewModels
             {
                 // The slider value is scaled back to a level and truncated, for example 0.505
                 // becomes 50; checked makes an out-of-range value throw instead of wrapping.
-                Blur = checked((int)(value * 100));
+                Blur = checked((int)(value * FullBlurLevel));
                 OnPropertyChanged(nameof(BlurSliderLevel));
             }
         }
