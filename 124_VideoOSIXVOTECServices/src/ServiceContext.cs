@@ -210,7 +210,7 @@ namespace VideoOS.IXVOTEC.Services
             {
                 // Any exception other than ServiceChannelException is recorded under the number
                 // -200000 with only its message.
-                error = CreateError(-200000, ex.Message);
+                error = CreateError((int)GeneralError.SystemError, ex.Message);
             }
             else
             {
@@ -223,7 +223,7 @@ namespace VideoOS.IXVOTEC.Services
 
                 // The filled-in description is not copied into this item; only the channel
                 // exception's message is used, under -200001.
-                error = CreateError(-200001, channelException.Message);
+                error = CreateError((int)GeneralError.ServiceChannelError, channelException.Message);
             }
 
             if (!string.IsNullOrEmpty(additionalInfo))
