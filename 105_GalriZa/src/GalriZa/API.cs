@@ -748,7 +748,7 @@ namespace GalriZa
             }
             // Type code 4 is the code this file treats as a table, the same code checked in
             // LuaUserData.GetTagName.
-            if (Module1.lua_type(Module1.GlobLua, -1) == 4)
+            if (Module1.lua_type(Module1.GlobLua, -1) == (int)LuaNetType.Table)
             {
                 llptr = Module1.GlobLua;
                 Module1.GetOrCreateManager(llptr);
@@ -1291,7 +1291,7 @@ namespace GalriZa
                 Module1.lua_getref(Module1.GlobLua, this._reference);
                 int tag = Module1.lua_tag(Module1.GlobLua, -1);
                 ApiLua.lua_getglobal("TAGS");
-                if (Module1.lua_type(Module1.GlobLua, -1) == 4)
+                if (Module1.lua_type(Module1.GlobLua, -1) == (int)LuaNetType.Table)
                 {
                     Module1.lua_pushnumber(Module1.GlobLua, tag);
                     Module1.lua_gettable(Module1.GlobLua, -2);

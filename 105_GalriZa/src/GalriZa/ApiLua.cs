@@ -49,7 +49,7 @@ public static unsafe bool lua_gettable(int idx)
      Module1.lua_gettable(Module1.GlobLua, idx);
     type = Module1.lua_type(Module1.GlobLua, -1);
     // Type code 1 is treated as nil, so true means the key held a non-nil value.
-    found = (type != 1 ? true : false);
+    found = (type != (int)LuaNetType.Nil ? true : false);
 
     return found;
 }
@@ -156,7 +156,7 @@ public static unsafe int lua_pushnil()
 [return: MarshalAs(UnmanagedType.U1)]
 public static unsafe bool lua_isnil(int i)
 {
-     return (Module1.lua_type(Module1.GlobLua, i) == 1 ? true : false);
+     return (Module1.lua_type(Module1.GlobLua, i) == (int)LuaNetType.Nil ? true : false);
 }
 
 public static unsafe int lua_next(int i)
@@ -191,19 +191,19 @@ public static unsafe bool lua_isstring(int i)
 [return: MarshalAs(UnmanagedType.U1)]
 public static unsafe bool lua_istable(int i)
 {
-    return (Module1.lua_type(Module1.GlobLua, i) == 4 ? true : false);
+    return (Module1.lua_type(Module1.GlobLua, i) == (int)LuaNetType.Table ? true : false);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 public static unsafe bool lua_isfunction(int n)
 {
-    return (Module1.lua_type(Module1.GlobLua, n) == 5 ? true : false);
+    return (Module1.lua_type(Module1.GlobLua, n) == (int)LuaNetType.Function ? true : false);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
 public static unsafe bool lua_isuserdata(int n)
 {
-    return (Module1.lua_type(Module1.GlobLua, n) == 0 ? true : false);
+    return (Module1.lua_type(Module1.GlobLua, n) == (int)LuaNetType.Userdata ? true : false);
 }
 
 public static unsafe LuaNetType lua_gettypecode(int n)
@@ -367,7 +367,7 @@ public static unsafe string lua_gettagname(int idx)
 
     tag = Module1.lua_tag(Module1.GlobLua, idx);
     lua_getglobal("TAGS");
-    if (Module1.lua_type(Module1.GlobLua, -1) != 4)
+    if (Module1.lua_type(Module1.GlobLua, -1) != (int)LuaNetType.Table)
     {
         if (Module1.GlobLua != null)
         {
