@@ -771,12 +771,12 @@ namespace GalriZa
             Module1.lua_getref(Module1.GlobLua, this._reference);
             int cindex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             Module1.lua_pushnil(Module1.GlobLua);
-            ValueType type = Module1.lua_next(Module1.GlobLua, cindex) == 0;
+            ValueType empty = Module1.lua_next(Module1.GlobLua, cindex) == 0;
             if (Module1.GlobLua != null)
             {
                 Module1.lua_settop(Module1.GlobLua, top);
             }
-            return type;
+            return empty;
         }
 
         public void Set(object field, object val)
