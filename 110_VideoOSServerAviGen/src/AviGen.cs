@@ -449,7 +449,7 @@ namespace VideoOS.Server.AviGen
         {
             // The FourCC is widened through ulong so it can be compared with Handler as an
             // unsigned value.
-            var codec = new List<AVICodec>(aviExportClient.GetPossibleVideoCodecs(VIDEOWIDTH, VIDEOHEIGHT)).FirstOrDefault(candidate => (long)(ulong) candidate.FourCC == aviConfigData.Avi.Compressor.Handler);
+            var codec = new List<AVICodec>(aviExportClient.GetPossibleVideoCodecs(VIDEOWIDTH, VIDEOHEIGHT)).FirstOrDefault(candidate => candidate.FourCC == aviConfigData.Avi.Compressor.Handler);
             if (codec != null)
             {
                 // Set optional fields. This will overload the stored information in the AVICodec instance
