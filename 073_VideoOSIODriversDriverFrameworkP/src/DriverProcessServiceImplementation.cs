@@ -447,8 +447,7 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
 
             // Streams are created through the concrete StreamManager type, because the live-frame
             // and destroy calls used here are reached through that type.
-            var guid = ((StreamManager)session.Container.StreamManager).CreateStream(deviceId, streamId);
-            return guid;
+            return ((StreamManager)session.Container.StreamManager).CreateStream(deviceId, streamId);
         }
         catch (Exception ex)
         {
@@ -891,8 +890,7 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
             DriverContext.UpdateLastUsed();
             WriteLine("CreateSpeakerStream");
             var session = GetSession(sessionId);
-            var guid = session.Container.SpeakerManager.CreateSpeakerStream(deviceId);
-            return guid;
+            return session.Container.SpeakerManager.CreateSpeakerStream(deviceId);
         }
         catch (Exception ex)
         {

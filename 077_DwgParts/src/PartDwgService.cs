@@ -388,8 +388,7 @@ namespace DwgParts
             // positive count; a missing dictionary gives 0 and a load mismatch gives -1.
             Part top;
             int badParts = PrtLoadFromDwg(pDb, out top);
-            bool exists = badParts > 0;
-            return exists;
+            return badParts > 0;
         }   // CheckPartsDictionaryExists
 
 
@@ -1258,8 +1257,7 @@ namespace DwgParts
                             return true;
                         } else
                         {
-                            bool isOff = layRec.isOff();
-                            return isOff;
+                            return layRec.isOff();
                         }
                     }
                 }

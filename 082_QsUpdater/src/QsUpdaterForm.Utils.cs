@@ -110,8 +110,7 @@ namespace QsUpdater
             streamWriter.WriteLine(data);
             streamWriter.Close();
             cryptStream.Close();
-            string retdata = Convert.ToBase64String(memStream.ToArray());
-            return retdata;
+            return Convert.ToBase64String(memStream.ToArray());
         }
         public string DecryptString(string data, string sKey)
         {

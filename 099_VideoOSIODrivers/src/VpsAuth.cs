@@ -53,8 +53,7 @@ namespace VideoOS.IO.Drivers
         /// <returns></returns>
         public static string ReadClientID()
         {
-            var val = ReadRecorderConfigValue("/recorderconfig/recorder/ClientRegistrationId");
-            return val;
+            return ReadRecorderConfigValue("/recorderconfig/recorder/ClientRegistrationId");
         }
 
         /// <summary>

@@ -161,8 +161,7 @@ public class VmsAddressResolver : IVmsAddressResolver
     private async Task<ManagementServerUrisData> GetManagementServerUris(Uri addressResolverUri, CancellationToken cancellationToken)
     {
         var rawUris = await GetRawUris(addressResolverUri, cancellationToken);
-        var managementServerUris = JsonConvert.DeserializeObject<ManagementServerUrisData>(rawUris);
-        return managementServerUris;
+        return JsonConvert.DeserializeObject<ManagementServerUrisData>(rawUris);
     }
 
     private Uri GetAddressResolverUri()

@@ -103,8 +103,7 @@ namespace VideoOS.Plugins.AdaptiveView.Client
                 return Enumerable.Empty<Item>();
             // Take yields fewer than howMany when fewer cameras exist; the result is lazy until
             // the caller calls ToList.
-            var serverSubLevelEntries = serverSubLevel.GetChildren().Take(howMany);
-            return serverSubLevelEntries;
+            return serverSubLevel.GetChildren().Take(howMany);
         }
 
         /// <summary>
@@ -119,8 +118,7 @@ namespace VideoOS.Plugins.AdaptiveView.Client
             var sortManager = new CameraSortManager(strategyFactory);
             var sequenceManager = new SequenceManager();
             var layoutManager = new ViewLayoutManager();
-            var adaptiveViewUserControl = new AdaptiveViewUserControl(this, sequenceManager, layoutManager, sortManager, _adaptiveViewAnalyzer);
-            return adaptiveViewUserControl;
+            return new AdaptiveViewUserControl(this, sequenceManager, layoutManager, sortManager, _adaptiveViewAnalyzer);
         }
     }
 }

@@ -69,8 +69,7 @@ namespace VideoOS.Plugins.StickyNotes.SC.Presentation.Controllers
         {
             var item = _oemResourcePackage.Value.GetResourceItem(name);
             // Gives null when the resource value is not a string.
-            string s = item.ResourceValueAsObject as string;
-            return s;
+            return item.ResourceValueAsObject as string;
         }
     }
 }

@@ -48,10 +48,8 @@ namespace VideoOS.Plugins.StickyNotes.SC.Presentation.ViewModels
         {
             get
             {
-                DateTime lastUpdated =
-                    System.TimeZoneInfo.ConvertTimeFromUtc(Item.LastUpdated,
+                return System.TimeZoneInfo.ConvertTimeFromUtc(Item.LastUpdated,
                         _platformProvider.ClientControl.SelectedTimeZoneInfo);
-                return lastUpdated;
             }
         }
 
