@@ -346,7 +346,7 @@ namespace QsUpdater
 
             if(lastVappl.Major == 24 && lastVappl.Minor >= 2 )
             {
-                var aiu2_2 = false;
+                var update2022_2Installed = false;
 
                 var regKey = Registry.LocalMachine;
                 var key = regKey.OpenSubKey(@"SOFTWARE\Autodesk\Inventor\RegistryVersion26.0");
@@ -359,14 +359,14 @@ namespace QsUpdater
                         {
                             if (item.CompareTo("2022.2") >= 0)
                             {
-                                aiu2_2 = true;
+                                update2022_2Installed = true;
                                 break;
                             }
                         }
                     }
                 }
                 
-                if (!aiu2_2)
+                if (!update2022_2Installed)
                 {
                     var text = Properties.Resources.RequestInv2022_2;
 

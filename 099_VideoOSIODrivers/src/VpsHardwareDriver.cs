@@ -122,44 +122,44 @@ namespace VideoOS.IO.Drivers
                 // ********************************
                 // Fill in default device settings
                 // ********************************
-                var settingType1 = new VideoOS.Common.Integration.Definition.Schema.settingType
+                var productIdSetting = new VideoOS.Common.Integration.Definition.Schema.settingType
                 {
                     name = "ProductID",
                     value = "VpsSdkDriver"
                 };
-                var settingType2 = new VideoOS.Common.Integration.Definition.Schema.settingType
+                var macAddressSetting = new VideoOS.Common.Integration.Definition.Schema.settingType
                 {
                     name = "MacAddress",
                     value = GenerateMacAddress()
 
                 };
-                var settingType3 = new VideoOS.Common.Integration.Definition.Schema.settingType
+                var serialNumberSetting = new VideoOS.Common.Integration.Definition.Schema.settingType
                 {
                     name = "SerialNumber",
                     value = "4DCE485FA82E"
                 };
-                var settingType4 = new VideoOS.Common.Integration.Definition.Schema.settingType
+                var firmwareVersionSetting = new VideoOS.Common.Integration.Definition.Schema.settingType
                 {
                     name = "FirmwareVersion",
                     value = "1.0"
                 };
 
-                var settingsType1 = new VideoOS.Common.Integration.Definition.Schema.settingsType
+                var hardwareSettings = new VideoOS.Common.Integration.Definition.Schema.settingsType
                 {
                     hwid = "hardware",
                     setting = new VideoOS.Common.Integration.Definition.Schema.settingType[]
-                {settingType1, settingType2, settingType3, settingType4}
+                {productIdSetting, macAddressSetting, serialNumberSetting, firmwareVersionSetting}
                 };
                 // This replaces any properties already present in the definition with these four
                 // hardware settings.
-                driverDefinition.Base.properties = new VideoOS.Common.Integration.Definition.Schema.settingsType[] { settingsType1 };
+                driverDefinition.Base.properties = new VideoOS.Common.Integration.Definition.Schema.settingsType[] { hardwareSettings };
 
                 string driverDefinitionXml = driverDefinition.SaveAsXml();
                 // ***************
                 // End default settings
                 // ***************
 
-                base.InitializeNewDriver(driverDefinitionXml, settingType1.value, uri, userName, password, driverProxyName, customDriverData);
+                base.InitializeNewDriver(driverDefinitionXml, productIdSetting.value, uri, userName, password, driverProxyName, customDriverData);
             }
             catch (Exception e)
             {
