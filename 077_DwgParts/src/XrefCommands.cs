@@ -351,10 +351,10 @@ namespace DwgParts
                 while (!iter.done())
                 {
                     OdDbObjectId imgId = iter.objectId();
-                    OdDbObject temp3 = imgId.safeOpenObject();
-                    OdDbRasterImageDef temp1 = (OdDbRasterImageDef)temp3;
-                    var fName = temp1.activeFileName();
-                    if (!IsAbsolutePath(temp1.activeFileName()))
+                    OdDbObject imgObj = imgId.safeOpenObject();
+                    OdDbRasterImageDef imageDef = (OdDbRasterImageDef)imgObj;
+                    var fName = imageDef.activeFileName();
+                    if (!IsAbsolutePath(imageDef.activeFileName()))
                         fName = FixDefFileName(pDb, fName);
                     xRefList.Add(fName);
                     imgId.Dispose();

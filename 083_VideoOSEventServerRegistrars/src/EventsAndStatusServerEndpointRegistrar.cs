@@ -55,7 +55,7 @@ namespace VideoOS.EventServer.Registrars
             // Only the web socket certificate hash is written here; encryptionEnabled is not
             // stored for this endpoint.
             var serviceConfigurationSettings = new ServiceConfigSettings(_configurationFileName, _fileService,
-                (message, typeName, arg2) => LogSettingsError(message,typeName, arg2));
+                (message, typeName, exception) => LogSettingsError(message,typeName, exception));
             try
             {
                 serviceConfigurationSettings.UpdateWebSocketServerEndpoint(thumbprint);
@@ -70,9 +70,9 @@ namespace VideoOS.EventServer.Registrars
                 "Updated Event Server Service 'SecureCommunicationEnabled' value.",
                 nameof(ModifyConfiguration));
         }
-        private void LogSettingsError(string message, string typeName, Exception arg2)
+        private void LogSettingsError(string message, string typeName, Exception exception)
         {
-            LoggedStatus(ServerConfigurator.CertificateRegistration.Status.ErrorStatus(), $"{message}: {arg2.Message}",typeName);
+            LoggedStatus(ServerConfigurator.CertificateRegistration.Status.ErrorStatus(), $"{message}: {exception.Message}",typeName);
         }
 
         /// <summary> Get the port from configuration. </summary>

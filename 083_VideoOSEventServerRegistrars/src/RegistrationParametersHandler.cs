@@ -51,7 +51,7 @@ namespace VideoOS.EventServer.Registrars
         public RegistrationParameters ReadRegistrationParameters(Uri authorizationServerAddress)
         {
             var settings = new ServiceConfigSettings(_configurationFileName, _fileService,
-                (message, typeName, arg2) => LogSettingsError(message, typeName, arg2));
+                (message, typeName, exception) => LogSettingsError(message, typeName, exception));
             // With no stored id, or an empty GUID, a new id is generated on each read and kept
             // only once WriteRegistrationParameters saves it.
             Guid? tryClientId = settings.GetClientRegistrationId();
@@ -68,7 +68,7 @@ namespace VideoOS.EventServer.Registrars
         public bool WriteRegistrationParameters(RegistrationParameters parameters)
         {
             var settings = new ServiceConfigSettings(_configurationFileName, _fileService,
-                (message, typeName, arg2) => LogSettingsError(message, typeName, arg2));
+                (message, typeName, exception) => LogSettingsError(message, typeName, exception));
             var currentClientId = settings.GetClientRegistrationId();
             // The file is rewritten only when the stored id differs, so repeating a registration
             // with the same id leaves the file untouched.
@@ -81,9 +81,9 @@ namespace VideoOS.EventServer.Registrars
             return true;
         }
 
-        private void LogSettingsError(string message, string typeName, Exception arg2)
+        private void LogSettingsError(string message, string typeName, Exception exception)
         {
-            string error = Invariant($"Error occurred in {typeName}: {message} {arg2.Message}");
+            string error = Invariant($"Error occurred in {typeName}: {message} {exception.Message}");
             _logger.LogError(error);
         }
     }

@@ -63,7 +63,7 @@ namespace VideoOS.EventServer.Registrars
         protected override ServerConfigurator.CertificateRegistration.Status ModifyConfiguration(bool encryptionEnabled, string thumbprint)
         {
             var serviceConfigurationSettings = new ServiceConfigSettings(_configurationFileName, _fileService,
-                (message, typeName, arg2) => LogSettingsError(message,typeName, arg2));
+                (message, typeName, exception) => LogSettingsError(message,typeName, exception));
             try
             {
                 serviceConfigurationSettings.UpdateServerEndpoint(encryptionEnabled, thumbprint);
@@ -78,9 +78,9 @@ namespace VideoOS.EventServer.Registrars
                 "Updated Event Server Service 'SecureCommunicationEnabled' value.",
                 nameof(ModifyConfiguration));
         }
-        private void LogSettingsError(string message, string typeName, Exception arg2)
+        private void LogSettingsError(string message, string typeName, Exception exception)
         {
-            LoggedStatus(ServerConfigurator.CertificateRegistration.Status.ErrorStatus(), $"{message}: {arg2.Message}",typeName);
+            LoggedStatus(ServerConfigurator.CertificateRegistration.Status.ErrorStatus(), $"{message}: {exception.Message}",typeName);
         }
 
         /// <summary> Get the port from configuration. </summary>

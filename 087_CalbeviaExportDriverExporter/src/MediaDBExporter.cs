@@ -226,10 +226,10 @@ namespace CalbeviaExportDriver.Exporter
 				jpegVideoSource.Init();
 				// Takes the stored JPEG frame closest to receivedTime; a camera with no frame gets
 				// no picture.
-				object iTobi = jpegVideoSource.GetNearest(receivedTime);
-				if(iTobi != null)
+				object nearestFrame = jpegVideoSource.GetNearest(receivedTime);
+				if(nearestFrame != null)
 				{
-					using(MemoryStream memoryStream = new MemoryStream((iTobi as VideoOS.Platform.Data.JPEGData).Bytes))
+					using(MemoryStream memoryStream = new MemoryStream((nearestFrame as VideoOS.Platform.Data.JPEGData).Bytes))
 					{
 						using(Image image = Image.FromStream(memoryStream, true))
 						{

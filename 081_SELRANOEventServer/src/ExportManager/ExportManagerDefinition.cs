@@ -89,11 +89,11 @@ namespace SELRANO.EventServer.ExportManager
             // must exist before any of them is created.
             _BackGroundPlugin = new ExportManagerBackgroundPlugin();
 
-            ExportManagerProfileItemManager _itemManager2 = new ExportManagerProfileItemManager(ExportManagerProfileKind, _BackGroundPlugin);
+            ExportManagerProfileItemManager itemManager = new ExportManagerProfileItemManager(ExportManagerProfileKind, _BackGroundPlugin);
 
             // Any number of profile items is allowed under one node placed at the bottom of the
             // admin tree.
-            _itemNodes.Add(new ItemNode(ExportManagerProfileKind, Guid.Empty, "Smart Export Manager", _treeNodeImage, "Smart Export Manager", _treeNodeImage, Category.AdminTask, true, ItemsAllowed.Many, _itemManager2, null, _securityActions) { PlacementHint = PlacementHint.Bottom  });
+            _itemNodes.Add(new ItemNode(ExportManagerProfileKind, Guid.Empty, "Smart Export Manager", _treeNodeImage, "Smart Export Manager", _treeNodeImage, Category.AdminTask, true, ItemsAllowed.Many, itemManager, null, _securityActions) { PlacementHint = PlacementHint.Bottom  });
             AdminPlacementHint = AdminPlacementHint.AtEnd;
 
             _backgroundPlugins.Add(_BackGroundPlugin);
