@@ -1069,7 +1069,7 @@ namespace DwgParts
                 OdBinaryData binNew = new OdBinaryData();
                 binNew.
                 resize(count);
-                for (int indc = 0; indc < (long)count; indc++)
+                for (int indc = 0; indc < count; indc++)
                     binNew[indc] = abuf[indbufClean + indc];
 
                 rbNext.setBinaryChunk(binNew);
@@ -1693,7 +1693,7 @@ namespace DwgParts
                             }
                             // Modifica per BYLAYER 26.06.2008
                             if (colorIndex == 256)
-                                ent1.setColorIndex((ushort)pObj.colorIndex());
+                                ent1.setColorIndex(pObj.colorIndex());
                             // Modifica per BYLAYER
                             if (ltpin.
                                     Equals("BYLAYER", StringComparison.InvariantCultureIgnoreCase))
