@@ -65,17 +65,17 @@ namespace PrtMgd
         }
 
         /// <summary>
-        /// Despite the parameter name, this takes the iterator handle from PrtNewIterator, not a
+        /// This takes the iterator handle from PrtNewIterator, not a
         /// part handle. It returns IntPtr.Zero when no more children remain.
         /// </summary>
-        public static System.IntPtr PrtIteratorNext(System.IntPtr prtHandle)
+        public static System.IntPtr PrtIteratorNext(System.IntPtr prtIter)
         {
-            return PrtNative.prt_iterator_next(prtHandle);
+            return PrtNative.prt_iterator_next(prtIter);
         }
 
-        public static bool PrtIteratorFree(System.IntPtr attrIter)
+        public static bool PrtIteratorFree(System.IntPtr prtIter)
         {
-            return PrtNative.prt_iterator_free(attrIter);
+            return PrtNative.prt_iterator_free(prtIter);
         }
 
         /// <summary>
