@@ -371,7 +371,7 @@ namespace QsUpdater
                     var text = Properties.Resources.RequestInv2022_2;
 
 
-                    if (DialogResult.No == (DialogResult)Invoke(new del(DevExpress.XtraEditors.XtraMessageBox.Show), this, text, "Northwind Software", MessageBoxButtons.YesNo))
+                    if (DialogResult.No == (DialogResult)Invoke(new ShowMessageBoxHandler(DevExpress.XtraEditors.XtraMessageBox.Show), this, text, "Northwind Software", MessageBoxButtons.YesNo))
                     {
                         throw new Exception(Properties.Resources.OperazioneAnnullataUtente);
                     }

@@ -364,7 +364,7 @@ namespace QsUpdater
             }
         }
 
-        private delegate DialogResult del(IWin32Window owner, string text, string caption, MessageBoxButtons buttons);
+        private delegate DialogResult ShowMessageBoxHandler(IWin32Window owner, string text, string caption, MessageBoxButtons buttons);
         private bool EnsureInvolvedProcessesAreClosed(bool checkAlsoAlreadyInstalled = false)
         {
             for (int i = 0; i < _htfToDwnl.Count; i++)
@@ -452,7 +452,7 @@ namespace QsUpdater
                             while (IsAppRunning(imagename))
                             {
                                 DialogResult dr;
-                                del d = XtraMessageBox.Show;
+                                ShowMessageBoxHandler d = XtraMessageBox.Show;
                                 dr = (DialogResult)this.Invoke(d, this, message, "Bravebex Informatica", MessageBoxButtons.RetryCancel);
                                 if (dr == DialogResult.Cancel)
                                     return false;
