@@ -337,7 +337,7 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
 
             // convert plugin types to local process types
             var devices = hwDef.Devices.Select(BuildDriverDeviceInfo).ToArray();
-            var hardwareInfo = new HardwareInfo
+            return new HardwareInfo
             {
                 AllEvents = hwDef.Events.Select(BuildEventDataType).ToArray(),
                 AllDevices = devices,
@@ -346,8 +346,6 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
                 EdgeSupport = devices.Any(s => s.RemotePlaybackSupport),
                 MaxParallelDevices = Math.Max(session.Container.PlaybackManager?.MaxParallelDevices ?? 1, 1)
             };
-
-            return hardwareInfo;
         }
         catch (Exception ex)
         {
@@ -1132,7 +1130,7 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
             streams = new StreamDefinition[0];
         }
 
-        var pluginDriverDevice = new DriverDeviceInfo()
+        return new DriverDeviceInfo()
         {
             DeviceId = pluginDevice.DeviceId,
             DeviceName = pluginDevice.DisplayName ?? "No name from driver",
@@ -1147,7 +1145,6 @@ public class DriverProcessServiceImplementation : IDriverFrameworkProcess
             PtzSupport = BuildPtzSupport(pluginDevice as CameraDeviceDefinition),
             OutputSupport = BuildOutputSupport(pluginDevice as OutputDeviceDefinition)
         };
-        return pluginDriverDevice;
     }
 
     static Exception ExceptionHandling(string method, Exception e)

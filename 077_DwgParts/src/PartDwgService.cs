@@ -734,12 +734,10 @@ namespace DwgParts
             string currLayName = QualenixLayer.GetLayerName(layCurrId);
 
             // be sure it is a part
-            var curr = pTop.DepthFirstTopDownTraversal().
+            return pTop.DepthFirstTopDownTraversal().
                 FirstOrDefault((p) => p.GetAttr("$lay")
                     .Equals(currLayName, StringComparison.
                         InvariantCultureIgnoreCase));
-
-            return curr;
         }   // GetCurPrt
 
         /// <summary>

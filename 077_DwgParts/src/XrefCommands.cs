@@ -69,12 +69,9 @@ namespace DwgParts
                 return null;
             // Finds the first part in depth-first, top-down order whose "$lay" attribute matches
             // the layer name, ignoring case. Returns null when no part matches.
-            var result =
-                (from p in _top.DepthFirstTopDownTraversal()
+            return (from p in _top.DepthFirstTopDownTraversal()
                  where p.GetAttr("$lay").Equals(layerName, StringComparison.InvariantCultureIgnoreCase)
                  select p).FirstOrDefault();
-
-            return result;
         }
         public Part PartFromLayer(OdDbObjectId layerId)
         {

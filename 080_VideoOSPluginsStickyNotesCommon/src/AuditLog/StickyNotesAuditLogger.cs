@@ -157,37 +157,31 @@ namespace VideoOS.Plugins.StickyNotes.Common.AuditLog
         {
             // Keys must match the placeholders in the message resources, and ids are stored in
             // their standard text form.
-            var parameters = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 { "message", message },
                 { "importanceId", importanceLevelId.ToString() },
                 { "deviceId", deviceId.ToString() },
             };
-
-            return parameters;
         }
 
         //Set of parameters used by the audit log to display a log entry for importance level event.
         private static Dictionary<string, string> GetAuditLogEntryParameters(List<string> categories)
         {
-            var parameters = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 { "categories", string.Join(", ", categories) },
             };
-
-            return parameters;
         }
 
         //Set of parameters used by the audit log to display a log entry for importance level order event.
         private static Dictionary<string, string> GetAuditLogEntryParameters(List<string> oldOrder, List<string> newOrder)
         {
-            var parameters = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 { "oldOrder", string.Join(", ", oldOrder) },
                 { "newOrder", string.Join(", ", newOrder) },
             };
-
-            return parameters;
         }
 
         //Gets the message identifiers, resource identifiers, and message category Guid for each message type being logged.

@@ -30,7 +30,7 @@ public class ServiceRegistrationProxy : ClientBase<IServiceRegistrationService>,
     {
         // Buffer, message size and reader quotas are all raised to their maximum, so large service
         // lists are not rejected by the default limits.
-        var wcfBinding = new BasicHttpBinding
+        return new BasicHttpBinding
         {
             MaxBufferSize = int.MaxValue,
             MaxReceivedMessageSize = int.MaxValue,
@@ -40,7 +40,6 @@ public class ServiceRegistrationProxy : ClientBase<IServiceRegistrationService>,
                 Mode = secure ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None
             }
         };
-        return wcfBinding;
     }
 
     // WCF Client configuration for JWT bearer authentication

@@ -189,9 +189,7 @@ public class VmsAddressResolver : IVmsAddressResolver
         // A non-success status throws HttpRequestException, which the retry loop catches.
         urisResponse.EnsureSuccessStatusCode();
 
-        var rawUris = await urisResponse.Content.ReadAsStringAsync(cancellationToken);
-
-        return rawUris;
+        return await urisResponse.Content.ReadAsStringAsync(cancellationToken);
     }
 
     public virtual Uri GetManagementServerAddress()

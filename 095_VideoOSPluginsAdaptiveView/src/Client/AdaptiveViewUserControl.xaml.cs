@@ -88,9 +88,8 @@ namespace VideoOS.Plugins.AdaptiveView.Client
         }
         private ViewControl GenerateEmptyViewControl()
         {
-            var viewControl = ClientControl.Instance.GenerateViewControl(new List<ViewControlItem>(),
+            return ClientControl.Instance.GenerateViewControl(new List<ViewControlItem>(),
                 new List<Rectangle>() { new Rectangle(0, 0, 1000, 1000) }, WindowInformation);
-            return viewControl;
         }
 
         /// <inheritdoc />
