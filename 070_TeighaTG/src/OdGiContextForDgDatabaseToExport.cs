@@ -785,7 +785,7 @@ public class OdGiContextForDgDatabaseToExport : OdGiContextForDgDatabaseToPlotSt
   /// <summary>
   /// Level and aux data follow the same transaction ownership rule as getTrueColor.
   /// </summary>
-  private bool SwigDirectorMethodgetWeight__SWIG_0(uint weight, uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag, bool bAllowForLevelOverrides) {
+  private bool SwigDirectorMethodgetWeight__SWIG_0(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag, bool bAllowForLevelOverrides) {
     bool mem_level = true, mem_pAuxData = true;Teigha.Core.MemoryTransaction tr = Teigha.Core.MemoryManager.GetMemoryManager().GetCurrentTransaction();IntPtr level_ptr = level;if (tr != null) {
       tr.AddObject(Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDgLevelTableRecord), level_ptr, true) as OdDgLevelTableRecord);
       mem_level = false;
@@ -793,14 +793,14 @@ public class OdGiContextForDgDatabaseToExport : OdGiContextForDgDatabaseToPlotSt
       tr.AddObject(Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdGiAuxDataForDgDatabase),pAuxData_ptr, true) as OdGiAuxDataForDgDatabase);
       mem_pAuxData = false;
     }
-    // The override's out value is stored only in this method's local parameter.
+    // The override's out value is written back through the native caller's reference.
     return getWeight(weight, out resultWeight, Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDgLevelTableRecord),level_ptr, mem_level) as OdDgLevelTableRecord, Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdGiAuxDataForDgDatabase),pAuxData_ptr, mem_pAuxData) as OdGiAuxDataForDgDatabase, bCheckViewFlag, bAllowForLevelOverrides);
   }
 
   /// <summary>
   /// Same ownership handling as the full getWeight callback, without the level-override flag.
   /// </summary>
-  private bool SwigDirectorMethodgetWeight__SWIG_1(uint weight, uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag) {
+  private bool SwigDirectorMethodgetWeight__SWIG_1(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag) {
     bool mem_level = true, mem_pAuxData = true;Teigha.Core.MemoryTransaction tr = Teigha.Core.MemoryManager.GetMemoryManager().GetCurrentTransaction();IntPtr level_ptr = level;if (tr != null) {
       tr.AddObject(Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDgLevelTableRecord), level_ptr, true) as OdDgLevelTableRecord);
       mem_level = false;
@@ -814,7 +814,7 @@ public class OdGiContextForDgDatabaseToExport : OdGiContextForDgDatabaseToPlotSt
   /// <summary>
   /// Same ownership handling as the full getWeight callback, with only the level and aux data.
   /// </summary>
-  private bool SwigDirectorMethodgetWeight__SWIG_2(uint weight, uint resultWeight, IntPtr level, IntPtr pAuxData) {
+  private bool SwigDirectorMethodgetWeight__SWIG_2(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData) {
     bool mem_level = true, mem_pAuxData = true;Teigha.Core.MemoryTransaction tr = Teigha.Core.MemoryManager.GetMemoryManager().GetCurrentTransaction();IntPtr level_ptr = level;if (tr != null) {
       tr.AddObject(Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDgLevelTableRecord), level_ptr, true) as OdDgLevelTableRecord);
       mem_level = false;
@@ -1035,11 +1035,11 @@ public class OdGiContextForDgDatabaseToExport : OdGiContextForDgDatabaseToPlotSt
   public delegate bool TrueColorNoDbCallback(uint colorIndex, IntPtr trueColor, IntPtr level, IntPtr pAuxData, bool bAllowForLevelOverrides);
   public delegate bool TrueColorMinimalCallback(uint colorIndex, IntPtr trueColor, IntPtr level, IntPtr pAuxData);
   /// <summary>
-  /// resultWeight is declared by value here, matching the director method that receives it.
+  /// resultWeight is an out parameter, so the weight the override sets reaches the native caller.
   /// </summary>
-  public delegate bool WeightCallback(uint weight, uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag, bool bAllowForLevelOverrides);
-  public delegate bool WeightNoLevelOverrideCallback(uint weight, uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag);
-  public delegate bool WeightMinimalCallback(uint weight, uint resultWeight, IntPtr level, IntPtr pAuxData);
+  public delegate bool WeightCallback(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag, bool bAllowForLevelOverrides);
+  public delegate bool WeightNoLevelOverrideCallback(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag);
+  public delegate bool WeightMinimalCallback(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData);
   public delegate bool StyleEntryIdCallback(uint styleEntryId, uint resultStyleEntryId, IntPtr level, IntPtr pAuxData, bool bAllowForLevelOverrides);
   public delegate bool StyleEntryIdMinimalCallback(uint styleEntryId, uint resultStyleEntryId, IntPtr level, IntPtr pAuxData);
   public delegate double LinetypeScaleMultiplierCallback();
