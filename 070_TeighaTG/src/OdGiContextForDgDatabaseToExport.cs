@@ -828,7 +828,7 @@ public class OdGiContextForDgDatabaseToExport : OdGiContextForDgDatabaseToPlotSt
   /// <summary>
   /// Level and aux data follow the same transaction ownership rule as getTrueColor.
   /// </summary>
-  private bool SwigDirectorMethodgetStyleEntryId__SWIG_0(uint styleEntryId, uint resultStyleEntryId, IntPtr level, IntPtr pAuxData, bool bAllowForLevelOverrides) {
+  private bool SwigDirectorMethodgetStyleEntryId__SWIG_0(uint styleEntryId, out uint resultStyleEntryId, IntPtr level, IntPtr pAuxData, bool bAllowForLevelOverrides) {
     bool mem_level = true, mem_pAuxData = true;Teigha.Core.MemoryTransaction tr = Teigha.Core.MemoryManager.GetMemoryManager().GetCurrentTransaction();IntPtr level_ptr = level;if (tr != null) {
       tr.AddObject(Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDgLevelTableRecord), level_ptr, true) as OdDgLevelTableRecord);
       mem_level = false;
@@ -836,14 +836,14 @@ public class OdGiContextForDgDatabaseToExport : OdGiContextForDgDatabaseToPlotSt
       tr.AddObject(Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdGiAuxDataForDgDatabase),pAuxData_ptr, true) as OdGiAuxDataForDgDatabase);
       mem_pAuxData = false;
     }
-    // The override's out value is stored only in this method's local parameter.
+    // The override's out value is written back through the native caller's reference.
     return getStyleEntryId(styleEntryId, out resultStyleEntryId, Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDgLevelTableRecord),level_ptr, mem_level) as OdDgLevelTableRecord, Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdGiAuxDataForDgDatabase),pAuxData_ptr, mem_pAuxData) as OdGiAuxDataForDgDatabase, bAllowForLevelOverrides);
   }
 
   /// <summary>
   /// Same ownership handling as the style entry callback above, without the level-override flag.
   /// </summary>
-  private bool SwigDirectorMethodgetStyleEntryId__SWIG_1(uint styleEntryId, uint resultStyleEntryId, IntPtr level, IntPtr pAuxData) {
+  private bool SwigDirectorMethodgetStyleEntryId__SWIG_1(uint styleEntryId, out uint resultStyleEntryId, IntPtr level, IntPtr pAuxData) {
     bool mem_level = true, mem_pAuxData = true;Teigha.Core.MemoryTransaction tr = Teigha.Core.MemoryManager.GetMemoryManager().GetCurrentTransaction();IntPtr level_ptr = level;if (tr != null) {
       tr.AddObject(Teigha.Core.Helpers.odrxCreateObjectInternalUniversal(typeof(OdDgLevelTableRecord), level_ptr, true) as OdDgLevelTableRecord);
       mem_level = false;
@@ -1035,13 +1035,14 @@ public class OdGiContextForDgDatabaseToExport : OdGiContextForDgDatabaseToPlotSt
   public delegate bool TrueColorNoDbCallback(uint colorIndex, IntPtr trueColor, IntPtr level, IntPtr pAuxData, bool bAllowForLevelOverrides);
   public delegate bool TrueColorMinimalCallback(uint colorIndex, IntPtr trueColor, IntPtr level, IntPtr pAuxData);
   /// <summary>
-  /// resultWeight is an out parameter, so the weight the override sets reaches the native caller.
+  /// resultWeight and resultStyleEntryId are out parameters, so what the override sets reaches the
+  /// native caller.
   /// </summary>
   public delegate bool WeightCallback(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag, bool bAllowForLevelOverrides);
   public delegate bool WeightNoLevelOverrideCallback(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData, bool bCheckViewFlag);
   public delegate bool WeightMinimalCallback(uint weight, out uint resultWeight, IntPtr level, IntPtr pAuxData);
-  public delegate bool StyleEntryIdCallback(uint styleEntryId, uint resultStyleEntryId, IntPtr level, IntPtr pAuxData, bool bAllowForLevelOverrides);
-  public delegate bool StyleEntryIdMinimalCallback(uint styleEntryId, uint resultStyleEntryId, IntPtr level, IntPtr pAuxData);
+  public delegate bool StyleEntryIdCallback(uint styleEntryId, out uint resultStyleEntryId, IntPtr level, IntPtr pAuxData, bool bAllowForLevelOverrides);
+  public delegate bool StyleEntryIdMinimalCallback(uint styleEntryId, out uint resultStyleEntryId, IntPtr level, IntPtr pAuxData);
   public delegate double LinetypeScaleMultiplierCallback();
   public delegate void SetLinetypeScaleMultiplierCallback(double dMultiplier);
   public delegate void DrawShapeCallback(IntPtr pDraw, IntPtr position, int shapeNumber, IntPtr pTextStyle);
