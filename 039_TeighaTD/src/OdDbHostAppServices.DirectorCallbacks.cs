@@ -222,7 +222,7 @@ warning3(warnVisGroup, new Teigha.Core.OdError(err, false));
       return Teigha.Core.OdDbBaseHostAppServices.getCPtr(getDgnHostAppServices()).Handle;
     }
     
-    private void SwigDirectorMethodgetThumbSize(uint nWidth, uint nHeight) {
+    private void SwigDirectorMethodgetThumbSize(out uint nWidth, out uint nHeight) {
 
 getThumbSize(out nWidth, out nHeight);
     }

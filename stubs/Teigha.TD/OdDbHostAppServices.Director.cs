@@ -118,7 +118,7 @@ public partial class OdDbHostAppServices {
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_73();
   public delegate uint SwigDelegateOdDbHostAppServices_74();
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_75();
-  public delegate void SwigDelegateOdDbHostAppServices_76(uint nWidth, uint nHeight);
+  public delegate void SwigDelegateOdDbHostAppServices_76(out uint nWidth, out uint nHeight);
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_77(global::System.IntPtr arg0);
   [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] public delegate string SwigDelegateOdDbHostAppServices_78(global::System.IntPtr pRecord);
 }
