@@ -371,9 +371,9 @@ getThumbSize(out nWidth, out nHeight);
     public delegate void SwigDelegateOdDbHostAppServices_22(nint pAuditInfo, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string strLine, int printDest);
     /// <summary>
     /// Both arguments are raw pointers rather than strings, so the callback behind this signature
-    /// must wrap them itself.
+    /// must wrap them itself; filename is by reference so that a changed name reaches the caller.
     /// </summary>
-    public delegate bool SwigDelegateOdDbHostAppServices_23(nint description, nint filename);
+    public delegate bool SwigDelegateOdDbHostAppServices_23(nint description, ref nint filename);
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] public delegate string SwigDelegateOdDbHostAppServices_24();
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] public delegate string SwigDelegateOdDbHostAppServices_25();
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] public delegate string SwigDelegateOdDbHostAppServices_26([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string fontName, int fontType);

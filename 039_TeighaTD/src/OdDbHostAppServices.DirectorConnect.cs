@@ -319,10 +319,10 @@ public partial class OdDbHostAppServices : Teigha.Core.OdDbBaseHostAppServices {
   }
 
   /// <summary>
-  /// filename points to a native wide-string buffer; it is read into a managed copy so the override
-  /// can change it through ref.
+  /// filename holds the caller's pointer to a native wide-string buffer; it is read into a managed
+  /// copy so the override can change it through ref.
   /// </summary>
-  private bool SwigDirectorMethodttfFileNameByDescriptor(IntPtr description, IntPtr filename) {
+  private bool SwigDirectorMethodttfFileNameByDescriptor(IntPtr description, ref IntPtr filename) {
     string filenameCopy = System.Runtime.InteropServices.Marshal.PtrToStringUni(filename);
     // The original text is kept so that an override which leaves the name as it was causes no new
     // allocation.
@@ -333,7 +333,7 @@ public partial class OdDbHostAppServices : Teigha.Core.OdDbBaseHostAppServices {
       return ttfFileNameByDescriptor(new Teigha.Core.OdTtfDescriptor(description, false), ref filenameCopy);
     } finally {
       // Runs after a normal return or an exception. A changed name is copied into new CoTaskMem
-      // memory and the pointer is stored in the parameter.
+      // memory and the pointer is handed back to the caller through filename.
       if (filenameCopy != filenameOriginal)
         filename = System.Runtime.InteropServices.Marshal.StringToCoTaskMemUni(filenameCopy);
     }
