@@ -55,7 +55,7 @@ namespace Teigha.TD {
       return (int)numThreads((Teigha.Core.MultiThreadedMode)mtMode);
     }
     
-    private int SwigDirectorMethodgetEnv([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string varName, global::System.IntPtr value) {
+    private int SwigDirectorMethodgetEnv([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string varName, ref global::System.IntPtr value) {
       // A zero pointer yields a null string here, so overrides of getEnv must accept a null ref
       // value.
       string valueSwigStr = global::System.Runtime.InteropServices.Marshal.PtrToStringUni(value);
@@ -191,7 +191,7 @@ warning3(warnVisGroup, new Teigha.Core.OdError(err, false));
       return OdHatchPatternManager.getCPtr(patternManager()).Handle;
     }
     
-    private bool SwigDirectorMethodgetPassword([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string dwgName, bool isXref, global::System.IntPtr password) {
+    private bool SwigDirectorMethodgetPassword([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string dwgName, bool isXref, ref global::System.IntPtr password) {
       // A zero pointer yields a null string, so getPassword overrides must accept a null ref
       // password.
       string passwordSwigStr = global::System.Runtime.InteropServices.Marshal.PtrToStringUni(password);
@@ -402,10 +402,10 @@ getThumbSize(out nWidth, out nHeight);
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] public delegate string SwigDelegateOdDbHostAppServices_41();
     public delegate int SwigDelegateOdDbHostAppServices_42(int mtMode);
     /// <summary>
-    /// value is a native pointer, not a string, because the handler reads it and may allocate a
-    /// replacement buffer.
+    /// value is the caller's native pointer, not a string, because the handler reads it and may
+    /// hand back a replacement buffer through it.
     /// </summary>
-    public delegate int SwigDelegateOdDbHostAppServices_43([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string varName, nint value);
+    public delegate int SwigDelegateOdDbHostAppServices_43([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string varName, ref nint value);
     public delegate int SwigDelegateOdDbHostAppServices_44([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string varName, [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string newValue);
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] public delegate string SwigDelegateOdDbHostAppServices_45(int unFormat);
     [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] public delegate string SwigDelegateOdDbHostAppServices_46();

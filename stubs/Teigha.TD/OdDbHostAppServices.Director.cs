@@ -112,7 +112,7 @@ public partial class OdDbHostAppServices {
   public delegate bool SwigDelegateOdDbHostAppServices_67();
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_68();
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_69();
-  public delegate bool SwigDelegateOdDbHostAppServices_70([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string dwgName, bool isXref, global::System.IntPtr password);
+  public delegate bool SwigDelegateOdDbHostAppServices_70([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPWStr)] string dwgName, bool isXref, ref global::System.IntPtr password);
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_71();
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_72();
   public delegate global::System.IntPtr SwigDelegateOdDbHostAppServices_73();
