@@ -124,5 +124,15 @@ namespace WelveDex.Tests
             Assert.Equal(0.5, defaults["MouseWheelScaleFactor"]);
             Assert.Equal(Color.Yellow, defaults["AutoSnapColor"]);
         }
+
+        // Lua ss:getBox() on an empty selection set: both corners are the origin.
+        [Fact]
+        public void EmptySelectionSetGivesABoxAtTheOrigin()
+        {
+            new CadSelset(true).GetBox(out var ptMin, out var ptMax);
+
+            Assert.Equal("Point(0, 0, 0)", ptMin.ToString());
+            Assert.Equal("Point(0, 0, 0)", ptMax.ToString());
+        }
     }
 }

@@ -82,8 +82,7 @@ namespace WelveDex.Wrappers {
 
         /// <summary>
         /// The box is the union of the extents of every entity whose getGeomExtents succeeds;
-        /// entities that fail are skipped. If none succeed, both corners are built from null
-        /// points.
+        /// entities that fail are skipped. If none succeed, both corners are the origin.
         /// </summary>
         public void GetBox(out CadPoint ptMin, out CadPoint ptMax) {
             OdGePoint3d minP = null;
@@ -114,8 +113,8 @@ namespace WelveDex.Wrappers {
                     }
                 }
             }
-            ptMin = new CadPoint(minP);
-            ptMax = new CadPoint(maxP);
+            ptMin = new CadPoint(minP ?? new OdGePoint3d());
+            ptMax = new CadPoint(maxP ?? new OdGePoint3d());
         }
 
     } //End CadSelset
