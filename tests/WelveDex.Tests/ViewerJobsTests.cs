@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using GalriZa;
+using Teigha.TD;
 using WelveDex.Forms;
 using WelveDex.Properties;
 using WelveDex.Services;
@@ -123,6 +124,23 @@ namespace WelveDex.Tests
             Assert.Equal(10, defaults["Aperture"]);
             Assert.Equal(0.5, defaults["MouseWheelScaleFactor"]);
             Assert.Equal(Color.Yellow, defaults["AutoSnapColor"]);
+        }
+
+        // Lua selset.ssget filter {{0, "LINE"}, {8, "WALLS"}}: the chain handed on starts at the first entry and holds both.
+        [Fact]
+        public void SsgetFilterChainKeepsEveryEntryInOrder()
+        {
+            Assert.Equal(0, ApiLua.lua_dostring("return {{0, 'LINE'}, {8, 'WALLS'}}"));
+            var filter = (LuaTable)ApiLua.lua_tonetobj(-1);
+            ApiLua.lua_pop(1);
+            var rb = (OdResBuf)typeof(LuaService).GetMethod("LuaList2ResbufChain", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new LuaService(), new object[] { filter });
+
+            Assert.Equal(0, rb.restype());
+            Assert.Equal("LINE", rb.getString());
+            Assert.Equal(8, rb.next().restype());
+            Assert.Equal("WALLS", rb.next().getString());
+            Assert.Null(rb.next().next());
         }
 
         // Lua ss:getBox() on an empty selection set: both corners are the origin.
