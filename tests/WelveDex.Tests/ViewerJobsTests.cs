@@ -126,11 +126,12 @@ namespace WelveDex.Tests
             Assert.Equal(Color.Yellow, defaults["AutoSnapColor"]);
         }
 
-        // Lua selset.ssget filter {{0, "LINE"}, {8, "WALLS"}}: the chain handed on starts at the first entry and holds both.
+        // Lua selset.ssget filter {{0, "LINE"}, {8, "WALLS"}, {62, 1}}: the chain handed on starts at the first entry
+        // and holds all three, the colour as a short.
         [Fact]
         public void SsgetFilterChainKeepsEveryEntryInOrder()
         {
-            Assert.Equal(0, ApiLua.lua_dostring("return {{0, 'LINE'}, {8, 'WALLS'}}"));
+            Assert.Equal(0, ApiLua.lua_dostring("return {{0, 'LINE'}, {8, 'WALLS'}, {62, 1}}"));
             var filter = (LuaTable)ApiLua.lua_tonetobj(-1);
             ApiLua.lua_pop(1);
             var rb = (OdResBuf)typeof(LuaService).GetMethod("LuaList2ResbufChain", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -140,7 +141,9 @@ namespace WelveDex.Tests
             Assert.Equal("LINE", rb.getString());
             Assert.Equal(8, rb.next().restype());
             Assert.Equal("WALLS", rb.next().getString());
-            Assert.Null(rb.next().next());
+            Assert.Equal(62, rb.next().next().restype());
+            Assert.Equal(1, rb.next().next().getInt16());
+            Assert.Null(rb.next().next().next());
         }
 
         // Lua ss:getBox() on an empty selection set: both corners are the origin.
