@@ -126,6 +126,50 @@ namespace WelveDex.Tests
             Assert.Equal(Color.Yellow, defaults["AutoSnapColor"]);
         }
 
+        // The viewer with the spotlight drop-down (Off, two spotlight items, three fading items) and no drawing.
+        private static MainViewerForm SpotlightMenuForm()
+        {
+            var form = (MainViewerForm)FormatterServices.GetUninitializedObject(typeof(MainViewerForm));
+            var menu = new DevExpress.XtraBars.PopupMenu();
+            foreach (var name in new[] { "bciOff", "bciSpOn", "bciSpOnChild", "bciFadeMin", "bciFadeMid", "bciFadeMax" })
+            {
+                var item = new DevExpress.XtraBars.BarCheckItem();
+                typeof(MainViewerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, item);
+                menu.ItemLinks.Add(item);
+            }
+            typeof(MainViewerForm).GetField("bbiSpotL", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(form, new DevExpress.XtraBars.BarButtonItem { DropDownControl = menu });
+            typeof(MainViewerForm).GetField("cbLinLum", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new DevExpress.XtraBars.BarEditItem());
+            form.CadService = new CadService(null, null, null, null);
+            return form;
+        }
+
+        private static object Member(MainViewerForm form, string name) =>
+            typeof(MainViewerForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        // Spotlight drop-down: checking the middle fading item saves the Medium fading level.
+        [Fact]
+        public void MiddleFadingItemSavesMediumLevel()
+        {
+            var saved = Settings.Default.OverrulesFadingLevel;
+            var savedMode = Settings.Default.OverrulesMode;
+            try
+            {
+                var form = SpotlightMenuForm();
+                typeof(MainViewerForm).GetMethod("Spot_CheckedChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new[] { Member(form, "bciFadeMid"), null });
+
+                Assert.Equal(Constants.OverrulesModes.Fading, Settings.Default.OverrulesMode);
+                Assert.Equal(Constants.OverrulesFadingLevel.Medium, Settings.Default.OverrulesFadingLevel);
+            }
+            finally
+            {
+                Settings.Default.OverrulesFadingLevel = saved;
+                Settings.Default.OverrulesMode = savedMode;
+                Settings.Default.Save();
+            }
+        }
+
         // Lua selset.ssget filter {{0, "LINE"}, {8, "WALLS"}, {62, 1}}: the chain handed on starts at the first entry
         // and holds all three, the colour as a short.
         [Fact]

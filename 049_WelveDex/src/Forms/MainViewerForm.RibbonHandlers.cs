@@ -65,7 +65,7 @@ namespace WelveDex.Forms
                 newOverrulesMode = OverrulesModes.Fading;
                 // in base all'item generato setti il fadinglevel
                 if (bCheckItem == bciFadeMin) Settings.Default.OverrulesFadingLevel = OverrulesFadingLevel.Minimum;
-                else if (bCheckItem == bciFadeMin) Settings.Default.OverrulesFadingLevel = OverrulesFadingLevel.Minimum;
+                else if (bCheckItem == bciFadeMid) Settings.Default.OverrulesFadingLevel = OverrulesFadingLevel.Medium;
                 else Settings.Default.OverrulesFadingLevel = OverrulesFadingLevel.Maximum;
             }
             // Salva le nuove informazioni in memoria
