@@ -170,6 +170,18 @@ namespace WelveDex.Tests
             }
         }
 
+        // Spotlight drop-down shown for a saved Maximum fading level: only the maximum item is checked.
+        [Fact]
+        public void SavedMaximumFadingLevelChecksOnlyTheMaximumItem()
+        {
+            var form = SpotlightMenuForm();
+            typeof(MainViewerForm).GetMethod("UpdatePopLinLum", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form,
+                new object[] { Constants.OverrulesModes.Fading, Constants.SpotlightColorMode.Mono, Constants.OverrulesFadingLevel.Maximum });
+
+            Assert.True(((DevExpress.XtraBars.BarCheckItem)Member(form, "bciFadeMax")).Checked);
+            Assert.False(((DevExpress.XtraBars.BarCheckItem)Member(form, "bciFadeMin")).Checked);
+        }
+
         // Lua selset.ssget filter {{0, "LINE"}, {8, "WALLS"}, {62, 1}}: the chain handed on starts at the first entry
         // and holds all three, the colour as a short.
         [Fact]

@@ -199,7 +199,7 @@ namespace WelveDex.Forms
         if (mtItm != null)
         {
           var checkStatus = false;
-          // Mode value 0 checks the Off item and fading level 0 checks the maximum item.
+          // Mode value 0 checks the Off item.
           if (om == OverrulesModes.Disable && mtItm == bciOff)
             checkStatus = true;
           else if (om == OverrulesModes.Spotlight)
@@ -218,7 +218,7 @@ namespace WelveDex.Forms
             if (ofl == OverrulesFadingLevel.Medium && mtItm == bciFadeMid)
               checkStatus = true;
 
-            if (ofl == 0 && mtItm == bciFadeMax)
+            if (ofl == OverrulesFadingLevel.Maximum && mtItm == bciFadeMax)
               checkStatus = true;
           }
 
