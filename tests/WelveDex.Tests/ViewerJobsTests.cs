@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using GalriZa;
 using Teigha.TD;
+using WelveDex.CustomProperties;
 using WelveDex.Forms;
 using WelveDex.Properties;
 using WelveDex.Services;
@@ -124,6 +125,19 @@ namespace WelveDex.Tests
             Assert.Equal(10, defaults["Aperture"]);
             Assert.Equal(0.5, defaults["MouseWheelScaleFactor"]);
             Assert.Equal(Color.Yellow, defaults["AutoSnapColor"]);
+        }
+
+        // Options grid: a property whose control type is the combo box editor drops down the list of its choices.
+        [Fact]
+        public void ComboBoxPropertyDropsDownItsChoices()
+        {
+            var attributes = new CustomProperties.PropertyAttributes("Unit") { ControlType = "ComboBoxEditor" };
+            attributes.SetCustomProperty("ListValues", new List<string> { "mm", "inch" });
+            var editor = new DynamicPropertyDescriptor(null, "Unit", typeof(string), new Attribute[0], attributes)
+                .GetEditor(typeof(System.Drawing.Design.UITypeEditor));
+
+            var list = Assert.IsType<CustomProperties.Editors.UIGenericListEditor>(editor);
+            Assert.Equal(new[] { "mm", "inch" }, list.ListValues);
         }
 
         // The viewer with the spotlight drop-down (Off, two spotlight items, three fading items) and no drawing.

@@ -153,7 +153,6 @@ namespace WelveDex.CustomProperties
 
                     return edt;
                 }
-                case "ComboBoxEditor":
                 case "FileNameEditor":
                 {
                     return new UIFileNameEditor();
@@ -162,6 +161,7 @@ namespace WelveDex.CustomProperties
                 {
                     return new UIFolderNameEditor();
                 }
+                case "ComboBoxEditor":
                 case "GenericListEditor":
                 {
                     var edt = new UIGenericListEditor();
