@@ -961,12 +961,12 @@ namespace WelveDex.Helpers
         }
 
         /// <summary>
-        /// This multiplies by 25.4/1000, as for thousandths of an inch. For example, 1000 gives
+        /// This multiplies by 25.4/100, as for hundredths of an inch. For example, 100 gives
         /// 25.4.
         /// </summary>
         public static double HundredthsToMillimeters(double val)
         {
-            return val * 25.4 / 1000;
+            return val * 25.4 / 100;
         }
     }
 }
