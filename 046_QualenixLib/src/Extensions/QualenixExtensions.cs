@@ -663,18 +663,20 @@ namespace QualenixLib.Extensions
                 OdGsDevice pViewDev = pBaseDbPE.setupActiveLayoutViews(pDev, pCtx);
 
                 // Set up the viewport to see the whole drawing
-                if (ptExtMin != null && ptExtMax != null)
+                if (ptExtMin != null && ptExtMax != null && ptExtMax.x > ptExtMin.x && ptExtMax.y > ptExtMin.y)
                 {
-                    // The output rectangle comes from the model extents truncated to int, with top
-                    // and bottom ordered as max y then min y.
+                    // The output rectangle is in pixels: the longer side of the model extents gets
+                    // the 1000 pixels of the fixed area below, the other keeps the drawing's proportions.
+                    double width = ptExtMax.x - ptExtMin.x, height = ptExtMax.y - ptExtMin.y;
+                    double pixelsPerUnit = 1000 / Math.Max(width, height);
                     pViewDev.onSize(new OdGsDCRect(
-                        (int)ptExtMin.x, (int)ptExtMax.x,
-                        (int)ptExtMax.y, (int)ptExtMin.y));
+                        0, (int)Math.Ceiling(width * pixelsPerUnit),
+                        (int)Math.Ceiling(height * pixelsPerUnit), 0));
                 }
                 else
                 {
                     // Falls back to a fixed 1000 by 1000 area when there is no active viewport to
-                    // measure.
+                    // measure, or the model extents are empty or flat.
                     pViewDev.onSize(new OdGsDCRect(0, 1000, 1000, 0));
                 }
 
