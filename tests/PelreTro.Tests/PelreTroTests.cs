@@ -72,6 +72,27 @@ namespace PelreTro.Tests
         }
 
         [Fact]
+        public void KeyOnAFocusedArrowButtonIsHandledOnce()
+        {
+            using (var form = new HorizonCalibration())
+            {
+                var saved = 0;
+                var forwarded = new List<Keys>();
+                form.SaveEvent += (s, e) => saved++;
+                form.OnKeyDownEvent += (s, e) => forwarded.Add(e.KeyCode);
+                var button = form.Controls.Find("buttonRollIncrease", true)[0];
+
+                // The path of a WM_KEYDOWN to the focused button: the form's key preview, then the button.
+                foreach (var key in new[] { Keys.Return, Keys.A })
+                    typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(button, new object[] { Message.Create(button.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero) });
+
+                Assert.Equal(1, saved);
+                Assert.Equal(new List<Keys> { Keys.A }, forwarded);
+            }
+        }
+
+        [Fact]
         public void MountAndViewTypesHaveLabels()
         {
             Assert.Equal("Wall", DeviceMount.Wall.AsDisplayString());

@@ -150,7 +150,11 @@ namespace PelreTro.Client.Forms
 		private void HorizonCalibration_KeyDown(object sender, KeyEventArgs e)
 		{
 			// Return saves and every other key is forwarded. Both delegates are called without a
-			// null check, so they must be assigned before the form gets key input.
+			// null check, so they must be assigned before the form gets key input. With KeyPreview
+			// the form sees each key first and the focused control then raises it again, so only
+			// the form's call is handled.
+			if (sender != this)
+				return;
 			if (e.KeyCode == Keys.Return)
 				SaveEvent(sender, null);
 			else
