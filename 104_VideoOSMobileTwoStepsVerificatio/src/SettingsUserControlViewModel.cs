@@ -77,10 +77,10 @@ namespace VideoOS.Mobile.TwoStepsVerification.EMailProvider
         public void FillData(Dictionary<string,string> data)
         {
             SMTPServer = data.ContainsKey("TwoStepsVerificationEMailProviderSMTPServer")? data["TwoStepsVerificationEMailProviderSMTPServer"]:SMTPServer;
-            // Runs before UseSSL is set on purpose: the UseSSL setter may rewrite the port, so
-            // loading SSL after the port can change the loaded port between 25 and 465.
-            SMTPServerPort = data.ContainsKey("TwoStepsVerificationEMailProviderSMTPServerPort") ? int.Parse(data["TwoStepsVerificationEMailProviderSMTPServerPort"]) : SMTPServerPort;
+            // Runs before the port is set: the UseSSL setter may rewrite the port between 25 and
+            // 465, so loading the port afterwards keeps the stored value.
             UseSSL = data.ContainsKey("TwoStepsVerificationEMailProviderUseSSL") ? bool.Parse(data["TwoStepsVerificationEMailProviderUseSSL"]) : UseSSL;
+            SMTPServerPort = data.ContainsKey("TwoStepsVerificationEMailProviderSMTPServerPort") ? int.Parse(data["TwoStepsVerificationEMailProviderSMTPServerPort"]) : SMTPServerPort;
             UserName = data.ContainsKey("TwoStepsVerificationEMailProviderUserName") ? data["TwoStepsVerificationEMailProviderUserName"] : UserName;
             Password = data.ContainsKey("TwoStepsVerificationEMailProviderPassword") ? data["TwoStepsVerificationEMailProviderPassword"] : Password;
             UseSPA = data.ContainsKey("TwoStepsVerificationEMailProviderUseSPA") ? bool.Parse(data["TwoStepsVerificationEMailProviderUseSPA"]) : UseSPA;

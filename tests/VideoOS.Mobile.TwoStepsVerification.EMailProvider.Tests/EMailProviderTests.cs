@@ -124,6 +124,19 @@ namespace VideoOS.Mobile.TwoStepsVerification.EMailProvider.Tests
         }
 
         [Fact]
+        public void StoredPortIsKeptWhateverItsSslSetting()
+        {
+            var settings = Settings();
+            settings["TwoStepsVerificationEMailProviderSMTPServerPort"] = "25";
+            settings["TwoStepsVerificationEMailProviderUseSSL"] = "True";
+            var model = new SettingsUserControlViewModel(null);
+            model.ClearData();
+            model.FillData(settings);
+            Assert.Equal(25, model.SMTPServerPort);
+            Assert.True(model.UseSSL);
+        }
+
+        [Fact]
         public void Addresses_AreCheckedWithTheirInternationalDomain()
         {
             Assert.True(EMailValidator.IsValidEmail("alice@example.com"));
