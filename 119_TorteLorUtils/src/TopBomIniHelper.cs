@@ -133,9 +133,8 @@ namespace TorteLor.Utils
                     try{
                         byte[] bBuffer = new byte[BufferSize - 1 + 1];
                         Ret = GetPrivateProfileSection(Section, bBuffer, BufferSize, mPathFile);
-                        // Decoded as UTF-8 here but as the system ANSI code page in
-                        // GetBomsDefined, so non-ASCII text may come out differently between the
-                        // two.
+                        // Decoded as UTF-8, the encoding writeFileINI writes, as in
+                        // GetBomsDefined.
                         string[] Keys = System.Text.Encoding.UTF8.GetString(bBuffer).Trim('\0').Split('\0');
                         if (Ret != 0){
                             return new System.Collections.ArrayList(Keys);
@@ -180,7 +179,7 @@ namespace TorteLor.Utils
                         // Each line of bom.idx is one bill given as section=name; every key also
                         // names a section of its own.
                         Ret = GetPrivateProfileSection("bom.idx", bBuffer, BufferSize, mPathFile);
-                        string[] Keys = System.Text.Encoding.Default.GetString(bBuffer).Trim('\0').Split('\0');
+                        string[] Keys = System.Text.Encoding.UTF8.GetString(bBuffer).Trim('\0').Split('\0');
                     
                         foreach (String key in Keys){
                             string[] pair = key.Split('=');

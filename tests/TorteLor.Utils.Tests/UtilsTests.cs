@@ -157,6 +157,19 @@ namespace TorteLor.Utils.Tests
         }
 
         [Fact]
+        public void AccentedBillNameReadsBackAsSaved()
+        {
+            TopBomIniHelper.ManagementINI ini = new TopBomIniHelper.ManagementINI(WriteTopBom());
+            TopBomIniHelper.BomQs bom = new TopBomIniHelper.BomQs(ini);
+            bom.setDistinte(bom.getAllDistinte());
+            bom.getDistinte()[1].Name = "Perché città";
+
+            bom.writeFileINI(bom);
+
+            Assert.Equal("Perché città", new TopBomIniHelper.BomQs(ini).getAllDistinte()[1].Name);
+        }
+
+        [Fact]
         public void ValuesWithAnEqualsSignSurviveLoadAndSave()
         {
             string path = TestFolders.NewFile("TopBom.ini");
