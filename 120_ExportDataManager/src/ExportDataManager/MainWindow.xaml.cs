@@ -262,7 +262,13 @@ namespace ExportDataManager
 				{
 					foreach (var e in eventList)
 					{
-						ExecuteFileSystemWatcherEvent(e);
+						// One event that fails (e.g. its folder vanished meanwhile) must not end
+						// this loop, or no later change would reach the tree.
+						try
+						{
+							ExecuteFileSystemWatcherEvent(e);
+						}
+						catch (Exception ex) { }
 					}
 				}
 
