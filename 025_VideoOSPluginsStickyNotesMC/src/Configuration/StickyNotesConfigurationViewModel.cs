@@ -35,11 +35,12 @@ namespace VideoOS.Plugins.StickyNotes.MC.Configuration
         public static string PriorityUpIcon => "/VideoOS.Plugins.StickyNotes.MC;component/Resources/PriorityUp.png";
         public static string PriorityDownIcon => "/VideoOS.Plugins.StickyNotes.MC;component/Resources/PriorityDown.png";
         /// <summary>
-        /// A list swap by any setter call (remove, move, add, update) counts as a change even when
-        /// the contents end up equal, because only reference identity with the saved snapshot is
-        /// compared.
+        /// The rows are compared by content and order with the saved snapshot, so a list swap by
+        /// any setter call (remove, move, add, update) or an enable toggle counts as a change only
+        /// when the contents differ from it.
         /// </summary>
-        public override bool HasChanges => ImportanceLevelsSetting.Any(x => x.HasChanged == true) || !ReferenceEquals(ImportanceLevelsSetting, _originalImportanceLevels);
+        public override bool HasChanges => !ImportanceLevelsSetting.Select(x => new { x.Id, x.Name, x.Color, x.IsEnabled })
+                                                                   .SequenceEqual(_originalImportanceLevels.Select(x => new { x.Id, x.Name, x.Color, x.IsEnabled }));
         public List<ImportanceLevelViewModel> ImportanceLevelsSetting
         {
             get => _importanceLevels;
