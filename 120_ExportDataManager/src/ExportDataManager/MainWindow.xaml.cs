@@ -1469,52 +1469,63 @@ namespace ExportDataManager
 			string dstDir = (obj as object[])[1].ToString();
 			bool isCalbevia = (bool)(obj as object[])[2];
 
-			this.Dispatcher.Invoke(() => _TxtProg.Text = "Copying all files in Exported Project...");
-
-			Thread.Sleep(1000);
-
-			// copy pre-postprocessing data
-			CopyDirectory(srcDir, dstDir, true);
-
-			// include client player data
-			string clientFiles = AppDomain.CurrentDomain.BaseDirectory + "ClientPlayer\\SmartClient-Player.zip";
-			if (!isCalbevia)
+			// This runs on a plain thread, where an uncaught exception would end the application,
+			// so a failed copy or extraction is reported and the progress hidden.
+			try
 			{
-				clientFiles = AppDomain.CurrentDomain.BaseDirectory + "ClientPlayer\\VideoClient-Player.zip";
-			}
-			if (File.Exists(clientFiles))
-			{
-				if (isCalbevia)
+				this.Dispatcher.Invoke(() => _TxtProg.Text = "Copying all files in Exported Project...");
+
+				Thread.Sleep(1000);
+
+				// copy pre-postprocessing data
+				CopyDirectory(srcDir, dstDir, true);
+
+				// include client player data
+				string clientFiles = AppDomain.CurrentDomain.BaseDirectory + "ClientPlayer\\SmartClient-Player.zip";
+				if (!isCalbevia)
 				{
-					this.Dispatcher.Invoke(() => _TxtProg.Text = "Extracting all files for the Calbevia Smart Client Player...");
+					clientFiles = AppDomain.CurrentDomain.BaseDirectory + "ClientPlayer\\VideoClient-Player.zip";
+				}
+				if (File.Exists(clientFiles))
+				{
+					if (isCalbevia)
+					{
+						this.Dispatcher.Invoke(() => _TxtProg.Text = "Extracting all files for the Calbevia Smart Client Player...");
+					}
+					else
+					{
+						this.Dispatcher.Invoke(() => _TxtProg.Text = "Extracting all files for the Siveillance Video Player...");
+					}
+
+					// Unpacks the player next to the copied export. ExtractToDirectory throws when a
+					// file from the archive already exists, for example after copying to the same
+					// target twice.
+					ZipFile.ExtractToDirectory(clientFiles, dstDir);
 				}
 				else
 				{
-					this.Dispatcher.Invoke(() => _TxtProg.Text = "Extracting all files for the Siveillance Video Player...");
+					this.Dispatcher.Invoke(() => MessageBox.Show("Export was copied without Video Player.\n" +
+						"If you want to include the Video Player make sure that the data are available in\n\n" +
+						clientFiles + "\n\n", "Export Copied without Video Player!", MessageBoxButton.OK));
 				}
 
-				// Unpacks the player next to the copied export. ExtractToDirectory throws when a
-				// file from the archive already exists, for example after copying to the same
-				// target twice.
-				ZipFile.ExtractToDirectory(clientFiles, dstDir);
+				// Hide progress values after copy finishes
+				this.Dispatcher.Invoke(() => _TxtProg.Text = "Copying Exported Files finished!");
+
+				Thread.Sleep(2000);
+
+				this.Dispatcher.Invoke(() => _ProgCopy.Visibility = Visibility.Hidden);
+				this.Dispatcher.Invoke(() => _TxtProg.Visibility = Visibility.Hidden);
+
+				// Open destination folder after copy
+				Process.Start("explorer.exe", dstDir);
 			}
-			else
+			catch (Exception ex)
 			{
-				this.Dispatcher.Invoke(() => MessageBox.Show("Export was copied without Video Player.\n" +
-					"If you want to include the Video Player make sure that the data are available in\n\n" +
-					clientFiles + "\n\n", "Export Copied without Video Player!", MessageBoxButton.OK));
+				this.Dispatcher.Invoke(() => MessageBox.Show("Copying the export failed:\n\n" + ex.Message, "Export Not Copied!", MessageBoxButton.OK));
+				this.Dispatcher.Invoke(() => _ProgCopy.Visibility = Visibility.Hidden);
+				this.Dispatcher.Invoke(() => _TxtProg.Visibility = Visibility.Hidden);
 			}
-
-			// Hide progress values after copy finishes
-			this.Dispatcher.Invoke(() => _TxtProg.Text = "Copying Exported Files finished!");
-
-			Thread.Sleep(2000);
-
-			this.Dispatcher.Invoke(() => _ProgCopy.Visibility = Visibility.Hidden);
-			this.Dispatcher.Invoke(() => _TxtProg.Visibility = Visibility.Hidden);
-
-			// Open destination folder after copy
-			Process.Start("explorer.exe", dstDir);
 		}
 
 		/// Copy function for directory structures and their data
