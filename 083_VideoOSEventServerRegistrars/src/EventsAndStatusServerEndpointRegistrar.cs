@@ -54,10 +54,10 @@ namespace VideoOS.EventServer.Registrars
         {
             // Only the web socket certificate hash is written here; encryptionEnabled is not
             // stored for this endpoint.
-            var serviceConfigurationSettings = new ServiceConfigSettings(_configurationFileName, _fileService,
-                (message, typeName, exception) => LogSettingsError(message,typeName, exception));
             try
             {
+                var serviceConfigurationSettings = new ServiceConfigSettings(_configurationFileName, _fileService,
+                    (message, typeName, exception) => LogSettingsError(message,typeName, exception));
                 serviceConfigurationSettings.UpdateWebSocketServerEndpoint(thumbprint);
                 serviceConfigurationSettings.SaveSettings();
             }

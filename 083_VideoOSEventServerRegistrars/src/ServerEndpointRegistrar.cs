@@ -62,10 +62,10 @@ namespace VideoOS.EventServer.Registrars
         /// <summary> Overrides the base method to change the configuration file. </summary>
         protected override ServerConfigurator.CertificateRegistration.Status ModifyConfiguration(bool encryptionEnabled, string thumbprint)
         {
-            var serviceConfigurationSettings = new ServiceConfigSettings(_configurationFileName, _fileService,
-                (message, typeName, exception) => LogSettingsError(message,typeName, exception));
             try
             {
+                var serviceConfigurationSettings = new ServiceConfigSettings(_configurationFileName, _fileService,
+                    (message, typeName, exception) => LogSettingsError(message,typeName, exception));
                 serviceConfigurationSettings.UpdateServerEndpoint(encryptionEnabled, thumbprint);
                 serviceConfigurationSettings.SaveSettings();
             }

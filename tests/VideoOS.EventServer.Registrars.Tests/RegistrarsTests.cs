@@ -130,6 +130,20 @@ namespace VideoOS.EventServer.Registrars.Tests
         }
 
         [Fact]
+        public void EndpointRegistrars_ReportAnError_WhenTheConfigurationFileIsEmpty()
+        {
+            var files = new TempFiles();
+            files.WriteAllText("ServiceEndpoints.xml", "");
+            var factory = new HttpSysSettingsFactory(Guid.NewGuid(), 22331, "Event Server");
+            var endpoint = new ServerEndpointRegistrar(files, factory);
+            endpoint.Initialize(new Logger());
+            Assert.False(endpoint.RegisterEndpoint(true, "AB12").StatusCode.IsSuccess());
+            var events = new EventsAndStatusServerEndpointRegistrar(files, factory);
+            events.Initialize(new Logger());
+            Assert.False(events.RegisterEndpoint(true, "CD34").StatusCode.IsSuccess());
+        }
+
+        [Fact]
         public void ClientEndpointRegistrar_KeepsOneClientIdInTheFile()
         {
             var files = new TempFiles();
