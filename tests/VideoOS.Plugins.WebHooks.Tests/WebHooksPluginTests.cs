@@ -161,8 +161,11 @@ namespace VideoOS.Plugins.WebHooks.Tests
         {
             var definition = _plugin.ActionManager.GetActionDefinitions().Single();
             var items = new Collection<FQID>(Manager.GetItems().Select(i => i.FQID).ToList());
-            // The event server runs actions on its own threads, not on this test's WinForms thread.
-            System.Threading.Tasks.Task.Run(() => _plugin.ActionManager.ExecuteAction(definition.Id, items, new BaseEvent { EventHeader = new EventHeader { ID = eventId, Name = "Test" } })).Wait();
+            // The event server runs actions on its own threads, not on this test's WinForms thread. A pool thread can
+            // carry the WinForms context that a test's controls left on it, so the action gets a new thread.
+            var thread = new Thread(() => _plugin.ActionManager.ExecuteAction(definition.Id, items, new BaseEvent { EventHeader = new EventHeader { ID = eventId, Name = "Test" } }));
+            thread.Start();
+            thread.Join();
         }
 
         private static bool WaitFor(Func<bool> condition)
