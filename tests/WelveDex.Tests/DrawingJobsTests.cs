@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using DwgParts;
@@ -98,6 +99,29 @@ namespace WelveDex.Tests
                 ApiLua.lua_getglobal("found");
                 Assert.Equal("B", ApiLua.lua_tostring(-1));
                 ApiLua.lua_pop(1);
+            });
+        }
+
+        // Lua LayerSetInfo(name, {unprintable = 1}): the layer is no longer plotted, so the saved drawing marks it 290 0.
+        [Fact]
+        public void LuaLayerSetInfoUnprintableStopsThePlotOfTheLayer()
+        {
+            WithDrawing((dxf, cad) =>
+            {
+                var form = (MainViewerForm)FormatterServices.GetUninitializedObject(typeof(MainViewerForm));
+                form.CadService = cad;
+                new LuaService().Initialize(form);
+                // The code reads the flag as an int (the stand-in interpreter hands numbers on as doubles).
+                ApiLua.lua_pushnetobj(1, null);
+                ApiLua.lua_setglobal("one");
+                LuaService.ExecuteLua("LayerSetInfo('WALLS', {unprintable = one})");
+                var saved = Path.ChangeExtension(dxf, ".out.dxf");
+                cad.Database.writeFile(saved, Teigha.TD.SaveType.kDxf, Teigha.Core.DwgVersion.vAC27, true);
+
+                var lines = File.ReadAllLines(saved).Select(l => l.Trim()).ToList();
+                int walls = lines.IndexOf("WALLS");
+                int next = lines.IndexOf("LAYER", walls);
+                Assert.Contains("|290|0|", string.Join("|", lines.Skip(walls).Take(next - walls)) + "|");
             });
         }
 
