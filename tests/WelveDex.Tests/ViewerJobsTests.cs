@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using System.Runtime.Serialization;
 using GalriZa;
 using Teigha.TD;
@@ -105,6 +107,41 @@ namespace WelveDex.Tests
                 Console.SetOut(previous);
             }
             Assert.Contains("first" + Environment.NewLine + "2 second" + Environment.NewLine, output.ToString());
+        }
+
+        // A translated text that holds quotes and a line break still defines the Lua table ViewerTraduzTab,
+        // with the text as it is.
+        [Fact]
+        public void TranslationWithQuotesAndLineBreakIsKeptInViewerTraduzTab()
+        {
+            var field = typeof(WelveDex.Properties.Resources).GetField("resourceMan", BindingFlags.NonPublic | BindingFlags.Static);
+            var saved = field.GetValue(null);
+            field.SetValue(null, new TranslatedResources());
+            try
+            {
+                ApiLua.lua_dostring("ViewerTraduzTab = nil");
+                var form = (MainViewerForm)FormatterServices.GetUninitializedObject(typeof(MainViewerForm));
+                new LuaService().Initialize(form);
+
+                int top = ApiLua.lua_gettop();
+                Assert.Equal(0, ApiLua.lua_dostring("return ViewerTraduzTab.Frame_update_completed"));
+                Assert.Equal("Frame \"update\" completed\r\n", ApiLua.lua_tostring(-1));
+                ApiLua.lua_settop(top);
+            }
+            finally
+            {
+                field.SetValue(null, saved);
+            }
+        }
+
+        private class TranslatedResources : ResourceManager
+        {
+            public TranslatedResources() : base("WelveDex.Properties.Resources", typeof(WelveDex.Properties.Resources).Assembly) { }
+
+            public override string GetString(string name, CultureInfo culture) =>
+                name == "LuaService_RegisterStdCommandsTranslations_Frame_update_completed__r_n"
+                    ? "Frame \"update\" completed\r\n"
+                    : base.GetString(name, culture);
         }
 
         // Options dialog, Reset: the defaults it puts back are typed values, as the OK button reads them.
