@@ -144,6 +144,28 @@ namespace WelveDex.Tests
                     : base.GetString(name, culture);
         }
 
+        // Lua Plot({plotoffset = "10.5,20.25"}) on a machine whose numbers use a decimal comma: the offset is 10.5, 20.25.
+        [Fact]
+        public void PlotOffsetIsReadWithADecimalPointUnderACommaCulture()
+        {
+            Assert.Equal(0, ApiLua.lua_dostring("return {plotoffset = '10.5,20.25'}"));
+            var printinfo = (LuaTable)ApiLua.lua_tonetobj(-1);
+            ApiLua.lua_pop(1);
+            var previous = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            try
+            {
+                var data = (Dictionary<string, object>)typeof(LuaService).GetMethod("PrintInfoToPrintData", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(new LuaService(), new object[] { printinfo });
+
+                Assert.Equal(new List<double> { 10.5, 20.25 }, data["plotoffset"]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = previous;
+            }
+        }
+
         // Options dialog, Reset: the defaults it puts back are typed values, as the OK button reads them.
         [Fact]
         public void OptionDefaultsAreTypedValues()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -459,7 +460,7 @@ namespace WelveDex.Services {
                 pPSV.setPlotCentered(pNewSettings, plotOffset == "_C");
                 if (plotOffset != "_C") {
                     string[] plotOffsetTk = plotOffset.Split(',');
-                    pPSV.setPlotOrigin(pNewSettings, Double.Parse(plotOffsetTk[0]), Double.Parse(plotOffsetTk[1]));
+                    pPSV.setPlotOrigin(pNewSettings, Double.Parse(plotOffsetTk[0], CultureInfo.InvariantCulture), Double.Parse(plotOffsetTk[1], CultureInfo.InvariantCulture));
                 }
 
                 if (plotScaleStr == null || plotScaleStr == "_F") {
