@@ -406,7 +406,7 @@ namespace WelveDex.Services {
                 if (plotScale != null) {
                     plotScaleStr = plotScale.ToString();
                 }
-                string plotOffset = printInfo["plotoffset"] as String;
+                string plotOffset = printInfo["plotoffset"] as String ?? "_C";
                 string plotStyle = printInfo["plotstyle"] as String;
                 string plotShade = printInfo["plotshade"] as String;
                 string paperUnits = printInfo["paperunits"] as String;
@@ -455,8 +455,7 @@ namespace WelveDex.Services {
                 pNewSettings.setPlotPlotStyles(plotPlotStyles == "_Y");
 
                 // Any plotoffset other than "_C" must have the form "x,y" with two parseable
-                // numbers. A missing key leaves plotOffset null, which is not equal to "_C", so
-                // Split is then called on null.
+                // numbers. A missing key counts as "_C", as in Plot.
                 pPSV.setPlotCentered(pNewSettings, plotOffset == "_C");
                 if (plotOffset != "_C") {
                     string[] plotOffsetTk = plotOffset.Split(',');
