@@ -102,7 +102,7 @@ namespace WelveDex.Tests
             });
         }
 
-        // Lua LayerSetInfo(name, {unprintable = 1}): the layer is no longer plotted, so the saved drawing marks it 290 0.
+        // Lua LayerSetInfo(name, {color = 3, unprintable = 1}): the layer takes the color and is no longer plotted (290 0).
         [Fact]
         public void LuaLayerSetInfoUnprintableStopsThePlotOfTheLayer()
         {
@@ -111,16 +111,14 @@ namespace WelveDex.Tests
                 var form = (MainViewerForm)FormatterServices.GetUninitializedObject(typeof(MainViewerForm));
                 form.CadService = cad;
                 new LuaService().Initialize(form);
-                // The code reads the flag as an int (the stand-in interpreter hands numbers on as doubles).
-                ApiLua.lua_pushnetobj(1, null);
-                ApiLua.lua_setglobal("one");
-                LuaService.ExecuteLua("LayerSetInfo('WALLS', {unprintable = one})");
+                LuaService.ExecuteLua("LayerSetInfo('WALLS', {color = 3, unprintable = 1})");
                 var saved = Path.ChangeExtension(dxf, ".out.dxf");
                 cad.Database.writeFile(saved, Teigha.TD.SaveType.kDxf, Teigha.Core.DwgVersion.vAC27, true);
 
                 var lines = File.ReadAllLines(saved).Select(l => l.Trim()).ToList();
                 int walls = lines.IndexOf("WALLS");
                 int next = lines.IndexOf("LAYER", walls);
+                Assert.Contains("|62|3|", string.Join("|", lines.Skip(walls).Take(next - walls)) + "|");
                 Assert.Contains("|290|0|", string.Join("|", lines.Skip(walls).Take(next - walls)) + "|");
             });
         }
