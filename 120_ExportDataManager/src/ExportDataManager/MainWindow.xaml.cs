@@ -1604,7 +1604,7 @@ namespace ExportDataManager
 						};
 						Image headerImage = new Image
 						{
-							Source = IconExportLocked,
+							Source = exportInfo.HasDeleteLocked ? IconExportLocked : IconExport,
 							Width = 16,
 							Height = 16
 						};
@@ -1655,7 +1655,7 @@ namespace ExportDataManager
 						};
 						Image headerImage = new Image
 						{
-							Source = IconExport,
+							Source = exportInfo.HasDeleteLocked ? IconExportLocked : IconExport,
 							Width = 16,
 							Height = 16
 						};
@@ -1683,18 +1683,27 @@ namespace ExportDataManager
 			{
 				try
 				{
-					exportInfo.HasDeleteLocked = doLock;
-
 					XmlDocument xmlNewExportInfo = new XmlDocument();
 					xmlNewExportInfo.Load(exportInfoPath);
-					// Only the HasDeleteLock attribute of ExportJob/Information is rewritten; the
-					// in-memory ExportInfo is updated first, so it changes even if saving the file
-					// fails.
-					xmlNewExportInfo.SelectSingleNode("ExportJob").SelectSingleNode("Information").Attributes["HasDeleteLock"].InnerText = doLock.ToString();
+					// Only the HasDeleteLock attribute of ExportJob/Information is rewritten (added
+					// if missing); the in-memory ExportInfo changes only once the file is saved.
+					(xmlNewExportInfo.SelectSingleNode("ExportJob").SelectSingleNode("Information") as XmlElement).SetAttribute("HasDeleteLock", doLock.ToString());
 
 					xmlNewExportInfo.Save(exportInfoPath);
+
+					exportInfo.HasDeleteLocked = doLock;
 				}
-				catch (Exception ex) { }
+				catch (Exception ex)
+				{
+					MessageBox.Show("Saving the export lock failed:\n\n" + ex.Message, "Export Lock Not Saved!", MessageBoxButton.OK);
+
+					// Show the lock state the file still has
+					_ChkLockExport.Checked -= _ChkLockExport_Checked;
+					_ChkLockExport.Unchecked -= _ChkLockExport_Unchecked;
+					_ChkLockExport.IsChecked = exportInfo.HasDeleteLocked;
+					_ChkLockExport.Checked += _ChkLockExport_Checked;
+					_ChkLockExport.Unchecked += _ChkLockExport_Unchecked;
+				}
 			}
 		}
 
@@ -1736,7 +1745,6 @@ namespace ExportDataManager
 			{
 				try
 				{
-					exportInfo.ExportNote = exportNote;
 					// add if not exists
 					XmlDocument xmlNewExportInfo = new XmlDocument();
 					xmlNewExportInfo.Load(exportInfoPath);
@@ -1757,8 +1765,13 @@ namespace ExportDataManager
 					}
 
 					xmlNewExportInfo.Save(exportInfoPath);
+
+					exportInfo.ExportNote = exportNote;
 				}
-				catch (Exception ex) { }
+				catch (Exception ex)
+				{
+					MessageBox.Show("Saving the export note failed:\n\n" + ex.Message, "Export Note Not Saved!", MessageBoxButton.OK);
+				}
 			}
 		}
 
