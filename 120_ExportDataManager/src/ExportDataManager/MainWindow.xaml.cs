@@ -591,8 +591,8 @@ namespace ExportDataManager
 		/// DoClick Event for the Sync Button to Refresh the Panel
 		private void _BtnRefresh_Click(object sender, RoutedEventArgs e)
 		{
-			// Refresh DateTree
-			if (!thUpdateDirectory.IsAlive)
+			// Refresh DateTree (there is none without a server configuration)
+			if (thUpdateDirectory != null && !thUpdateDirectory.IsAlive)
 			{
 				ThreadStart thStart = new ThreadStart(updateExportedDirectories);
 				thUpdateDirectory = new Thread(thStart);
@@ -1863,8 +1863,8 @@ namespace ExportDataManager
 		private void doRefresh()
 		{
 			// Filter changes only take effect through a rebuild; if one is already running, the
-			// new filter is applied at the next rebuild.
-			if (!thUpdateDirectory.IsAlive)
+			// new filter is applied at the next rebuild. Without a server configuration there is no tree.
+			if (thUpdateDirectory != null && !thUpdateDirectory.IsAlive)
 			{
 				ThreadStart thStart = new ThreadStart(updateExportedDirectories);
 				thUpdateDirectory = new Thread(thStart);
