@@ -1006,6 +1006,12 @@ namespace ExportDataManager
 		{
 			// Runs for every selection change, including the deselect and reselect used to refresh
 			// the view.
+			// An item no longer selected drops the red it got when the tree view lost focus.
+			if (e.OldValue is TreeViewItem oldItem)
+			{
+				oldItem.ClearValue(TreeViewItem.BackgroundProperty);
+			}
+
 			if (e.NewValue is TreeViewItem selectedItem)
 			{
 				var selectedItems = _TreeViewExportData.SelectedItems;
@@ -1801,7 +1807,10 @@ namespace ExportDataManager
 		/// Highlight the selected tree view item when the tree view loses focus
 		private void _TreeViewExportData_LostFocus(object sender, RoutedEventArgs e)
 		{
-			(_TreeViewExportData.SelectedItem as TreeViewItem).Background = Brushes.Red;
+			if (_TreeViewExportData.SelectedItem is TreeViewItem selectedItem)
+			{
+				selectedItem.Background = Brushes.Red;
+			}
 		}
 
 		#endregion Cleanup
