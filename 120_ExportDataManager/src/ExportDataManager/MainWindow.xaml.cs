@@ -684,8 +684,20 @@ namespace ExportDataManager
 
 					Thread.Sleep(1000);
 
-					// first scan all project directories
-					String[] directories = Directory.GetDirectories(processingServer.ExportPath);
+					// first scan all project directories; this runs on a plain thread, where an uncaught
+					// exception would end the application, so an unreadable export folder is reported
+					String[] directories;
+					try
+					{
+						directories = Directory.GetDirectories(processingServer.ExportPath);
+					}
+					catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+					{
+						this.Dispatcher.Invoke(() => MessageBox.Show("Reading the export folder failed:\n\n" + ex.Message, "Exports Not Updated!", MessageBoxButton.OK));
+						this.Dispatcher.Invoke(() => _ProgCopy.Visibility = Visibility.Hidden);
+						this.Dispatcher.Invoke(() => _TxtProg.Visibility = Visibility.Hidden);
+						return;
+					}
 
 					exportedPaths.Clear();
 
@@ -710,8 +722,14 @@ namespace ExportDataManager
 						this.Dispatcher.Invoke(() => nodeProfileItem.Tag = diProfile);
 						this.Dispatcher.Invoke(() => mainItem.Items.Add(nodeProfileItem));
 
-						// scan sub-directories and if the contain a Export Info XML - add them to Tree View
-						string[] subDirectories = Directory.GetDirectories(dir);
+						// scan sub-directories and if the contain a Export Info XML - add them to Tree View;
+						// a profile folder that cannot be read is left out like one without exports
+						string[] subDirectories = new string[0];
+						try
+						{
+							subDirectories = Directory.GetDirectories(dir);
+						}
+						catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) { }
 
 						this.Dispatcher.Invoke(() => _TxtProg.Text = "Scanning " + dir + " for exported projects in " + subDirectories.Length + " Directories...");
 
