@@ -1320,13 +1320,13 @@ namespace GalriZa
             int argCount;
             Module1.lua_getref(Module1.GlobLua, this._reference);
             // userdataIndex is the stack position of the pushed userdata. PopResults collects the results
-            // from there.
+            // above it, and the userdata is popped after them.
             int userdataIndex = (Module1.GlobLua == null) ? 0 : Module1.lua_gettop(Module1.GlobLua);
             if (!ApiLua.lua_getmethod(-1, methodname))
             {
                 Console.WriteLine("Error retrieving userdata method {0}.", methodname);
-                // When the lookup fails this returns null and leaves the pushed userdata on the
-                // stack.
+                // When the lookup fails this pops the pushed userdata and returns null.
+                Module1.lua_settop(Module1.GlobLua, userdataIndex - 1);
                 return null;
             }
 
@@ -1352,7 +1352,9 @@ namespace GalriZa
             {
                 Console.WriteLine("Error calling userdata method {0}.", methodname);
             }
-            return Module1.PopResults(userdataIndex, returnTypes);
+            object[] results = Module1.PopResults(userdataIndex, returnTypes);
+            Module1.lua_settop(Module1.GlobLua, userdataIndex - 1);
+            return results;
         }
 
         [HandleProcessCorruptedStateExceptions]
