@@ -42,6 +42,8 @@ namespace WinPropNet
         /// AddNewRow, so adding rows any other way shifts every tag against its row.
         /// </summary>
         private List<Dictionary<string, object>> _tags;
+        /// <summary>The editor item last built for each row, taken out of the repository when the next is built.</summary>
+        private Dictionary<int, RepositoryItem> _rowItems = new Dictionary<int, RepositoryItem>();
 
         enum ColorFormat
         {
@@ -366,6 +368,7 @@ namespace WinPropNet
             }
 
             _tags.Clear();
+            _rowItems.Clear();
             // Items are disposed back to front, and items already disposed are skipped, before the
             // collection itself is cleared.
             for (int i = gridControl1.RepositoryItems.Count - 1; i >= 0; i--)
@@ -733,9 +736,9 @@ namespace WinPropNet
         }
 
         /// <summary>
-        /// Chooses the in-place editor per row of the value column. Every item handed out is
-        /// registered in gridControl1.RepositoryItems, so clear() can dispose it. Rows with no tag
-        /// type keep the column's default editor.
+        /// Chooses the in-place editor per row of the value column. The item handed out is
+        /// registered in gridControl1.RepositoryItems in place of the one built for the row before,
+        /// so clear() can dispose it. Rows with no tag type keep the column's default editor.
         /// </summary>
         private void gridView1_CustomRowCellEdit(object sender, CustomRowCellEditEventArgs e)
         {
@@ -744,6 +747,7 @@ namespace WinPropNet
             if (e.RowHandle < 0 && !gridView1.IsNewItemRow(e.RowHandle))
                 return;
             var row = gridView1.GetDataSourceRowIndex(e.RowHandle);
+            var given = e.RepositoryItem;
 
             if (col == 1)
             {
@@ -774,7 +778,7 @@ namespace WinPropNet
 
                 // A new combo item is built each time the cell editor is requested, so list
                 // changes made through setComboList appear the next time the editor opens. Each
-                // build adds another item to the repository until clear().
+                // build takes the row's previous item out of the repository.
                 if (IsDECombo(row))
                 {
                     Dictionary<string, object> tag = _tags[row];
@@ -829,6 +833,12 @@ namespace WinPropNet
                 {
                     if (!gridControl1.RepositoryItems.Contains(e.RepositoryItem))
                         gridControl1.RepositoryItems.Add(e.RepositoryItem);
+                }
+                if (e.RepositoryItem != given)
+                {
+                    if (_rowItems.TryGetValue(row, out var last))
+                        gridControl1.RepositoryItems.Remove(last);
+                    _rowItems[row] = e.RepositoryItem;
                 }
             }
         }

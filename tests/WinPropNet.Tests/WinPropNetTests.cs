@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using GalriZa;
 using Microsoft.Win32;
 using Xunit;
 
@@ -49,6 +52,52 @@ namespace WinPropNet.Tests
             Application.Idle += answerDialog;
 
             Assert.Equal(1, grid.start(null));
+        }
+
+        /// <summary>Opening the editors of combo, toggle and password rows again and again keeps one editor item per row in the grid's repository.</summary>
+        [Fact]
+        public void ReopeningRowEditors_KeepsOneRepositoryItemPerRow()
+        {
+            Assert.Equal(0, ApiLua.lua_dostring("combo = { prompt = 'Material', value = 'S235', list = { 'S235', 'S355' } } " +
+                "toggle = { prompt = 'Zincato', value = 'yes' } pwd = { prompt = 'Password', value = 'x', ispwd = 'yes' }"));
+            var host = new Form();
+            var grid = new WinPropDEUsrCtr { Dock = DockStyle.Fill };
+            host.Controls.Add(grid);
+            host.Show();
+            try
+            {
+                foreach (var name in new[] { "combo", "toggle", "pwd" })
+                {
+                    ApiLua.lua_getglobal(name);
+                    var param = (LuaTable)ApiLua.lua_tonetobj(-1);
+                    ApiLua.lua_pop(1);
+                    if (name == "combo") grid.addCombo(param);
+                    else if (name == "toggle") grid.addToggle(param);
+                    else grid.addEdit(param);
+                }
+                var control = (GridControl)grid.Controls.Find("gridControl1", true).Single();
+                var view = (GridView)control.MainView;
+                Func<int> openEach = () =>
+                {
+                    for (int row = 0; row < 3; row++)
+                    {
+                        view.FocusedRowHandle = row;
+                        view.FocusedColumn = view.Columns[1];
+                        view.ShowEditor();
+                        Assert.NotNull(view.ActiveEditor);
+                        view.HideEditor();
+                    }
+                    return control.RepositoryItems.Count;
+                };
+
+                int first = openEach();
+                openEach();
+                Assert.Equal(first, openEach());
+            }
+            finally
+            {
+                host.Dispose();
+            }
         }
     }
 }
